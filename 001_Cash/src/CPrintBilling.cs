@@ -1,0 +1,9 @@
+namespace Cash
+{
+	/// <summary>
+	/// Has no members.
+	/// </summary>
+	public class CPrintBilling
+	{
+	}
+}

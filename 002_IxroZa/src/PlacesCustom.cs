@@ -1,0 +1,9 @@
+namespace IxroZa
+{
+	class PlacesCustom
+	{
+		public PlacesCustom()
+		{
+		}
+	}
+}
