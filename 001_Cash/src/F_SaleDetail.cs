@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using TelneRo;
 using ZentaLin;
 using IxroZa;
-using Manager;
 
 namespace Cash
 {

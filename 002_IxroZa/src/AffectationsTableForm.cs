@@ -99,7 +99,7 @@ namespace IxroZa
             bindingSource1.DataSource = T;
             int err = m_GSM.LoadTable1(Cmd, bindingSource1);
             if (err>0)
-            {   Fendatra.Local.MsgBox(m_GSM.ErrorMsg);
+            {   TelneRo.Local.MsgBox(m_GSM.ErrorMsg);
                 return 1;
             }
             dataGridView1.Columns[0].Width = 50;

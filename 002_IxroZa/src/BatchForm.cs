@@ -224,7 +224,7 @@ namespace IxroZa
             }
             catch
             {
-                Fendatra.Local.MsgBox("Impossible de créer " + m_DataFilePath, "Cannot create directory " + m_DataFilePath);
+                TelneRo.Local.MsgBox("Impossible de créer " + m_DataFilePath, "Cannot create directory " + m_DataFilePath);
             }
             m_Beep = CConfig.GetBoolValue(Section, "BEEP", 1);
             BatchTools.SetTrace(m_Trace, m_Beep);
@@ -696,7 +696,7 @@ namespace IxroZa
             int R = m_GSM.Open();
             if (R > 0)
             {
-                Fendatra.Local.MsgBox("Impossible d'ouvrir la base", 41);
+                TelneRo.Local.MsgBox("Impossible d'ouvrir la base", 41);
                 return 1;
             }
 
@@ -913,7 +913,7 @@ namespace IxroZa
             int R = m_GSM.Open();
             if (R > 0)
             {
-                Fendatra.Local.MsgBox("Impossible d'ouvrir la base", 41);
+                TelneRo.Local.MsgBox("Impossible d'ouvrir la base", 41);
                 return 1;
             }
             m_PrintList.Clear();
@@ -1542,7 +1542,7 @@ namespace IxroZa
             // Preparation du fichier excel généré depuis GSM
             string SourceFile;
             string TargetFile;
-            string excelFile = ExpeRecepForm.PrepareExcel(FormPrefix, out SourceFile, out TargetFile, OutputFilename, ".xls");
+            string excelFile = BeldaTro.FendatraExcelPlus.PrepareExcel(FormPrefix, out SourceFile, out TargetFile, OutputFilename, ".xls");
             if (radioButtonReception.Checked)
             {
                 EPPC.m_Type = ExpeRecepPrintClass.TypeDoc.BonRecep;
@@ -1789,18 +1789,18 @@ namespace IxroZa
 
         private void SetLocalTexts()
         {
-            radioButtonNoPrint.Text = Fendatra.Local.Text(215);
-            radioButtonDelivery.Text = Fendatra.Local.Text(216);
-            radioButtonReception.Text = Fendatra.Local.Text(216);
-            radioButtonProFormat.Text = Fendatra.Local.Text(217);
-            radioButtonBill.Text = Fendatra.Local.Text(218);
-            buttonQuit.Text = Fendatra.Local.Text(412);
-            buttonRead.Text = Fendatra.Local.Text(413);
-            buttonSimul.Text = Fendatra.Local.Text(414);
-            buttonSave.Text = Fendatra.Local.Text(415);
-            labelProject.Text = Fendatra.Local.Text(416);
-            labelClient.Text = Fendatra.Local.Text(417);
-            labelComment.Text = Fendatra.Local.Text(418);
+            radioButtonNoPrint.Text = TelneRo.Local.Text(215);
+            radioButtonDelivery.Text = TelneRo.Local.Text(216);
+            radioButtonReception.Text = TelneRo.Local.Text(216);
+            radioButtonProFormat.Text = TelneRo.Local.Text(217);
+            radioButtonBill.Text = TelneRo.Local.Text(218);
+            buttonQuit.Text = TelneRo.Local.Text(412);
+            buttonRead.Text = TelneRo.Local.Text(413);
+            buttonSimul.Text = TelneRo.Local.Text(414);
+            buttonSave.Text = TelneRo.Local.Text(415);
+            labelProject.Text = TelneRo.Local.Text(416);
+            labelClient.Text = TelneRo.Local.Text(417);
+            labelComment.Text = TelneRo.Local.Text(418);
             // Columns differ with inventory, supplier and serial settings, so a missing column
             // simply ends the renaming.
             try
@@ -1810,13 +1810,13 @@ namespace IxroZa
                 {
                     dataGridView1.Columns["Date"].HeaderText = "Date";
                 }
-                dataGridView1.Columns[COL_OPE].HeaderText = Fendatra.Local.Text(419);
-                dataGridView1.Columns[COL_REF].HeaderText = Fendatra.Local.Text(420);
-                dataGridView1.Columns[COL_DESI].HeaderText = Fendatra.Local.Text(421);
-                dataGridView1.Columns[COL_QTY].HeaderText = Fendatra.Local.Text(422);
-                dataGridView1.Columns[COL_CLIENT].HeaderText = Fendatra.Local.Text(423);
-                dataGridView1.Columns[COL_AFFAIRE].HeaderText = Fendatra.Local.Text(424);
-                dataGridView1.Columns[COL_SERIE].HeaderText = Fendatra.Local.Text(425);
+                dataGridView1.Columns[COL_OPE].HeaderText = TelneRo.Local.Text(419);
+                dataGridView1.Columns[COL_REF].HeaderText = TelneRo.Local.Text(420);
+                dataGridView1.Columns[COL_DESI].HeaderText = TelneRo.Local.Text(421);
+                dataGridView1.Columns[COL_QTY].HeaderText = TelneRo.Local.Text(422);
+                dataGridView1.Columns[COL_CLIENT].HeaderText = TelneRo.Local.Text(423);
+                dataGridView1.Columns[COL_AFFAIRE].HeaderText = TelneRo.Local.Text(424);
+                dataGridView1.Columns[COL_SERIE].HeaderText = TelneRo.Local.Text(425);
             }
             catch { }
         }
@@ -1985,7 +1985,7 @@ namespace IxroZa
 
             timer1.Interval = 500;
 
-            if (!Fendatra.Local.French())
+            if (!TelneRo.Local.French())
             {
                 SetLocalTexts();
             }

@@ -41,7 +41,7 @@ namespace IxroZa
                         G = dataGridView1.Rows[i].Cells["Ref5"].Value.ToString();
                         QUANTITE_A += Tools.ConvToDecimal3(G);
                         break;
-                    case CConfig.OEM.ELTEVEL_ACME_78:
+                    case CConfig.OEM.LUIS_ACME_78:
                         if (!product)
                         {
                             TypeRow = dataGridView1.Rows[i].Cells["Type"].Value.ToString();
@@ -64,7 +64,7 @@ namespace IxroZa
                         decimal prix = Tools.ConvToDecimal3(Q);
                         QUANTITE_A += (gramme*prix);
                         break;
-                    case CConfig.OEM.SOLMEVO_121:
+                    case CConfig.OEM.ATL_INVEST_121:
                         G = dataGridView1.Rows[i].Cells["Mini"].Value.ToString();
                         PRIX_TOTAL += Tools.ConvToDecimal3(G);
                         G = dataGridView1.Rows[i].Cells["unite"].Value.ToString();
@@ -88,7 +88,7 @@ namespace IxroZa
             {
                 resultat += "Vous avez coché la case TOTAL\r\n";
                 resultat += "Lignes: " + dataGridView1.Rows.Count.ToString() + "\r\n";
-                if (CConfig.CUSTOM(CConfig.OEM.SOLMEVO_121))
+                if (CConfig.CUSTOM(CConfig.OEM.ATL_INVEST_121))
                     ColName = "Quantité palette";
                 if (CConfig.CUSTOM(CConfig.OEM.BRINERO_129))
                     ColName = "Nombre de palettes";
@@ -100,7 +100,7 @@ namespace IxroZa
                     case CConfig.OEM.BRAROVAN_72:
                         resultat += "Poids: " + QUANTITE_A.ToString() + "\r\n";
                         break;
-                    case CConfig.OEM.ELTEVEL_ACME_78:
+                    case CConfig.OEM.LUIS_ACME_78:
                         resultat += "Total entree : " + TOTAL_ENTREE.ToString() + "\r\n";
                         resultat += "Total sortie : " + TOTAL_SORTIE.ToString() + "\r\n";
                         TOTAL_ENTREE_SORTIE = (TOTAL_ENTREE + TOTAL_SORTIE);
@@ -113,7 +113,7 @@ namespace IxroZa
                         resultat += "Gramme : " + GRAMME_TOTAL.ToString() + "\r\n";
                         resultat += "Total prix : " + QUANTITE_A.ToString() + "\r\n";
                         break;
-                    case CConfig.OEM.SOLMEVO_121:
+                    case CConfig.OEM.ATL_INVEST_121:
                         resultat += "Nb total colis : " + PRIX_TOTAL.ToString() + "\r\n";
                         resultat += "Nb total PCB : " + NCOLIS_A.ToString() + "\r\n";
                         break;

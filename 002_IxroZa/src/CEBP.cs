@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using BeldaTro;
 using TelneRo;
-using FendatraPdf;
 using TaltalixLib;
 using WellaNia;
 using System.Data;

@@ -4,7 +4,6 @@ namespace IxroZa
   using System.Windows.Forms;
   using System.Collections.Generic;
   using TelneRo;
-  using TelneRo.Dialog;
 
   public class CEdi
   {

@@ -153,7 +153,7 @@ namespace IxroZa
 
             // This check runs before the shared context is touched, so a rejected label changes no
             // state.
-            if (!Fendatra.Tools.IsValidString2(Barcode))
+            if (!TelneRo.Tools.IsValidString2(Barcode))
             {
                 return 1;   //aucun code barre
             }
@@ -208,23 +208,23 @@ namespace IxroZa
                     break;
 
                 case 5:     //lab5_2: ref + description + 2 ref
-                    Text1 = Fendatra.Tools.CutString(Text1, 32);
+                    Text1 = TelneRo.Tools.CutString(Text1, 32);
                     Line1(Text1, F_Bold1);
                     string reference = Text2 + "  " + Barcode;
-                    reference = Fendatra.Tools.CutString(reference, 32);
+                    reference = TelneRo.Tools.CutString(reference, 32);
                     Line2(reference, F_Light1);
                     break;
 
                 case 6:     //lab6_1
                     Line1(Text1, F_Light1);
                     // The cut applies to the printed copy only; the bars encode the full value.
-                    Barcode = Fendatra.Tools.CutString(Barcode, 12);
+                    Barcode = TelneRo.Tools.CutString(Barcode, 12);
                     Line2(Barcode, F_Light1);
                     break;
 
                 case 7:     //"Labo6_2"
                     Line1(Text1, F_Bold1);
-                    Barcode = Fendatra.Tools.CutString(Barcode, 24);
+                    Barcode = TelneRo.Tools.CutString(Barcode, 24);
                     Line2(Barcode, F_Light1);
                     break;
 
@@ -233,7 +233,7 @@ namespace IxroZa
                     break;
 
                 case 9:     //"Labo8_2"
-                    Barcode = Fendatra.Tools.CutString(Barcode, 24);
+                    Barcode = TelneRo.Tools.CutString(Barcode, 24);
                     Line1(Barcode, F_Light1);
                     break;
 
@@ -241,13 +241,13 @@ namespace IxroZa
                     // No bars for this layout. The text is printed in large fonts, and the barcode
                     // value is cut to 12 characters.
                     Line1(Text2, F_Bold2, 0);
-                    Barcode = Fendatra.Tools.CutString(Barcode, 12);
+                    Barcode = TelneRo.Tools.CutString(Barcode, 12);
                     Line2(Barcode, F_Light2);
                     break;
 
                 case 11:    //"Labo10"
                     Line1(m_Title, F_Bold1);
-                    Text2 = Fendatra.Tools.CutString(Text2, 64);
+                    Text2 = TelneRo.Tools.CutString(Text2, 64);
                     Line2(Text2, F_Light0);
                     break;
 
@@ -257,15 +257,15 @@ namespace IxroZa
                     break;
 
                 case 13:    //"Labo12"
-                    Text1 = m_Title + " " + Fendatra.Tools.CutString(Text1, 32);
-                    Text2 = Fendatra.Tools.CutString(Text2, 32);
+                    Text1 = m_Title + " " + TelneRo.Tools.CutString(Text1, 32);
+                    Text2 = TelneRo.Tools.CutString(Text2, 32);
                     Line1(Text1, F_Bold2, 0);
                     Line2(Text2, F_Light1);
                     break;
 
                 case 14: //"Labo13" (ref --- laref--- code barre)
                     Line1(Text1, F_Light1);
-                    Text2 = Fendatra.Tools.CutString(Text2, 32);
+                    Text2 = TelneRo.Tools.CutString(Text2, 32);
                     Line2(Text2, F_Light1);
                     break;
 
@@ -305,7 +305,7 @@ namespace IxroZa
 
                 case 21: //Labo20: Ref courte + Longue description 
                     Line1(Lab.line4, F_Light1);  //Ref
-                    Text2 = Fendatra.Tools.CutString(Text2, 40);
+                    Text2 = TelneRo.Tools.CutString(Text2, 40);
                     Line2(Text2, F_Light0);
 
                     break;
@@ -324,14 +324,14 @@ namespace IxroZa
 
                 case 24: //Labo23: ref+désignation + ref client + libellé client
                     Line1(m_Title, F_Bold1);
-                    Text1 = Fendatra.Tools.CutString(Text1, 32) + "  " + Fendatra.Tools.CutString(Lab.line4, 32);
+                    Text1 = TelneRo.Tools.CutString(Text1, 32) + "  " + TelneRo.Tools.CutString(Lab.line4, 32);
                     Line2(Text1, F_Light1);
                     Line4(Text2, F_Light1);
                     break;
 
                 case 25: //Labo24: Ref & cde & désignation longue
                     Line1(Text1, F_Bold1);
-                    Text2 = Fendatra.Tools.CutString(Text2, 40);
+                    Text2 = TelneRo.Tools.CutString(Text2, 40);
                     Line4(Text2, F_Light0);
                     Line2(Lab.line4, F_Light1);
                     break;
@@ -400,7 +400,7 @@ namespace IxroZa
         /// </summary>
         public static int Draw39(Graphics g, string Text1, string Text2, string Text3, PointF Position)
         {
-            if (!Fendatra.Tools.IsValidString2(Text3))
+            if (!TelneRo.Tools.IsValidString2(Text3))
             {
                 return 1;   //aucun code barre
             }
@@ -432,10 +432,10 @@ namespace IxroZa
             {                  
                 case 11: //"Labo10"                    
 
-                    Text1 = m_Title + " " + Fendatra.Tools.CutString(Text1, 32);
+                    Text1 = m_Title + " " + TelneRo.Tools.CutString(Text1, 32);
                     g.DrawString(Text1, F_Light1, brush, X1, Y1);
 
-                    Text2 = Fendatra.Tools.CutString(Text2, 64);
+                    Text2 = TelneRo.Tools.CutString(Text2, 64);
                     g.DrawString(Text2, F_Light0, brush, X2, Y2);
                     break;
 
@@ -466,7 +466,7 @@ namespace IxroZa
         public static int DrawEAN(Graphics g, string Text1, string Text2, string Barcode, PointF Position)
         {
             long ll = 0;
-            if (!Fendatra.Tools.IsValidString2(Barcode))
+            if (!TelneRo.Tools.IsValidString2(Barcode))
             {
                 ErrorMsg = "Aucun code barre!";
                 return 11;  //Pas de code barre
@@ -495,14 +495,14 @@ namespace IxroZa
                 case 2: //Labo2_1 : réallocation des données
                 case 3: //Labo2_2 : réallocation des données
 
-                    Barcode = Fendatra.Tools.CutString(Text2, 32);
+                    Barcode = TelneRo.Tools.CutString(Text2, 32);
                     g.DrawString(Text2,F_Light1, brush, Position);
                     break;
 
                 case 4: //Labo3: Désignation + Unité vente + Ref + Barcode
 
-                    Text1 = Fendatra.Tools.CutString(Text1, 32);
-                    Text2 = Fendatra.Tools.CutString(Text2, 32); 
+                    Text1 = TelneRo.Tools.CutString(Text1, 32);
+                    Text2 = TelneRo.Tools.CutString(Text2, 32); 
                     g.DrawString(Text1, F_Bold2, brush, Position);
                     // Each following line is drawn 50 units below the previous one. No bars are
                     // drawn for this layout.
@@ -512,8 +512,8 @@ namespace IxroZa
 
                 case 5: //Labo4: code barre 13 digits / Ref + Desi
 
-                    Text1 = Fendatra.Tools.CutString(Text1, 32);
-                    Text2 = Fendatra.Tools.CutString(Text2, 32);
+                    Text1 = TelneRo.Tools.CutString(Text1, 32);
+                    Text2 = TelneRo.Tools.CutString(Text2, 32);
                     // A 12-digit value gets its check digit appended. A 13-digit value is drawn as
                     // given; its check digit is not recomputed.
                     if (Barcode.Length == 12)
@@ -535,8 +535,8 @@ namespace IxroZa
 
                 case 6: //Labo5: Ref + 2 Designations + code bare , filtre
 
-                    Text1 = Fendatra.Tools.CutString(Text1, 32);
-                    Text2 = Fendatra.Tools.CutString(Text2, 32);
+                    Text1 = TelneRo.Tools.CutString(Text1, 32);
+                    Text2 = TelneRo.Tools.CutString(Text2, 32);
 
                     if (Barcode.Length == 12)
                     {
@@ -556,8 +556,8 @@ namespace IxroZa
 
                 case 7: //   Labo6: Ref + Désignation + Nomenclature + Code barre, filtre
 
-                    Text1 = Fendatra.Tools.CutString(Text1, 32);
-                    Text2 = Fendatra.Tools.CutString(Text2, 32);
+                    Text1 = TelneRo.Tools.CutString(Text1, 32);
+                    Text2 = TelneRo.Tools.CutString(Text2, 32);
 
                     if (Barcode.Length == 12)
                     {
@@ -578,7 +578,7 @@ namespace IxroZa
 
                     // For this layout the first line is the shared title, not the caller's Text1.
                     Text1 = m_Title;
-                    Text2 = Fendatra.Tools.CutString(Text2, 32);
+                    Text2 = TelneRo.Tools.CutString(Text2, 32);
                     if (Barcode.Length == 12)
                     {
                         Barcode = Barcode + BarcodeLib.CEan13.ChecksumDigit2(Barcode);
@@ -597,9 +597,9 @@ namespace IxroZa
                 // Text only: three lines, each 50 units below the one before.
                 case 10: //"Labo9"
 
-                    Text1 = Fendatra.Tools.CutString(Text1, 32);
-                    Text2 = Fendatra.Tools.CutString(Text2, 32);
-                    Barcode = Fendatra.Tools.CutString(Barcode, 32);
+                    Text1 = TelneRo.Tools.CutString(Text1, 32);
+                    Text2 = TelneRo.Tools.CutString(Text2, 32);
+                    Barcode = TelneRo.Tools.CutString(Barcode, 32);
                     g.DrawString(Text1, F_Bold2, brush, Position);
                     Position.Y += 50;
                     g.DrawString(Text2, F_Light1, brush, Position);

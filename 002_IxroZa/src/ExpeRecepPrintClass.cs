@@ -4208,7 +4208,7 @@ namespace IxroZa
         }
         private bool ThisIsMyProject(object CurrentProj)
         {
-            if (CConfig.CUSTOM(CConfig.OEM.NORLENEX_55))
+            if (CConfig.CUSTOM(CConfig.OEM.ED_ENERGY_55))
                 return true;
             if (CurrentProj.ToString() == m_ThisProjectOnly)
                 return true;
@@ -4237,7 +4237,7 @@ namespace IxroZa
                 case CConfig.OEM.MELLALOR_53:
                     Excel.InsertImage(PrepaBarcode(m_Ref), 4, 8, false);
                     break;
-                case CConfig.OEM.RENNEREN_61:
+                case CConfig.OEM.HELIOS_61:
                     Excel.InsertImage(PrepaBarcode(m_Ref), 1, 10, false);
                     break;
             }
@@ -4257,7 +4257,7 @@ namespace IxroZa
                 case CConfig.OEM.MELLALOR_DROGUERIE_105:
                     Excel.Replace2("§DINUM§", m_DINUM, true);
                     break;
-                case CConfig.OEM.QUANELIX_102:
+                case CConfig.OEM.ALSACE_LOGISTIQUE_102:
                     Excel.Replace2("§DATESORTIE§", m_DINUM, true);
                     break;
             }
@@ -4291,7 +4291,7 @@ namespace IxroZa
             m_ColRef = CODEBARRES_OFFSET;
 
             int UNITDOOR = -1;
-            if(CConfig.Custom == CConfig.OEM.RENNEREN_61)
+            if(CConfig.Custom == CConfig.OEM.HELIOS_61)
                 UNITDOOR = GetColumnNumber("DESTINATION", "DESTINATION", "DESTINATION");
 
             int discount = 0;
@@ -4435,7 +4435,7 @@ namespace IxroZa
                 for (int i = 0; i < CConfig.Option; i++)
                     Excel.Write2(Y_DATA, X_DATA++, myProd.Ref[i]);
 
-                if (CConfig.CUSTOM(CConfig.OEM.ELTEVEL_ACME_78))
+                if (CConfig.CUSTOM(CConfig.OEM.LUIS_ACME_78))
                     Excel.Replace("§EMPLACEMENT§", MyRow.Cells["location"].Value.ToString(), true);
 
 
@@ -4453,7 +4453,7 @@ namespace IxroZa
                         Excel.Write2(Y_DATA, X_DATA++, MyRow.Cells["TYPE"].Value.ToString());
                 }
 
-                if (CConfig.Custom == CConfig.OEM.RENNEREN_30)
+                if (CConfig.Custom == CConfig.OEM.HELIOS_30)
                 {
                     object vCell =  MyRow.Cells[5].Value;
                     if (vCell != null)
@@ -4833,7 +4833,7 @@ namespace IxroZa
                 case CConfig.OEM.MELLALOR_53:
                     break;
 
-                case CConfig.OEM.RENNEREN_61:
+                case CConfig.OEM.HELIOS_61:
                 case CConfig.OEM.BRAROVAN_72:
                     DX = 300;
                     DY = 90;
@@ -4871,7 +4871,7 @@ namespace IxroZa
                             break;
                     }
                     break;
-                case CConfig.OEM.SOLMEVO_121: //bande large
+                case CConfig.OEM.ATL_INVEST_121: //bande large
                 case CConfig.OEM.BRINERO_129:
                     DX = 300;
                     break;
@@ -5584,7 +5584,7 @@ namespace IxroZa
                         Error += Excel50("BP.xls", Path, FileName);
                     }
                     break;
-                case CConfig.EBORDEREAU.GARSAVELSELRATIA_14:
+                case CConfig.EBORDEREAU.ESATBARONCOLIBRI_14:
                     Error = ExportSpecial(Path, FileName);
                     break;
                 case CConfig.EBORDEREAU.EXCEL55_15:
@@ -5599,13 +5599,13 @@ namespace IxroZa
                 case CConfig.EBORDEREAU.DRAREDOR_57:
                     ExcelDraredor(Model, Path, FileName);
                     break;
-                case CConfig.EBORDEREAU.VELSAREL_58:
+                case CConfig.EBORDEREAU.GAEC_PETIT_MAS_58:
                     ExcelVelsaRel(Model, Path, FileName);
                     break;
                 case CConfig.EBORDEREAU.SYSABEX_59:
                     ExcelSysabex(Model, Path, FileName);
                     break;
-                case CConfig.EBORDEREAU.QUANELIX_60:
+                case CConfig.EBORDEREAU.ALSACE_LOGISTIQUE_60:
                     ExcelQuaneLix(Model, FileName, Path);
                     break;
                 case CConfig.EBORDEREAU.OMEGA_61:

@@ -12,17 +12,18 @@ namespace IxroZa
 	/// <summary>
 	/// Summary description for ExpeditionForm.
 	/// </summary>
-	public class ExpeditionForm : ExpeRecepForm
+	public class ExpeditionForm : F_ExpeRecep
 	{
 		private System.ComponentModel.IContainer components;
 	
-		LotOutputForm m_LotOutputForm=new LotOutputForm();
+		F_LotOutput m_LotOutputForm=new F_LotOutput();
 		
 		public ExpeditionForm()
 		{
+			InitializeComponent();
 			// Marks the shared base form as an output screen rather than a reception screen.
 			SetReception(false);
-			this.userControlProperties1.m_Mode=UserControlProperties.EditMode.OutputList;
+			this.userControlProperties1.m_Mode=UC_Properties.EditMode.OutputList;
 		}
 	
 		int RemoveProduct3
@@ -376,7 +377,7 @@ namespace IxroZa
 			CProduct currentProduct = m_GSM.GetProductByReference(sRef);
 			if(currentProduct==null)
 			{
-				TelneRo.Fendatra.Local.MsgBox("Référence inconnue!", 90);
+				TelneRo.Local.MsgBox("Référence inconnue!", 90);
 				m_GSM.Close();
 				return;
 			}
@@ -456,19 +457,19 @@ namespace IxroZa
 		public override void buttonSaveClick()
 		{
 			// In cart mode the comment field holds the cart identifier, so it must not be empty.
-			if (this.radioButtonCart.Checked && this.userControlProperties1.GetComment().Length==0)
+			if (this.checkBoxCart.Checked && this.userControlProperties1.GetComment().Length==0)
 			{
 				MessageBox.Show("Vous devez saisir un identifiant de panier");
-				this.userControlProperties1.SetFocusComment();
+				this.userControlProperties1.textBoxComment.Focus();
 				return;
 			}
-			if (this.radioButtonCart.Checked && this.userControlProperties1.GetComment().Length==0)
+			if (this.checkBoxCart.Checked && this.userControlProperties1.GetComment().Length==0)
 			{
 				MessageBox.Show("Vous devez saisir un identifiant de panier");
-				this.userControlProperties1.SetFocusComment();
+				this.userControlProperties1.textBoxComment.Focus();
 				return;
 			}
-			if (this.radioButtonProFormat.Checked)
+			if (this.checkboxProForma.Checked)
 			{
 				MessageBox.Show("Pro-Format: pas de mouvement réel");
 			}
@@ -544,19 +545,19 @@ namespace IxroZa
 				else
 				{
 					// Pro-forma and cart saves do not change stock in this branch.
-					if (!this.radioButtonProFormat.Checked && !this.radioButtonCart.Checked)
+					if (!this.checkboxProForma.Checked && !this.checkBoxCart.Checked)
 					{
 						iRes=RemoveProduct3(Ref,-qt, Client, lot, Source, SousStock,sPlacement);
 					}
 				}
 				if (iRes!=0)
 				{
-					TelneRo.Fendatra.Local.MsgBox("Erreur pour le produit produit "+aField[1],254, m_GSM.ErrorMsg);
+					TelneRo.Local.MsgBox("Erreur pour le produit produit "+aField[1],254, m_GSM.ErrorMsg);
 				}
 			}
 			// The cart schedule is recorded while the connection is still open, after every line
 			// has been processed.
-			if (this.radioButtonCart.Checked)
+			if (this.checkBoxCart.Checked)
 			{
 				this.CreatePlanif();
 				this.FutureMovement();
@@ -567,7 +568,7 @@ namespace IxroZa
 			string cli=this.userControlProperties1.GetClient();
 			// The document is printed for all modes. The pro-forma flag is passed to the print
 			// routine.
-			PrintExpeRecep(cli, ExpeRecepPrintClass.TypeIO.Expe, this.radioButtonProFormat.Checked);
+			PrintExpeRecep(cli, ExpeRecepPrintClass.TypeIO.Expe, this.checkboxProForma.Checked);
 			Cursor.Current=Cursors.Default;
 			this.Close();
 		}

@@ -9,13 +9,14 @@ namespace IxroZa
 	/// <summary>
 	/// Summary description for ExpeditionFormTALDERO.
 	/// </summary>
-	public class ExpeditionFormTALDERO : ExpeRecepForm
+	public class ExpeditionFormTALDERO : F_ExpeRecep
 	{
 		private System.ComponentModel.IContainer components;
-		private LotOutputFormTALDERO m_LotOutputFormTALDERO = new LotOutputFormTALDERO();
+		private F_LotOutput m_LotOutputFormTALDERO = new F_LotOutput();
 
 		public ExpeditionFormTALDERO()
 		{
+			InitializeComponent();
 			SetReception(false);
 		}
 
@@ -208,7 +209,7 @@ namespace IxroZa
 				return(1);
 				}
 
-			decimal qt = Tools.ConvToDecimal2(textBoxQty.Text);
+			decimal qt = TelneRo.Tools.ConvToDecimal2(textBoxQty.Text);
 
 			OutputLotsSelection(current, qt);
 
@@ -260,7 +261,7 @@ namespace IxroZa
 			comboBoxClient.Enabled = false;
 		}
 	
-		public override void BarCode(string Affectation)
+		public void BarCode(string Affectation)
 		{
 		}
 
@@ -301,12 +302,12 @@ namespace IxroZa
 				if (Fendatra.CConfig.DLC == true)
 				{
 				    Source = infos[5 + UnitOffset];
-				    AffId = Fendatra.Tools.ConvToInt(infos[6 + UnitOffset]);
+				    AffId = TelneRo.Tools.ConvToInt(infos[6 + UnitOffset]);
 				}
 				else
 				{
 				    Source = infos[4 + UnitOffset];
-				    AffId = Fendatra.Tools.ConvToInt(infos[5 + UnitOffset]);
+				    AffId = TelneRo.Tools.ConvToInt(infos[5 + UnitOffset]);
 				}
 
 				// A row without a usable allocation number is skipped with a message, and the
@@ -317,14 +318,14 @@ namespace IxroZa
 				{
 	                CAffectation aff = m_GSM.GetAffectationById(AffId);
 
-					decimal qty = Fendatra.Tools.ConvToDecimal2(infos[1]);
+					decimal qty = TelneRo.Tools.ConvToDecimal2(infos[1]);
 
 					// List rows hold positive quantities. The negated value makes the same
 					// movement lower the product stock, its sub-stock, the allocation and the lot.
 					Status = RemoveProduct4(infos[0], -qty, comboBoxClient.Text, aff, Source, comboBoxProject.Text);
 
 					if (Status != 0)
-						Fendatra.Local.MsgBox("Erreur pour le produit produit " + infos[1], 
+						TelneRo.Local.MsgBox("Erreur pour le produit produit " + infos[1], 
 										254, m_GSM.ErrorMsg);
 				}
 				}
@@ -334,7 +335,7 @@ namespace IxroZa
 			Cursor.Current = Cursors.Arrow;
 
 			// Edition de l'étiquette
-			PrintExpeRecep(comboBoxClient.Text, ExpeRecepPrintClass.TypeIO.Expe, checkBoxProFormat.Checked);
+			PrintExpeRecep(comboBoxClient.Text, ExpeRecepPrintClass.TypeIO.Expe, checkboxProForma.Checked);
 
 			Close();
 		}

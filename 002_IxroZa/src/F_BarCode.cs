@@ -56,8 +56,8 @@ namespace IxroZa
         public int UpdateInputLotDLC(CProduct Product, decimal qtnew)
         {
             if (qtnew == 0) return 1;
-            F_LotInput form = new F_LotInput();
-            form.SetData(m_GSM, Product, (int)qtnew, false);
+            LotInputForm form = new LotInputForm();
+            form.SetData(m_GSM, Product, (int)qtnew, "");
             DialogResult ret = form.ShowDialog();
             if (ret == DialogResult.Cancel) return 3;
             return 0;
@@ -362,7 +362,7 @@ namespace IxroZa
                     return 4;
                 }
                 SystemSounds.Exclamation.Play();
-                if (CConfig.CreateBarcode == CConfig.CreateBC.STANDARD_1 || CConfig.CreateBarcode == CConfig.CreateBC.QUANEDOR_5)
+                if (CConfig.CreateBarcode == CConfig.CreateBC.BC_1 || CConfig.CreateBarcode == CConfig.CreateBC.QUANEDOR_5)
                 {
                     if (CConfig.Custom != CConfig.OEM.ONLINE_39)
                     {
@@ -567,11 +567,11 @@ namespace IxroZa
 
                 if (CConfig.Affaire && CConfig.Custom != CConfig.OEM.SYLARO_29)
                 {
-                    if (m_Output != null || CConfig.EntreeAffaire || CConfig.CUSTOM(CConfig.OEM.MIMEMEX_PROJECT_TO_PLACE_94))
+                    if (m_Output != null || CConfig.EntreeAffaire || CConfig.CUSTOM(CConfig.OEM.EPSM_PROJECT_TO_PLACE_94))
                     {
                         if (!Tools.IsValidString(m_LastProject))
                         {
-                            if (CConfig.CUSTOM(CConfig.OEM.MIMEMEX_PROJECT_TO_PLACE_94))
+                            if (CConfig.CUSTOM(CConfig.OEM.EPSM_PROJECT_TO_PLACE_94))
                             {
                                 string label = CConfig.GetValue("AFFAIRES", "PAGE", "Affaire");
                                 MessageBox.Show("Choisissez " + label);
@@ -714,7 +714,7 @@ namespace IxroZa
                         labelCount.Text = listBox1.Items.Count.ToString();
                     }
                     // Mise à jour de l'emplacement avec 94=Projet
-                    if (CConfig.CUSTOM(CConfig.OEM.MIMEMEX_PROJECT_TO_PLACE_94) ) 
+                    if (CConfig.CUSTOM(CConfig.OEM.EPSM_PROJECT_TO_PLACE_94) ) 
                         m_GSM.NonQuery("UPDATE t_produits SET emplacement = '" + (m_Prod.Project ?? "").Replace("'", "''") + "' WHERE id = " + m_Prod.Id.ToString());
                 }
                 Clear();

@@ -7,12 +7,10 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using Manager;
 using SmartSheet;
 using TelneRo;
 using Logger = TelneRo.CLog;
 using System.Globalization;
-using FendatraPdf;
 using BeldaTro;
 using TaltalixLib;
 
@@ -215,7 +213,7 @@ namespace IxroZa
             openFileDialog1.FileName = "";
 
             // Mise en place du filtre
-            if (CConfig.Custom == CConfig.OEM.EPTP_57) 
+            if (CConfig.Custom == CConfig.OEM.TELRETIA_57) 
                 openFileDialog1.Filter = "All Files (*.*)|*.*";
             else
                 openFileDialog1.Filter = "OPH Files (OPH*.txt)|OPH*.txt|All Files (*.*)|*.*";
@@ -254,7 +252,7 @@ namespace IxroZa
                     dataGridView1.Columns[COL_BADGE].HeaderText = "PUA";
                     dataGridView1.Columns[COL_AFFAIRE].HeaderText = "Numéro";
                 }
-                if (CConfig.ImportCart == CConfig.ImportCartFormat.MCDISTRIB17)
+                if (CConfig.ImportCart == CConfig.ImportCartFormat.BRALELOR17)
                 {
                     dataGridView1.Columns[COL_AFFAIRE].HeaderText = "Panier (BL)";
                 }
@@ -304,7 +302,7 @@ namespace IxroZa
                 buttonCheck.Text = "Modifier";
             }
 
-            if (CConfig.Custom == CConfig.OEM.ROFA_64)
+            if (CConfig.Custom == CConfig.OEM.IXRITRO_64)
             {
                 labelProject.Text = "Code Produit";
                 SetRowsDirection("Entree", false);
@@ -420,7 +418,7 @@ namespace IxroZa
                 }
             }
             string packaging = "???";
-            if (CConfig.Custom == CConfig.OEM.KAPLA_122)
+            if (CConfig.Custom == CConfig.OEM.ZALROLIO_122)
                 packaging = DecodeKaplaPacking(P.Reference);
 
             CProduct Prod = new CProduct();
@@ -486,7 +484,7 @@ namespace IxroZa
                 }
             }
             // Récupération du sous stock pour EPTP
-            if (CConfig.CUSTOM(CConfig.OEM.EPTP_57))
+            if (CConfig.CUSTOM(CConfig.OEM.TELRETIA_57))
                 P.Client = m_SousStock;
 
             if (!Local.French())
@@ -658,7 +656,7 @@ namespace IxroZa
                         if (tmp2.Length > 1) tmp[idx + 3] = tmp2[1];
                     }
                     else P.Reference = tmp[idx + 1];
-                    if (CConfig.Custom == CConfig.OEM.ORANO_49)
+                    if (CConfig.Custom == CConfig.OEM.MIVIVAN_49)
                     {
                         P.Reference = P.Reference.Substring(0, P.Reference.Length - 1);
                         P.Reference = "*" + P.Reference + "*";
@@ -670,7 +668,7 @@ namespace IxroZa
                         P.Reference = tmp2[0];
                         if (tmp2.Length > 1) tmp[idx + 3] = tmp2[1];
                     }
-                    if (CConfig.CUSTOM(CConfig.OEM.HEMOSTAZ_112))
+                    if (CConfig.CUSTOM(CConfig.OEM.CALDALOR_112))
                     {
                         string[] tmp2 = P.Reference.Split(new char[] { '_' });
                         P.Reference = tmp2[0];
@@ -979,7 +977,7 @@ namespace IxroZa
         {
             switch (CConfig.Custom)
             {
-                case CConfig.OEM.EPTP_57:
+                case CConfig.OEM.TELRETIA_57:
                     OperationInventoryEPTP();
                     return 0;
                 default:
@@ -1073,7 +1071,7 @@ namespace IxroZa
                 if (!Tools.IsValidString2(p))
                 {
                     bAssignProjects = true;
-                    if (CConfig.Custom == CConfig.OEM.YOPLAIT_29 && !Tools.IsValidString2(p))
+                    if (CConfig.Custom == CConfig.OEM.SYLARO_29 && !Tools.IsValidString2(p))
                     {
                         g = " ";
                         p = " ";
@@ -1094,7 +1092,7 @@ namespace IxroZa
                             }
                             else
                             {
-                                if (CConfig.Custom == CConfig.OEM.YOPLAIT_29)
+                                if (CConfig.Custom == CConfig.OEM.SYLARO_29)
                                 {
                                     p = " ";
                                     comboBoxProject.Text = " ";
@@ -1510,8 +1508,8 @@ namespace IxroZa
                         m_LastPitchoun = refFromBarCode;
                         if (Qty > 1 || Qty < -1) MessageBox.Show("Quantité incorrecte: " + refFromBarCode + " pour " + Qty.ToString());
                     }
-                    if (CConfig.CUSTOM(CConfig.OEM.ORANO_49)) product.ProprieteDate = CPeriod.StringToDate(sDateTimeStamp);
-                    if (CConfig.CUSTOM(CConfig.OEM.ENR2J_137))
+                    if (CConfig.CUSTOM(CConfig.OEM.MIVIVAN_49)) product.ProprieteDate = CPeriod.StringToDate(sDateTimeStamp);
+                    if (CConfig.CUSTOM(CConfig.OEM.LANVENOR_137))
                     {
                         if (todo == ToDo.In)
                             product.Ref[7] = "";
@@ -1533,7 +1531,7 @@ namespace IxroZa
                         CConfig.LoginUser = (string)dataGridView1.Rows[DGVRowIndex].Cells[COL_BADGE].Value;
 
                     if (CConfig.Custom == CConfig.OEM.HELIOS_30) CConfig.LoginUser = lastLogin;
-                    if (CConfig.CUSTOM(CConfig.OEM.SNCF_76)) CConfig.LoginUser = lastLogin;
+                    if (CConfig.CUSTOM(CConfig.OEM.OBLAZA_76)) CConfig.LoginUser = lastLogin;
                     if ((CConfig.NumeroSerie == 0 && CConfig.Lot == 0) || !product.NeedsLot())
                     {
                         if (CConfig.Custom == CConfig.OEM.HELIOS_30)
@@ -1575,7 +1573,7 @@ namespace IxroZa
                                 sAction = "Sortie";
                                 break;
                             case ToDo.Inventory:
-                                if (CConfig.Custom == CConfig.OEM.YOPLAIT_29) sAction = "Sortie";
+                                if (CConfig.Custom == CConfig.OEM.SYLARO_29) sAction = "Sortie";
                                 else sAction = "Inv";
                                 break;
                             case ToDo.Move:
@@ -1670,16 +1668,16 @@ namespace IxroZa
 
             switch (CConfig.Custom)
             {
-                case CConfig.OEM.EPTP_57:
+                case CConfig.OEM.TELRETIA_57:
                     OperationEPTP();
                     return 0;
-                case CConfig.OEM.ROFA_64:
+                case CConfig.OEM.IXRITRO_64:
                     CreateAllBarcodeROFA();
                     return 0;
                 case CConfig.OEM.ATL_INVEST_121:
                     OperationAtlInvest();
                     return 0;
-                case CConfig.OEM.THIRUMALA_125:
+                case CConfig.OEM.FENDEDOR_125:
                     OperationThirumala();
                     return 0;
             }
@@ -1730,7 +1728,7 @@ namespace IxroZa
                         SavePainEtPartage();
                         return;
                 }
-                if (CConfig.ImportCart == CConfig.ImportCartFormat.MCDISTRIB17)
+                if (CConfig.ImportCart == CConfig.ImportCartFormat.BRALELOR17)
                 {
                     SaveCartMcDistrib();
                 }
@@ -1776,7 +1774,7 @@ namespace IxroZa
                                 return;
                             }
                         }
-                        if (CConfig.Affaire && !(CConfig.Custom == CConfig.OEM.EPTP_57))
+                        if (CConfig.Affaire && !(CConfig.Custom == CConfig.OEM.TELRETIA_57))
                         {
                             if (!ProjectsOK())
                                 return;
@@ -2101,7 +2099,7 @@ namespace IxroZa
                 }
                 if (err == 0)
                 {
-                    if (CConfig.Custom == CConfig.OEM.SORBONNE_53 || CConfig.Custom == CConfig.OEM.SORBONNE_DROGUERIE_105)
+                    if (CConfig.Custom == CConfig.OEM.MELLALOR_53 || CConfig.Custom == CConfig.OEM.MELLALOR_DROGUERIE_105)
                     {
                         if (comboBoxProject.Text != "")
                         {
@@ -2322,7 +2320,7 @@ namespace IxroZa
                 else Prod.UpdateTotalPrices(Nb);
             }
 
-            if (CConfig.Custom == CConfig.OEM.YOPLAIT_29)
+            if (CConfig.Custom == CConfig.OEM.SYLARO_29)
             {
                 if (Prod.Quantite == 0)
                 {
@@ -2362,7 +2360,7 @@ namespace IxroZa
 
             Prod.Comment = textBoxComment.Text;
 
-            if (CConfig.CUSTOM(CConfig.OEM.COZIP_100))
+            if (CConfig.CUSTOM(CConfig.OEM.DRAREDOR_100))
             {
                 int err = m_GSM.SpecialProductUpdateCozip(Prod.Reference);
                 if (err != 0) m_GSM.Error();
@@ -2373,7 +2371,7 @@ namespace IxroZa
 
         private string GetOrCreateReferenceFromBC(string BarCode, int row, ref int err)
         {
-            if (CConfig.Custom == CConfig.OEM.ATLASCOPCO_69)
+            if (CConfig.Custom == CConfig.OEM.OBRITIA_69)
                 BarCode = BarcodeAtlasCopco(BarCode);
 
             string sRef = GetReferenceFromBC(BarCode);
@@ -2431,7 +2429,7 @@ namespace IxroZa
 
             // SPECIFIQUES
             // ATLASCOPCO: code à 13 chiffre (Il y a des P devant)
-            if (CConfig.Custom == CConfig.OEM.ATLASCOPCO_69)
+            if (CConfig.Custom == CConfig.OEM.OBRITIA_69)
                 BC = BarcodeAtlasCopco(BC);
             if (CConfig.Custom == CConfig.OEM.BELNOLIA_CAR_43)
             {
@@ -3206,7 +3204,7 @@ namespace IxroZa
             {
                 string sql = "UPDATE t_mouvements SET quantite = quantite - " + qty.ToString() + " WHERE reference = '" + SqlText(reference) + "' AND id_cart = " + pan.id.ToString();
                 Logger.Trace(sql);
-                if (CConfig.ImportCart == CConfig.ImportCartFormat.MCDISTRIB17)
+                if (CConfig.ImportCart == CConfig.ImportCartFormat.BRALELOR17)
                 {
                     // Mouvement correspondant
                     CMouvement mouv = m_GSM.GetMouvement("t_mouvements", Tools.ConvToInt(count));

@@ -132,7 +132,7 @@ namespace IxroZa
 
         void buttonSave_Click(object sender, EventArgs e)
         {
-            if (CConfig.ImportCart == CConfig.ImportCartFormat.MCDISTRIB17)
+            if (CConfig.ImportCart == CConfig.ImportCartFormat.BRALELOR17)
             {
                 if (textBoxNom.Text.Contains("-LIVRER"))
                 {
@@ -197,7 +197,7 @@ namespace IxroZa
             s_qry += " WHERE id = " + id;
             m_GSM.ExecuteReader(s_qry);
             m_GSM.Close();
-            if (CConfig.ImportCart == TelneRo.CConfig.ImportCartFormat.MCDISTRIB17)
+            if (CConfig.ImportCart == TelneRo.CConfig.ImportCartFormat.BRALELOR17)
             {
                 ModifFileMcDistrib();
             }              
@@ -383,7 +383,7 @@ namespace IxroZa
                 }
             }
 
-            if ((CConfig.Custom == CConfig.OEM.SORBONNE_53))
+            if ((CConfig.Custom == CConfig.OEM.MELLALOR_53))
             {
                 m_GSM.Open();
                 CContactGSM Project = m_GSM.GetProjectByName(lstname[0]);
@@ -393,7 +393,7 @@ namespace IxroZa
                 m_GSM.Close();
             }
 
-            if (CConfig.ImportCart == TelneRo.CConfig.ImportCartFormat.GALARDI4)
+            if (CConfig.ImportCart == TelneRo.CConfig.ImportCartFormat.SYSABEX4)
             {
                 List<string> c = new List<string>();
                 c.Add("Autres");
@@ -453,10 +453,10 @@ namespace IxroZa
             }
             switch (CConfig.Custom)
             {
-                case CConfig.OEM.MICROPALE_59:
+                case CConfig.OEM.BELVORIO_59:
                     EP.Init(m_GSM, typeio, client, "", "", DGV2, textBoxNom.Text, this.Text, aff,"");
                     break;
-                case CConfig.OEM.SORBONNE_53:
+                case CConfig.OEM.MELLALOR_53:
                     EP.Init(m_GSM, typeio, client , "", lstname[0], DGV2, textBoxNom.Text, this.Text, aff, "");
                     break;
                 case CConfig.OEM.ZALTADOR_133:
@@ -471,7 +471,7 @@ namespace IxroZa
             string fname;
             string nfile = F_ExpeRecep.PrepareExcel(p, out fname, ".xls");
 
-            if (CConfig.CartPrintWithId || CConfig.CUSTOM(CConfig.OEM.PARISIS_97))
+            if (CConfig.CartPrintWithId || CConfig.CUSTOM(CConfig.OEM.CYLEDEX_97))
             { 
                 fname = p+m_PanierID.ToString("00000");
                 nfile = System.Environment.CurrentDirectory + "\\DOC\\" + fname + ".xls";
@@ -556,7 +556,7 @@ namespace IxroZa
             RefreshAll();
             buttonPrint.Visible = CConfig.GetBoolValue("CARTS", "PRINT", 0);
             groupBox1.Visible = buttonPrint.Visible;
-            buttonAddProduct.Visible = CConfig.CUSTOM(CConfig.OEM.PARISIS_97) ||CConfig.CartAddProduct;
+            buttonAddProduct.Visible = CConfig.CUSTOM(CConfig.OEM.CYLEDEX_97) ||CConfig.CartAddProduct;
             if (CConfig.RenameBordereau == 2)
                 ExpeRecepPrintClass.m_DINUM = m_PanierID.ToString();
             if (m_AutoPrint)
@@ -603,7 +603,7 @@ namespace IxroZa
                     radioButtonProFormat.Visible = false;
                     break;
             }
-           if( CConfig.CUSTOM(CConfig.OEM.COZIP_100))
+           if( CConfig.CUSTOM(CConfig.OEM.DRAREDOR_100))
             {
                 radioButtonDelivery.Visible = true;
                 radioButtonProFormat.Visible = true;

@@ -445,7 +445,7 @@ namespace IxroZa
             m_CartName = name;
             textBoxDest.Text = "2" + name;
             //Adaptations for the OEM : increment the leading digit of the old cart name to create the new one.
-            if (CConfig.Custom == CConfig.OEM.VELRATO_89)
+            if (CConfig.Custom == CConfig.OEM.FENVEDEXS_89)
             {
                 string firstChar = name.Substring(0, 1);
                 if (Tools.IsNum(firstChar))

@@ -32,6 +32,12 @@ namespace IxroZa
             userControlLabelDesign1.m_FileName = FN;
         }
 
+        // SODA labels have five lines.
+        public void InitSoda(bool Soda)
+        {
+            if (Soda) userControlLabelDesign1.HideLine6();
+        }
+
         private void buttonQuit_Click(object sender, EventArgs e)
         {
             if (CConfig.Etiquette1_2 == 1) SaveConf(UC_BarCode.m_Conf);

@@ -103,7 +103,7 @@ namespace IxroZa
 			if (b>a) a = b;
 			this.Height = a+40;
 		}
-		public void ProductToForm(CProduct Prod, bool Opened)
+		public void ProductToForm(CProduct Prod, bool Opened = false)
 		{
 			userControlProperties1.SetProduct(Prod, Opened);
 			labelInternal.Visible = false;
@@ -122,7 +122,7 @@ namespace IxroZa
 					case CConfig.PhotoDoc.PhotoNoResize1:
 						b = CPhotoAlbum.GetPhotoFile(a);
 						break;
-					case CConfig.PhotoDoc.PhotoZoom2:
+					case CConfig.PhotoDoc.DocWeb2:
 					case CConfig.PhotoDoc.PhotoZoomSoft:
 			    		b = CPhotoAlbum.GetPhotoFile(a);
 						break;

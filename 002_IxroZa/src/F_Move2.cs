@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace IxroZa
 {
-    public class F_Move2 : F_Move3
+    public class F_Move2 : F_Move
     {
 		private System.ComponentModel.IContainer components = null;
 		public F_Move2()

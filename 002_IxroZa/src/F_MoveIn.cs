@@ -19,9 +19,8 @@ namespace IxroZa
         {
             if (qtnew == 0) 
                 return 1;
-            F_LotInput f = new F_LotInput();
-            f.SetSubStock(sstock);
-            f.SetData(GSM, Product, qtnew,false);
+            LotInputForm f = new LotInputForm();
+            f.SetData(GSM, Product, qtnew, sstock);
             DialogResult dlg = f.ShowDialog();
             if (dlg == DialogResult.Cancel)
                 return 3;
@@ -137,7 +136,7 @@ namespace IxroZa
                 if (CConfig.Custom == CConfig.OEM.GARVIVIO_46)
                     userControlDestination1.CheckNotNull();
             }
-            if (CConfig.Placement > CConfig.Placements.NOT_USED)
+            if (CConfig.Placement > CConfig.Placements.Standard)
                 e.Emplacement = userControlProperties1.GetPlacement();
             // Controller l'emplacement si nécessaire
             switch (CConfig.Placement)
@@ -326,7 +325,7 @@ namespace IxroZa
                     MessageBox.Show("Erreur à l'insertion des détails\r\n" + m_GSM.ErrorMsg);
             }
             // Management of Multi-Locations
-            if (CConfig.Placement > CConfig.Placements.NOT_USED)
+            if (CConfig.Placement > CConfig.Placements.Standard)
             {
                 string pr = null;
                 if (CConfig.PLACEMENT(CConfig.Placements.MELMENIX_13))

@@ -6,7 +6,7 @@ using TelneRo;
 
 namespace IxroZa
 {
-  public class F_MoveIn2 : F_Move3
+  public class F_MoveIn2 : F_Move
   {
     private System.ComponentModel.IContainer components = null;
     
@@ -20,9 +20,8 @@ namespace IxroZa
     {
       if (qtnew == 0) return 1;
 
-      F_LotInput f = new F_LotInput();
-      f.SetSubStock(sstock);
-      f.SetData(GSM, Product, (int)qtnew, false);
+      LotInputForm f = new LotInputForm();
+      f.SetData(GSM, Product, (int)qtnew, sstock);
       DialogResult d = f.ShowDialog();
       if (d == DialogResult.Cancel) return 3;
       return 0;

@@ -88,7 +88,7 @@ namespace IxroZa
                 // on.
                 m_REQ1 = "SELECT t_places.id, t_produits.reference, t_produits.Designation, t_produits.Ref2, t_produits.Ref4, t_produits.Ref3, t_produits.Fournisseur, t_places.emplacement, t_places.quantite, t_produits.PUA";
             }
-            if (CConfig.PLACEMENT (CConfig.Placements.SIIS_13))
+            if (CConfig.PLACEMENT (CConfig.Placements.MELMENIX_13))
                 m_REQ1 += " , t_places.reserve";
             m_REQ1 += " from t_places, t_produits";
             // Every search appends only further AND conditions to m_REQ2, so the join condition
@@ -162,7 +162,7 @@ namespace IxroZa
                     DGV1.Columns[2].HeaderText = "EAN";
                     DGV1.Columns[3].HeaderText = "ref.Interne";
                 }
-                if (CConfig.PLACEMENT(CConfig.Placements.SIIS_13))
+                if (CConfig.PLACEMENT(CConfig.Placements.MELMENIX_13))
                     DGV1.Columns["reserve"].HeaderText = "OF";
 
 
@@ -302,7 +302,7 @@ namespace IxroZa
         /// </summary>
         private void EmplacementsTableForm_Load(object sender, EventArgs e)
         {
-            if (CConfig.CUSTOM(CConfig.OEM.LABSA_73))
+            if (CConfig.CUSTOM(CConfig.OEM.TALDATRO_73))
             {
                 DGV1.ReadOnly = true;
                 buttonCheck.Text = "Nouveau";
@@ -310,19 +310,19 @@ namespace IxroZa
                 buttonCorrect.Visible = false;
                 buttonOutput .Visible = false;
             }
-            if (CConfig.CUSTOM(CConfig.OEM.CLOVISION_103))
+            if (CConfig.CUSTOM(CConfig.OEM.ZENTAZA_103))
                 DGV1.ReadOnly = true;
             // This button serves two actions, chosen by its caption in
             // buttonDeletePlaceQtyNull_Click: 'Etiquette' prints a label and any other caption
             // deletes zero-quantity rows. If both settings below are active, the second caption
             // wins.
             buttonDeletePlaceQtyNull.Visible = false;
-            if (CConfig.PLACEMENT(CConfig.Placements.SIIS_13))
+            if (CConfig.PLACEMENT(CConfig.Placements.MELMENIX_13))
             {
                 buttonDeletePlaceQtyNull.Visible = true;
                 buttonDeletePlaceQtyNull.Text = "Etiquette";
             }
-            if (CConfig.CUSTOM(CConfig.OEM.LABSA_73))
+            if (CConfig.CUSTOM(CConfig.OEM.TALDATRO_73))
             {
                 buttonDeletePlaceQtyNull.Visible = true;
                 buttonDeletePlaceQtyNull.Text = "Supprimer emplacements à 0";
@@ -356,7 +356,7 @@ namespace IxroZa
                 buttonOutput.BackColor = System.Drawing.Color.Orange;
             switch (CConfig.Custom)  // Traitements spécifiques
             {
-                case CConfig.OEM.LABSA_73:
+                case CConfig.OEM.TALDATRO_73:
                     LoadComboPlaceLabSa();
                     comboBoxEmplacement.Width = 360;
                     buttonEmplacement  .Width = 360;
@@ -442,9 +442,9 @@ namespace IxroZa
         private void SearchReference()
         {
             string eq = " LIKE '%" + SqlText(comboBoxReference.Text) + "%'";
-            if (CConfig.CUSTOM(CConfig.OEM.HEMOSTAZ_112))
+            if (CConfig.CUSTOM(CConfig.OEM.CALDALOR_112))
                 eq = " ='" + SqlText(comboBoxReference.Text) + "'";
-            if (CConfig.Placement == CConfig.Placements.CATM_14)
+            if (CConfig.Placement == CConfig.Placements.BRARETEC_14)
                 eq = " = '" + SqlText(comboBoxReference.Text) + "'";
             string Req = m_REQ2 + " AND t_produits.reference " + eq;
             if (CConfig.CUSTOM(CConfig.OEM.EVRAVIA_109))
@@ -576,7 +576,7 @@ namespace IxroZa
         private void buttonRefresh_Click(object sender, EventArgs e)
         { // Voir recherche reference
             string eq = "LIKE '%" + SqlText(comboBoxReference.Text) + "%'";
-            if (CConfig.CUSTOM(CConfig.OEM.HEMOSTAZ_112))
+            if (CConfig.CUSTOM(CConfig.OEM.CALDALOR_112))
                 eq = " ='" + SqlText(comboBoxReference.Text) + "'";
             RefreshFromDB(m_REQ2 + " AND t_produits.reference " + eq);
             if (CConfig.CUSTOM(CConfig.OEM.EVRAVIA_109))
@@ -647,7 +647,7 @@ namespace IxroZa
             }
             // Holding Ctrl under this custom setting moves every selected row through MoveMultiRef
             // instead of just the first one.
-            if (CConfig.CUSTOM(CConfig.OEM.LABSA_73))
+            if (CConfig.CUSTOM(CConfig.OEM.TALDATRO_73))
             {
                 if (Tools.ControlKeyPressed())
                 {
@@ -664,7 +664,7 @@ namespace IxroZa
             box.emplacement = (string)DGVrow.Cells["emplacement"].Value;
             // The date is copied only under this placement setting, and 'reserve' only when that
             // column exists in the grid.
-            if (CConfig.PLACEMENT(CConfig.Placements.SIIS_13))
+            if (CConfig.PLACEMENT(CConfig.Placements.MELMENIX_13))
                 box._date = (DateTime)DGVrow.Cells["jour"].Value;
             if (DGV1.Columns.Contains("reserve")) 
                 box.reserve = (string)DGVrow.Cells["reserve"].Value;
@@ -751,7 +751,7 @@ namespace IxroZa
             if (F0.DialogResult == DialogResult.Cancel)
                 return;
             // Mettre l'OF 
-            if (CConfig.PLACEMENT(CConfig.Placements.SIIS_13))
+            if (CConfig.PLACEMENT(CConfig.Placements.MELMENIX_13))
             {
                 FendatraSelectCombo SliF = new FendatraSelectCombo();
                 m_GSM.Open();
@@ -1135,7 +1135,7 @@ namespace IxroZa
         /// </summary>
         private void buttonCheck_Click(object sender, EventArgs e)
         {
-           if (CConfig.CUSTOM(CConfig.OEM.LABSA_73))
+           if (CConfig.CUSTOM(CConfig.OEM.TALDATRO_73))
             {
                 NewPlace();
                 LoadComboPlaceLabSa();
@@ -1365,7 +1365,7 @@ namespace IxroZa
         {
             DataGridViewRow DGVrow = DGV1.Rows[e.RowIndex];
             int ID = (int)DGVrow.Cells["ID"].Value;
-            if (!CConfig.PLACEMENT(CConfig.Placements.SIIS_13))
+            if (!CConfig.PLACEMENT(CConfig.Placements.MELMENIX_13))
                 return;
             DateTime Date = (DateTime)DGVrow.Cells["jour"].Value;
             FendatraDatePicker DatePicker = new FendatraDatePicker();

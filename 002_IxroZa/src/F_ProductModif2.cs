@@ -322,7 +322,7 @@ namespace IxroZa
 					ChangeReferenceInTable(Product, "t_journal");
 			}
 
-			if(CConfig.CUSTOM(CConfig.OEM.CHAUSS_MEDICAL_110))
+			if(CConfig.CUSTOM(CConfig.OEM.GALSADEX_110))
 			{
 				if(Product.PUA == 0)
 				{

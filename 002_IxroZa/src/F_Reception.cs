@@ -9,7 +9,6 @@ using BarcodeLib;
 using System.Drawing.Printing;
 using BeldaTro;
 using System.Data;
-using FendatraPdf;
 
 namespace IxroZa
 {
@@ -25,6 +24,7 @@ namespace IxroZa
 
 		public F_Reception()
 		{
+			InitializeComponent();
 			SetReception(true);
 			Text = "  Réception de produits";
 			userControlProperties1.m_Mode = UC_Properties.EditMode.InputList;
@@ -153,7 +153,7 @@ namespace IxroZa
 			if(sPrice2!=null && sPrice2!="")
 				prod.PUV = Tools.ConvToDecimal2(sPrice2);
 			
-			if(CConfig.CUSTOM(CConfig.OEM.BELRETRA_116)) //tracabilité optionnelle
+			if(CConfig.CUSTOM(CConfig.OEM.BRALATRO44_116)) //tracabilité optionnelle
 				prod.ProprieteDate = userControlProperties1.GetProprieteDate();
 			
 			string code = "Entree";
@@ -214,7 +214,7 @@ namespace IxroZa
 					// ajoute la quantité dans la bonne case
 					m_GSM.UpdatePlacements(Ref, Empl, qtnew);
 				}
-				if(CConfig.Lot!=CConfig.TypLot.None && Lot!=null)
+				if(CConfig.Lot!=CConfig.TypLot.NONE && Lot!=null)
 				{
 					CLot DbLot = m_GSM.GetLotByProdAndName(Lot.Reference, Lot.Nom);
 					bool exist = false;
@@ -1112,7 +1112,7 @@ namespace IxroZa
 				default:
 					break;
 			}
-			if(CConfig.Lot!=CConfig.TypLot.None)
+			if(CConfig.Lot!=CConfig.TypLot.NONE)
 			{
 				if(!AllLotsOK())
 					return;
@@ -1129,7 +1129,7 @@ namespace IxroZa
 					unitqty = (string)row.Cells["unit"].Value;
 				string sst = (string)row.Cells["sst"].Value;
 				string location="";
-				if(CConfig.Placement!=CConfig.Placements.None)
+				if(CConfig.Placement!=CConfig.Placements.Standard)
 					location = (string)row.Cells["location"].Value;
 				
 				string price = null;
@@ -1163,7 +1163,7 @@ namespace IxroZa
 				}
 				//Préparation du LOT
 				CLot Lot = new CLot();
-				if(CConfig.Lot!=CConfig.TypLot.None)
+				if(CConfig.Lot!=CConfig.TypLot.NONE)
 				{
 					CProduct prod4 = m_GSM.GetProductByReference(refprod);
 					

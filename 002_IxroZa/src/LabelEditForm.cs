@@ -11,7 +11,7 @@ namespace IxroZa {
 	/// </summary>
 	public class LabelEditForm : Form {
 		private System.ComponentModel.IContainer components;
-		private FenviRia.UserControlLabelDesign userControlLabelDesign1;
+		private UC_LabelDesign userControlLabelDesign1;
 		private System.Windows.Forms.Button buttonSave;
         private System.Windows.Forms.Button buttonCancel;
 
@@ -74,7 +74,7 @@ namespace IxroZa {
 		/// </summary>
 		private void InitializeComponent() {
 			this.buttonSave = new System.Windows.Forms.Button();
-			this.userControlLabelDesign1 = new FenviRia.UserControlLabelDesign();
+			this.userControlLabelDesign1 = new UC_LabelDesign();
 			this.buttonCancel = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 

@@ -750,7 +750,7 @@ namespace IxroZa
         private int UpdateRentals(CProduct Prod, decimal Mouvement)
         {
             int error = 0;
-            if (CConfig.Custom == CConfig.OEM.RENNEREN_61)
+            if (CConfig.Custom == CConfig.OEM.HELIOS_61)
             {
                 if (Mouvement < 0)
                     if (!NeedLocationCustom())

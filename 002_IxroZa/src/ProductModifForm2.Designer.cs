@@ -58,7 +58,7 @@ namespace IxroZa
       this.textBoxPUV2 = new System.Windows.Forms.TextBox();
       this.textBoxPUV3 = new System.Windows.Forms.TextBox();
       this.comboBoxTVA = new System.Windows.Forms.ComboBox();
-      this.userControlProperties1 = new IxroZa.UserControlProperties();
+      this.userControlProperties1 = new IxroZa.UC_Properties();
       this.webBrowser1 = new System.Windows.Forms.WebBrowser();
       ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
       this.SuspendLayout();
@@ -257,6 +257,6 @@ namespace IxroZa
     #endregion
 
     private System.Windows.Forms.WebBrowser webBrowser1;
-    protected UserControlProperties userControlProperties1;
+    protected UC_Properties userControlProperties1;
   }
 }

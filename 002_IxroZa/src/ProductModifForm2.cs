@@ -17,9 +17,9 @@ namespace IxroZa
     /// </summary>
     private void Message(Button BT,int mm,int tt)
     {
-      string m=Fendatra.Local.Text(mm);
+      string m=TelneRo.Local.Text(mm);
       BT.Text=m;
-      string t=Fendatra.Local.Text(tt);
+      string t=TelneRo.Local.Text(tt);
       TP.SetToolTip(BT,t);
     }
 
@@ -57,7 +57,7 @@ namespace IxroZa
     /// </summary>
     private void SetLocalTexts()
     {
-      Text = Fendatra.Local.Text(64); // Modification de produit
+      Text = TelneRo.Local.Text(64); // Modification de produit
 
       Message(buttonCancel,49,49);
       Message(buttonPhoto,40,40);
@@ -72,13 +72,13 @@ namespace IxroZa
       m_Create = cr;
       if (cr)
       {
-        this.Text = Fendatra.Local.Text("Création produit",65);
-        userControlProperties1.m_Mode = UserControlProperties.EditMode.CreateNew;
+        this.Text = TelneRo.Local.Text("Création produit",65);
+        userControlProperties1.m_Mode = UC_Properties.EditMode.CreateNew;
       }
       else
       {
-        this.Text = Fendatra.Local.Text("Modification de produit",64);
-        userControlProperties1.m_Mode = UserControlProperties.EditMode.Modif;
+        this.Text = TelneRo.Local.Text("Modification de produit",64);
+        userControlProperties1.m_Mode = UC_Properties.EditMode.Modif;
       }
     }
 
@@ -189,8 +189,8 @@ namespace IxroZa
       if (P != null)
       {
         string a = "Attention! La référence " + Product.Reference + " existe déja";
-        string b=Fendatra.Local.Text(91)+Product.Reference+Fendatra.Local.Text(92);
-        Fendatra.Local.MsgBox( a,b);
+        string b=TelneRo.Local.Text(91)+Product.Reference+TelneRo.Local.Text(92);
+        TelneRo.Local.MsgBox( a,b);
         m_GSM.Close();
         return 3;
       }
@@ -200,15 +200,15 @@ namespace IxroZa
         if (P2 != null)
         {
           string a = "Attention! La référence 2 " + Product.Ref2 + " existe déja";
-          string ss = Fendatra.Local.Text(91) + Product.Reference + Fendatra.Local.Text(92);
-          Fendatra.Local.MsgBox(a, ss);
+          string ss = TelneRo.Local.Text(91) + Product.Reference + TelneRo.Local.Text(92);
+          TelneRo.Local.MsgBox(a, ss);
         }
       }
 
       r = m_GSM.InsertProduct2(Product);
       if (r != 0)
       {
-        Fendatra.Local.MsgBox("Erreur : " + m_GSM.ErrorMsg);
+        TelneRo.Local.MsgBox("Erreur : " + m_GSM.ErrorMsg);
         m_GSM.Close();
         return 4;
       }
@@ -297,13 +297,13 @@ namespace IxroZa
 
       if (Product == null)
       {
-        Fendatra.Local.MsgBox("Quantité incorrecte", 266);
+        TelneRo.Local.MsgBox("Quantité incorrecte", 266);
         return 1;
       }
       int r = m_GSM.Open();
       if (r != 0)
       {
-        Fendatra.Local.MsgBox("Impossible d'ouvrir la base", 246, m_GSM.ErrorMsg);
+        TelneRo.Local.MsgBox("Impossible d'ouvrir la base", 246, m_GSM.ErrorMsg);
         return 2;
       }
 
@@ -321,7 +321,7 @@ namespace IxroZa
       UpdateLogBookModif(Product);
       if (r != 0)
       {
-        Fendatra.Local.MsgBox("Erreur à la modification en base", 254, m_GSM.ErrorMsg);
+        TelneRo.Local.MsgBox("Erreur à la modification en base", 254, m_GSM.ErrorMsg);
       }
       m_GSM.Close();
       return r;
@@ -432,7 +432,7 @@ namespace IxroZa
       }
 
 
-      if (TelneRo.Tools.MyQuestion(this, "Etes-vous sûr de vouloir supprimer ce produit ?",Fendatra.Local.Text(267)))
+      if (TelneRo.Tools.MyQuestion(this, "Etes-vous sûr de vouloir supprimer ce produit ?",TelneRo.Local.Text(267)))
       {
         UserControlProducts.DeleteProduct = true;
         CProduct Prod = userControlProperties1.GetProduct();
@@ -535,7 +535,7 @@ namespace IxroZa
 
     private void ProductModifForm_Load(object sender, EventArgs e)
     {
-      if (!Fendatra.Local.French())
+      if (!TelneRo.Local.French())
       {
         SetLocalTexts();
       }

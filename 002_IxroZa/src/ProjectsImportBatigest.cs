@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using BeldaTro;
 using TelneRo;
-using FendatraPdf;
 using TaltalixLib;
 
 namespace IxroZa

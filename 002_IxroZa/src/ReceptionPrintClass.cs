@@ -49,8 +49,8 @@ namespace IxroZa
             CExcelDoc MyExcel = new CExcelDoc();
             int err = MyExcel.StartExcelDocument(Model, FileName);
             if (err != 0)
-            {   Fendatra.Local.MsgBox("Erreur à la création d'une reception " + FileName + " à partir de " + Model + " depuis " + Environment.CurrentDirectory);
-                Fendatra.Local.MsgBox("Code: " + err);
+            {   TelneRo.Local.MsgBox("Erreur à la création d'une reception " + FileName + " à partir de " + Model + " depuis " + Environment.CurrentDirectory);
+                TelneRo.Local.MsgBox("Code: " + err);
                 return null;
             }
             // Fixed print area, so lines written past row 60 or column J are not printed.

@@ -191,7 +191,7 @@ namespace IxroZa
                 string text = "";
                 do
                 {
-                    text += j.ToString() + "\t" + Fendatra.Local.Text(j) + "\r\n";
+                    text += j.ToString() + "\t" + TelneRo.Local.Text(j) + "\r\n";
                 }
                 while (j++ % 40 != 0);
                 MessageBox.Show(text);

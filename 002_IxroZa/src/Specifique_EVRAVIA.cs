@@ -1,7 +1,6 @@
 using BarcodeLib;
 using FenviRia;
 using TelneRo;
-using FendatraPdf;
 using System.Windows.Forms;
 using System;
 using System.Collections.Generic;

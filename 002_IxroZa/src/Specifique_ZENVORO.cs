@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using static TelneRo.CConfig;
-using static TelneRo.Language;
 using static TelneRo.Tools;
 
 namespace IxroZa

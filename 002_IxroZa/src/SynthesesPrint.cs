@@ -4,7 +4,6 @@ using TelneRo;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using FendatraPdfClass;
 using TaltalixLib;
 using System.Linq;
 using FendatraSecDB;

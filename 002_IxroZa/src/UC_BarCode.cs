@@ -27,8 +27,8 @@ namespace IxroZa
         private ToolTip TP = FendatraDesign.MyToolTip();
         private Size m_LastSize = new Size(0, 0);
         public static string m_Conf = "";
-        public static string m_TelvavioQte = "";
-        public static string m_TelvavioNormes = "";
+        public static string m_BitelQte = "";
+        public static string m_BitelNormes = "";
         public static int m_ModeEVRAVIA = 0;
         protected static string m_Settings = "ETIQUETTE";
         public static string m_EtiquetteSelected = "";
@@ -425,7 +425,7 @@ PAS_VERTICAL=100";
             while (reference.Length < 4)
                 reference = "0" + reference;
             string full = CConfBC.m_EAN_Header + reference;
-            full += FenviRia.CEan13.ChecksumDigit2(full); 
+            full += BarcodeLib.CEan13.ChecksumDigit2(full); 
             return full;
         }
 

@@ -118,7 +118,7 @@ namespace IxroZa {
         }
 
         protected override void buttonPrintFromFile_Click(object sender, EventArgs e) {
-            if (CConfig.Custom == CConfig.OEM.ROFA_64) {
+            if (CConfig.Custom == CConfig.OEM.IXRITRO_64) {
                 m_Conf = SelectConfigROFA();
                 CConfBC.Open("GSM.ini", m_Conf, false);
             }
@@ -129,13 +129,13 @@ namespace IxroZa {
             int numErr = 1;
             if (CConfig.Etiquette1_2 == 1)
             {
-                if (CConfig.Custom == CConfig.OEM.ROFA_64)
+                if (CConfig.Custom == CConfig.OEM.IXRITRO_64)
                     m_Conf = SelectConfigROFA();
                 else 
                     m_Conf = SelectConfigLabel1_2();
                 CConfBC.Open("GSM.ini", m_Conf, false);
             }
-            if (CConfig.Custom == CConfig.OEM.BITEL_66)
+            if (CConfig.Custom == CConfig.OEM.TELVAVIO_66)
                 SetInfoBitel();
             if (CConfig.CUSTOM(CConfig.OEM.EVRAVIA_109)){
                 PrintEVRAVIA();
@@ -224,7 +224,7 @@ namespace IxroZa {
         protected override void buttonPrint_Click(object sender, EventArgs e) {
             int numErr = 0;
             int nblabel = Tools.ConvToInt(textBoxQty.Text);
-            if (CConfig.Custom == CConfig.OEM.BITEL_66)
+            if (CConfig.Custom == CConfig.OEM.TELVAVIO_66)
                 SetInfoBitel();
             for (int i = 0; i < nblabel; i++) {
                 numErr = FillMyListFromForm(comboBoxPage.SelectedIndex);
@@ -285,7 +285,7 @@ namespace IxroZa {
         }
 
         protected override void buttonConfig_Click(object sender, EventArgs e) {
-            if (CConfig.Custom == CConfig.OEM.ROFA_64) {
+            if (CConfig.Custom == CConfig.OEM.IXRITRO_64) {
                 m_Conf = SelectConfigROFA();
             }
             base.buttonConfig_Click(sender, e);
@@ -387,7 +387,7 @@ namespace IxroZa {
                     MyObj = m_GSM.ExecuteReader("SELECT reference from t_produits WHERE Famille like '%§%'");
                     k = GenerateListLabel(MyObj);
                 } else {
-                    if (CConfig.Custom == CConfig.OEM.ROFA_64)
+                    if (CConfig.Custom == CConfig.OEM.IXRITRO_64)
                     {
                         m_Conf = SelectConfigROFA();
                         CConfBC.Open("GSM.ini", m_Conf, false);

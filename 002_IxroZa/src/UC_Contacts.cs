@@ -1,9 +1,5 @@
-using Opticon;
-using Printer;
 using WellaNia;
 using TelneRo;
-using TelneRo.DevExpress;
-using FendatraPdf;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -161,7 +157,7 @@ namespace IxroZa
             string qq = "";
             switch (CConfig.Custom)
             {
-                case CConfig.OEM.ELTEVEL_ACME_78:
+                case CConfig.OEM.LUIS_ACME_78:
                     qq = "SELECT * FROM " + m_TableName + " ORDER BY Societe ASC";
                     break;
 
@@ -378,7 +374,7 @@ namespace IxroZa
             var rtop = m_GSMResize.AddControl(new Control[] { comboBoxID, comboBoxSociete, comboBoxLogo, comboBoxAddress, comboBoxVille, comboBoxPoste, comboBoxNom, comboBoxFirstName, comboBoxPays });
             var rdown = m_GSMResize.AddControl(new Control[] { checkBoxArchive, checkBoxAttente, buttonInvisible, buttonRefresh, buttonImport, buttonExport, buttonMail, buttonWeb, buttonNew, buttonModif, buttonPlaning, buttonQuit });
 
-            m_GSMResize.MyResizeAll(panel1, left, rtop, dataGridView1, rdown, NewSize);
+            m_GSMResize.MyResizeAll(panel1, left, rtop, dataGridView1, rdown, NewSize, null);
         }
 
         private void LoadIXVOTIA()
@@ -700,7 +696,7 @@ namespace IxroZa
 
         protected object SelectionOK(ActionGSM Type)
         {
-            var oid = DGV.DGV_GetSelectedObject(dataGridView1);
+            var oid = DGV.DGV_GetSelectedObject(dataGridView1, 0);
             if (oid == null)
             {
                 if (Type == ActionGSM.New)
@@ -825,7 +821,7 @@ namespace IxroZa
 
         private void buttonExport_Click(object sender, EventArgs e)
         {
-            if (CConfig.CUSTOM(CConfig.OEM.ELTEVEL_ACME_78))
+            if (CConfig.CUSTOM(CConfig.OEM.LUIS_ACME_78))
             {
                 RefreshAll();
                 ExportFtpACME();
@@ -1113,7 +1109,7 @@ namespace IxroZa
         private int GetContactID()
         {
             int id = 0;
-            object o = DGV.DGV_GetSelectedObject(dataGridView1);
+            object o = DGV.DGV_GetSelectedObject(dataGridView1, 0);
             if (o == null)
                 Local.MsgBox("Sélectionnez une ligne en cliquant à gauche", 86);
 
@@ -1246,7 +1242,7 @@ namespace IxroZa
             var left = m_GSMResize.AddControl(new Control[] { buttonID, buttonSociete, buttonLogo, buttonAddress, buttonVille, buttonPoste, buttonNom, buttonFirstName, buttonPays });
             var rtop = m_GSMResize.AddControl(new Control[] { comboBoxID, comboBoxSociete, comboBoxLogo, comboBoxAddress, comboBoxVille, comboBoxPoste, comboBoxNom, comboBoxFirstName, comboBoxPays });
             var rdown = m_GSMResize.AddControl(new Control[] { checkBoxArchive, checkBoxAttente, buttonInvisible, buttonRefresh, buttonExport, buttonMail, buttonWeb, buttonNew, buttonModif, buttonPlaning, buttonQuit });
-            m_GSMResize.MyResizeAll(panel1, left, rtop, dataGridView1, rdown, Size);
+            m_GSMResize.MyResizeAll(panel1, left, rtop, dataGridView1, rdown, Size, null);
         }
 
         private void UserControlContacts_SizeChanged(object sender, EventArgs e)
@@ -1303,7 +1299,7 @@ namespace IxroZa
 
         private void rentalsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            int idClient = Tools.ConvToInt(DGV.DGV_GetSelectedObject(dataGridView1));
+            int idClient = Tools.ConvToInt(DGV.DGV_GetSelectedObject(dataGridView1, 0));
             if (idClient < 1)
                 return;
             DisplayRentalsRunning(idClient);

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using TelneRo;
 using BeldaTro;
-using FendatraSFTP;
 using System.IO;
 
 namespace IxroZa

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using TelneRorary;
+using TelneRo;
 using FenviRia;
 using System.Data.SqlClient;
 

@@ -436,7 +436,7 @@ namespace IxroZa
                 F_Export FEx = new F_Export();
 
                 FEx.SetColors(this.BackColor, buttonBarcode.BackColor);
-                if (Local.GetLocal() != eLanguage.FRENCH)
+                if (Local.GetLocal() != Local.LOC.FR)
                     FEx.InitText(Local.Text(273), Local.Text(259));
 
                 if (CConfig.PrintInventory == 1)
@@ -470,7 +470,7 @@ namespace IxroZa
             F_Export FEx = new F_Export();
             FEx.SetColors(this.BackColor, buttonExport.BackColor);
             FEx.SetInventory(true);
-            if (Local.GetLocal() != eLanguage.FRENCH)
+            if (Local.GetLocal() != Local.LOC.FR)
             {
                 FEx.InitText(Local.Text(273), Local.Text(259));
             }
@@ -609,7 +609,7 @@ namespace IxroZa
                 if (rep == true)
                 {
                     FendatraSelectCombo fo = new FendatraSelectCombo();
-                    fo.Set("SELECT DISTINCT fournisseur FROM t_produits", Local.Msg("Fournisseur", "Supplier"), "Sélection");
+                    fo.Set(m_GSM.GetMyList("SELECT DISTINCT fournisseur FROM t_produits"), Local.Msg("Fournisseur", "Supplier"), "Sélection");
                     fo.SetColors(CConfig.DesignColorWindow, CConfig.DesignColorButton);
                     fo.ShowDialog();
                     string supp = fo.GetString(false);

@@ -41,6 +41,7 @@ namespace IxroZa
             // RenameColumnsAndbuttons passes m_Section to CConfig.ColumnSet.
             m_TableName = "t_jobs";
             m_Section = "JOBS";
+            Load += new EventHandler(UC_Jobs_Load);
         }
 
         //======================

@@ -243,7 +243,7 @@ namespace IxroZa
     {
       RefreshFromDB(Req + m_SQL_Order);
 
-      if (CConfig.ComboMode==E_COMBO.UPDATE || !CConfig.Login)
+      if (CConfig.ComboMode==CConfig.ModeCombo.STD_0 || !CConfig.Login)
       {
         FendatraCombo.UpdateCombo(CB, false);
         FendatraCombo.SaveComboBox3(CB, FileName, true);

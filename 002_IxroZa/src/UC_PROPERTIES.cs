@@ -182,7 +182,7 @@ namespace IxroZa {
                 comboBoxClient.SetText(Txt);
             if (CConfig.CUSTOM(CConfig.OEM.EVRAVIA_109))
                 comboBoxRef2.SetFocus();
-            if (CConfig.CUSTOM(CConfig.OEM.QUANELIX_102)) {
+            if (CConfig.CUSTOM(CConfig.OEM.ALSACE_LOGISTIQUE_102)) {
                 ResetRef2();
                 comboBoxRef2.SetFocus();
             }

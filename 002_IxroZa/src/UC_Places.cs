@@ -8,7 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using TelneRo ;
-using Opticon.csp2.net;
 
 namespace IxroZa
 {
@@ -45,9 +44,9 @@ namespace IxroZa
                 case CConfig.Placements.Flexible8:
                 case CConfig.Placements.Flexible9:
                 case CConfig.Placements.Lorvivel_12:
-                case CConfig.Placements.SIIS_13:
-                case CConfig.Placements.CATM_14:
-                case CConfig.Placements.LECLERC_15:
+                case CConfig.Placements.MELMENIX_13:
+                case CConfig.Placements.BRARETEC_14:
+                case CConfig.Placements.OBRITIA_15:
                 case CConfig.Placements.BRAROVAN_16:
                 case CConfig.Placements.ANGEL_17:
                 case CConfig.Placements.Flexible_19:
@@ -100,13 +99,13 @@ namespace IxroZa
                 case CConfig.Placements.Lorvivel_12:
                     InitCombos12();
                     break;
-                case CConfig.Placements.SIIS_13:
+                case CConfig.Placements.MELMENIX_13:
                     InitCombos13();
                     break;
-                case CConfig.Placements.CATM_14:
+                case CConfig.Placements.BRARETEC_14:
                     InitCombos14();
                     break;
-                case CConfig.Placements.LECLERC_15:
+                case CConfig.Placements.OBRITIA_15:
                     InitCombos16();
                     break;
                 case CConfig.Placements.BRAROVAN_16:
@@ -806,10 +805,10 @@ namespace IxroZa
                 case CConfig.Placements.Lorvivel_12:
                     Emp = iAlley + "_" + iRack;
                     break;
-                case CConfig.Placements.CATM_14:
+                case CConfig.Placements.BRARETEC_14:
                     Emp = iAlley + iRack + iLevel + iPosition;
                     break;
-                case CConfig.Placements.LECLERC_15:
+                case CConfig.Placements.OBRITIA_15:
                     Emp = iAlley + iRack + iLevel;
                     break;
                 case CConfig.Placements.BRAROVAN_16:
@@ -861,13 +860,13 @@ namespace IxroZa
                         case CConfig.Placements.Lorvivel_12:
                             C = CellPainting12(row, col);
                             break;
-                        case CConfig.Placements.SIIS_13:
+                        case CConfig.Placements.MELMENIX_13:
                             C = CellPainting13(row, col);
                             break;
-                        case CConfig.Placements.CATM_14:
+                        case CConfig.Placements.BRARETEC_14:
                             C = CellPainting8(row, col);
                             break;
-                        case CConfig.Placements.LECLERC_15:
+                        case CConfig.Placements.OBRITIA_15:
                             C = CellPainting15(row, col);
                             break;
                         case CConfig.Placements.ANGEL_17:
@@ -918,18 +917,18 @@ namespace IxroZa
                     X = iRack - 1;
                     Y = iAlley - 1;
                     break;
-                case CConfig.Placements.SIIS_13:
+                case CConfig.Placements.MELMENIX_13:
                     X = Loc.Position - 1;
                     Y = (iAlley + 1) * nbLevels - iLevel;
                     break;
-                case CConfig.Placements.CATM_14:
+                case CConfig.Placements.BRARETEC_14:
                     if (iRack == 0 && iAlley == 0) return;
                     iRack--;
                     X = iRack * nbPositions + Convert.ToInt32(Loc.Position);
                     X--;
                     Y = iAlley * nbLevels + nbLevels - iLevel;
                     break;
-                case CConfig.Placements.LECLERC_15:
+                case CConfig.Placements.OBRITIA_15:
                     X = iRack - 1;
                     if (iAlley % 2 == 0)
                         Y = iAlley * nbLevels + (nbLevels - iLevel - 1);
@@ -999,13 +998,13 @@ namespace IxroZa
                case CConfig.Placements.Lorvivel_12:
                    Loc = m_Map.GetLocationFromStringLorvivel12(line);
                    break;
-               case CConfig.Placements.SIIS_13:
+               case CConfig.Placements.MELMENIX_13:
                    Loc = m_Map.GetLocationFromStringFlexible13(line);
                    break;
-               case CConfig.Placements.CATM_14:
+               case CConfig.Placements.BRARETEC_14:
                    Loc = m_Map.GetLocationFromStringCATM_14(line);
                    break;
-               case CConfig.Placements.LECLERC_15:
+               case CConfig.Placements.OBRITIA_15:
                    Loc = m_Map.GetLocationFromStringLeclerc_15(line);
                    break;
                case CConfig.Placements.BRAROVAN_16:
@@ -1207,7 +1206,7 @@ namespace IxroZa
             switch (CConfig.Placement)
             {
 
-                case CConfig.Placements.SIIS_13:
+                case CConfig.Placements.MELMENIX_13:
                     if (Tools.IsValidString(comboBoxCustom.Text))
                     {
                         sReq = "SELECT t_produits.reference, t_places.emplacement, t_places.quantite FROM t_places, t_produits";
@@ -1290,13 +1289,13 @@ namespace IxroZa
                                 case CConfig.Placements.Lorvivel_12:
                                     pl = m_Map.GetLocationFromStringLorvivel12(inner);
                                     break;
-                                case CConfig.Placements.SIIS_13:
+                                case CConfig.Placements.MELMENIX_13:
                                     pl = m_Map.GetLocationFromStringFlexible13(inner);
                                     break;
-                                case CConfig.Placements.CATM_14:
+                                case CConfig.Placements.BRARETEC_14:
                                     pl = m_Map.GetLocationFromStringCATM_14(inner);
                                     break;
-                                case CConfig.Placements.LECLERC_15:
+                                case CConfig.Placements.OBRITIA_15:
                                     pl = m_Map.GetLocationFromStringLeclerc_15(inner);
                                     break;
                                 case CConfig.Placements.BRAROVAN_16:
@@ -1394,7 +1393,7 @@ namespace IxroZa
         {
             InitBackGround(".");
             string sReq = "SELECT emplacement, SUM(quantite) FROM t_places GROUP BY emplacement";
-            if (CConfig.CUSTOM(CConfig.OEM.MODALM_129))
+            if (CConfig.CUSTOM(CConfig.OEM.BRINERO_129))
             {
                 sReq = "SELECT pl.emplacement, CONCAT(CAST(SUM(pl.quantite) as char(20)), ' - ', CAST(SUM(pr.mini) as char(20)))";
                 sReq += " FROM t_places AS pl, t_produits AS pr WHERE pl.reference=pr.reference GROUP BY emplacement";
@@ -1436,13 +1435,13 @@ namespace IxroZa
                                 case CConfig.Placements.Lorvivel_12:
                                     pl = m_Map.GetLocationFromStringLorvivel12(inner);
                                     break;
-                                case CConfig.Placements.SIIS_13:
+                                case CConfig.Placements.MELMENIX_13:
                                     pl = m_Map.GetLocationFromStringFlexible13(inner);
                                     break;
-                                case CConfig.Placements.CATM_14:
+                                case CConfig.Placements.BRARETEC_14:
                                     pl = m_Map.GetLocationFromStringCATM_14(inner);
                                     break;
-                                case CConfig.Placements.LECLERC_15:
+                                case CConfig.Placements.OBRITIA_15:
                                     pl = m_Map.GetLocationFromStringLeclerc_15(inner);
                                     break;
                                 case CConfig.Placements.BRAROVAN_16:
@@ -1574,13 +1573,13 @@ namespace IxroZa
                                 case CConfig.Placements.Lorvivel_12:
                                     pl = m_Map.GetLocationFromStringLorvivel12(inner);
                                     break;
-                                case CConfig.Placements.SIIS_13:
+                                case CConfig.Placements.MELMENIX_13:
                                     pl = m_Map.GetLocationFromStringFlexible13(inner);
                                     break;
-                                case CConfig.Placements.CATM_14:
+                                case CConfig.Placements.BRARETEC_14:
                                     pl = m_Map.GetLocationFromStringCATM_14(inner);
                                     break;
-                                case CConfig.Placements.LECLERC_15:
+                                case CConfig.Placements.OBRITIA_15:
                                     pl = m_Map.GetLocationFromStringLeclerc_15(inner);
                                     break;
                                 case CConfig.Placements.BRAROVAN_16:
@@ -1744,7 +1743,7 @@ namespace IxroZa
                     var s = comboBoxReference.Text.Split('_');
                     RefreshReference(s[0]);
                     break;
-                case CConfig.Placements.SIIS_13:
+                case CConfig.Placements.MELMENIX_13:
                 case CConfig.Placements.ANGEL_17:
                 case CConfig.Placements.Flexible_19:
                     RefreshSpecial(comboBoxReference.Text);
@@ -2228,13 +2227,13 @@ namespace IxroZa
                 case CConfig.Placements.Lorvivel_12:
                     LoadCombox12(col, row);
                     break;
-                case CConfig.Placements.SIIS_13:
+                case CConfig.Placements.MELMENIX_13:
                     LoadCombox13(col, row);
                     break;
-                case CConfig.Placements.CATM_14:
+                case CConfig.Placements.BRARETEC_14:
                     LoadCombox14(col, row);
                     break;
-                case CConfig.Placements.LECLERC_15:
+                case CConfig.Placements.OBRITIA_15:
                     LoadCombox15(col, row);
                     break;
                 case CConfig.Placements.BRAROVAN_16:
@@ -2827,11 +2826,11 @@ namespace IxroZa
                     ButtonInput12();
                     this.RefreshAll(true);
                     break;
-                case CConfig.Placements.CATM_14:
+                case CConfig.Placements.BRARETEC_14:
                     this.ButtonInput3();
                     this.RefreshAll(true);
                     break;
-                case CConfig.Placements.LECLERC_15:
+                case CConfig.Placements.OBRITIA_15:
                     this.ButtonInput3();
                     this.RefreshAll(true);
                     break;
@@ -2840,7 +2839,7 @@ namespace IxroZa
                     this.RefreshAll(true);
                     break;
                 case CConfig.Placements.Flexible_19:
-                    if (CConfig.CUSTOM(CConfig.OEM.SOTRAC_106) || CConfig.Placements_FromMap) InputPalletsFromMap();
+                    if (CConfig.CUSTOM(CConfig.OEM.GALVEZA_106) || CConfig.Placements_FromMap) InputPalletsFromMap();
                     this.RefreshAll(true);
                     return;
             }
@@ -3095,15 +3094,15 @@ namespace IxroZa
                 case CConfig.Placements.Lorvivel_12:
                     this.LoadPlaces12();
                     break;
-                case CConfig.Placements.SIIS_13:
+                case CConfig.Placements.MELMENIX_13:
                     LoadPlaces13();
                     comboBoxPosition.Visible = true;
                     break;
-                case CConfig.Placements.CATM_14:
+                case CConfig.Placements.BRARETEC_14:
                     this.LoadPlaces14();
                     comboBoxPosition.Visible = true;
                     break;
-                case CConfig.Placements.LECLERC_15:
+                case CConfig.Placements.OBRITIA_15:
                     this.LoadPlaces13();
                     break;
                 case CConfig.Placements.BRAROVAN_16:
@@ -3139,7 +3138,7 @@ namespace IxroZa
             if (CConfig.Placement != CConfig.Placements.ANGEL_17)
                 buttonEmptyPlaces.Visible = false;
 
-            if (CConfig.CUSTOM(CConfig.OEM.MODALM_129))
+            if (CConfig.CUSTOM(CConfig.OEM.BRINERO_129))
             {
                 buttonEmptyPlaces.Visible = true;
                 buttonEmptyPlaces.Text = "Export Emplacements";
@@ -3160,7 +3159,7 @@ namespace IxroZa
             }
             if (e.Button == MouseButtons.Right)
             {
-                if (CConfig.PLACEMENT(CConfig.Placements.SIIS_13)) return;
+                if (CConfig.PLACEMENT(CConfig.Placements.MELMENIX_13)) return;
                 ShowPlaceContent(e.RowIndex, e.ColumnIndex);
             }
             string Ref = comboBoxReference.Text;
@@ -3244,10 +3243,10 @@ namespace IxroZa
                 else
                     switch (CConfig.Custom)
                     {
-                        case CConfig.OEM.SOTRAC_106:
+                        case CConfig.OEM.GALVEZA_106:
                             Msg = Msg + "\r\n  " + p.Ref[0] + " " + box.quantite.ToString();
                             break;
-                        case CConfig.OEM.MODALM_129:
+                        case CConfig.OEM.BRINERO_129:
                             Msg = Msg + "\r\n\r\nPalette : " + p.Reference + " (" + p.Quantite.ToString() + ")";
                             Msg = Msg + "\r\nClient :" + p.Famille;
                             Msg = Msg + "\r\n" + p.Designation;
@@ -3274,7 +3273,7 @@ namespace IxroZa
 
         private void buttonEmptyPlaces_Click(object sender, EventArgs e)
         {
-            if (CConfig.CUSTOM(CConfig.OEM.MODALM_129))
+            if (CConfig.CUSTOM(CConfig.OEM.BRINERO_129))
             {
                 ExportSelectedPlaces();
                 return;

@@ -1,6 +1,5 @@
 using FenviRia;
 using TelneRo;
-using FendatraPdf;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -46,7 +45,7 @@ namespace IxroZa
                 bool dev = TelneRo.Local.MyQuestion(this,"Attribution (OUI)\r\nNON: Retourner en fin de mission", false);
                 LibGSM.SetLocationCustom(!dev);
             }
-            if (TelneRo.CConfig.Custom == TelneRo.CConfig.OEM.RENNEREN_61)
+            if (TelneRo.CConfig.Custom == TelneRo.CConfig.OEM.HELIOS_61)
             {
                 bool dev = TelneRo.Local.MyQuestion(this, "Attribution (OUI)\r\nNON: Retourner en fin de mission", false);
                 LibGSM.SetLocationCustom(!dev);
@@ -586,7 +585,7 @@ namespace IxroZa
         }
         private void buttonAlarms_Click_1(object sender, EventArgs e)
         {
-            if (TelneRo.CConfig.CUSTOM(TelneRo.CConfig.OEM.SOLMEVO_121))
+            if (TelneRo.CConfig.CUSTOM(TelneRo.CConfig.OEM.ATL_INVEST_121))
             {
                 ExpeRecepPrintClass atl = new ExpeRecepPrintClass();
                 atl.ExcelSolmeVo(this.DGV1);
@@ -616,7 +615,7 @@ namespace IxroZa
                 case TelneRo.CConfig.OEM.IXRITRO_64:
                     AlarmsAllIXRITRO();
                     return;
-                case TelneRo.CConfig.OEM.RENNEREN_30:
+                case TelneRo.CConfig.OEM.HELIOS_30:
                     query = "SELECT * FROM t_produits WHERE ((Quantite < Mini) OR (sst1 < Mini))";
                     break;
                 case TelneRo.CConfig.OEM.CYLEDEX_97:
@@ -751,7 +750,7 @@ namespace IxroZa
 
                 this.uC_SearchSousFamille.comboBox1.Items.Clear();
             }
-            if (TelneRo.CConfig.Custom == TelneRo.CConfig.OEM.RENNEREN_61)
+            if (TelneRo.CConfig.Custom == TelneRo.CConfig.OEM.HELIOS_61)
             {
                 string query = "update t_produits set ref5 = STR(INT(INT(Quantite) / INT(ref4)))";
                 m_GSM.Open();
@@ -777,7 +776,7 @@ namespace IxroZa
                 case TelneRo.CConfig.OEM.EVRAVIA_109:
                     Specifique_EVRAVIA.ImportEverWinEvravia(m_GSM);
                     break;
-                case TelneRo.CConfig.OEM.SOLMEVO_121:
+                case TelneRo.CConfig.OEM.ATL_INVEST_121:
                     UpdatePuaSolmeVo();
                     break;
                 default:

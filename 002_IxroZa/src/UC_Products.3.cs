@@ -1,6 +1,4 @@
 using TelneRo;
-using IxroZa.Properties;
-using Opticon.csp2.net.OPL3000;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -335,7 +333,7 @@ namespace IxroZa
             if (Config.CUSTOM(CConfig.OEM.PELVANEX_101))
                 oref = row.Cells["ref2"].Value;
             form.SetReference((string)oref);
-            if (Config.PLACEMENT(CConfig.Placements.SIIS_13))
+            if (Config.PLACEMENT(CConfig.Placements.MELMENIX_13))
                 form.SetOutput();
 
             form.Show();
@@ -513,7 +511,7 @@ namespace IxroZa
         }
         private void LeftClickSpecial(int row, int col)
         {
-            if (Config.CUSTOM(CConfig.OEM.PARISIS_97))
+            if (Config.CUSTOM(CConfig.OEM.CYLEDEX_97))
             {
                 if (col == DGV1.Columns.IndexOf(DGV1.Columns["Commandé"]))
                 {
@@ -559,7 +557,7 @@ namespace IxroZa
                     }
                 }
 
-                if (Config.Placement != CConfig.Placements.No_0)
+                if (Config.Placement != CConfig.Placements.Standard)
                 {
                     if (col == this.m_COLUMN_PLACE)
                     {
@@ -590,8 +588,8 @@ namespace IxroZa
                 case CConfig.Placements.Flexible8:
                 case CConfig.Placements.Flexible9:
                 case CConfig.Placements.Lorvivel_12:
-                case CConfig.Placements.SIIS_13:
-                case CConfig.Placements.CATM_14:
+                case CConfig.Placements.MELMENIX_13:
+                case CConfig.Placements.BRARETEC_14:
                 case CConfig.Placements.ANGEL_17:
                 case CConfig.Placements.Flexible_19:
                     if (!TelneRo.Tools.TestBit(UC_Mother.m_Rights, (int)Users.Rights.EmplacementsGeneration) ||
@@ -603,7 +601,7 @@ namespace IxroZa
                     DisplayPlacements(row);
                     break;
                 default:
-                    if (Config.CUSTOM(CConfig.OEM.PELVITEC_136))
+                    if (Config.CUSTOM(CConfig.OEM.CROIX_ROUGE_136))
                     {
                         MoveSacPelviTec(row);
                         LastRefresh();
@@ -668,7 +666,7 @@ namespace IxroZa
                     this.contextMenuStrip1.Items[0].Visible = false;
                     this.contextMenuStrip1.Items[1].Visible = false;
                     break;
-                case CConfig.OEM.GARSAVEL_107:
+                case CConfig.OEM.NINO_JEANS_107:
                     if (col > m_COLUMN_REFERENCE && col < m_COLUMN_DESIGNATION)
                     {
                         string strCode = this.DGV1.Rows[row].Cells[m_COLUMN_REFERENCE].Value.ToString();

@@ -83,9 +83,9 @@ namespace IxroZa
                 List<object> R = new List<object>();
                 switch(CConfig.Custom)
                 {
-                    case CConfig.OEM.COGIT_40:
+                    case CConfig.OEM.QUANEVIA_40:
                     case CConfig.OEM.MELTAVAN_79:
-                    case CConfig.OEM.COZIP_100:
+                    case CConfig.OEM.DRAREDOR_100:
                         R = m_GSM.GetProductsFromCartsCOGIT();
                         break;
                     default:
@@ -356,11 +356,11 @@ namespace IxroZa
         {
             switch (CConfig.Custom)
             {
-                case CConfig.OEM.COGIT_40:
+                case CConfig.OEM.QUANEVIA_40:
                     UpdateCarts();
                     RefreshCartsOnly();
                     break;
-                case CConfig.OEM.LABSA_73:
+                case CConfig.OEM.TALDATRO_73:
 
                     F_PlacesTable f = new F_PlacesTable();
                     f.ShowDialog();
@@ -391,7 +391,7 @@ namespace IxroZa
                             DGV1.Columns["t_encours.quantite"].HeaderText = "Critique";
                             }
                         }
-                    else if (CConfig.Custom == CConfig.OEM.EPTP_57)
+                    else if (CConfig.Custom == CConfig.OEM.TELRETIA_57)
                         {
                         // On clôture les chantiers
                         CloseChantierEPTP();
@@ -428,7 +428,7 @@ namespace IxroZa
 
             RefreshCartsOnly();
            
-            if (CConfig.CUSTOM(CConfig.OEM.LABSA_73)) ColorPaniers();
+            if (CConfig.CUSTOM(CConfig.OEM.TALDATRO_73)) ColorPaniers();
 
             RefreshCount = 1;
         }
@@ -553,7 +553,7 @@ namespace IxroZa
 
         private void checkBoxLots_CheckedChanged(object sender, EventArgs e)
         {
-            if (CConfig.Lot != CConfig.TypLot.Sincopharm_4) return;
+            if (CConfig.Lot != CConfig.TypLot.Calverel_4) return;
             
             if (checkBoxLots.Checked)
             {
@@ -663,9 +663,9 @@ namespace IxroZa
             {
                 case CConfig.ButtonS.NONE0:
                     break;
-                case CConfig.ButtonS.LEMTRO1:
+                case CConfig.ButtonS.CYLERO1:
                     break;
-                case CConfig.ButtonS.LEMTRO2:
+                case CConfig.ButtonS.CYLERO2:
                     bool ok;
                     ok = Local.MyQuestion2(this, "Voulez-vous lancer une dévaluation ?", "");
                     if (!ok) return;
@@ -718,7 +718,7 @@ namespace IxroZa
         }
         private void AddWebLabels(List<string> Labels)
         {
-            if (CConfig.CUSTOM(CConfig.OEM.CAPELY_95))
+            if (CConfig.CUSTOM(CConfig.OEM.SELRELIO_95))
             {
                 Labels.Add("Capely Web Fournisseur");
                 Labels.Add("Capely Web Prix");
@@ -726,12 +726,12 @@ namespace IxroZa
                 return;
             }
 
-            if (CConfig.CUSTOM(CConfig.OEM.SOTRAC_106))
+            if (CConfig.CUSTOM(CConfig.OEM.GALVEZA_106))
             {
                 Labels.Add("Web SOTRAC");
             }
 
-            if (CConfig.Placement == CConfig.Placements.CATM_14)
+            if (CConfig.Placement == CConfig.Placements.BRARETEC_14)
             {
                 Labels.Add(UC_Products.FORMAT_CATM);
                 string req = "SELECT DISTINCT societe FROM t_fournisseurs ORDER by societe";
@@ -752,7 +752,7 @@ namespace IxroZa
             Labels.Add("Web 4");
             Labels.Add("Web FTP");
             if (Local.IsFrench()) Labels.Add("Web famille"); else Labels.Add("Web category");
-            if (CConfig.CUSTOM(CConfig.OEM.MODALM_129))
+            if (CConfig.CUSTOM(CConfig.OEM.BRINERO_129))
             {
                 Labels.Add("Web ModalM");
                 Labels.Remove("Web reference");
@@ -844,11 +844,11 @@ namespace IxroZa
                 }
             }
 
-            if (CConfig.ButtonSpecial == CConfig.ButtonS.LEMTRO1)
+            if (CConfig.ButtonSpecial == CConfig.ButtonS.CYLERO1)
             {
                 ExportDevaluation();
             }
-            else if (CConfig.ButtonSpecial == CConfig.ButtonS.LEMTRO2)
+            else if (CConfig.ButtonSpecial == CConfig.ButtonS.CYLERO2)
             {
                 ExportDevaluation();
             }
@@ -881,7 +881,7 @@ namespace IxroZa
                 if (CConfig.HTML || CConfig.HTML_LOT) AddWebLabels(L);
                 if (CConfig.SFTP != 0) L.Add("server");
                 if (CConfig.ERP != null) L.Add(CConfig.ERP + " (Ctrl Export)");
-                if (CConfig.CUSTOM(CConfig.OEM.MODALM_129)) L.Add("Inventaire par emplacement");
+                if (CConfig.CUSTOM(CConfig.OEM.BRINERO_129)) L.Add("Inventaire par emplacement");
 
                 string conn2 = CConfig.GetValue("DIVERS", "Connection2", "0");
                 if (conn2 != "0") L.Add("Server");
@@ -1001,7 +1001,7 @@ namespace IxroZa
 
         private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
         {
-            if (CConfig.CUSTOM(CConfig.OEM.SOTRAC_106))
+            if (CConfig.CUSTOM(CConfig.OEM.GALVEZA_106))
             {
                 if (!IsAdminUser()) e.Cancel = true;
             }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Libraries;
 using TelneRo;
 
 
@@ -16,7 +15,7 @@ namespace IxroZa
         //============================================================================================================================
         private void dataGridView1_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            if (CConfig.CUSTOM(CConfig.OEM.FENLEBEX_MEDICAL_110))
+            if (CConfig.CUSTOM(CConfig.OEM.GALSADEX_110))
             {
                 int index_Unite = DGV1.Columns.IndexOf(DGV1.Columns["Unite"]);
                 int index_Ref4 = DGV1.Columns.IndexOf(DGV1.Columns["Ref4"]);

@@ -57,6 +57,7 @@ namespace IxroZa
             string Remote = RU.Directory + @"\gsm.ini";
             CConfig.m_Session.Clear();
             CConfig.Open(Remote);
+            m_GSM_Pelvanex.SetConnexionStringB(CConfig.GetValue("DIVERS", "CONNECTION"));
 
             List<CProduct> PA = new List<CProduct>();
 
@@ -589,18 +590,18 @@ namespace IxroZa
             m_Licensed = false;
             switch (CConfig.Custom)
             {
-                case CConfig.OEM.SIIS_99: 
+                case CConfig.OEM.MELMENIX_99: 
                     m_Licensed = true;
                     return;
                 case CConfig.OEM.Jalvirel:
                 case CConfig.OEM.BELNOLIA_CAR_43:
-                case CConfig.OEM.LABSA_73: m_Licensed = true; return;
-                case CConfig.OEM.ALIOTH_SYSTEM_113: RollingLicense(4); return;
-                case CConfig.OEM.YOPLAIT_29: RollingLicense(80); return;
+                case CConfig.OEM.TALDATRO_73: m_Licensed = true; return;
+                case CConfig.OEM.TORVOFEN_SYSTEM_113: RollingLicense(4); return;
+                case CConfig.OEM.SYLARO_29: RollingLicense(80); return;
                 case CConfig.OEM.ABSOLUT_62: RollingLicense(10); return;
             }
             if (CConfig.Commande == CConfig.CO.LENOIR_REF2) { m_Licensed = true; return; }
-            if (CConfig.Synthese == CConfig.SynthesysLogbook.XEROX_4) { m_Licensed = true; return; }
+            if (CConfig.Synthese == CConfig.SynthesysLogbook.OBREFEN_4) { m_Licensed = true; return; }
 
             if (!m_Licensed) LicenseCodes(CountProducts);
         }
@@ -707,7 +708,7 @@ namespace IxroZa
             TP.SetToolTip(buttonModif, "Modifie le produit sélectionné");
             TP.SetToolTip(buttonNew, "Crée un nouveau produit");
             TP.SetToolTip(buttonQuit, "Quitte l'application");
-            if (CConfig.CUSTOM(CConfig.OEM.SOTRAC_106))
+            if (CConfig.CUSTOM(CConfig.OEM.GALVEZA_106))
             {
                 TP.SetToolTip(buttonModif, "Modifie le produit sélectionné\r\nCtrl + Clic pour remettre la palette en quantité 0");
                 TP.SetToolTip(buttonInput, "Ajoute une liste de produits au stock (achat)\r\nClic droit sur une ligne pour ajouter un seul produit\r\nCtrl + Clic pour faire entrer automatiquement une selection de palettes");

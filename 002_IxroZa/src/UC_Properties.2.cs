@@ -291,7 +291,7 @@ namespace IxroZa
             if (CConfig.SousFamille) MyFillCombo2(comboBoxSubFamily.comboBox, "sousfamille", cnd);
             else FillCombosReferences(cnd);
 
-            if (CConfig.Lot != CConfig.TypLot.Nothing)
+            if (CConfig.Lot != CConfig.TypLot.NONE)
             {
                 bool needslot = CProduct.NeedsLot(Tx);
                 if (CConfig.Lot != CConfig.TypLot.Calverel_4) textBoxLot.Visible = needslot;
@@ -394,7 +394,7 @@ namespace IxroZa
                                                        "' AND reserve = '" + SqlValue(tx) + "'");
                 comboBoxLocation.Text = "";
             }
-            if (CConfig.Placement != CConfig.Placements.Nothing)
+            if (CConfig.Placement != CConfig.Placements.Standard)
             {
                 MyFillCombo(comboBoxLocation, "SELECT emplacement FROM t_places WHERE reference = '" + SqlValue(comboBoxReference.GetText()) + "'");
                 if (m_Mode == EditMode.InputSingle) FendatraCombo.LoadComboBox(comboBoxLocation, Environment.CurrentDirectory + @"\EMPLACEMENT.txt");
@@ -707,7 +707,7 @@ namespace IxroZa
 
             switch (CConfig.Custom)
             {
-                case CConfig.OEM.QUARELIA_LOGISTIQUE_102:
+                case CConfig.OEM.ALSACE_LOGISTIQUE_102:
                     prod = Ref2ChangedQuareliaLogistique(Tx);
                     if (prod == null) MessageBox.Show("Aucun enregistrement dans la base de données pour cette référence");
                     else

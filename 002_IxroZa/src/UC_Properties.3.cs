@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
-using static IxroZa.SpecificsProperties;
 using static TelneRo.Tools;
 
 namespace IxroZa
@@ -120,14 +119,6 @@ namespace IxroZa
         #endregion
 
         #region Privates Variables
-        protected LibGSM m_GSM;
-        protected CProduct m_Product;
-        public EditMode m_Mode;
-        bool m_ModifTTC = false;
-        MyDelegate m_UpdatePhoto;
-        bool m_NoEventPUV = false;
-        bool m_NoEventPUA = false;
-        bool m_EventMode;
         #endregion
 
         private void DateMovement_ValueChanged(object sender, EventArgs e)
@@ -502,7 +493,7 @@ namespace IxroZa
                     }
                     break;
 
-                case CConfig.OEM.MIMEMEX_PROJECT_TO_PLACE_94:
+                case CConfig.OEM.EPSM_PROJECT_TO_PLACE_94:
                     if (comboBoxLocation.Visible) MyFillCombo(comboBoxLocation, "SELECT DISTINCT emplacement FROM t_produits", true);
                     break;
             }
@@ -690,7 +681,7 @@ namespace IxroZa
             }
             switch (CConfig.Custom)
             {
-                case CConfig.OEM.RENNEREN_61:
+                case CConfig.OEM.HELIOS_61:
                     if (Prod.Designation.Contains("_C"))
                     {
                         SetPlace("OPS");
@@ -717,7 +708,7 @@ namespace IxroZa
         #endregion
 
         #region DisplayProduct
-        private void UpdateProductDisplay(CProduct Prod, bool BaseOpened)
+        private void UpdateProductDisplay(CProduct Prod, bool BaseOpened = true)
         {
             if (Prod == null) return;
             SetEvent();

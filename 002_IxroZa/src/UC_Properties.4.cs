@@ -22,7 +22,7 @@ namespace IxroZa
             object obj_client, obj_project, obj_place;
             switch (CConfig.Custom)
             {
-                case CConfig.OEM.LEMTRONIC_54:
+                case CConfig.OEM.NORSAVO_54:
                     if (Tools.IsValidString(Prod.Emplacement))
                         comboBoxLocation.Text = Prod.Emplacement;
                     break;
@@ -30,7 +30,7 @@ namespace IxroZa
                 case CConfig.OEM.BOSCH:
                     MyFillCombo(comboBoxUnit, "SELECT DISTINCT unite FROM t_produits", true);
                     break;
-                case CConfig.OEM.YOPLAIT_29:
+                case CConfig.OEM.SYLARO_29:
                     if (m_Mode == EditMode.CreateNew)
                         if (Prod.ProprieteDate.Year > 2000)
                             dateTimePickerProprietedate.Value = Prod.ProprieteDate;
@@ -93,7 +93,7 @@ namespace IxroZa
                     }
                     break;
 
-                case CConfig.OEM.FUNBREAK_63:
+                case CConfig.OEM.OBLALIO_63:
                     MyFillComboFromConfig(comboBoxFamily.comboBox, "COMBO_TYPE");
                     MyFillComboFromConfig(comboBoxLocation      , "COMBO_EMPLACEMENT");
                     MyFillComboFromConfig(comboBoxSupplier.comboBox     , "COMBO_ETAT");
@@ -127,7 +127,7 @@ namespace IxroZa
                     comboBoxLocation.Text = Prod.Emplacement;
                     break;
 
-                case CConfig.OEM.SOTRAC_106:
+                case CConfig.OEM.GALVEZA_106:
                     if (!IxroZa.HasAdminRights(CConfig.LoginRights))
                     {
                         comboBoxClient.SetText(CConfig.LoginUser);
@@ -156,7 +156,7 @@ namespace IxroZa
                     uc_PlacementLorviVel.SetPlacementLorvivel(null);
                     break;
 
-                case CConfig.Placements.SIIS_13:
+                case CConfig.Placements.MELMENIX_13:
                     MyFillCombo(comboBoxLocation,
                         "SELECT emplacement FROM t_places WHERE reference = '" + Quote(Prod.Reference)
                         + "' AND reserve = '" + Quote(comboBoxProject.Text) + "'", wantEmpty: false);
@@ -270,8 +270,8 @@ namespace IxroZa
             {
                 if (CConfig.Custom != CConfig.OEM.Talvivik)
                 if (CConfig.SortieClient != 0)
-                if (CConfig.Custom != CConfig.OEM.COGIT_40)
-                if (CConfig.Custom != CConfig.OEM.SNCF_76)
+                if (CConfig.Custom != CConfig.OEM.QUANEVIA_40)
+                if (CConfig.Custom != CConfig.OEM.OBLAZA_76)
                 {
                     if (CConfig.GetIntValue("CLIENTS", "MANDATORY", 1) != 0)
                         if (BadText(comboBoxClient.GetText(), comboBoxClient.GetLabel() ,355))
@@ -294,7 +294,7 @@ namespace IxroZa
             }
             if (CConfig.SousStock != 0)
             {
-                if (!CConfig.CUSTOM(CConfig.OEM.EPTP_57))
+                if (!CConfig.CUSTOM(CConfig.OEM.TELRETIA_57))
                 {
                     if (BadText(comboBoxSubStock.GetText(), Local.Text("un sous-stock!", "substock"), 0))
                     {
@@ -302,7 +302,7 @@ namespace IxroZa
                     }
                 }
             }
-            if (CConfig.Placement == CConfig.Placements.SIIS_13)
+            if (CConfig.Placement == CConfig.Placements.MELMENIX_13)
             {
                 if (BadText(comboBoxLocation.Text, "un emplacement!", 0))
                     return false;

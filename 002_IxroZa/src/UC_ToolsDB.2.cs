@@ -8,21 +8,14 @@ using System.Windows.Forms;
 using TelneRo;
 using static TaltalixLib.Datas;
 
-using Calendar = System.Windows.Forms.DataVisualization.Charting.Calendar;
 using System.Net.Sockets;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using SmartSheet;
 using System.Xml.Schema;
 using System.Drawing.Printing;
 using System.Text.RegularExpressions;
 using System.Net.Cache;
-using Newtonsoft.Json;
 using System.Text;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json.Serialization;
-using WooCommerceNET;
-using WooCommerceNET.WooCommerce.v3;
 using BeldaTro;
 using TaltalixLib;
 
@@ -157,7 +150,7 @@ namespace IxroZa
             buttonAppros.Visible = ((CConfig.Demands != 0) && (CConfig.Demands != 6));
 
             buttonLots.Visible = (CConfig.Lot != CConfig.Lots.Sans_lots || CConfig.NumeroSerie != CConfig.NS.Non_gere);
-            buttonSubLots.Visible = (CConfig.Lot != CConfig.Lots.Sans_lots && (CConfig.Placement > CConfig.Placements.Sans_emplacement || CConfig.SousStock != CConfig.SST.Sans_sous_stocks));
+            buttonSubLots.Visible = (CConfig.Lot != CConfig.Lots.Sans_lots && (CConfig.Placement > CConfig.Placements.Standard || CConfig.SousStock != CConfig.SST.Sans_sous_stocks));
             buttonDocuments.Visible = (CConfig.Lot != CConfig.Lots.Sans_lots || CConfig.NumeroSerie != CConfig.NS.Non_gere);
 
             panelActLots.Visible = (CConfig.Lot != CConfig.Lots.Sans_lots || CConfig.NumeroSerie != CConfig.NS.Non_gere);
@@ -178,13 +171,13 @@ namespace IxroZa
                 buttonBackUp.Visible = false;
                 buttonExportServer.Visible = true;
             }
-            panelActEmpl.Visible = (CConfig.Placement != CConfig.Placements.Sans_emplacement);
-            labelPlaces.Visible = (CConfig.Placement != CConfig.Placements.Sans_emplacement);
-            buttonPlaces.Visible = (CConfig.Placement != CConfig.Placements.Sans_emplacement);
-            buttonPlacesImport.Visible = (CConfig.Placement != CConfig.Placements.Sans_emplacement);
+            panelActEmpl.Visible = (CConfig.Placement != CConfig.Placements.Standard);
+            labelPlaces.Visible = (CConfig.Placement != CConfig.Placements.Standard);
+            buttonPlaces.Visible = (CConfig.Placement != CConfig.Placements.Standard);
+            buttonPlacesImport.Visible = (CConfig.Placement != CConfig.Placements.Standard);
             buttonDeleteCompos.Visible = (CConfig.Composition != CConfig.Compositions.Non_gere);
 
-            bool bcommande = (CConfig.Commande != CConfig.CO.CO_none) && (CConfig.Commande != CConfig.CO.Talvivik);
+            bool bcommande = (CConfig.Commande != CConfig.CO.None) && (CConfig.Commande != CConfig.CO.Talvivik);
             buttonColis.Visible = bcommande;
             buttonOrders.Visible = bcommande;
             buttonDeleteOrders.Visible = bcommande;
@@ -381,7 +374,7 @@ namespace IxroZa
                     if (fcolumn < cols.Length - 1) log.User = cols[fcolumn++];
                     if (CConfig.SousStock != CConfig.SST.Sans_sous_stocks) log.SST = cols[fcolumn++];
                     sst = log.SST;
-                    if (CConfig.ImportCart == CConfig.ImportCartFormat.XTREMESMART15)
+                    if (CConfig.ImportCart == CConfig.ImportCartFormat.QUADEVAN15)
                     {
                         string SQL = "";
                         if (log.Type.Contains("Sortie"))
@@ -490,7 +483,7 @@ namespace IxroZa
                     break;
                 default:
                     OpenFileDialog OpenFileDialog1 = new OpenFileDialog();
-                    if (CConfig.ImportCart == CConfig.ImportCartFormat.CATM18)
+                    if (CConfig.ImportCart == CConfig.ImportCartFormat.BRARETEC18)
                         OpenFileDialog1.Filter = "nomenclature (*.pdf)|*.pdf";
                     else
                         OpenFileDialog1.Filter = "compositions (*.csv)|*.csv";
@@ -498,7 +491,7 @@ namespace IxroZa
                     if (result != DialogResult.OK) return;
                     string fname = OpenFileDialog1.FileName;
                     UC_ToolsDB tools = new UC_ToolsDB();
-                    if (CConfig.ImportCart == CConfig.ImportCartFormat.CATM18)
+                    if (CConfig.ImportCart == CConfig.ImportCartFormat.BRARETEC18)
                         fname = CompositionImport.ConvertFromEBP(fname);
                     int ret = tools.InputCompositionsFromFile(fname);
                     if (ret != 0) MessageBox.Show("Une erreur s'est produite pendant l'intégration");
@@ -524,9 +517,9 @@ namespace IxroZa
             m_GSM.MyDelete(this, "t_produits", fsql);
             if (CConfig.Lot != CConfig.Lots.Sans_lots || CConfig.NumeroSerie != CConfig.NS.Non_gere)
                 m_GSM.MyDelete(this, "t_lots", fsql);
-            if (CConfig.Placement != CConfig.Placements.Sans_emplacement)
+            if (CConfig.Placement != CConfig.Placements.Standard)
                 m_GSM.MyDelete(this, "t_places", fsql);
-            if (CConfig.Placement != CConfig.Placements.Sans_emplacement && CConfig.Lot != CConfig.Lots.Sans_lots)
+            if (CConfig.Placement != CConfig.Placements.Standard && CConfig.Lot != CConfig.Lots.Sans_lots)
                 m_GSM.MyDelete(this, "t_sublots", fsql);
 
             if (CConfig.Fifo == 1)
@@ -571,7 +564,7 @@ namespace IxroZa
                 m_GSM.MyDelete(this, "t_custom_places"); // table spéciale BRAROVAN
             }
             else
-                if (CConfig.Placement != CConfig.Placements.Sans_emplacement)
+                if (CConfig.Placement != CConfig.Placements.Standard)
                 m_GSM.MyDelete(this, "t_places");
         }
 

@@ -87,7 +87,7 @@ namespace IxroZa
                 m_ColumnHeader[i] = (string)CConfig.GetColumnName(tName, i, null); 
             }
 
-            if (!Fendatra.Local.French())
+            if (!TelneRo.Local.French())
                 SetLocalTexts();
            
         }
@@ -111,7 +111,7 @@ namespace IxroZa
             bindingSource1.DataSource = table;
             if (rc > 0)
             {
-                Fendatra.Local.MsgBox(m_GSM.ErrorMsg);
+                TelneRo.Local.MsgBox(m_GSM.ErrorMsg);
                 return 1;
             }
 
@@ -140,10 +140,10 @@ namespace IxroZa
         void Message(Button BT, int mm, int tt)
         {
             string strButton;
-            strButton = Fendatra.Local.Text(mm);
+            strButton = TelneRo.Local.Text(mm);
             BT.Text = strButton;
 
-            strButton = Fendatra.Local.Text(tt);
+            strButton = TelneRo.Local.Text(tt);
             TP.SetToolTip(BT, strButton);
   
         }
@@ -155,7 +155,7 @@ namespace IxroZa
             
             System.Windows.Forms.ToolTip TP2 = FendatraDesign.MyToolTip();
 
-            if (!Fendatra.Local.French())
+            if (!TelneRo.Local.French())
             {
                 Message(this.buttonSociete,42,71);
                 Message(this.buttonVille,43,72);
@@ -172,24 +172,24 @@ namespace IxroZa
                 Message(this.buttonAddress, 324, 324);
                 Message(this.buttonFirstName, 331, 331);
 
-                mailToolStripMenuItem.Text = Fendatra.Local.Text(100);
-                siteWebToolStripMenuItem.Text = Fendatra.Local.Text(103);
-                modifierToolStripMenuItem.Text = Fendatra.Local.Text(32);
-                nouveauToolStripMenuItem.Text = Fendatra.Local.Text(33);
-                this.labelToolStripMenuItem.Text = Fendatra.Local.Text(350);
+                mailToolStripMenuItem.Text = TelneRo.Local.Text(100);
+                siteWebToolStripMenuItem.Text = TelneRo.Local.Text(103);
+                modifierToolStripMenuItem.Text = TelneRo.Local.Text(32);
+                nouveauToolStripMenuItem.Text = TelneRo.Local.Text(33);
+                this.labelToolStripMenuItem.Text = TelneRo.Local.Text(350);
 
                 if (dataGridView1.Columns.Count < 10)
                     return;
 
-                dataGridView1.Columns[1].HeaderText = Fendatra.Local.Text(192);
-                dataGridView1.Columns[2].HeaderText = Fendatra.Local.Text(193);
-                dataGridView1.Columns[3].HeaderText = Fendatra.Local.Text(194);
-                dataGridView1.Columns[4].HeaderText = Fendatra.Local.Text(195);
-                dataGridView1.Columns[5].HeaderText = Fendatra.Local.Text(196);
-                dataGridView1.Columns[6].HeaderText = Fendatra.Local.Text(197);
-                dataGridView1.Columns[7].HeaderText = Fendatra.Local.Text(198);
-                dataGridView1.Columns[8].HeaderText = Fendatra.Local.Text(199);
-                dataGridView1.Columns[9].HeaderText = Fendatra.Local.Text(200);
+                dataGridView1.Columns[1].HeaderText = TelneRo.Local.Text(192);
+                dataGridView1.Columns[2].HeaderText = TelneRo.Local.Text(193);
+                dataGridView1.Columns[3].HeaderText = TelneRo.Local.Text(194);
+                dataGridView1.Columns[4].HeaderText = TelneRo.Local.Text(195);
+                dataGridView1.Columns[5].HeaderText = TelneRo.Local.Text(196);
+                dataGridView1.Columns[6].HeaderText = TelneRo.Local.Text(197);
+                dataGridView1.Columns[7].HeaderText = TelneRo.Local.Text(198);
+                dataGridView1.Columns[8].HeaderText = TelneRo.Local.Text(199);
+                dataGridView1.Columns[9].HeaderText = TelneRo.Local.Text(200);
                
                 return;
             }
@@ -252,7 +252,7 @@ namespace IxroZa
             }
             catch (Exception e)
             {
-                Fendatra.Local.MsgBox("Impossible de lancer le navigateur ", 98, e.Message);
+                TelneRo.Local.MsgBox("Impossible de lancer le navigateur ", 98, e.Message);
                 return;
             }
         }
@@ -280,7 +280,7 @@ namespace IxroZa
                 }
                 else
                 {
-                    Fendatra.Local.MsgBox("Selectionnez une ligne en cliquant à gauche", 86);
+                    TelneRo.Local.MsgBox("Selectionnez une ligne en cliquant à gauche", 86);
                     
                     return null;
                 }
@@ -295,7 +295,7 @@ namespace IxroZa
 
         private void buttonQuit_Click(object sender, EventArgs e)
         {
-            bool rslt = Tools.MyQuestion2(this, "Voulez-vous quitter l'application ? ", Fendatra.Local.Text(21));
+            bool rslt = Tools.MyQuestion2(this, "Voulez-vous quitter l'application ? ", TelneRo.Local.Text(21));
 
             if (!rslt)
                 return;
@@ -387,13 +387,13 @@ namespace IxroZa
 
             if (rc > 0)
             {
-                Fendatra.Local.MsgBox("Impossible de créer le fichier : ",96,FileName);
+                TelneRo.Local.MsgBox("Impossible de créer le fichier : ",96,FileName);
                 return;
             }
             else
             {
 
-                Fendatra.Local.MsgBox("Le fichier a été créé : ", 97, FileName);
+                TelneRo.Local.MsgBox("Le fichier a été créé : ", 97, FileName);
                 return;
                 
             }
@@ -589,7 +589,7 @@ namespace IxroZa
             {
                 if (Verbose)
                 {
-                    Fendatra.Local.MsgBox("Sélectionnez une ligne en cliquant à gauche", 86);
+                    TelneRo.Local.MsgBox("Sélectionnez une ligne en cliquant à gauche", 86);
                 }
             }
 

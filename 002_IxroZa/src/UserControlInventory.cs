@@ -52,7 +52,7 @@ namespace IxroZa
             int I = m_GSM.Open();
             if (I > 0)
             {
-                Fendatra.Local.MsgBox("Impossible d'ouvrir la base", 83);
+                TelneRo.Local.MsgBox("Impossible d'ouvrir la base", 83);
                 return 1;
             }
 
@@ -84,7 +84,7 @@ namespace IxroZa
         // Local texts
         private void SetLocalTexts()
         {
-            if ( Fendatra.Local.French() ) 
+            if ( TelneRo.Local.French() ) 
             {
                 TP.SetToolTip( buttonDesignation, "Affiche les désignations qui contiennent les caractères saisis");
                 TP.SetToolTip( buttonReference, "Affiche les références qui contiennent les caractères saisis");
@@ -102,20 +102,20 @@ namespace IxroZa
             }
             else
             {
-                buttonDesignation.Text = Fendatra.Local.Text(204);
-                buttonFamilly.Text = Fendatra.Local.Text(205);
-                buttonReference.Text = Fendatra.Local.Text(473);
-                buttonEmplacement.Text = Fendatra.Local.Text(207);
+                buttonDesignation.Text = TelneRo.Local.Text(204);
+                buttonFamilly.Text = TelneRo.Local.Text(205);
+                buttonReference.Text = TelneRo.Local.Text(473);
+                buttonEmplacement.Text = TelneRo.Local.Text(207);
 
-                buttonHelp.Text = Fendatra.Local.Text(208);
-                buttonRefresh.Text = Fendatra.Local.Text(209);
-                buttonClear.Text = Fendatra.Local.Text(210);
-                buttonExport.Text = Fendatra.Local.Text(211);
+                buttonHelp.Text = TelneRo.Local.Text(208);
+                buttonRefresh.Text = TelneRo.Local.Text(209);
+                buttonClear.Text = TelneRo.Local.Text(210);
+                buttonExport.Text = TelneRo.Local.Text(211);
 
-                buttonRecord.Text = Fendatra.Local.Text(212);
-                buttonNewInventory.Text = Fendatra.Local.Text(213);
-                buttonQuit.Text = Fendatra.Local.Text(214);
-                buttonBarcode.Text = Fendatra.Local.Text(472);
+                buttonRecord.Text = TelneRo.Local.Text(212);
+                buttonNewInventory.Text = TelneRo.Local.Text(213);
+                buttonQuit.Text = TelneRo.Local.Text(214);
+                buttonBarcode.Text = TelneRo.Local.Text(472);
             }
         }
   
@@ -136,7 +136,7 @@ namespace IxroZa
             RefreshFromDB(REFRESH_REQ);
 
             // Columns headers
-            if (!Fendatra.Local.French())
+            if (!TelneRo.Local.French())
             {
                 // Colonnes de l'inventaire
                 if (dataGridView1.Columns.Count < 8)
@@ -147,19 +147,19 @@ namespace IxroZa
                 // Starts at 1 because column 0 is the Id. The unit header exists only when
                 // CConfig.Unit is not 0, and it shifts every header after it.
                 int C = 1;
-                dataGridView1.Columns[C++].HeaderText = Fendatra.Local.Text(221);		// Famille
-                dataGridView1.Columns[C++].HeaderText = Fendatra.Local.Text(25);		// Sous famille
-                dataGridView1.Columns[C++].HeaderText = Fendatra.Local.Text(22);		// Reference
+                dataGridView1.Columns[C++].HeaderText = TelneRo.Local.Text(221);		// Famille
+                dataGridView1.Columns[C++].HeaderText = TelneRo.Local.Text(25);		// Sous famille
+                dataGridView1.Columns[C++].HeaderText = TelneRo.Local.Text(22);		// Reference
                 if (TelneRo.CConfig.Unit != 0)
                 {
-                    dataGridView1.Columns[C++].HeaderText = Fendatra.Local.Text(24);	// Unite
+                    dataGridView1.Columns[C++].HeaderText = TelneRo.Local.Text(24);	// Unite
                 }
-                dataGridView1.Columns[C++].HeaderText = Fendatra.Local.Text(222);		// Designation
-                dataGridView1.Columns[C++].HeaderText = Fendatra.Local.Text(223);		// Stock Maxi
-                dataGridView1.Columns[C++].HeaderText = Fendatra.Local.Text(224);		// Stock Mini
-                dataGridView1.Columns[C++].HeaderText = Fendatra.Local.Text(225);		// Seuil
-                dataGridView1.Columns[C++].HeaderText = Fendatra.Local.Text(15);		// Emplacement
-                dataGridView1.Columns[C++].HeaderText = Fendatra.Local.Text(17);		// Stock Reel
+                dataGridView1.Columns[C++].HeaderText = TelneRo.Local.Text(222);		// Designation
+                dataGridView1.Columns[C++].HeaderText = TelneRo.Local.Text(223);		// Stock Maxi
+                dataGridView1.Columns[C++].HeaderText = TelneRo.Local.Text(224);		// Stock Mini
+                dataGridView1.Columns[C++].HeaderText = TelneRo.Local.Text(225);		// Seuil
+                dataGridView1.Columns[C++].HeaderText = TelneRo.Local.Text(15);		// Emplacement
+                dataGridView1.Columns[C++].HeaderText = TelneRo.Local.Text(17);		// Stock Reel
             }
 
             SetLocalTexts();
@@ -176,7 +176,7 @@ namespace IxroZa
         /// </summary>
         private void Message(Button BT, int Num)
         {
-            TP.SetToolTip(BT, Fendatra.Local.Text(Num));
+            TP.SetToolTip(BT, TelneRo.Local.Text(Num));
         }
 
 
@@ -297,7 +297,7 @@ namespace IxroZa
             // the empty table.
             if (Err > 0)
             {
-                Fendatra.Local.MsgBox(m_GSM.ErrorMsg);
+                TelneRo.Local.MsgBox(m_GSM.ErrorMsg);
                 return 1;
             }
 
@@ -328,12 +328,12 @@ namespace IxroZa
         private void buttonClear_Click(object sender, System.EventArgs e)
         {
             string Msg = "Etes-vous sûr de vouloir effacer l'inventaire?";
-            string Title = Fendatra.Local.Text(245);
+            string Title = TelneRo.Local.Text(245);
             bool Result = TelneRo.Tools.MyQuestion(Form.ActiveForm, Msg, Title);
             if (Result)
             {
                 Msg = "Tous les produits vont être supprimés de l'inventaire!";
-                Title = Fendatra.Local.Text(246);
+                Title = TelneRo.Local.Text(246);
                 Result = TelneRo.Tools.MyQuestion(Form.ActiveForm, Msg, Title);
                 if (!Result)
                 {
@@ -343,7 +343,7 @@ namespace IxroZa
                 int I = m_GSM.Open();
                 if (I > 0)
                 {
-                    Fendatra.Local.MsgBox("Impossible d'ouvrir la base", 85);
+                    TelneRo.Local.MsgBox("Impossible d'ouvrir la base", 85);
                     return;
                 }
 
@@ -351,12 +351,12 @@ namespace IxroZa
                 I = m_GSM.DropTable(NAME_TABLE);
                 if (I > 0)
                 {
-                    Fendatra.Local.MsgBox("Impossible de supprimer les tables", 86);
+                    TelneRo.Local.MsgBox("Impossible de supprimer les tables", 86);
                 }
                 I = m_GSM.CreateTable(NAME_TABLE);
                 if (I > 0)
                 {
-                    Fendatra.Local.MsgBox("Impossible de créer les tables", 87);
+                    TelneRo.Local.MsgBox("Impossible de créer les tables", 87);
                 }
 
                 m_GSM.Close();
@@ -448,7 +448,7 @@ namespace IxroZa
             int Err = ExcelMgmt.Browse(saveFileDialog1, ref Filter);
             if (Err != 0)
             {
-                Fendatra.Local.MsgBox("Le fichier  n'est pas accessible", Filter);
+                TelneRo.Local.MsgBox("Le fichier  n'est pas accessible", Filter);
                 return null;
             }
             return saveFileDialog1.FileName;
@@ -458,9 +458,9 @@ namespace IxroZa
         {
             ExportForm DS = new ExportForm();
             DS.SetInventory(true);
-            if (Fendatra.Local.GetLocal() != 0)
+            if (TelneRo.Local.GetLocal() != 0)
             {
-                DS.InitText(Fendatra.Local.Text(273), Fendatra.Local.Text(259));
+                DS.InitText(TelneRo.Local.Text(273), TelneRo.Local.Text(259));
             }
 
             DS.ShowDialog();
@@ -513,11 +513,11 @@ namespace IxroZa
 
                 if (Err > 0)
                 {
-                    Fendatra.Local.MsgBox("Impossible de créer le fichier excel\r\n", 250, ExcelMgmt.ErrorMsg);
+                    TelneRo.Local.MsgBox("Impossible de créer le fichier excel\r\n", 250, ExcelMgmt.ErrorMsg);
                 }
                 else
                 {
-                    Fendatra.Local.MsgBox("Le fichier a été créé: ", 251, FileName);
+                    TelneRo.Local.MsgBox("Le fichier a été créé: ", 251, FileName);
                 }
             }
             else if (DS.m_Choice == ExportForm.Format.csv)
@@ -535,7 +535,7 @@ namespace IxroZa
 
         private void buttonQuit_Click(object sender, System.EventArgs e)
         {
-            bool B = TelneRo.Tools.MyQuestion2(this, "Voulez-vous quitter l'application ? ", Fendatra.Local.Text(21));
+            bool B = TelneRo.Tools.MyQuestion2(this, "Voulez-vous quitter l'application ? ", TelneRo.Local.Text(21));
             if (!B)
             {
                 return;
@@ -556,7 +556,7 @@ namespace IxroZa
             Err = m_GSM.CreateTable(NAME_TABLE);
             if (Err != 0)
             {
-                Fendatra.Local.MsgBox(m_GSM.ErrorMsg);
+                TelneRo.Local.MsgBox(m_GSM.ErrorMsg);
             }
 
             // copy stock table to inventory table
@@ -564,7 +564,7 @@ namespace IxroZa
             
             if (Err != 0)
             {
-                Fendatra.Local.MsgBox("Impossible de créer l'inventaire\n", 252, m_GSM.ErrorMsg);
+                TelneRo.Local.MsgBox("Impossible de créer l'inventaire\n", 252, m_GSM.ErrorMsg);
                 return;
             }
 
@@ -578,7 +578,7 @@ namespace IxroZa
         private void buttonNewInventory_Click(object sender, System.EventArgs e)
         {
 		
-            bool B = TelneRo.Tools.MyQuestion2(this, "Voulez-vous effacer la saisie en cours ?", Fendatra.Local.Text(256));
+            bool B = TelneRo.Tools.MyQuestion2(this, "Voulez-vous effacer la saisie en cours ?", TelneRo.Local.Text(256));
             if (!B)
             {
                 return;
@@ -704,7 +704,7 @@ namespace IxroZa
         private void buttonRecord_Click(object sender, System.EventArgs e)
         {
             int NumSSt = 0;
-            bool B = TelneRo.Tools.MyQuestion(this, "Voulez-vous mettre à jour les quantités dans le stock ? ", Fendatra.Local.Text(253));
+            bool B = TelneRo.Tools.MyQuestion(this, "Voulez-vous mettre à jour les quantités dans le stock ? ", TelneRo.Local.Text(253));
             if (!B)
             {
                 return;
@@ -713,7 +713,7 @@ namespace IxroZa
             int Err = m_GSM.Open();
             if (Err != 0)
             {
-                Fendatra.Local.MsgBox("Impossible d'accéder à la base", 247);
+                TelneRo.Local.MsgBox("Impossible d'accéder à la base", 247);
                 return;
             }
 
@@ -752,7 +752,7 @@ namespace IxroZa
 
                 if (Err != 0)
                 {
-                    Fendatra.Local.MsgBox("Impossible d'écrire dans la base\r\n" + m_GSM.ErrorMsg, 247);
+                    TelneRo.Local.MsgBox("Impossible d'écrire dans la base\r\n" + m_GSM.ErrorMsg, 247);
                     // Stops at the first failed write; rows handled earlier in this loop keep
                     // their update, since nothing here undoes them.
                     break;
@@ -774,7 +774,7 @@ namespace IxroZa
                     Err = m_GSM.IncrementSST(Id, NumSSt, Diff);
                     if (Err != 0)
                     {
-                        Fendatra.Local.MsgBox("Impossible de modifier le sous stock\r\n" + m_GSM.ErrorMsg, 247);
+                        TelneRo.Local.MsgBox("Impossible de modifier le sous stock\r\n" + m_GSM.ErrorMsg, 247);
                         break;
                     }
                 }
@@ -916,7 +916,7 @@ namespace IxroZa
                 Err = m_GSM.InsertLogbook2("INVENT", Prod, QtyDiff, m_SousStock);
                 if (Err != 0)
                 {
-                    Fendatra.Local.MsgBox("Ecriture dans le journal impossible : ", Fendatra.Local.Text(93), m_GSM.ErrorMsg);
+                    TelneRo.Local.MsgBox("Ecriture dans le journal impossible : ", TelneRo.Local.Text(93), m_GSM.ErrorMsg);
                 }
             }
 

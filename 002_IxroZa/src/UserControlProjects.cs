@@ -42,8 +42,8 @@ namespace IxroZa
 
             if (Contact == null && Type != ActionGSM.New)
             {
-                Fendatra.Local.MsgBox("Affaire introuvable en base : " + contactId,
-                                   Fendatra.Local.Caption.ExistenceCheck);
+                TelneRo.Local.MsgBox("Affaire introuvable en base : " + contactId,
+                                   TelneRo.Local.Caption.ExistenceCheck);
                 return;
             }
 
@@ -108,8 +108,8 @@ namespace IxroZa
 
                 // Erreur d'enregistrement
                 if (Error != 0)
-                    Fendatra.Local.MsgBox("Ecriture dans le journal impossible : ", 
-                                       Fendatra.Local.Caption.WriteError, 
+                    TelneRo.Local.MsgBox("Ecriture dans le journal impossible : ", 
+                                       TelneRo.Local.Caption.WriteError, 
                                        m_GSM.ErrorMsg);
 
                 m_GSM.Close();

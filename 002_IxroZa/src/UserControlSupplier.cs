@@ -38,7 +38,7 @@ namespace IxroZa
             // Only New may go on without a stored supplier; it passes null to the form anyway.
             if (Contact == null && Type != ActionGSM.New)
             {
-                Fendatra.Local.MsgBox("Fournisseur introuvable en base : " + iId, Fendatra.Local.BtnSet.febOk);
+                TelneRo.Local.MsgBox("Fournisseur introuvable en base : " + iId, TelneRo.Local.BtnSet.febOk);
                 return;
             }
      
@@ -99,7 +99,7 @@ namespace IxroZa
             
 
             if (iRes != 0)
-                Fendatra.Local.MsgBox("Ecriture dans le journal impossible : ", Fendatra.Local.BtnSet.febOk, m_GSM.ErrorMsg);
+                TelneRo.Local.MsgBox("Ecriture dans le journal impossible : ", TelneRo.Local.BtnSet.febOk, m_GSM.ErrorMsg);
 
             m_GSM.Close();
             RefreshAll();

@@ -23,6 +23,7 @@ namespace TelneRo
 		string m_s2 = "";
 		string m_s3 = "";
 		string m_languageFile = null;
+		string m_RightsSection = "Rights";
 
 		Color m_Color1 = Color.Black;
 		Color m_Color2 = Color.Black;
@@ -218,9 +219,16 @@ namespace TelneRo
 		//--------------------------------------------------------
 		public uint GetRights()
 		{
-			string sval = m_Session.GetValue("Rights", m_User);
+			string sval = m_Session.GetValue(m_RightsSection, m_User);
 			m_Rights = Convert.ToUInt32(sval);
 			return m_Rights;
+		}
+		//--------------------------------------------------------
+		//		SetFromSoda : les droits du module SODA sont lus dans [RightsSODA]
+		//--------------------------------------------------------
+		public void SetFromSoda()
+		{
+			m_RightsSection = "RightsSODA";
 		}
 		//--------------------------------------------------------
 		//		Enabled

@@ -56,7 +56,7 @@ namespace TelneRo
             // 
             // buttonNewUser
             // 
-            this.buttonNewUser.Image = ((System.Drawing.Image)(resources.GetObject("buttonNewUser.Image")));
+            this.buttonNewUser.Image = new System.Drawing.Bitmap(1, 1); // blank placeholder: the image is not shipped
             this.buttonNewUser.Location = new System.Drawing.Point(757, 317);
             this.buttonNewUser.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.buttonNewUser.Name = "buttonNewUser";
@@ -68,7 +68,7 @@ namespace TelneRo
             // 
             // buttonSaveRights
             // 
-            this.buttonSaveRights.Image = ((System.Drawing.Image)(resources.GetObject("buttonSaveRights.Image")));
+            this.buttonSaveRights.Image = new System.Drawing.Bitmap(1, 1); // blank placeholder: the image is not shipped
             this.buttonSaveRights.Location = new System.Drawing.Point(757, 389);
             this.buttonSaveRights.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.buttonSaveRights.Name = "buttonSaveRights";
@@ -112,7 +112,7 @@ namespace TelneRo
             // 
             // buttonCancel
             // 
-            this.buttonCancel.Image = ((System.Drawing.Image)(resources.GetObject("buttonCancel.Image")));
+            this.buttonCancel.Image = new System.Drawing.Bitmap(1, 1); // blank placeholder: the image is not shipped
             this.buttonCancel.Location = new System.Drawing.Point(757, 468);
             this.buttonCancel.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.buttonCancel.Name = "buttonCancel";

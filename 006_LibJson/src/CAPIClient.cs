@@ -23,6 +23,16 @@ namespace LibJson
 
         }
         
+        /// <summary>
+        /// Address of a service: [section] URL of GSM.ini when set, else the given one.
+        /// </summary>
+        public static string GetURL(string section, string url)
+        {
+            TelneRo.CSession ini = new TelneRo.CSession();
+            ini.Open(".\\GSM.ini");
+            return ini.GetValue(section, "URL", url);
+        }
+
         public static void SetURL(string URL)
         {
             

@@ -2,7 +2,7 @@ using TelneRo;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using System.Windows;
+using System.Windows.Forms;
 using WooCommerceNET;
 using WooCommerceNET.WooCommerce.v3;
 

@@ -120,7 +120,7 @@ namespace LibJson
         public static List<string> m_LstIncoming = new List<string>();
         public static async Task<string> Init()
         {
-            SetURL("https://api.toptex.io");
+            SetURL(GetURL("ZENMENIA", "https://api.toptex.io"));
             SetHeaderZenmeNia();
 
             var res = await GetAccessToken();

@@ -15,7 +15,7 @@ namespace LibJson
     {
         private const string WEB_TOOLS = "https://pennylane.readme.io/reference/presentation";
 
-        private string URL = "https://app.pennylane.tech/api/external/v1/";
+        private string URL = CAPIClient.GetURL("PENNYLANE", "https://app.pennylane.tech/api/external/v1/");
 
         private string TOKEN = "YOUR_PENNYLANE_API_TOKEN";
         private string m_Response = "";

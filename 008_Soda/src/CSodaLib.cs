@@ -565,7 +565,7 @@ namespace SODA
         public int CreateTableCustom()
         //=============================
         {
-            if (CConfig.CUSTOM(CConfig.OEM.SOLNOFEN))
+            if (CConfig.CUSTOM(CConfig.OEM.SOLNOFEN_74))
                 return CreateTableCustomSolnofen();
             if (CConfig.CUSTOM(CConfig.OEM.IMMO))
                 return CreateTableCustomImmo();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Manager;
 using TelneRo;
 using ZentaLin;
 using FenviRia;
@@ -105,7 +104,7 @@ namespace SODA
                     textBoxLarg.Text = TmpLenLarg;
             }
 
-            if (CConfig.CUSTOM(CConfig.OEM.YARDS))
+            if (CConfig.CUSTOM(CConfig.OEM.YARDS_126))
             {
                 labelClient.Visible = true;
                 textBoxClient.Visible = true;
@@ -148,7 +147,7 @@ namespace SODA
 
             // YARDS
 
-            else if (CConfig.CUSTOM(CConfig.OEM.YARDS))
+            else if (CConfig.CUSTOM(CConfig.OEM.YARDS_126))
             {
                 SpecialCutYards();
                 Close();

@@ -146,7 +146,7 @@ namespace SODA
       /// </summary>
       private void Save()
       {
-         if (CConfig.Custom == CConfig.OEM.DRAREREL)
+         if (CConfig.Custom == CConfig.OEM.DRAREREL_36)
          {
             this.Drarerel();
          }
@@ -434,7 +434,7 @@ namespace SODA
                this.m_Operation = Operation.Modif;
                break;
          }
-         if (CConfig.Custom == CConfig.OEM.DRAREREL)
+         if (CConfig.Custom == CConfig.OEM.DRAREREL_36)
          {
             this.radioButtonEntree.Visible = false;
             this.radioButtonModif.Visible = false;

@@ -233,7 +233,7 @@ namespace SODA
                 }
             }
 
-            if (CConfig.Custom != CConfig.OEM.NONE) CustomCombo(Ope, usercontrol, request);
+            if (CConfig.Custom != CConfig.OEM.None) CustomCombo(Ope, usercontrol, request);
             else usercontrol.RefreshCombo(request);
             Config(usercontrol, Ope);
         }
@@ -286,7 +286,7 @@ namespace SODA
         public void SetCustomString2(string[] values) { m_customString2 = values[1]; }
         private void DisplayControl(CSoDaField Ope)
         {
-            if (CConfig.Custom != CConfig.OEM.NONE) CustomDisplay(Ope);
+            if (CConfig.Custom != CConfig.OEM.None) CustomDisplay(Ope);
 
             switch (Ope.Type)
             {

@@ -102,7 +102,7 @@ namespace SODA
 
 
       }
-      if (CConfig.CUSTOM(CConfig.OEM.OEM114))
+      if (CConfig.CUSTOM(CConfig.OEM.OBMEVIO_114))
       {
         // Only columns whose names end in _Doc get TEXT instead of the 128-character limit.
         s = s.Replace("_Doc VARCHAR(128)", "_Doc TEXT");

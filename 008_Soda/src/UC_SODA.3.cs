@@ -162,7 +162,7 @@ namespace SODA
                 return;
             }
 
-            if (CConfig.Custom == CConfig.OEM.ITP)
+            if (CConfig.Custom == CConfig.OEM.ITP_31)
             {
                 PrintLabelITP();
                 return;

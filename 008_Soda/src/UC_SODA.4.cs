@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
-using CodeTimer;
 using System.Text;
 using BarcodeLib;
 
@@ -337,7 +336,7 @@ namespace SODA
             // Each OEM gives this button its own action; unknown values do nothing.
             switch (CConfig.Custom)
             {
-                case CConfig.OEM.NOT_DEFINED:
+                case CConfig.OEM.None:
                     break;
                 case CConfig.OEM.DrataTro:
                     if (m_ModeLogbook)
@@ -392,11 +391,11 @@ namespace SODA
                     Import_SAGE_FENVODOR();
                     break;
 
-                case CConfig.OEM.Evlalor:
+                case CConfig.OEM.EVLALOR_71:
                     ApproMetal("Entrée");
                     break;
 
-                case CConfig.OEM.GardaTro:
+                case CConfig.OEM.GARDATRO_67:
 
                     ImportGARDATRO();
                     break;
@@ -413,7 +412,7 @@ namespace SODA
                 case CConfig.OEM.BelvaVia:
                     CustomBelvaVia();
                     break;
-                case CConfig.OEM.Obmevio:
+                case CConfig.OEM.OBMEVIO_114:
                     CustomObmevio();
                     break;
                 case CConfig.OEM.Pelouses:
@@ -591,11 +590,11 @@ namespace SODA
             {
                 case CConfig.OEM.BelvaVia:
                     break;
-                case CConfig.OEM.Obmevio:
+                case CConfig.OEM.OBMEVIO_114:
                     break;
-                case CConfig.OEM.Vallera:
+                case CConfig.OEM.VALLERA_28:
                     break;
-                case CConfig.OEM.NOT_DEFINED:
+                case CConfig.OEM.None:
                     break;
                 case CConfig.OEM.FENVODOR:
                     break;
@@ -606,13 +605,13 @@ namespace SODA
                     break;
                 case CConfig.OEM.CalsaRen:
                     break;
-                case CConfig.OEM.Evlalor:
+                case CConfig.OEM.EVLALOR_71:
                     ApproMetal("Sortie");
                     break;
                 case CConfig.OEM.Evlalor2:
                     CustomEvlalorSynthese();
                     break;
-                case CConfig.OEM.GardaTro:
+                case CConfig.OEM.GARDATRO_67:
                 case CConfig.OEM.SolnofenDesign:
                 case CConfig.OEM.JalveZo:
                 case CConfig.OEM.Pelouses:
@@ -850,7 +849,7 @@ namespace SODA
             panelButtons.Height = Y;
 
 
-            if (CConfig.CUSTOM(CConfig.OEM.IXDARIO)) DisplayIXDARIO();
+            if (CConfig.CUSTOM(CConfig.OEM.IXDARIO_85)) DisplayIXDARIO();
 
 
         }

@@ -1,4 +1,3 @@
-using DbControl;
 using System.Drawing;
 using System.IO.Ports;
 using System.Net.Mail;

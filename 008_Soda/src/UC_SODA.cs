@@ -12,7 +12,6 @@ using BarcodeLib;
 using IxroZa;
 using TelneRo;
 using ZentaLin;
-using Manager;
 using System.Data.SqlClient;
 using OEM = TelneRo.CConfig.OEM;
 
@@ -309,7 +308,7 @@ namespace SODA
                 if (m_ModeLogbook)
                 {
                     RefreshFromDB("SELECT * FROM t_logbook");
-                    if (CConfig.CUSTOM(OEM.DORBELIX))
+                    if (CConfig.CUSTOM(OEM.DORBELIX_96))
                         ReformatDate_DorbeLix(DGV2);
 
                 }
@@ -328,7 +327,7 @@ namespace SODA
                         m_Limit = 100;
                     }
                     RefreshFromDB(request);
-                    if (CConfig.CUSTOM(OEM.DORBELIX))
+                    if (CConfig.CUSTOM(OEM.DORBELIX_96))
                     {
                         // Searches are cleared on every refresh except the first load, so the
                         // initial search state is left as it is.
@@ -436,18 +435,18 @@ namespace SODA
                 case OEM.AUTO_VSC: CustomVisible("Entrée", "Sortie", true); break;
                 case OEM.AUTO_MAIN: CustomVisible("Facture", null, true); break;
                 case OEM.CYROZA_GAMME: CustomVisible("Export GAMME SMEE", null, true); break;
-                case OEM.EVLALOR: CustomVisible("Print Excel", null, true); break;
+                case OEM.EVLALOR_71: CustomVisible("Print Excel", null, true); break;
                 case OEM.AUTO_ONE: CustomVisible(null, null, true); break;
                 case OEM.BARBIER_2020: CustomVisible("Importer", "Couper", true); break;
                 case OEM.ENTR_DRANOLIX: CustomVisible("Livraison", "Création par code barre", true); break;
                 case OEM.MELRALIO: CustomVisible("Import", "Synthèse", true); break;
-                case OEM.SOLNOFEN: CustomVisible("SOLNOFEN Synthèse", "SOLNOFEN Import", true);
+                case OEM.SOLNOFEN_74: CustomVisible("SOLNOFEN Synthèse", "SOLNOFEN Import", true);
                     tabPage2.Text = "Anomalies";
                     buttonCustom1.Image = null; buttonCustom2.Image = null; break;
                 case OEM.FAMILIAL: CustomVisible(null, null, true);
                     tabPage2.Text = "Compta"; buttonCustom1.Image = null; buttonCustom2.Image = null; break;
                 case OEM.FAMILIAL_2: CustomVisible(null, "Couper", true); break;
-                case OEM.DORBELIX: CustomVisible("Sortie", null, true); break;
+                case OEM.DORBELIX_96: CustomVisible("Sortie", null, true); break;
                 case OEM.HID_WEBSCAN: CustomVisible("Comparer", null, false); break;
                 case OEM.HID_WEBSCAN_2024: if (m_ModeData) CustomVisible("Sortie", "Découpe", true); else CustomVisible(null, null, false);                    
                     break;

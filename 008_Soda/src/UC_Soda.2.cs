@@ -28,7 +28,7 @@ namespace SODA
             if (NumCol == -1) return;
             if (NumRow == -1) return;
 
-            if (TelneRo.CConfig.CUSTOM(TelneRo.CConfig.OEM.OBMEVIO))
+            if (TelneRo.CConfig.CUSTOM(TelneRo.CConfig.OEM.OBMEVIO_114))
             {
                 if (NumCol == 1)
                 {
@@ -72,7 +72,7 @@ namespace SODA
                 return;
             }
 
-            if (TelneRo.CConfig.CUSTOM(TelneRo.CConfig.OEM.SOLNOFEN))
+            if (TelneRo.CConfig.CUSTOM(TelneRo.CConfig.OEM.SOLNOFEN_74))
             {
                 if (NumCol == 9)
                 {
@@ -311,7 +311,7 @@ namespace SODA
         /// </summary>
         int CreateCustom()
         {
-            if (TelneRo.CConfig.CUSTOM(TelneRo.CConfig.OEM.SOLNOFEN))
+            if (TelneRo.CConfig.CUSTOM(TelneRo.CConfig.OEM.SOLNOFEN_74))
             {
                 if (DGV3.SelectedRows.Count == 0)
                 {
@@ -374,7 +374,7 @@ namespace SODA
             
             FormModif.m_Create = true;
             FormModif.Set(checkEtat);
-            if (TelneRo.CConfig.Custom == TelneRo.CConfig.OEM.SOLNOFEN) FormModif.SetSolnofen(true);
+            if (TelneRo.CConfig.Custom == TelneRo.CConfig.OEM.SOLNOFEN_74) FormModif.SetSolnofen(true);
 
             if (TelneRo.CConfig.CUSTOM(TelneRo.CConfig.OEM.VELVETRO))
             {
@@ -464,7 +464,7 @@ namespace SODA
                 return CreateCustom();
             }
             else
-                if (TelneRo.CConfig.CUSTOM(TelneRo.CConfig.OEM.OBMEVIO))
+                if (TelneRo.CConfig.CUSTOM(TelneRo.CConfig.OEM.OBMEVIO_114))
                 {
                     var Obmevio = new Soda.F_Obmevio();
                     // The cast assumes cell 0 holds a boxed int. A database long or a DBNull would
@@ -735,7 +735,7 @@ namespace SODA
             }
 
            // OBMEVIO some columns are removed
-            if (TelneRo.CConfig.CUSTOM(TelneRo.CConfig.OEM.OBMEVIO) && m_ModeData) req = SpecialReqOBMEVIO(req);
+            if (TelneRo.CConfig.CUSTOM(TelneRo.CConfig.OEM.OBMEVIO_114) && m_ModeData) req = SpecialReqOBMEVIO(req);
 
             // Queries mentioning "Date" are taken to carry their own ordering, so no ORDER BY is
             // added.
@@ -1045,7 +1045,7 @@ namespace SODA
                   F.Set(m_SODA);
                   F.ShowDialog();
             }
-             else if(TelneRo.CConfig.Custom== TelneRo.CConfig.OEM.IXDARIO)
+             else if(TelneRo.CConfig.Custom== TelneRo.CConfig.OEM.IXDARIO_85)
             {
                  F_IXDARIO FK=new F_IXDARIO();
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using static TelneRo.FendatraToolbox;
 
 
 namespace TelneRo
@@ -11,7 +10,7 @@ namespace TelneRo
 	{
         public FendatraSelectFormColors()
 		{
-			InitializeComponent();
+			this.Load += new System.EventHandler(this.FendatraSelectFormColors_Load);
 		}
 		/// <summary>
 		/// Holds the radio button most recently made by NewControl. The SetColorN methods colour
@@ -132,10 +131,9 @@ namespace TelneRo
         }
 
         /// <summary>
-        /// This replaces the base form's Load handler, since the designer here hooks only this
-        /// method. As a result there is no step for disabled choices, preset check boxes, the
-        /// cancel text, hiding the file box or resizing, and saved picks are always reloaded even
-        /// after NoSave.
+        /// This replaces the choices built by the base form's Load handler, which runs first and
+        /// sets the buttons and the size. Disabled choices and preset check boxes are not applied
+        /// to the new choices, and saved picks are always reloaded even after NoSave.
         /// </summary>
         private void FendatraSelectFormColors_Load(object sender, EventArgs e)
         {
@@ -145,6 +143,9 @@ namespace TelneRo
                 MessageBox.Show("BeldanorSelectForm MTAB Error 33");
                 return;
             }
+            foreach (Control c in m_Controls) Controls.Remove(c);
+            m_Controls.Clear();
+            m_SelectedChoices.Clear();
             foreach (string str in m_Choices)
             {
                 if (str == null)

@@ -5,7 +5,7 @@ using System;
 
 
 namespace TelneRo {
-    class TelneRo {
+    class CTelneRo {
         #region SQLrequestes
 
         /// <summary>

@@ -98,8 +98,7 @@ Color.Lime, Color.MistyRose, Color.LightSkyBlue, Color.Orange, Color.Chocolate }
                     break;
                 }
                 string section = param.GetSection();
-                // The displayed name is what GridToData passes back to the session, so a save
-                // writes OPTIONS.
+                // DIVERS is shown as OPTIONS; GridToData turns it back into DIVERS.
                 section = section.Replace("DIVERS", "OPTIONS");
                 DGV1.Rows.Add(new object[] { section, param.GetKey(),
                     param.GetValue(), param.GetComment()});
@@ -122,6 +121,7 @@ Color.Lime, Color.MistyRose, Color.LightSkyBlue, Color.Orange, Color.Chocolate }
                 string comm = (string)row.Cells[3].Value;
                 if (Tools.IsValidString2(section) && Tools.IsValidString2(param))
                 {
+                    if (section == "OPTIONS") section = "DIVERS";
                     m_Session.Set(section, param, val, comm);
                 }
             }

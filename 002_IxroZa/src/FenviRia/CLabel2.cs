@@ -182,6 +182,17 @@ public static class CLabel2
 	{
 		m_Graphics.DrawImage(img, CConfBC.X5 + m_Position.X, CConfBC.Y5 + m_Position.Y, CConfBC.W5, CConfBC.H5);
 	}
+
+	/// <summary>
+	/// The image of a file in the line-5 box (X5, Y5, W5 x H5) of the label at (x, y).
+	/// </summary>
+	public static void DrawImage(Graphics g, string FileName, int x, int y)
+	{
+		m_Graphics = g;
+		m_Position = new PointF(x, y);
+		using(Image img = Image.FromFile(FileName))
+			Line5(img);
+	}
 	#endregion
 
 	#region Line2DEngine
@@ -267,6 +278,24 @@ public static class CLabel2
 	#endregion
 
 	#region Draw128
+	/// <summary>
+	/// Bars Width x Height for the next Draw128.
+	/// </summary>
+	public static void SetDimensions(int Width, int Height)
+	{
+		CConfBC.m_Largeur = Width;
+		CConfBC.m_Hauteur = Height;
+	}
+
+	/// <summary>
+	/// Draw128 for SODA, whose callers set CConfBC by hand: the line fonts are read first.
+	/// </summary>
+	public static int Draw128_SODA(Graphics g, CLabel4 Lab, PointF Position)
+	{
+		InitFont();
+		return Draw128(g, Lab, Position);
+	}
+
 	public static int Draw128(Graphics g, CLabel4 Lab, PointF Position)
 	{
 		string l1 = Lab.line1;
@@ -589,7 +618,7 @@ public static class CLabel2
 
 		int iError = 0;
 
-		Text3 = ToolsBarcode.FilterCode39(Text3);
+		Text3 = IxroZa.ToolsBarcode.FilterCode39(Text3);
 
 		// A null result from FilterCode39 means the text cannot be encoded, and nothing has been
 		// drawn yet.

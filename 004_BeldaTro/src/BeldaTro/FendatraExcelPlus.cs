@@ -71,8 +71,8 @@ namespace BeldaTro
                 excelApp.Quit();
 
                 // Libérer les ressources COM
-                Marshal.ReleaseComObject(workbook);
-                Marshal.ReleaseComObject(excelApp);
+                if (Marshal.IsComObject(workbook)) Marshal.ReleaseComObject(workbook);
+                if (Marshal.IsComObject(excelApp)) Marshal.ReleaseComObject(excelApp);
             }
 
             return 0;

@@ -24,6 +24,35 @@ namespace TelneRo
 	static public string m_CSV_FILE;
 	static public string m_Sysabex_File;
 
+		// Excel est désigné par son CLSID ; l'interop de cette machine (stubs/) n'a pas de COM : sa classe Application le remplace
+		static Type ExcelClass(Guid clsid)
+		{
+			return typeof(Excel.Application);
+		}
+
+		public System.Collections.Generic.List<string> GetWorkSheetsNames()
+		{
+			System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+			for(int i = 1; i <= m_Workbook.Worksheets.Count; i++)
+				names.Add(((Excel.Worksheet)m_Workbook.Worksheets[i]).Name);
+			return names;
+		}
+
+		public string GetActiveWorkSheetName()
+		{
+			return myExcelWorksheet.Name;
+		}
+
+		// Position (ligne, colonne) de la première cellule contenant What, (0, 0) si absente
+		public Tuple<int, int> GetRange(system What)
+		{
+			system A0 = FindRange(What);
+			if(A0 == "")
+				return new Tuple<int, int>(0, 0);
+			system[] Lst = A0.Replace("R", "").Replace("L", "").Split('C');
+			return new Tuple<int, int>(Tools.ConvToInt(Lst[0]), Tools.ConvToInt(Lst[1]));
+		}
+
 		// Imprimant une feuille directement dans un fichier PDF
 		public void MakePdf(string FileName)
 		{
@@ -132,7 +161,7 @@ namespace TelneRo
 			}
 			Excel.Application excel =
 					  (Excel.Application)Activator.CreateInstance(
-						  Marshal.GetTypeFromCLSID(
+						  ExcelClass(
 					  new Guid("00024500-0000-0000-C000-000000000046")));
 			Excel.Workbook excelWhole = excel.Workbooks.Open(src,
 				0, true, 5, "", "", 
@@ -181,7 +210,7 @@ namespace TelneRo
 			}
 			Excel.Application excel =
 					  (Excel.Application)Activator.CreateInstance(
-						  Marshal.GetTypeFromCLSID(
+						  ExcelClass(
 					  new Guid("00024500-0000-0000-C000-000000000046")));
 			Excel.Workbook excelWhole = excel.Workbooks.Open(src,
 				0, true, 5, "", "", 
@@ -221,7 +250,7 @@ namespace TelneRo
 
 			Excel.Application excel =
 					  (Excel.Application)Activator.CreateInstance(
-						  Marshal.GetTypeFromCLSID(
+						  ExcelClass(
 					  new Guid("00024500-0000-0000-C000-000000000046")));
 			Excel.Workbook excelWhole = excel.Workbooks.Open(CompleteFilePath,
 				0, true, 5, "", "", 
@@ -249,7 +278,7 @@ namespace TelneRo
 			Excel.Application oXL;
 			Excel.Workbook oWB;
 			oXL = (Excel.Application)Activator.CreateInstance(
-				Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+				ExcelClass(new Guid("00024500-0000-0000-C000-000000000046")));
 			oWB = oXL.Workbooks.Open(src,
 				0,false,6,"", "", 
 				true,
@@ -515,7 +544,7 @@ namespace TelneRo
 			object Value = System.Reflection.Missing.Value;
 			try
 			{
-				m_ExcelApp = (Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+				m_ExcelApp = (Excel.Application)Activator.CreateInstance(ExcelClass(new Guid("00024500-0000-0000-C000-000000000046")));
 				m_Workbook = m_ExcelApp.Workbooks.Add(Value);
 				m_Workbook.SaveAs(Path+FileName, Excel.XlFileFormat.xlWorkbookNormal, Value, Value, Value
 					, Value, Excel.XlSaveAsAccessMode.xlExclusive, Value, Value, Value, Value, Value);
@@ -548,7 +577,7 @@ namespace TelneRo
 			if(Error == 1)
 				return 1;
 			object Value = System.Reflection.Missing.Value;
-			m_ExcelApp = (Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+			m_ExcelApp = (Excel.Application)Activator.CreateInstance(ExcelClass(new Guid("00024500-0000-0000-C000-000000000046")));
 			m_ExcelApp.Visible = true;
 			m_Workbooks = m_ExcelApp.Workbooks;
 			try
@@ -573,7 +602,7 @@ namespace TelneRo
 			{
 			m_FileName = FileName;
 			object Value = System.Reflection.Missing.Value;
-			m_ExcelApp = (Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+			m_ExcelApp = (Excel.Application)Activator.CreateInstance(ExcelClass(new Guid("00024500-0000-0000-C000-000000000046")));
 			m_Workbooks = m_ExcelApp.Workbooks;
 			try
 			{
@@ -595,7 +624,7 @@ namespace TelneRo
 		public int OpenExcelDocument2(system FileName, bool show=false)
 		{
 			object Value = System.Reflection.Missing.Value;
-			m_ExcelApp = (Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+			m_ExcelApp = (Excel.Application)Activator.CreateInstance(ExcelClass(new Guid("00024500-0000-0000-C000-000000000046")));
 			m_ExcelApp.Visible = show;
 			m_Workbooks = m_ExcelApp.Workbooks;
 			try
@@ -657,7 +686,7 @@ namespace TelneRo
 		public int ContinueDocument(Form Window, system FileName)
 			{
 			m_FileName = FileName;
-			m_ExcelApp = (Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+			m_ExcelApp = (Excel.Application)Activator.CreateInstance(ExcelClass(new Guid("00024500-0000-0000-C000-000000000046")));
 			m_Workbooks = m_ExcelApp.Workbooks;
 			try
 				{
@@ -1097,7 +1126,7 @@ namespace TelneRo
 				{
 				Excel.Range obj = myExcelWorksheet.Cells[row, col];
 				System.Windows.Forms.Clipboard.SetDataObject (bmp, true);
-				myExcelWorksheet.Paste(obj, Missing.Value);
+				myExcelWorksheet.Paste(obj, bmp); // l'image suit aussi le collage : le presse-papiers de Mono ne la porte pas
 				if(centerInCell)
 					{
 					foreach(Excel.Shape shape in myExcelWorksheet.Shapes)
@@ -1176,7 +1205,7 @@ namespace TelneRo
 			return ret;
 			}
 
-		public int CloseExcelDocument(bool ShowFile)
+		public int CloseExcelDocument(bool ShowFile=false)
 			{
 			if(m_Workbook == null)
 				return 1;
@@ -1259,7 +1288,7 @@ namespace TelneRo
 
 			Excel.Application excel =
 					  (Excel.Application)Activator.CreateInstance(
-						  Marshal.GetTypeFromCLSID(
+						  ExcelClass(
 					  new Guid("00024500-0000-0000-C000-000000000046")));
 			Excel.Workbook excelWhole = excel.Workbooks.Open(CompleteFilePath,
 				0, true, 5, "", "", 
@@ -1296,7 +1325,7 @@ namespace TelneRo
 			Excel.Application oXL;
 			Excel.Workbook oWB;
 			oXL = (Excel.Application)Activator.CreateInstance(
-				Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+				ExcelClass(new Guid("00024500-0000-0000-C000-000000000046")));
 			oWB = oXL.Workbooks.Open(src, 0,true, 6,"","",
 				true,Excel.XlPlatform.xlWindows,SEP,
 				false,false,0, true,1,0);
@@ -1329,7 +1358,7 @@ namespace TelneRo
 			Excel.Application oXL;
 			Excel.Workbook oWB;
 			oXL = (Excel.Application)Activator.CreateInstance(
-				Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+				ExcelClass(new Guid("00024500-0000-0000-C000-000000000046")));
 			oWB = oXL.Workbooks.Open(src, 0,true, 6,"","",
 				true,Excel.XlPlatform.xlWindows,SEP,
 				false,false,0, true,1,0);
@@ -1366,7 +1395,7 @@ namespace TelneRo
 			{
 			try
 				{
-				Marshal.ReleaseComObject(obj);
+				if(Marshal.IsComObject(obj)) Marshal.ReleaseComObject(obj);
 				obj = null;
 				}
 			catch (Exception ex)
@@ -1384,7 +1413,7 @@ namespace TelneRo
 		{
 			Excel.Application excel =
 					  (Excel.Application)Activator.CreateInstance(
-						  System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(
+						  ExcelClass(
 					  new Guid("00024500-0000-0000-C000-000000000046")));
 			Excel.Workbook excelWhole = excel.Workbooks.Open(CompleteFilePath);
 			Excel.Worksheet excelSheet = (Excel.Worksheet)excelWhole.Worksheets[1];
@@ -1393,11 +1422,11 @@ namespace TelneRo
 			GC.WaitForPendingFinalizers();
 			try
 			{
-				System.Runtime.InteropServices.Marshal.FinalReleaseComObject(excelSheet);
+				if(Marshal.IsComObject(excelSheet)) Marshal.FinalReleaseComObject(excelSheet);
 				excelWhole.Close(false);
-				System.Runtime.InteropServices.Marshal.FinalReleaseComObject(excelWhole );
+				if(Marshal.IsComObject(excelWhole)) Marshal.FinalReleaseComObject(excelWhole);
 				excel.Quit();
-				System.Runtime.InteropServices.Marshal.FinalReleaseComObject(excel );
+				if(Marshal.IsComObject(excel)) Marshal.FinalReleaseComObject(excel);
 
 			}
 			catch (Exception ex)
@@ -1441,7 +1470,7 @@ namespace TelneRo
 			{
 			try
 				{
-				m_ExcelApp = (Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+				m_ExcelApp = (Excel.Application)Activator.CreateInstance(ExcelClass(new Guid("00024500-0000-0000-C000-000000000046")));
 				m_ExcelApp.Visible = false;
 				m_Workbooks = m_ExcelApp.Workbooks;
 				m_Workbook = m_Workbooks.Add(Type.Missing);

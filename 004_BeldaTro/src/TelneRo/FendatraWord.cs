@@ -142,6 +142,12 @@ oReplace1 = findText;
             return i;
         }
 
+        //Ouvrir un fichier et afficher Word
+        public int Open(Object FileName)
+        {
+            return Open(FileName, true);
+        }
+
         //Fermer
         public void Close ( Boolean Save)
         {

@@ -221,7 +221,7 @@ namespace GSM
 
 		public void InitTabPage()
 		{
-			if (CConfig.Commande == CConfig.CO.COMMANDE_STANDARD)
+			if (CConfig.Commande == CConfig.CO.Standard_1)
 			{
 				CTab.CreateTabV4(tabControl1, CConfig.Supplier > 0, "Fournisseurs", uc_Supplier, "Fournisseurs");
 				CTab.CreateTabV4(tabControl1, CConfig.Produits, "Produits", uc_Product, "Produits");
@@ -254,7 +254,7 @@ namespace GSM
 
 			switch (CConfig.Placement)
 			{
-				case CConfig.Placements.SIMPLE:
+				case CConfig.Placements.Simple1:
 				case CConfig.Placements.MULTIPLE:
 				case CConfig.Placements.MULTIPLE_INV:
 				case CConfig.Placements.AIRBORNE:
@@ -433,7 +433,7 @@ namespace GSM
 		#region FirstRun
 		private bool GestionQuotidienne()
 		{
-			if (CConfig.CUSTOM(CConfig.OEM.MIVIVAN)) MainTools.WelcomeMessage(m_GSM, this);
+			if (CConfig.CUSTOM(CConfig.OEM.MIVIVAN_44)) MainTools.WelcomeMessage(m_GSM, this);
 
 			int lastday = Persistant2.GetInt("DernierJour.txt");
 			if (lastday == 0) m_FirstRun = true;
@@ -677,7 +677,7 @@ namespace GSM
 
 		private void Form1_Closing(object sender, EventArgs e)
 		{
-			if (CConfig.CUSTOM(CConfig.OEM.MIVIVAN))
+			if (CConfig.CUSTOM(CConfig.OEM.MIVIVAN_44))
 			{
 				string exe = CConfig.GetValue("UPDATE", "PATHEXE");
 				Tools.Launcher(exe, true);

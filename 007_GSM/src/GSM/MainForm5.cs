@@ -436,7 +436,7 @@ namespace GSM
 				CreateTab(true, "Operations", uc_Operations);
 			}
 
-			if (CConfig.Commande != CConfig.CO.NO_COMMAND)
+			if (CConfig.Commande != CConfig.CO.None)
 			{
 				if (Tools.TestBit(F_Mother.m_Rights, 14))
 				{
@@ -837,7 +837,7 @@ namespace GSM
 				else
 					uc_Tools.MakeAlarms();
 			}
-			if (CConfig.CUSTOM(CConfig.OEM.MIVIVAN))
+			if (CConfig.CUSTOM(CConfig.OEM.MIVIVAN_44))
 			{
 				// Reads uc_Rental, which exists only when Rental or Storage is non-zero in the
 				// configuration.
@@ -938,7 +938,7 @@ namespace GSM
 
 		private void comboBoxBase_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (CConfig.CUSTOM(CConfig.OEM.OBDERO))
+			if (CConfig.CUSTOM(CConfig.OEM.OBDERO_80))
 			{
 				string Target = comboBoxBase.Text.Replace("Alerte sur l'affaire ", "");
 				Tools.Launcher("Obdero.exe", "!" + Target);

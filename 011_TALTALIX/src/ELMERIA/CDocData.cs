@@ -19,7 +19,7 @@ namespace ELMERIA
 		public string Model;
 		public string Secteur;
 
-        public CCustom Custom;
+        public TelneRo.CCustom Custom;
 
         public CDocData(object N, object P, object T1, object T2, object M,object L,object N1,object Mod=null,object Sect=null)
 		{

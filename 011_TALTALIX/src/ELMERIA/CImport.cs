@@ -445,6 +445,38 @@ namespace ELMERIA
                 Cont.nom = nams[len - 2];
         }
 
+        /// <summary>
+        /// SELTARIX line: the company as CCompany.ToText(false), the contact and the profession
+        /// contact (nom;prenom;poste;mail;tel1;tel2;listes each), then champ00, champ01...
+        /// A header line (id not a number) returns 1.
+        /// </summary>
+        public static int AnalyseSELTARIX(string Line, CCompany Comp, CContact Cont1, CContact Cont2, TelneRo.CCustom Cust)
+        {
+            return AnalyseCustom(Line, Comp, Cont1, Cont2, Cust);
+        }
+
+        /// <summary>
+        /// Belvera line: as SELTARIX without the profession contact.
+        /// </summary>
+        public static int AnalyseBelvera(string Line, CCompany Comp, CContact Cont1, CContact Cont2, TelneRo.CCustom Cust)
+        {
+            return AnalyseCustom(Line, Comp, Cont1, null, Cust);
+        }
+
+        private static int AnalyseCustom(string Line, CCompany Comp, CContact Cont1, CContact Cont2, TelneRo.CCustom Cust)
+        {
+            string[] Res = Line.Split(';');
+            if (!Tools.IsNum(CCompany.GetString(Res, 0)))
+                return 1;
+            int j = Comp.ReadFields(Res, 1, false);
+            j = Cont1.ReadFields(Res, j);
+            if (Cont2 != null)
+                j = Cont2.ReadFields(Res, j);
+            for (int k = 0; j < Res.Length; k++)
+                Cust.SetChamp(k, CCompany.GetString(Res, j++));
+            return 0;
+        }
+
         public static int AnalyseUMIH(string Line, CCompany Comp, CContact Cont1, CContact Cont2, TelneRo.CCustom Cust)
         {
             return 0;

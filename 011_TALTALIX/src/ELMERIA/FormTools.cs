@@ -812,7 +812,7 @@ namespace ELMERIA
                     ret = CImportCsv.InputCustom(openFileDialog1);
                 break; 
                 case 9: // special  "EVDADEX"
-                    ret = CImportCsv.InputSpecialEvdadex(openFileDialog1);
+                    ret = CImportCsv.InputSpecialRobin(openFileDialog1);
                 break;
                 case 10:// Belvera
                     ret = CImportCsv.InputBelvera(openFileDialog1);
@@ -1670,7 +1670,7 @@ namespace ELMERIA
             this.comboBoxTable = new System.Windows.Forms.ComboBox();
             this.dataGridViewCompany = new TelneRo.FendatraDGV();
             this.tabPageGeneral = new System.Windows.Forms.TabPage();
-            this.userControlToolsGen1 = new GP.UserControlToolsGen();
+            this.userControlToolsGen1 = new ELMERIA.UserControlToolsGen();
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.groupBoxImport = new System.Windows.Forms.GroupBox();

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 using TaltalixLib;
 
-using TelneRo.Pro;
+using static TelneRo.Pro;
 
 namespace ELMERIA
 {

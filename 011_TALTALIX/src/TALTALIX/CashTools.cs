@@ -7,7 +7,7 @@ namespace TALTALIX
 {
     public static class CashTools
     {
-        public static void ImportFile(GP.LibSQL_TALTALIX GP, string FileName, int CompanyID)
+        public static void ImportFile(ELMERIA.LibSQL_TALTALIX GP, string FileName, int CompanyID)
         {
 
             string txtGrid="";

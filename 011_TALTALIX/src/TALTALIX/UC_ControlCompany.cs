@@ -7,6 +7,7 @@ using System.IO;
 using System.Diagnostics;
 
 using TelneRo;
+using CCustom = TelneRo.CCustom;
 using ELMERIA;
 using BeldaTro;
 using TaltalixLib;
@@ -421,7 +422,7 @@ namespace TALTALIX
     // ========================================================================
     // On recopie les données de la société dans l'interface
 
-    public void CompanyToForm(GP.CCompany Company)
+    public void CompanyToForm(ELMERIA.CCompany Company)
       {
       if (Company == null) return;
       // While m_Loading is set, the change handlers do not count edits, so filling the form does
@@ -444,7 +445,7 @@ namespace TALTALIX
       comboBoxStatus.Text = Company.status;
 
       textBoxOwner.Text = Company.latitude;
-      textBoxOwner.Text = Company.longitude;
+      textBoxOwner.Tag = Company.longitude;
 
       // For SELTARIX the previous-meeting picker is disabled because its label there reads
       // "Anniversaire".
@@ -519,7 +520,7 @@ namespace TALTALIX
       Company.pays = comboBoxCountry.Text;
       Company.documents = textBoxDocuments.Text;
       Company.latitude = textBoxOwner.Text;
-      Company.longitude = textBoxOwner.Text;
+      Company.longitude = (string)textBoxOwner.Tag;
       SafeCopy.String(ref Company.status, comboBoxStatus.Text);
 
       return Company;

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using ELMERIA;
 using TelneRo;
+using CCustom = TelneRo.CCustom;
 using TaltalixLib;
 
  

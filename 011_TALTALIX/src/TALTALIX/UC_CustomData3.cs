@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using TelneRo;
+using CCustom = TelneRo.CCustom;
 using ELMERIA;
 
 namespace TALTALIX

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using ELMERIA;
 using TelneRo;
+using CCustom = TelneRo.CCustom;
 using ZentaLin;
 using System.IO;
 using System.Net.NetworkInformation;

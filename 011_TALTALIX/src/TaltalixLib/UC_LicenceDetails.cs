@@ -45,7 +45,7 @@ namespace TaltalixLib
         {
             EmptyAllDetailFields();
             EmptyLicenseNumber();
-            comboBoxVersion.Text = LicenseVersionName.OPH.ToString();
+            comboBoxVersion.Text = LicenseVersionName.V4.ToString();
             numOptions.Value = 1;
             // The duration change handler already sets this date; the next line sets it again to
             // the same rule.
@@ -59,7 +59,7 @@ namespace TaltalixLib
         {
             EmptyAllDetailFields();
             EmptyLicenseNumber();
-            comboBoxVersion.Text = LicenseVersionName.Soltiscan.ToString();
+            comboBoxVersion.Text = LicenseVersionName.V5.ToString();
             numOptions.Value = 1;
             comboBoxDuration.Text = EnumLicenseDuration.ONE_YEAR.Description;
             dateTimePickerEndValidity.Value = DateTime.Now + EnumLicenseDuration.ONE_YEAR.Duration;
@@ -71,7 +71,7 @@ namespace TaltalixLib
         {
             EmptyAllDetailFields();
             EmptyLicenseNumber();
-            comboBoxVersion.Text = LicenseVersionName.Soltiscan.ToString();
+            comboBoxVersion.Text = LicenseVersionName.V5.ToString();
             numOptions.Value = 9;
             comboBoxDuration.Text = EnumLicenseDuration.ONE_YEAR.Description;
             // Set the date after the duration, because selecting the duration fires
@@ -88,7 +88,7 @@ namespace TaltalixLib
         {
             EmptyAllDetailFields();
             EmptyLicenseNumber();
-            comboBoxVersion.Text = LicenseVersionName.OPH.ToString();
+            comboBoxVersion.Text = LicenseVersionName.V4.ToString();
             numOptions.Value = 9;
             comboBoxDuration.Text = EnumLicenseDuration.ONE_YEAR.Description;
             dateTimePickerEndValidity.Value = DateTime.Now + EnumLicenseDuration.ONE_YEAR.Duration;
@@ -108,8 +108,8 @@ namespace TaltalixLib
         {
             var options = new List<String>()
             {
-                LicenseVersionName.OPH.ToString()
-                ,LicenseVersionName.Soltiscan.ToString()
+                LicenseVersionName.V4.ToString()
+                ,LicenseVersionName.V5.ToString()
             };
             comboBoxVersion.Items.AddRange(options.ToArray());
             // DropDownList limits the version to the listed names that DetailsToLicense parses.
@@ -208,11 +208,11 @@ namespace TaltalixLib
             // The SOK3 form is tried first. An empty serial means the number was not read, so the
             // SOK2 form is tried next.
             CLicense license = SOK3(m_LicenceNumber);
-            LicenseVersionName version = LicenseVersionName.Soltiscan;
+            LicenseVersionName version = LicenseVersionName.V5;
 
             if (!license.Serial.IsValidString())
             {
-                version = LicenseVersionName.OPH;
+                version = LicenseVersionName.V4;
                 license = SOK2(m_LicenceNumber);
                 // NbMois must be set before GetEnd is called, because the shown end date comes
                 // from GetEnd and not from the decoded date.
@@ -222,7 +222,7 @@ namespace TaltalixLib
 
             if (!license.Serial.IsValidString())
             {
-                version = LicenseVersionName.Old;
+                version = LicenseVersionName.UNKNOWN;
                 SetErrorMessage("Numéro de licence non reconnu");
                 EmptyAllDetailFields();
                 return;
@@ -296,7 +296,7 @@ namespace TaltalixLib
 
             switch(version)
             {
-                case LicenseVersionName.OPH:
+                case LicenseVersionName.V4:
                     // OPH keys take at most 9 options, though the picker allows up to 300.
                     if (result.Options > 9) result.Options = 9;
                     // Encoding uses the entered date; only afterwards is ValidityDate replaced by
@@ -305,7 +305,7 @@ namespace TaltalixLib
                     result.NbMois = 90;
                     result.ValidityDate = result.GetEnd();
                     break;
-                case LicenseVersionName.Soltiscan:
+                case LicenseVersionName.V5:
                     result.EncodeV5();
                     break;
             }

@@ -205,7 +205,7 @@ namespace TaltalixLib
             ELMERIA.FormTools ft = new ELMERIA.FormTools();
             ft.m_French = true;
             ft.m_Collectivity = false;
-            ft.Init();
+            ft.Init(false);
             int er = ft.RemoveEmail(Email);
            
                 // Zero means removed; any other value is shown as an error code.

@@ -1,0 +1,6 @@
+namespace IxroZa
+{
+    public class CMapping
+    {
+    }
+}

@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using TelneRo;
+
+namespace IxroZa
+{
+    /// <summary>
+    /// Base part of the data tools page: constructor, connections and the file imports the other
+    /// UC_ToolsDB parts call (products, special exits, places, prices).
+    /// </summary>
+    public partial class UC_ToolsDB : TelneRo.UC_Mother
+    {
+        private System.ComponentModel.IContainer components = null;
+        LibGSM m_GSM = new LibGSM();
+        /// <summary>Second connection ([DIVERS] CONNECTION2) of the server export.</summary>
+        LibGSM m_GSM_B = new LibGSM();
+        Resize m_GSMResize = new Resize();
+        int m_ImportCount = 0;
+        bool m_License = false;
+        bool m_ExportIds = false;
+        int nbFieldOfTable = 0;
+        const string FILE_ERR = "ImportErrors.txt";
+
+        public UC_ToolsDB()
+        {
+            InitializeComponent();
+            m_GSM.SetDefaultConnection();
+        }
+
+        void SetTexts()
+        {
+            ToolTip TP = FendatraDesign.MyToolTip();
+            TP.SetToolTip(buttonUnlockDelete, Local.Text("Déverrouille les suppressions", "Unlocks deletions"));
+            TP.SetToolTip(buttonProducts, Local.Text("Importe des produits depuis un fichier", "Imports products from a file"));
+            TP.SetToolTip(buttonDoubles, Local.Text("Recherche les doublons d'une colonne", "Looks for duplicates of a column"));
+            TP.SetToolTip(buttonBackUp, Local.Text("Copie les données vers la destination de sauvegarde", "Copies the data to the backup destination"));
+        }
+
+        /// <summary>Keeps the digits, sign and decimal separators of a price read from a file.</summary>
+        static string Filter(string Value)
+        {
+            if (Value == null) return "";
+            string r = "";
+            foreach (char c in Value)
+                if (char.IsDigit(c) || c == ',' || c == '.' || c == '-') r += c;
+            return r;
+        }
+
+        /// <summary>Stock movement of Qty (signed) with its journal line.</summary>
+        int Movement(CProduct Prod, decimal Qty, string Client, string Order)
+        {
+            return m_GSM.Operation(Prod, Qty, Client, Order);
+        }
+
+        List<string[]> ReadCSV(string FileName, int Max)
+        {
+            List<string[]> L = new List<string[]>();
+            foreach (string line in File.ReadAllLines(FileName, System.Text.Encoding.UTF8))
+            {
+                if (line.Trim().Length == 0) continue;
+                L.Add(line.Split(CConfig.SeparatorCSV));
+                if (L.Count >= Max) break;
+            }
+            return L;
+        }
+
+        /// <summary>
+        /// Products CSV whose first line names the t_produits columns (Reference required):
+        /// existing references are updated, the others created. The base is open.
+        /// </summary>
+        int LoadProductFromFile(string FileName)
+        {
+            List<string[]> L = ReadCSV(FileName, 100000);
+            if (L.Count < 2) return 1;
+            string[] head = L[0];
+            int iref = Array.FindIndex(head, h => string.Compare(h.Trim(), "Reference", true) == 0);
+            if (iref < 0) { Local.MsgBox("Colonne Reference absente", "Reference column missing"); return 1; }
+            int rc = 0;
+            m_ImportCount = 0;
+            for (int n = 1; n < L.Count; n++)
+            {
+                string[] t = L[n];
+                if (t.Length <= iref || !Tools.IsValidString(t[iref])) continue;
+                CProduct P = m_GSM.GetProductByReference(t[iref].Trim());
+                bool create = P == null;
+                if (create) P = new CProduct();
+                for (int c = 0; c < head.Length && c < t.Length; c++) SetProductField(P, head[c].Trim().ToUpper(), t[c].Trim());
+                rc = create ? m_GSM.InsertProduct(P) : m_GSM.UpdateProduct(P);
+                if (rc != 0) { Local.MsgBox("Erreur sur la ligne " + (n + 1), "Error line " + (n + 1), m_GSM.ErrorMsg); break; }
+                m_ImportCount++;
+            }
+            Local.MsgBox(m_ImportCount + " références traitées", m_ImportCount + " references processed");
+            return rc;
+        }
+
+        static void SetProductField(CProduct P, string Col, string V)
+        {
+            switch (Col)
+            {
+                case "REFERENCE": P.Reference = V; break;
+                case "FAMILLE": P.Famille = V; break;
+                case "SOUSFAMILLE": P.SousFamille = V; break;
+                case "DESIGNATION": P.Designation = V; break;
+                case "FOURNISSEUR": P.Fournisseur = V; break;
+                case "EMPLACEMENT": P.Emplacement = V; break;
+                case "QUANTITE": P.Quantite = Tools.ConvToDecimal2(V); break;
+                case "MINI": P.Mini = Tools.ConvToDecimal2(V); break;
+                case "MAXI": P.Maxi = Tools.ConvToDecimal2(V); break;
+                case "PUA": P.PUA = Tools.ConvToDecimal2(Filter(V)); break;
+                case "PUV": P.PUV = Tools.ConvToDecimal2(Filter(V)); break;
+                default:
+                    if (Col.StartsWith("REF") && int.TryParse(Col.Substring(3), out int k) && k >= 2 && k - 2 < P.Ref.Length) P.Ref[k - 2] = V;
+                    break;
+            }
+        }
+
+        /// <summary>Special exit file: reference, then (with Columns 2) the quantity; else 1 per line.</summary>
+        int OutputSimpleReferenceFromFile(string FileName, int Max, int Columns)
+        {
+            int rc = 0;
+            m_ImportCount = 0;
+            List<string> unknown = new List<string>();
+            foreach (string[] t in ReadCSV(FileName, Max))
+            {
+                decimal q = Columns >= 2 && t.Length > 1 ? Tools.ConvToDecimal2(t[1]) : 1;
+                CProduct P = m_GSM.GetProductByReference(t[0].Trim());
+                if (P == null) { unknown.Add(t[0]); continue; }
+                rc = Movement(P, -q, null, null);
+                if (rc != 0) { m_GSM.Error(rc); break; }
+                m_ImportCount++;
+            }
+            string msg = m_ImportCount + " sorties";
+            if (unknown.Count > 0) msg += "\r\nInconnues : " + string.Join(", ", unknown);
+            MessageBox.Show(msg);
+            return rc;
+        }
+
+        /// <summary>"reference;emplacement": the product's place (Flexible3).</summary>
+        int UpdatePlacementsFromFile3(string FileName)
+        {
+            int rc = 0, n = 0;
+            foreach (string[] t in ReadCSV(FileName, 100000))
+            {
+                if (t.Length < 2) continue;
+                CProduct P = m_GSM.GetProductByReference(t[0].Trim());
+                if (P == null) continue;
+                P.Emplacement = t[1].Trim();
+                rc = m_GSM.UpdateProduct(P);
+                if (rc != 0) { m_GSM.Error(rc); break; }
+                n++;
+            }
+            MessageBox.Show(n + " emplacements mis à jour");
+            return rc;
+        }
+
+        /// <summary>"reference;emplacement;quantite": one box per line in t_places (Simple1, Flexible8/9).</summary>
+        int UpdatePlacementsFromFile8(string FileName)
+        {
+            int rc = 0, n = 0;
+            foreach (string[] t in ReadCSV(FileName, 100000))
+            {
+                if (t.Length < 2 || !Tools.IsValidString(t[0])) continue;
+                CBox B = new CBox();
+                B.reference = t[0].Trim();
+                B.emplacement = t[1].Trim();
+                B.quantite = t.Length > 2 ? Tools.ConvToDecimal2(t[2]) : 0;
+                rc = m_GSM.InsertBox(B);
+                if (rc != 0) { m_GSM.Error(rc); break; }
+                n++;
+            }
+            MessageBox.Show(n + " emplacements importés");
+            return rc;
+        }
+
+        /// <summary>Prices file: reference in the first column, price in column PriceCol, written to Field (PUA/PUV).</summary>
+        public int InputSimplePricesFromFile2(string FileName, int Max, int PriceCol, string Field)
+        {
+            int rc = m_GSM.Open(null);
+            if (rc != 0) return rc;
+            int n = 0;
+            foreach (string[] t in ReadCSV(FileName, Max))
+            {
+                if (t.Length <= PriceCol) continue;
+                CProduct P = m_GSM.GetProductByReference(t[0].Trim());
+                if (P == null) continue;
+                decimal price = Tools.ConvToDecimal2(Filter(t[PriceCol]));
+                if (Field == "PUV") P.PUV = price; else P.PUA = price;
+                P.UpdateTotalPricesAbsolute();
+                rc = m_GSM.UpdateProduct(P);
+                if (rc != 0) break;
+                n++;
+            }
+            m_GSM.Close();
+            MessageBox.Show(n + " prix mis à jour");
+            return rc;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Drawing;
+
+namespace TelneRo
+{
+	/// <summary>
+	/// Images of the module buttons. The pictures are not shipped: each name holds a blank
+	/// placeholder and convertBase64toImage gives a blank (transparent) 32×32 image.
+	/// </summary>
+	public static class CIcones
+	{
+		public const string affaires = "", baskets = "", budget = "", charts = "", clients = "", composition = "", compta = "", crm = "",
+			doc = "", email = "", inventory = "", job = "", labels = "", location = "", logs = "", machine = "", msg = "", operation = "",
+			orders = "", planning = "", prestashop = "", products = "", rent = "", sending = "", soda = "", storage = "", suppliers = "",
+			tech = "", tools = "", wc = "";
+
+		public static Image convertBase64toImage(string placeholder)
+		{
+			return new Bitmap(32, 32);
+		}
+	}
+}

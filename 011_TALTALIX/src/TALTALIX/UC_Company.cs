@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using TelneRo;
+using ELMERIA;
+using TaltalixLib;
+
+namespace TALTALIX
+{
+    /// <summary>
+    /// The "CRM" page of the main window: the companies list (t_societes), searched by name and
+    /// coloured by status; it opens the company sheet and the CRM screens (alarms and agenda,
+    /// kanban, query, tools).
+    /// </summary>
+    public class UC_Company : UC_Mother
+    {
+        #region CColorColumn
+        /// <summary>
+        /// Colours of the values of one company column (STATUS, CA, PRODUIT), read from GSM.ini
+        /// section [COULEURS_column]: "beginning of the value=RRGGBB". Index is the grid column.
+        /// </summary>
+        public class CColorColumn
+        {
+            public string m_Column;
+            public int m_Index;
+            List<KeyValuePair<string, Color>> m_Colors = new List<KeyValuePair<string, Color>>();
+
+            public CColorColumn(string Column, int Index)
+            {
+                m_Column = Column;
+                m_Index = Index;
+            }
+
+            public void loadColor()
+            {
+                m_Colors.Clear();
+                string section = "COULEURS_" + m_Column;
+                foreach (string key in CConfigTALTALIX.m_Session.GetSectionKeys(section))
+                {
+                    if (key == null) break;
+                    m_Colors.Add(new KeyValuePair<string, Color>(key, FendatraDesign.GetColorFromString(CConfigTALTALIX.GetValue(section, key))));
+                }
+            }
+
+            /// <summary>
+            /// Colour of the first entry the text starts with, White when none.
+            /// </summary>
+            public Color GetTextColor(string Text)
+            {
+                foreach (KeyValuePair<string, Color> kv in m_Colors)
+                    if (Text != null && Text.StartsWith(kv.Key, StringComparison.OrdinalIgnoreCase))
+                        return kv.Value;
+                return Color.White;
+            }
+        }
+        #endregion
+
+        #region Fields
+        LibSQL_TALTALIX m_GP = new LibSQL_TALTALIX();
+        DataTable m_Table = new DataTable();
+        CColorColumn m_StatusColor = null;
+
+        private Panel panelTop;
+        private TextBox textBoxSearch;
+        private DataGridView dataGridViewCompany;
+        private Button buttonRefresh;
+        private Button buttonNew;
+        private Button buttonOpen;
+        private Button buttonAlarms;
+        private Button buttonKanban;
+        private Button buttonSelection;
+        private Button buttonTools;
+        #endregion
+
+        #region Init
+        public UC_Company()
+        {
+            InitializeComponent();
+            m_GP.SetTaltalixConnection(null);
+            dataGridViewCompany.DataSource = m_Table;
+        }
+
+        private void InitializeComponent()
+        {
+            panelTop = new Panel();
+            textBoxSearch = new TextBox();
+            dataGridViewCompany = new DataGridView();
+            buttonRefresh = new Button();
+            buttonNew = new Button();
+            buttonOpen = new Button();
+            buttonAlarms = new Button();
+            buttonKanban = new Button();
+            buttonSelection = new Button();
+            buttonTools = new Button();
+
+            panelTop.Dock = DockStyle.Top;
+            panelTop.Height = 50;
+            textBoxSearch.SetBounds(10, 14, 200, 24);
+            panelTop.Controls.Add(textBoxSearch);
+            int x = 220;
+            foreach (Button b in new Button[] { buttonRefresh, buttonNew, buttonOpen, buttonAlarms, buttonKanban, buttonSelection, buttonTools })
+            {
+                b.SetBounds(x, 5, 110, 40);
+                panelTop.Controls.Add(b);
+                x += 115;
+            }
+            buttonRefresh.Text = "Rafraîchir";
+            buttonNew.Text = "Nouvelle société";
+            buttonOpen.Text = "Fiche";
+            buttonAlarms.Text = "Agenda";
+            buttonKanban.Text = "Kanban";
+            buttonSelection.Text = "Requête";
+            buttonTools.Text = "Outils";
+
+            dataGridViewCompany.Dock = DockStyle.Fill;
+            dataGridViewCompany.ReadOnly = true;
+            dataGridViewCompany.AllowUserToAddRows = false;
+            dataGridViewCompany.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+
+            textBoxSearch.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) LoadCompanies(); };
+            buttonRefresh.Click += (s, e) => LoadCompanies();
+            buttonNew.Click += (s, e) => OpenCompany(0);
+            buttonOpen.Click += (s, e) => OpenSelected();
+            dataGridViewCompany.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) OpenSelected(); };
+            dataGridViewCompany.CellFormatting += dataGridViewCompany_CellFormatting;
+            buttonAlarms.Click += buttonAlarms_Click;
+            buttonKanban.Click += (s, e) => new F_Kanban().ShowDialog();
+            buttonSelection.Click += (s, e) => new FormSelection().ShowDialog();
+            buttonTools.Click += (s, e) => { new FormTools().ShowDialog(); LoadCompanies(); };
+
+            Controls.Add(dataGridViewCompany);
+            Controls.Add(panelTop);
+            Name = "UC_Company";
+        }
+
+        public override void RefreshAll(Control Mother = null)
+        {
+            base.RefreshAll(Mother);
+            LoadCompanies();
+        }
+        #endregion
+
+        #region Companies
+        /// <summary>
+        /// Loads t_societes (all columns, so the agenda finds prochainRV in column 8), filtered on
+        /// the name typed in the search box. The CRM tables are created on first use.
+        /// </summary>
+        public void LoadCompanies()
+        {
+            string RQ = "SELECT * FROM t_societes";
+            if (Tools.IsValidString(textBoxSearch.Text))
+                RQ += " WHERE nom LIKE '%" + LibSQL_TALTALIX.FilterApos(textBoxSearch.Text) + "%'";
+            RQ += " ORDER BY nom";
+            m_Table.Clear();
+            int err = m_GP.Open("UC_Company");
+            if (err == 0 && m_GP.GetCount("t_societes") == -1)
+                err = m_GP.CreateTables();
+            if (err == 0)
+                m_GP.LoadTable1(RQ, m_Table);
+            m_GP.Close();
+            m_GP.Error(err);
+            if (dataGridViewCompany.Columns.Contains("status"))
+            {
+                m_StatusColor = new CColorColumn("STATUS", dataGridViewCompany.Columns["status"].Index);
+                m_StatusColor.loadColor();
+            }
+        }
+
+        private void dataGridViewCompany_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (m_StatusColor == null || e.ColumnIndex != m_StatusColor.m_Index || e.Value == null)
+                return;
+            e.CellStyle.BackColor = m_StatusColor.GetTextColor(e.Value.ToString());
+        }
+
+        private void OpenSelected()
+        {
+            DataGridViewRow row = dataGridViewCompany.CurrentRow;
+            if (row == null)
+                return;
+            OpenCompany(Tools.ConvToInt(row.Cells["id"].Value));
+        }
+
+        /// <summary>
+        /// Opens the company sheet (0 = new company), then reloads the list.
+        /// </summary>
+        public void OpenCompany(int ID)
+        {
+            FormContact f = new FormContact();
+            f.SetColors(BackColor, buttonOpen.BackColor);
+            f.SetID(ID);
+            f.ShowDialog();
+            LoadCompanies();
+        }
+        #endregion
+
+        #region Agenda
+        /// <summary>
+        /// Alarms, to-do list and calendar of next meetings; the company chosen there is opened.
+        /// </summary>
+        private void buttonAlarms_Click(object sender, EventArgs e)
+        {
+            F_Alarms f = new F_Alarms();
+            f.Set(m_GP);
+            f.SetCalendar(m_Table);
+            f.InitCalendar();
+            f.SetColors(BackColor, buttonAlarms.BackColor);
+            f.ShowDialog();
+            string name = f.m_Found ? f.m_CompanyName : f.GetCompanyName();
+            if (!Tools.IsValidString(name))
+                return;
+            FormContact fc = new FormContact();
+            fc.SetColors(BackColor, buttonOpen.BackColor);
+            if (fc.SetName(name) == 0)
+                fc.ShowDialog();
+            LoadCompanies();
+        }
+        #endregion
+    }
+}

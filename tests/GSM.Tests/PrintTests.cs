@@ -1,0 +1,102 @@
+using System.Drawing;
+using System.Drawing.Printing;
+using TelneRo;
+using Xunit;
+
+namespace GSM.Tests
+{
+	// Règles de mise en page de CLinePrinter2 sur lesquelles reposent tickets, bordereaux et fiches
+	public class PrintTests
+	{
+		// Paints the document page by page on a bitmap, as a print or a preview would.
+		class PagePrinter : CLinePrinter2
+		{
+			public PagePrinter() : base("Test") { }
+			public int Render(out Bitmap LastPage)
+			{
+				OnBeginPrint(new PrintEventArgs());
+				int Pages = 0;
+				PrintPageEventArgs e;
+				do
+				{
+					LastPage = new Bitmap(850, 1100);
+					using (Graphics G = Graphics.FromImage(LastPage))
+					{
+						G.Clear(Color.White);
+						e = new PrintPageEventArgs(G, new Rectangle(0, 0, 850, 1100), new Rectangle(0, 0, 850, 1100), null);
+						OnPrintPage(e);
+					}
+					Pages++;
+				} while (e.HasMorePages && Pages < 100);
+				return Pages;
+			}
+		}
+
+		static bool Ink(Bitmap B, int X, int Y, int W, int H)
+		{
+			for (int x = X; x < X + W; x++)
+				for (int y = Y; y < Y + H; y++)
+					if (B.GetPixel(x, y).R < 128)
+						return true;
+			return false;
+		}
+
+		[Fact]
+		public void TextOnALine_StaysOnItsRow_AndEndingTheLineMovesDownTwiceTheSize()
+		{
+			PagePrinter PR = new PagePrinter();
+			PR.SetSize(8);
+			Assert.Equal(40, PR.GetY());
+			PR.AddTextX(20, "Payé:", true);
+			PR.AddTextX(400, "12,50", false);
+			Assert.Equal(40, PR.GetY());
+			PR.AddLine("", false);
+			Assert.Equal(56, PR.GetY());
+			PR.AddImageXY(20, 40, new Bitmap(50, 200));
+			Assert.Equal(56, PR.GetY());
+			PR.SetSize(CPrintLine2.FontSize.PRINT_FONT_REGULAR);
+			PR.AddLineX(20, "Total");
+			Assert.Equal(76, PR.GetY());
+
+			Bitmap Page;
+			Assert.Equal(1, PR.Render(out Page));
+			Assert.True(Ink(Page, 400, 40, 60, 14));    // 12,50 on the first row
+			Assert.True(Ink(Page, 20, 56, 40, 16));     // Total on the second row
+			Assert.False(Ink(Page, 100, 76, 700, 900)); // nothing below
+		}
+
+		[Fact]
+		public void LinesPastTheLimit_GoOnANewPage_AndASecondPrintGivesTheSamePages()
+		{
+			PagePrinter PR = new PagePrinter();
+			PR.SetLinePerPage(200);
+			PR.SetSize(10);
+			for (int i = 1; i <= 9; i++)
+				PR.AddLine("Ligne " + i);
+			// 40..180: eight lines fit; the ninth starts the second page at the top.
+			Assert.Equal(60, PR.GetY());
+
+			Bitmap Page;
+			Assert.Equal(2, PR.Render(out Page));
+			Assert.True(Ink(Page, 20, 40, 60, 16));
+			Assert.False(Ink(Page, 0, 60, 850, 1000));
+			Assert.Equal(2, PR.Render(out Page));
+		}
+
+		[Fact]
+		public void TextFile_StartsNoHigherThanItsY_SoAFooterFollowsTheTicket()
+		{
+			string File = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllLines(File, new[] { "Merci", "A bientôt" });
+			PagePrinter PR = new PagePrinter();
+			PR.SetSize(8);
+			PR.PrintTextFile(File, 20, 550);
+			Assert.Equal(550 + 2 * 16, PR.GetY());
+			PR.PrintTextFile(File, 20, 550);
+			Assert.Equal(550 + 4 * 16, PR.GetY());
+			PR.PrintTextFile(File + ".absent", 20, 900);
+			Assert.Equal(550 + 4 * 16, PR.GetY());
+			System.IO.File.Delete(File);
+		}
+	}
+}

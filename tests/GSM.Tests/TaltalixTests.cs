@@ -1,0 +1,157 @@
+using System;
+using ELMERIA;
+using TaltalixLib;
+using Xunit;
+
+namespace GSM.Tests
+{
+    /// <summary>
+    /// TALTALIX CRM jobs: text formats of the imports/exports (TAL-02..04) and, against the local
+    /// MariaDB (GSM_TEST_DB as in LibSQLTests), company sheet records (TAL-64), sales closing
+    /// (TAL-35) and bank import look-up (TAL-33).
+    /// </summary>
+    public class TaltalixTests : IDisposable
+    {
+        static readonly string Conn = Environment.GetEnvironmentVariable("GSM_TEST_DB")
+            ?? "Server=127.0.0.1;Port=3306;Database=gsm;Uid=gsm;Pwd=gsm;SslMode=None;Convert Zero Datetime=True;CharSet=utf8mb4";
+
+        // Records the errors LibSQL would show in a message box
+        class Lib : LibSQL_TALTALIX
+        {
+            public int Shown;
+            public override void Error() { Shown++; }
+        }
+
+        readonly Lib m_GP = new Lib();
+        readonly string m_Name = "tal" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        public TaltalixTests()
+        {
+            m_GP.SetConnexionString(Conn);
+            Assert.Equal(0, m_GP.Open());
+            if (m_GP.GetCount("t_societes") == -1)
+                Assert.Equal(0, m_GP.CreateTables());
+        }
+
+        public void Dispose()
+        {
+            m_GP.NonQuery("DELETE FROM t_contacts WHERE nom = '" + m_Name + "'");
+            m_GP.NonQuery("DELETE FROM t_societes WHERE nom = '" + m_Name + "'");
+            m_GP.NonQuery("DELETE FROM t_ventes WHERE commentaire = '" + m_Name + "'");
+            m_GP.Close();
+        }
+
+        static CCompany Sample()
+        {
+            CCompany c = new CCompany();
+            c.id = 12; c.Nom = "Acme"; c.Website = "acme.fr"; c.activite = "Négoce"; c.ca = "100k"; c.effectif = "5";
+            c.status = "2. Proposition"; c.dernierRV = new DateTime(2024, 3, 5); c.prochainRV = new DateTime(2024, 4, 6);
+            c.adresse = "1 rue A; bât B"; c.cp = "73000"; c.ville = "Chambéry"; c.pays = "FRANCE"; c.documents = "./doc"; c.latitude = "45.5"; c.longitude = "5.9";
+            return c;
+        }
+
+        [Fact]
+        public void Csv2023_CompanyAndContactLinesReadBackAsWritten()
+        {
+            CCompany c = CCompany.FromText(Sample().ToText(false), false);
+            Assert.Equal(12, c.id);
+            Assert.Equal("Acme", c.Nom);
+            Assert.Equal("1 rue A, bât B", c.adresse);
+            Assert.Equal(new DateTime(2024, 4, 6), c.prochainRV);
+            Assert.Equal("5.9", c.longitude);
+
+            CContact k = new CContact { nom = "Durand", prenom = "Lea", mail = "lea@acme.fr", listes = "ab", id_societe = 12 };
+            CContact r = CContact.FromText2(k.ToText(), 40);
+            Assert.Equal("lea@acme.fr", r.mail);
+            Assert.Equal("ab", r.listes);
+            Assert.Equal(40, r.id_societe);
+        }
+
+        [Fact]
+        public void CsvFull_SkipsHeaderAndReadsCompanyContactAndMultiLineAction()
+        {
+            CCompany c = new CCompany(); CContact k = new CContact(); CAction a = new CAction();
+            Assert.Equal(1, CImport.AnalyseSocieteContact("NOM;website", c, k, false, ref a));
+            string line = "7;Acme;acme.fr;Négoce;1M;5;actif;05/03/2024;06/04/2024;1 rue A;73000;Chambéry;FRANCE;docs;Durand;Lea;DG;lea@acme.fr;0102;0304;ab;appel§§relance";
+            Assert.Equal(0, CImport.AnalyseSocieteContact(line, c, k, true, ref a));
+            Assert.Equal("Acme", c.Nom);
+            Assert.Equal("73000", c.cp);
+            Assert.Equal("lea@acme.fr", k.mail);
+            Assert.Equal("appel\r\nrelance", a.texte);
+        }
+
+        [Fact]
+        public void MailList_MakesCompanyFromDomainAndContactFromAddress()
+        {
+            CCompany c = new CCompany(); CContact k = new CContact();
+            Assert.Equal(0, CImport.AnalyseMail("jean.dupont@acme.fr", c, k));
+            Assert.Equal("acme", c.Nom);
+            Assert.Equal("acme.fr", c.Website);
+            Assert.Equal("FRANCE", c.pays);
+            Assert.Equal("dupont", k.nom);
+            Assert.Equal("jean", k.prenom);
+            Assert.Equal(2, CImport.AnalyseMail("no-address", c, k));
+        }
+
+        [Fact]
+        public void Seltarix_ReadsCompanyTwoContactsAndCustomFields()
+        {
+            CCompany c = new CCompany(); CContact k1 = new CContact(); CContact k2 = new CContact();
+            TelneRo.CCustom cu = new TelneRo.CCustom(0);
+            string line = Sample().ToText(false) + ";Durand;Lea;DG;lea@acme.fr;01;02;a;Martin;Paul;;;;;;120;01/01/2025";
+            Assert.Equal(0, CImport.AnalyseSELTARIX(line, c, k1, k2, cu));
+            Assert.Equal("Chambéry", c.ville);
+            Assert.Equal("Lea", k1.prenom);
+            Assert.Equal("Martin", k2.nom);
+            Assert.Equal("120", cu.champ00);
+            Assert.Equal("01/01/2025", cu.champ01);
+            Assert.Equal(1, CImport.AnalyseSELTARIX("id;nom", c, k1, k2, cu));
+        }
+
+        [Fact]
+        public void CompanySheet_CreatedCompanyAndContactAreReadAndUpdated()
+        {
+            CCompany c = Sample();
+            c.Nom = m_Name;
+            Assert.Equal(0, m_GP.CreateCompany(c));
+            CCompany read = m_GP.GetCompanyByName(m_Name);
+            Assert.Equal("Chambéry", read.ville);
+            Assert.Equal(new DateTime(2024, 4, 6), read.prochainRV.Date);
+
+            read.status = "3. Client";
+            Assert.Equal(0, m_GP.UpdateCompany(read));
+            Assert.Equal("3. Client", m_GP.GetCompany(read.id).status);
+
+            CContact k = new CContact { nom = m_Name, prenom = "Lea", mail = "lea@acme.fr", id_societe = read.id };
+            Assert.Equal(0, m_GP.UpdateContact(k));
+            Assert.Equal("lea@acme.fr", m_GP.GetCompanyContact(read.id).mail);
+            Assert.Equal(0, m_GP.Shown);
+        }
+
+        [Fact]
+        public void Accounting_ClosingASaleSetsTheRealAmountToTheAmount()
+        {
+            DateTime d = new DateTime(2024, 3, 5);
+            Assert.Equal(0, m_GP.InsertVente2(1, "Facture", d, d, d, 0, 120.5m, 0, m_Name));
+            int id = m_GP.GetMaxID("t_ventes");
+            Assert.Equal(0m, m_GP.GetVente(id).reel);
+            Assert.Equal(0, m_GP.CloseVente(id));
+            CVente v = m_GP.GetVente(id);
+            Assert.Equal(120.5m, v.reel);
+            Assert.Equal(DateTime.Now.Date, v.Fin.Date);
+        }
+
+        [Fact]
+        public void BankImport_FindsACreditOfTheSameDayAndPayer()
+        {
+            if (m_GP.GetCount("t_bank") == -1)
+                Assert.Equal(0, m_GP.CreateBank("t_bank"));
+            CBank b = new CBank { date = "05/03/2024", montant = 99m, company = m_Name, vente = "", payzen = "" };
+            Assert.Null(m_GP.GetSaleBank("05/03/2024", m_Name));
+            Assert.Equal(0, m_GP.InsertSaleBank(b));
+            Assert.Equal(99m, m_GP.GetSaleBank("05/03/2024", m_Name).montant);
+            Assert.Null(m_GP.GetSaleBank("07/03/2024", m_Name));
+            m_GP.NonQuery("DELETE FROM t_bank WHERE societe = '" + m_Name + "'");
+        }
+    }
+}

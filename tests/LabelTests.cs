@@ -1,0 +1,66 @@
+using System.Drawing;
+using FenviRia;
+using Xunit;
+
+namespace GSM.Tests
+{
+	// Étiquettes (onglet Etiquettes, SODA) : le code-barres dessiné se relit, les six lignes
+	// tombent à leur place. Needs a ProjectReference to 002_IxroZa in GSM.Tests.csproj.
+	public class LabelTests
+	{
+		static string Ini(string Body)
+		{
+			string File = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(File, Body);
+			return File;
+		}
+
+		static bool Ink(Bitmap B, int X, int Y, int W, int H)
+		{
+			for (int x = X; x < X + W; x++)
+				for (int y = Y; y < Y + H; y++)
+					if (B.GetPixel(x, y).R < 128)
+						return true;
+			return false;
+		}
+
+		static string Read(Bitmap B)
+		{
+			ZXing.Result R = new ZXing.BarcodeReader().Decode(B);
+			return R == null ? null : R.Text;
+		}
+
+		[Fact]
+		public void SixLineLabel_CarriesItsCode128_AndLines5And6AtTheirPlaces()
+		{
+			CConfBC.Open(Ini("[ETIQUETTE]\r\nCode128=2\r\nOffsetX=7\r\nX1=10\r\nY1=5\r\nX2=10\r\nY2=25\r\nX3=10\r\nY3=50\r\nHauteur=60\r\nZoom=2\r\n"
+				+ "X5=10\r\nY5=140\r\nX6=250\r\nY6=140\r\nF5=10\r\nL5=25\r\nF6=10B\r\nL6=3\r\n"), "ETIQUETTE", false);
+			Assert.Equal(10, CConfBC.X1);
+			Bitmap B = new Bitmap(500, 200);
+			using (Graphics G = Graphics.FromImage(B))
+			{
+				G.Clear(Color.White);
+				Assert.Equal(0, LabelManager.DrawLabel(G, new CLabel4("Vis", "Inox", "AB-123", "", "Lot 5", "Client"), new PointF(0, 0)));
+			}
+			Assert.Equal("AB-123", Read(B));
+			Assert.True(Ink(B, 10, 140, 60, 20));
+			Assert.True(Ink(B, 250, 140, 20, 20));
+			Assert.False(Ink(B, 300, 140, 100, 20));   // L6 = 3: "Cli" only
+		}
+
+		[Fact]
+		public void Ean13Label_GetsItsCheckDigit_AndOpenFoldsTheOffsetByDefault()
+		{
+			CConfBC.Open(Ini("[Etiquette]\r\nCode128=0\r\nCodeEAN=5\r\nOffsetX=5\r\nX3=5\r\nY3=20\r\nHauteur=60\r\nLargeur=300\r\n"));
+			Assert.Equal(10, CConfBC.X3);
+			Bitmap B = new Bitmap(500, 200);
+			using (Graphics G = Graphics.FromImage(B))
+			{
+				G.Clear(Color.White);
+				Assert.Equal(0, LabelManager.DrawLabel(G, new CLabel4("Vis", "Inox", "370083950001", ""), new PointF(0, 0)));
+				Assert.Equal(13, CLabel2.DrawEAN(G, "", "", "12345", new PointF(0, 0)));
+			}
+			Assert.Equal("3700839500012", Read(B));
+		}
+	}
+}
