@@ -11,6 +11,7 @@ setup() {
 	fi
 	start_db || return 1
 	start_printer || return 1
+	bash db/services.sh || return 1
 	bash db/init.sh || return 1
 }
 
@@ -42,7 +43,7 @@ build() {
 test() {
 	local runner
 	runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-	(cd bin && xvfb-run -a mono "$runner" GSM.Tests.dll -noshadow -parallel none) | tee /tmp/gsm-tests.log
+	(cd bin && timeout 1800 xvfb-run -a mono "$runner" GSM.Tests.dll -noshadow -parallel none) | tee /tmp/gsm-tests.log
 	local rc=${PIPESTATUS[0]}
 	# The runner's summary line: "GSM.Tests  Total: N, Errors: E, Failed: F, Skipped: S, ..."
 	local total failed errors skipped

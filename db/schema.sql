@@ -627,3 +627,127 @@ CREATE TABLE IF NOT EXISTS t_nf (
   tva DOUBLE,
   Mouvement DOUBLE
 ) DEFAULT CHARSET=utf8mb4;
+
+-- SODA base (008_Soda): t_data has user-defined columns (typed by GSM.ini [COLUMN] n, made by the
+-- expert toolbox from a file's header, CSODALib.Create); this is a starting set so that the SODA
+-- page opens on a fresh base. t_logbook = LID, LogDate, LogType, ID, then the t_data columns.
+CREATE TABLE IF NOT EXISTS t_data (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  CodeBarres VARCHAR(128),
+  Designation VARCHAR(128),
+  Quantite VARCHAR(128),
+  Emplacement VARCHAR(128),
+  Statut VARCHAR(128)
+) DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS t_logbook (
+  LID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  LogDate DATE,
+  LogType VARCHAR(32),
+  ID INT,
+  CodeBarres VARCHAR(128),
+  Designation VARCHAR(128),
+  Quantite VARCHAR(128),
+  Emplacement VARCHAR(128),
+  Statut VARCHAR(128)
+) DEFAULT CHARSET=utf8mb4;
+
+-- TALTALIX CRM (LibSQL_TALTALIX.CreateTables, CreateBank): the accounting page (UC_Compta) reads them
+-- when it opens and does not create them itself
+CREATE TABLE IF NOT EXISTS t_societes (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nom VARCHAR(64) NOT NULL,
+  website VARCHAR(128),
+  activite VARCHAR(128),
+  ca VARCHAR(16),
+  effectif VARCHAR(16),
+  status VARCHAR(16),
+  dernierRV DATE,
+  prochainRV DATE,
+  adresse VARCHAR(128) NOT NULL,
+  cp VARCHAR(16),
+  ville VARCHAR(48) NOT NULL,
+  Pays VARCHAR(48),
+  documents VARCHAR(128) NOT NULL,
+  Latitude VARCHAR(48),
+  Longitude VARCHAR(48),
+  Opened VARCHAR(48)
+) DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS t_contacts (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nom VARCHAR(48) NOT NULL,
+  prenom VARCHAR(48) NOT NULL,
+  poste VARCHAR(48) NOT NULL,
+  mail VARCHAR(64) NOT NULL,
+  tel1 VARCHAR(24),
+  tel2 VARCHAR(24),
+  listes VARCHAR(24),
+  id_societe INT
+) DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS t_actions (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  id_societe INT,
+  texte TEXT
+) DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS t_documents (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nom VARCHAR(45),
+  creation DATE,
+  description VARCHAR(80)
+) DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS t_ventes (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  id_societe INT,
+  type VARCHAR(32),
+  devis DATE,
+  debut DATE,
+  fin DATE,
+  estimation DOUBLE,
+  montant DOUBLE,
+  reel DOUBLE,
+  commentaire TEXT
+) DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS t_bank (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  jour DATE,
+  montant DOUBLE,
+  societe VARCHAR(220),
+  vente VARCHAR(48),
+  payzen VARCHAR(48)
+) DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS t_expenses (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  jour DATE,
+  montant DOUBLE,
+  societe VARCHAR(220),
+  vente VARCHAR(48),
+  payzen VARCHAR(48)
+) DEFAULT CHARSET=utf8mb4;
+
+-- planned jobs and their products (CJob2, CJobProd through LibGSM)
+CREATE TABLE IF NOT EXISTS t_jobs2 (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Nom VARCHAR(255),
+  Client VARCHAR(255),
+  Affaire VARCHAR(255),
+  Tech VARCHAR(255),
+  Machine VARCHAR(255),
+  Statut VARCHAR(255),
+  Debut DATETIME,
+  Fin DATETIME,
+  Todo TEXT,
+  Done TEXT
+) DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS t_jobprods (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  id_job2 INT,
+  Reference VARCHAR(255),
+  Quantite DOUBLE,
+  InitialQty DOUBLE,
+  Type VARCHAR(255)
+) DEFAULT CHARSET=utf8mb4;

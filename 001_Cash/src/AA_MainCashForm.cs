@@ -265,6 +265,7 @@ namespace Cash
             m_Ticket.TTC = userControlPanier.GetTotalFromGrid("TTC");
             m_Ticket.HT  = userControlPanier.GetTotalFromGrid("HT");
             m_Ticket.Total = userControlPanier.GetTotalFromGrid("Final");
+            userControlPanier.m_multiTVA = m_Ticket.TTC - m_Ticket.HT;
             labelTotal.Text = CashTools.DV(m_Ticket.Total, true);
             // After any basket change m_Product is an empty product, not a catalog item. Payment
             // then uses it to carry the client and comment.
@@ -766,7 +767,7 @@ namespace Cash
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AA_MainCashForm));
+            System.ComponentModel.ComponentResourceManager resources = new TaltalixLib.BlankResources(typeof(AA_MainCashForm));
             this.richTextBoxProd = new System.Windows.Forms.RichTextBox();
             this.labelTotal = new System.Windows.Forms.Label();
             this.buttonQuit = new System.Windows.Forms.Button();

@@ -665,7 +665,7 @@ namespace Cash {
 			Assembly myAssembly = Assembly.GetExecutingAssembly();
 			string boutton = "Cash.Resources."+ "button"+i.ToString("00")+".jpg";
 			Stream myStream = myAssembly.GetManifestResourceStream(boutton);
-			return myStream;
+			return myStream ?? Properties.Resources.Button();
 		}
 
 		// Calcul des divisions valeurs
@@ -682,7 +682,7 @@ namespace Cash {
         static public string DV(double val,bool Unit=true) {
             return DV((decimal) val,Unit);
         }
-        static public decimal ConvToDecimal(string str) {
+        static public decimal ConvToDecimal(this string str) {
 		
 			// The currency code and percent sign are stripped before parsing, e.g. "12,50 EUR"
 			// with Money "EUR" gives 12.50.

@@ -215,6 +215,9 @@ namespace Cash
             iErr = m_NF525.m_Lib.LoadTable1_B(Cmd, T);
             m_NF525.Error(iErr);
             bindingSource1.DataSource = T;
+            // Mono builds the columns of a new table only when the grid is bound again
+            DGV1.DataSource = null;
+            DGV1.DataSource = bindingSource1;
             // On a load error the grid is still bound, possibly to an empty table, and the user
             // may choose to recreate the NF525 table.
             if (iErr != 0)

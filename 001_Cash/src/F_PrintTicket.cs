@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using ZentaLin;
 using TelneRo;
 using IxroZa;
-using CashTools;
+using static Cash.CashTools;
 
 namespace Cash
 {

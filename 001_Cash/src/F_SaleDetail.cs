@@ -431,6 +431,7 @@ namespace Cash
 
                 CashTools.SortieStock(m_GSM, m_NF525, m_Ticket, outputGSM, true, m_Emplacement);
             }
+            CashTools.TicketNumberInc(); // the cancellation took the next ticket number
 
 
             m_NF525.Close();
@@ -513,6 +514,7 @@ namespace Cash
             ReverseSale();
 
             CancelSale();
+            RefreshGlobalSaleInfos(); // the sale now reads as cancelled
 
         }
 
@@ -584,7 +586,7 @@ namespace Cash
 
         void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(F_SaleDetail));
+            System.ComponentModel.ComponentResourceManager resources = new TaltalixLib.BlankResources(typeof(F_SaleDetail));
             this.buttonPrint = new System.Windows.Forms.Button();
             this.labelTotalTVA = new System.Windows.Forms.Label();
             this.labelTotalHT = new System.Windows.Forms.Label();

@@ -9,6 +9,7 @@ using System.IO;
 using TelneRo;
 using IxroZa;
 using ZentaLin;
+using TaltalixLib;
 
 namespace Cash
 {

@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using TelneRo;
-using Fendatra;
 
 namespace IxroZa
 {
@@ -423,7 +422,7 @@ namespace IxroZa
         private void buttonGoto_Click(object sender, EventArgs e)
         {
             // The lots form is opened modeless with the current reference, and this one closes.
-            LotsTableForm f = new IxroZa.LotsTableForm();
+            F_LotsTable f = new IxroZa.F_LotsTable();
             f.SetProduct(comboBoxReference.Text);
             f.Show();
             Close();

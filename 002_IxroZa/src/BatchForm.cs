@@ -790,7 +790,7 @@ namespace IxroZa
                     if (!m_Inventory)
                     {
                         // GESTION AFFAIRE
-                        if (CConfig.Affaires)
+                        if (CConfig.Affaire)
                         {
                             Prod = GetProjectInformation(Prod, i); 
                         }
@@ -870,14 +870,14 @@ namespace IxroZa
                     CConfig.LoginUser = usr;
 
                     // GESTION COMPOSITION SORTIE ICI
-                    if (T == ToDo.In && CConfig.Compositions == 2)     // IN
+                    if (T == ToDo.In && CConfig.Composition == 2)     // IN
                     {
-                        UserControlCompositions UCC = new UserControlCompositions();
+                        UC_Compositions UCC = new UC_Compositions();
                         UCC.CompositionExtract(m_GSM, Prod.Reference, qte, true);		// ! Input
                     }
-                    if (T == ToDo.Out && CConfig.Compositions == 3)    // OUT
+                    if (T == ToDo.Out && CConfig.Composition == 3)    // OUT
                     {
-                        UserControlCompositions UCC = new UserControlCompositions();
+                        UC_Compositions UCC = new UC_Compositions();
                         // qte is negative for an output, so it is negated to pass a positive
                         // quantity.
                         UCC.CompositionExtract(m_GSM, Prod.Reference, -qte, true);		// ! output
@@ -1535,7 +1535,7 @@ namespace IxroZa
                 FormPrefix = "FA";
             }
 
-            EPPC.Init(m_GSM, OBJ, Client, "Supplier", Project, list1, "textBox", textBoxComment.Text, comboBoxProject.Text);
+            EPPC.InitOld(m_GSM, OBJ, Client, "Supplier", Project, list1, "textBox", textBoxComment.Text, comboBoxProject.Text);
 
             string OutputFilename = FormPrefix + ".txt";   // Output file
 
@@ -1909,8 +1909,8 @@ namespace IxroZa
             comboBoxClient.Visible = (CConfig.Client && !m_Inventory);
             labelClient.Visible = (CConfig.Client && !m_Inventory);
 
-            comboBoxProject.Visible = (CConfig.Affaires && !m_Inventory);
-            labelProject.Visible = (CConfig.Affaires && !m_Inventory);
+            comboBoxProject.Visible = (CConfig.Affaire && !m_Inventory);
+            labelProject.Visible = (CConfig.Affaire && !m_Inventory);
 
             // 22/01/2017 histoire de sigle ou de nom en fonction du batch *.csv ou OPH/H32
             m_ProjectSigle = CConfig.GetIntValue("BATCH", "SIGLE", 0);
@@ -1921,7 +1921,7 @@ namespace IxroZa
                 m_GSM.FillComboBox2(comboBoxClient, "SELECT DISTINCT societe FROM t_clients");
             }
 
-            if (CConfig.Affaires)
+            if (CConfig.Affaire)
             {
                 m_GSM.FillComboBox2(comboBoxProject, "SELECT DISTINCT societe FROM t_affaires");
             }
@@ -1997,8 +1997,8 @@ namespace IxroZa
             TT.SetToolTip(buttonQuit, "Ferme cette fenêtre");
             TT.SetToolTip(buttonSimul, "Pour la simulation sans lecteur");
 
-            Color C1 = FendatraDesign.GetColorFromString(CConfig.ColorWindow);
-            Color C2 = FendatraDesign.GetColorFromString(CConfig.ColorButton);
+            Color C1 = CConfig.DesignColorWindow;
+            Color C2 = CConfig.DesignColorButton;
             FendatraDesign.ChangeAppearance(this, C1, C2);
 
             // Click on Read button

@@ -5,7 +5,7 @@ using System.IO;
 using System.IO.Ports;
 
 
-namespace IxroZa
+namespace TelneRo
 {
     public static class BatchTools
     {
@@ -20,11 +20,12 @@ namespace IxroZa
         }
 
         /// <summary>
-        /// Default path for the received batch. OpenFendatra rewrites it by appending the current
-        /// minute, so a second call in the same run appends another suffix to the already changed
-        /// name.
+        /// Path of the received batch (the reader thread writes it, the batch screens read it;
+        /// SetFileName names it). OpenFendatra rewrites it by appending the current minute, so a
+        /// second call in the same run appends another suffix to the already changed name.
         /// </summary>
-        public static string TEMP_FILE = ".\\TEMP\\batch_temp_.txt";
+        public static string m_RECEIVE_FILE = ".\\TEMP\\batch_temp_.txt";
+        static string m_PortName = "";
         
         static System.Threading.Thread m_Thread = null;
         static GStatus m_Status = GStatus.StandBy;
@@ -48,7 +49,7 @@ namespace IxroZa
         {
             // Two-digit minute, e.g. at 14:07 the file becomes batch_temp_07.txt.
             string suffixe = DateTime.Now.Minute.ToString("00");
-            TEMP_FILE = TEMP_FILE.Replace(".txt", suffixe + ".txt");
+            m_RECEIVE_FILE = m_RECEIVE_FILE.Replace(".txt", suffixe + ".txt");
             try
             {
                 _serialPort = new SerialPort();
@@ -111,10 +112,10 @@ namespace IxroZa
             {
                 // The file is created before the port is opened, so a port failure leaves an empty
                 // file behind.
-                fp = new StreamWriter(TEMP_FILE);
+                fp = new StreamWriter(m_RECEIVE_FILE);
             }catch
             {
-                MessageBox.Show("Impossible de créer " + TEMP_FILE);
+                MessageBox.Show("Impossible de créer " + m_RECEIVE_FILE);
                 m_Status = GStatus.DoneFAIL;
                 return;
             }
@@ -182,6 +183,33 @@ namespace IxroZa
 
 
 
+
+        /// <summary>Device the batch comes from (a COM port, or "H32" for the file terminals).</summary>
+        public static void InitCom(string PortName) { m_PortName = PortName; }
+
+        public static string GetPortName() { return m_PortName; }
+
+        public static void SetFileName(string FileName) { m_RECEIVE_FILE = FileName; }
+
+        /// <summary>Sets the port up and checks that it opens (closed again): 0 ok, 1 bad settings, -1 cannot open.</summary>
+        public static int OpenAndTest(string PortName)
+        {
+            InitCom(PortName);
+            int err = OpenFendatra(PortName);
+            if (err != 0) return err;
+            if (OpenCom() != 0) return -1;
+            Close();
+            return 0;
+        }
+
+        public static int StartThreadRead() { return StartThread(); }
+
+        /// <summary>Drops what the open port still holds once the batch is stored.</summary>
+        public static void ClearData()
+        {
+            _serialPort.DiscardInBuffer();
+            _serialPort.DiscardOutBuffer();
+        }
 
         public static int StartThread()
         {

@@ -376,7 +376,7 @@ namespace IxroZa
     //---------------------------------------------------------------
     static class ProductGridTools
     {
-        public static void CustomizeDGV(DataGridView DGV, string Section)
+        public static void CustomizeDGV(DataGridView DGV, string Section, bool FromIni = true)
         {
             if (Local.GetLocal() != Local.LOC.FR)
             {
@@ -450,6 +450,7 @@ namespace IxroZa
                     }
                 }
             }
+            if (FromIni)
             foreach (DataGridViewColumn DR in DGV.Columns)
             {
                 DR.HeaderText = CConfig.GetValue(Section, "COL_" + DR.Name, DR.HeaderText);

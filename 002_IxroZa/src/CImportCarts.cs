@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
-using FendatraComponents;
 using TelneRo;
 
 namespace IxroZa
@@ -24,6 +23,11 @@ namespace IxroZa
     // ***********************************************************************
     private string GetCanonicalRef(string code, string Designation)
     {
+      return GetCanonicalRefNoCreation(code, Designation) ?? FastProductCreation(code, Designation);
+    }
+
+    protected string GetCanonicalRefNoCreation(string code, string Designation)
+    {
       CProduct prod = m_GSM.GetProductByReference(code);
       if (prod != null) return code;
 
@@ -35,8 +39,12 @@ namespace IxroZa
 
       prod = m_GSM.GetProductByRef4(code);
       if (prod != null) return prod.Reference;
+      return null;
+    }
 
-      prod = new CProduct();
+    protected string FastProductCreation(string code, string Designation)
+    {
+      CProduct prod = new CProduct();
       prod.Reference = code;
       prod.Designation = Designation;
       int retVal = m_GSM.InsertProduct(prod);

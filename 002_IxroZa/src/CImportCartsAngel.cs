@@ -912,6 +912,21 @@ namespace IxroZa
             return ret;
         }
 
+        /// <summary>
+        /// A place can take a new pallet of this family when nothing is stored there, or only
+        /// pallets of the same family (connection open).
+        /// </summary>
+        public static bool DestinationAcceptsNewPallet(LibGSM GSM, string Famille, string Place)
+        {
+            foreach (CBox box in GSM.GetBoxesByLocationOnly(Place) ?? new List<CBox>())
+            {
+                if (box.quantite <= 0) continue;
+                CProduct p = GSM.GetProductByReference(box.reference);
+                if (p == null || p.Famille != Famille) return false;
+            }
+            return true;
+        }
+
         private static string SqlValue(string value)
         {
             // Doubles each single quote, the standard way to write a quote inside a SQL string

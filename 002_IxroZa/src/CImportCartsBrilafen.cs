@@ -22,7 +22,7 @@ namespace IxroZa
             string line = "";
 
             FendatraMessageForm mess = new FendatraMessageForm();
-            Tuple<string, string> tupl = mess.GetStringTupple("Identifiant de la commande :", "", "Client :");
+            Tuple<string, string> tupl = mess.GetStringTupple("Identifiant de la commande :", "", "Client :", "");
             string command = tupl.Item1 + "_" + tupl.Item2;
             int foundInAt6Colomuns = 0;
             int idIndex = -1;

@@ -23,7 +23,7 @@ namespace IxroZa
                 case '-': 
                     // When CodeBarre_Tiret is set, '-' passes through as a hyphen instead of
                     // becoming the digit 6.
-                    if( Fendatra.CConfig.CodeBarre_Tiret )
+                    if( TelneRo.CConfig.CodeBarre_Tiret )
                         return ('-');
                      else return ('6');
                 case 'è': return ('7');

@@ -566,7 +566,7 @@ namespace IxroZa
         {
             int result = 0;
 
-            m_Logbook.Mouvement = m_Qty;
+            m_Logbook.Mouvement = (double)m_Qty;
             m_Logbook.SST = m_SST;
 
             m_GSM.InsertLogbook4(m_Logbook, m_Product, m_Lot);

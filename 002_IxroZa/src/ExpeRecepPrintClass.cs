@@ -30,6 +30,7 @@ namespace IxroZa
         public static int m_IdCartSysabex = 0;
 
         public static int m_ARCM_DOC_TYPE = 0;
+        public enum TCRbordereau { BON_RECEPTION, PF };
         public static string m_ARCM_DOC_NAME = "";
 
         public enum TypeDoc { BonRecep, BonLivr, Facture, ProFormat, Cart };
@@ -997,7 +998,7 @@ namespace IxroZa
                         Excel.Write2(Y_DATA, X_DATA++, myProd.Unit);
                     if (CConfig.Maxi != 0)
                         Excel.WriteDecimal(Y_DATA, X_DATA++, myProd.Maxi);
-                    if (CConfig.ProprieteDate || CConfig.Lot != eLotMode.NONE)
+                    if (CConfig.ProprieteDate || CConfig.Lot != CConfig.TypLot.NONE)
                         Excel.Write2(Y_DATA, X_DATA++, myProd.ProprieteDate.ToShortDateString());
                     Excel.Write2(Y_DATA, X_DATA++, myProd.Emplacement);
                     Excel.WriteDecimal(Y_DATA, X_DATA++, myProd.PUA);              //ok
@@ -1399,7 +1400,7 @@ namespace IxroZa
             while (fournisseur == "")
             {
                 FendatraSelectCombo selectCombo = new FendatraSelectCombo();
-                selectCombo.Set("SELECT DISTINCT Societe FROM t_fournisseurs", "Fournisseur ?", "Sélection");
+                selectCombo.Set(m_GSM.GetMyList("SELECT DISTINCT Societe FROM t_fournisseurs"), "Fournisseur ?", "Sélection");
                 selectCombo.ShowDialog();
                 fournisseur = selectCombo.GetString(false);
             }
@@ -3769,7 +3770,7 @@ namespace IxroZa
             Ex.Replace2("§LINE4§", Lines[3], true);
         }
 
-        private CExcelDoc CreateDocument(string Model, string FileName)
+        internal CExcelDoc CreateDocument(string Model, string FileName)
         {
             CExcelDoc Excel = new CExcelDoc();
             int Error = Excel.StartExcelDocument(Model, FileName);
@@ -4470,7 +4471,7 @@ namespace IxroZa
                 if (CConfig.Maxi != 0)
                     Excel.WriteDecimal(Y_DATA, X_DATA++, myProd.Maxi);
 
-                if (CConfig.Lot != eLotMode.NONE && CConfig.DLC != 0)
+                if (CConfig.Lot != CConfig.TypLot.NONE && CConfig.DLC != 0)
                 {
                     Excel.Write2(Y_DATA, X_DATA++, (string)MyRow.Cells[QTY_OFFSET + 2].Value);                   
                     if(CConfig.Synthese == CConfig.SynthesysLogbook.BOCAGE_22)
@@ -5506,7 +5507,7 @@ namespace IxroZa
 
         private void RegisterDocument(string Name, string descrip)
         {
-            CDocument Doc = new CDocument(Path.GetFileName(Name), descrip);
+            ELMERIA.CDocument Doc = new ELMERIA.CDocument(Path.GetFileName(Name), descrip);
             m_GSM.Open();
             int Ret = m_GSM.InsertDocument(Doc);
             m_GSM.Close();

@@ -59,7 +59,7 @@ namespace IxroZa
 			}
 			// MvtQty is negative here. With 5 in stock and MvtQty -7 the result is -2. The message
 			// is only a warning, and the quantity is still applied below.
-			if (CConfig.Zero && Current.Quantite+MvtQty < 0)
+			if (CConfig.Zero > 0 && Current.Quantite+MvtQty < 0)
 			{
 				MessageBox.Show("Quantité insuffisante pour "+Ref);
 			}
@@ -129,7 +129,7 @@ namespace IxroZa
 					{
 						MessageBox.Show("Erreur dans la gestion du Sous stock");
 					}
-					iRes=m_GSM.AddAffectation2(Current.Id,Source,MvtQty,Lot.Id);
+					iRes=m_GSM.AddAffectation2(Current.Id,m_GSM.GetProjectId(Source),MvtQty,Lot.Id);
 				}
 				else
 				{
@@ -182,7 +182,7 @@ namespace IxroZa
 			}
 			int iRes=0;
 			Current.Client=Client;
-			if (CConfig.Zero && Current.Quantite+MvtQty < 0)
+			if (CConfig.Zero > 0 && Current.Quantite+MvtQty < 0)
 			{
 				MessageBox.Show("Quantité insuffisante pour "+Ref);
 			}
@@ -222,7 +222,7 @@ namespace IxroZa
 			{
 				MessageBox.Show("Erreur dans la gestion du Sous stock");
 			}
-			iRes=this.m_GSM.AddAffectation2(Current.Id,Source,MvtQty,lot.Id);
+			iRes=this.m_GSM.AddAffectation2(Current.Id,m_GSM.GetProjectId(Source),MvtQty,lot.Id);
 			if (iRes!=0)
 			{
 				MessageBox.Show("Erreur à l'enregistrement de l'affectation : "+this.m_GSM.ErrorMsg);
@@ -301,7 +301,7 @@ namespace IxroZa
 					CLot lot=m_GSM.GetLotById(aff.Lot_Id);
 					sEntry=userControlProperties1.GetReference()+"\t"+
 						q.ToString()+"\t"+lot.Nom;
-					if (CConfig.DLC==true)
+					if (CConfig.DLC!=0)
 					{
 						sEntry=sEntry+"\t"+lot.Dlc.ToShortDateString();
 					}
@@ -326,7 +326,7 @@ namespace IxroZa
 					{
 						sEntry=sEntry+"\t"+qt.ToString();
 					}
-					if (CConfig.DLC == true)
+					if (CConfig.DLC != 0)
 					{
 						sEntry = sEntry + "\t" + DateTime.Now.ToShortDateString();
 					}
@@ -347,7 +347,7 @@ namespace IxroZa
 								sEntry+="\t"+qt2.ToString();
 							}
 							sEntry+="\t"+lot.Nom;
-							if (CConfig.DLC == true)
+							if (CConfig.DLC != 0)
 							{
 								sEntry+="\t"+lot.Dlc.ToShortDateString();
 							}
@@ -401,7 +401,7 @@ namespace IxroZa
 			{
 				sEntry=sEntry+"\t"+userControlProperties1.GetClient();
 			}
-			if (CConfig.Affaires)
+			if (CConfig.Affaire)
 			{
 				sEntry=sEntry+"\t"+this.userControlProperties1.GetProject();
 			}
@@ -501,7 +501,7 @@ namespace IxroZa
 					Client=aField[ind++];
 				}
 				string Source="";
-				if (CConfig.Affaires)
+				if (CConfig.Affaire)
 				{
 					Source=aField[ind++];
 				}

@@ -37,7 +37,7 @@ namespace IxroZa
 
 			// MvtQty is negative on output. For example, a stock of 5 with a movement of -8 gives
 			// -3. This only shows a warning, and the stock is still updated.
-			if (Fendatra.CConfig.Zero == true && ((p.Quantite + MvtQty) < 0))
+			if (TelneRo.CConfig.Zero > 0 && ((p.Quantite + MvtQty) < 0))
 				{
 				MessageBox.Show("Quantité insuffisante pour " + Ref);
 				}
@@ -45,11 +45,11 @@ namespace IxroZa
 			p.Quantite = p.Quantite + MvtQty;
 
 			if (Source == null)
-				p.Project = comboBoxProject.Text;
+				p.Project = userControlProperties1.GetProject();
 			else
 				p.Project = Source;	
 			
-			p.Comment	= textBoxComment.Text;
+			p.Comment	= userControlProperties1.GetComment();
 			
 			Status = m_GSM.InsertLogbook3(LibGSM.LOG_OUTPUT, p, MvtQty, "SousStock", Lot, Destination);
 
@@ -77,7 +77,7 @@ namespace IxroZa
 			if (Status != 0)
 				MessageBox.Show("Erreur dans la gestion du Sous stock");
 
-			Status = m_GSM.AddAffectation2(p.Id, Source, MvtQty, Lot.Id);
+			Status = m_GSM.AddAffectation2(p.Id, m_GSM.GetProjectId(Source), MvtQty, Lot.Id);
 
 			if (Status != 0)
 				MessageBox.Show("Erreur à l'enregistrement de l'affectation : " + m_GSM.ErrorMsg);
@@ -103,7 +103,7 @@ namespace IxroZa
 
 			p.Client	= Client;
 
-			if (Fendatra.CConfig.Zero == true && ((p.Quantite + MvtQty) < 0))
+			if (TelneRo.CConfig.Zero > 0 && ((p.Quantite + MvtQty) < 0))
 				{
 				MessageBox.Show("Quantité insuffisante pour " + Ref);
 				}
@@ -111,11 +111,11 @@ namespace IxroZa
 			p.Quantite = p.Quantite + MvtQty;
 
 			if (Source == null)
-				p.Project = comboBoxProject.Text;
+				p.Project = userControlProperties1.GetProject();
 			else
 				p.Project = Source;	
 			
-			p.Comment	= textBoxComment.Text;
+			p.Comment	= userControlProperties1.GetComment();
 
 			// Unlike RemoveProduct3, the lot comes from the allocation's Lot_Id rather than from
 			// the caller.
@@ -143,7 +143,7 @@ namespace IxroZa
 			if (Status != 0)
 				MessageBox.Show("Erreur dans la gestion du Sous stock");
 
-			Status = m_GSM.AddAffectation2(p.Id, Source, MvtQty, Lot.Id);
+			Status = m_GSM.AddAffectation2(p.Id, m_GSM.GetProjectId(Source), MvtQty, Lot.Id);
 
 			if (Status != 0)
 				MessageBox.Show("Erreur à l'enregistrement de l'affectation : " + m_GSM.ErrorMsg);
@@ -161,8 +161,8 @@ namespace IxroZa
 				return(1);
 
 			CProduct p = Current;
-			p.Project = comboBoxProject.Text;
-			Current.Project = comboBoxProject.Text;
+			p.Project = userControlProperties1.GetProject();
+			Current.Project = userControlProperties1.GetProject();
 
 			int ProjetLibreId, ProjectId = m_GSM.GetProjectId(Current.Project);
 		
@@ -200,23 +200,23 @@ namespace IxroZa
 		{
 			m_GSM.Open();
 
-			CProduct current = m_GSM.GetProductByReference(comboBoxReference.Text);
+			CProduct current = m_GSM.GetProductByReference(userControlProperties1.GetReference());
 		
 			if (current == null)
 				{
 				m_GSM.Close();
-				MessageBox.Show("Produit inconnu: " + comboBoxReference.Text);
+				MessageBox.Show("Produit inconnu: " + userControlProperties1.GetReference());
 				return(1);
 				}
 
-			decimal qt = TelneRo.Tools.ConvToDecimal2(textBoxQty.Text);
+			decimal qt = userControlProperties1.GetQty();
 
 			OutputLotsSelection(current, qt);
 
 			m_GSM.Close();
 
 			m_GSM.Open();
-			int ProjectId = m_GSM.GetProjectId(comboBoxProject.Text);
+			int ProjectId = m_GSM.GetProjectId(userControlProperties1.GetProject());
 		
 			int no = 0;
 
@@ -232,12 +232,12 @@ namespace IxroZa
 			
 				// These tab-separated columns are split again on save, so the column order must
 				// match what buttonSaveClick reads.
-				String ss = comboBoxReference.Text + "\t" + lotqt.ToString() + "\t" + lot.Nom;
+				String ss = userControlProperties1.GetReference() + "\t" + lotqt.ToString() + "\t" + lot.Nom;
 
-				if (Fendatra.CConfig.DLC == true)
+				if (TelneRo.CConfig.DLC != 0)
 					ss = ss + "\t" + lot.Dlc.ToShortDateString();
 
-                if (Fendatra.CConfig.Unit == true)               
+                if (TelneRo.CConfig.Unit != 0)               
 				    ss = ss + "\t" + current.Unit;
 
 				ss = ss + "\t" + prj.Societe;
@@ -252,13 +252,13 @@ namespace IxroZa
 
 		private void ValidProduct()
 		{
-			if (CheckParams() == false)
+			if (userControlProperties1.CheckParams() == false)
 				return;			// Invalid params
 
 			OutputWithLots();
 
-			comboBoxSousStock.Enabled = false;
-			comboBoxClient.Enabled = false;
+			userControlProperties1.comboBoxSubStock.Enabled = false;
+			userControlProperties1.comboBoxClient.Enabled = false;
 		}
 	
 		public void BarCode(string Affectation)
@@ -278,7 +278,7 @@ namespace IxroZa
 
 		private void comboBoxSerial_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			textBoxQty.Text = comboBoxSerial.Text;
+			userControlProperties1.SetQty(userControlProperties1.GetLot());
 		}
 
 		public override void buttonSaveClick()
@@ -297,9 +297,9 @@ namespace IxroZa
 				String Source = "";
 				// When the unit column is present, every later column shifts one position to the
 				// right.
-				int UnitOffset = (Fendatra.CConfig.Unit == true) ? 1 : 0;
+				int UnitOffset = (TelneRo.CConfig.Unit != 0) ? 1 : 0;
 
-				if (Fendatra.CConfig.DLC == true)
+				if (TelneRo.CConfig.DLC != 0)
 				{
 				    Source = infos[5 + UnitOffset];
 				    AffId = TelneRo.Tools.ConvToInt(infos[6 + UnitOffset]);
@@ -322,7 +322,7 @@ namespace IxroZa
 
 					// List rows hold positive quantities. The negated value makes the same
 					// movement lower the product stock, its sub-stock, the allocation and the lot.
-					Status = RemoveProduct4(infos[0], -qty, comboBoxClient.Text, aff, Source, comboBoxProject.Text);
+					Status = RemoveProduct4(infos[0], -qty, userControlProperties1.GetClient(), aff, Source, userControlProperties1.GetProject());
 
 					if (Status != 0)
 						TelneRo.Local.MsgBox("Erreur pour le produit produit " + infos[1], 
@@ -335,7 +335,7 @@ namespace IxroZa
 			Cursor.Current = Cursors.Arrow;
 
 			// Edition de l'étiquette
-			PrintExpeRecep(comboBoxClient.Text, ExpeRecepPrintClass.TypeIO.Expe, checkboxProForma.Checked);
+			PrintExpeRecep(userControlProperties1.GetClient(), ExpeRecepPrintClass.TypeIO.Expe, checkboxProForma.Checked);
 
 			Close();
 		}

@@ -175,6 +175,7 @@ namespace IxroZa
             this.buttonCheck.Text = "Vérification";
             this.buttonCheck.UseVisualStyleBackColor = true;
             this.buttonCheck.Visible = false;
+            this.buttonCheck.Click += new System.EventHandler(this.buttonCheck_Click);
             // 
             // labelProject
             // 

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using SmartSheet;
 using TelneRo;
 using Logger = TelneRo.CLog;
 using System.Globalization;

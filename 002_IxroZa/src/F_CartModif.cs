@@ -412,10 +412,10 @@ namespace IxroZa
                         m_GSM.Open();
                         CPanier panier = m_GSM.GetPanier(m_PanierID);
                         string[] pname = panier.name.Split('#');
-                        ExpeRecepPrintClass.m_Galardi_Client = new CContactGSM();
+                        ExpeRecepPrintClass.m_Sysabex_Client = new CContactGSM();
                         CContactGSM lstctc = m_GSM.GetContactByTableAndId("t_clients", Tools.ConvToInt(pname[1]));
                         if (lstctc != null)
-                            ExpeRecepPrintClass.m_Galardi_Client = lstctc;
+                            ExpeRecepPrintClass.m_Sysabex_Client = lstctc;
                         ExpeRecepPrintClass.m_DINUM = lstname[0];
                         m_GSM.Close();
                         break;
@@ -507,7 +507,7 @@ namespace IxroZa
             m_GSM.Open();
             CContactGSM lstctc = m_GSM.GetCustomerById(idclient);
             if (lstctc != null)
-                ExpeRecepPrintClass.m_Galardi_Client = lstctc;
+                ExpeRecepPrintClass.m_Sysabex_Client = lstctc;
 
             ExpeRecepPrintClass.m_DINUM = lstname[0];
             m_GSM.Close();

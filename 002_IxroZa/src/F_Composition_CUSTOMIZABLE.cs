@@ -8,7 +8,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using LibJson;
-using SmartSheet;
 
 using TelneRo;
 using System.Drawing.Printing;
@@ -19,7 +18,7 @@ namespace IxroZa
     // Page de composition
     public partial class F_Composition_CUSTOMIZABLE : F_Mother
     {
-        LibGSM m_GSM = null;
+        protected LibGSM m_GSM = null;
         string m_CompoName = "";
         int m_Number =0;
 
@@ -739,12 +738,16 @@ namespace IxroZa
 
             if (prod == null)
                 return;
+            AddComponent(prod, f.GetQuantity());
+        }
 
+        protected void AddComponent(CProduct prod, decimal qty)
+        {
             // On ajoute le produit dans notre datatable
             DGV1.Rows.Add();
 
             DataGridViewRow row = DGV1.Rows[DGV1.Rows.Count - 1];
-            row.Cells["Quantite"].Value = f.GetQuantity();
+            row.Cells["Quantite"].Value = qty;
             row.Cells["Composant"].Value = prod.Reference;
             row.Cells["Designation"].Value = prod.Designation; // pas vraiment utile car on repasse par la liste plus loin mais mieux comme ça
 

@@ -69,7 +69,7 @@ namespace IxroZa
 			m_Allocations.Clear();
 			DGV.Rows.Clear();
 			labelQty.Text = Prod.Reference + " : " + m_Qty + " à sortir";
-			bool opened = m_GSM.Open() == 0;
+			bool opened = !m_GSM.IsOpen() && m_GSM.Open() == 0;
 			if (CConfig.Custom == CConfig.OEM.TALDERO)
 			{
 				int libre = m_GSM.GetProjectId("LIBRE");
@@ -119,11 +119,11 @@ namespace IxroZa
 			for (int i = 0; i < Taken.Count; i++)
 			{
 				if (Taken[i] < 0 || Taken[i] > Available[i])
-					return "Quantité incorrecte pour le lot " + (i + 1);
+					return "Quantité incorrecte ligne " + (i + 1);
 				total += Taken[i];
 			}
 			if (total != Qty)
-				return "Le total des lots (" + total + ") doit être " + Qty;
+				return "Le total (" + total + ") doit être " + Qty;
 			return null;
 		}
 

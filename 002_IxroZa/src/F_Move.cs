@@ -228,7 +228,7 @@ namespace IxroZa
 					if (prod.NeedsLot())
 					{
 						m_GSM.Open(null);
-						decimal a = m_GSM.GetRefQtyInAllLots(prod.Reference);
+						decimal a = m_GSM.GetRefQtyInAllLots(prod.Id);
 						m_GSM.Close();
 						decimal b = userControlProperties1.GetQty();
 						if (a<b)

@@ -1,12 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using TelneRo;
 
 namespace IxroZa
 {
 	/// <summary>
-	/// Output side of the move dialogs (F_MoveIn is the input side): the choice of the lots a
-	/// lot-managed product leaves from (used by the till).
+	/// Output side of the move dialogs (F_MoveIn is the input side): the booking of an output
+	/// and the choice of the lots a lot-managed product leaves from (also used by the till).
 	/// </summary>
 	public class F_MoveOut : F_Move
 	{
@@ -29,7 +30,7 @@ namespace IxroZa
 				Local.MsgBox("Stock insuffisant: " + Stock, "Not enough stock: " + Stock);
 			m_LotOutput = new F_LotOutput(GSM);
 			GSM.Open();
-			decimal inLots = GSM.GetRefQtyInAllLots(Prod.Reference);
+			decimal inLots = GSM.GetRefQtyInAllLots(Prod.Id);
 			GSM.Close();
 			if (inLots < Qty)
 			{
@@ -43,6 +44,47 @@ namespace IxroZa
 		public F_LotOutput GetSelection()
 		{
 			return m_LotOutput;
+		}
+
+		/// <summary>
+		/// Books the output shown: stock and logbook (per lot chosen for a lot-managed product),
+		/// sub-stock and place. 0 when booked.
+		/// </summary>
+		public override int MySave(decimal Qty)
+		{
+			if (!userControlProperties1.CheckParams()) return 1;
+			m_GSM.Open();
+			CProduct prod = m_GSM.GetProductByReference(userControlProperties1.GetReference());
+			m_GSM.Close();
+			if (prod == null)
+			{
+				Local.MsgBox("Cette référence n'existe pas: " + userControlProperties1.GetReference(), 447);
+				return 3;
+			}
+			prod.Client = userControlProperties1.GetClient();
+			string project = userControlProperties1.GetProject(), comment = userControlProperties1.GetComment();
+			if (CConfig.Facturation) prod.Facture = dateTimePickerFacturation.Value;
+			List<CLot> lots = new List<CLot> { null };
+			List<decimal> qties = new List<decimal> { Qty };
+			if (CConfig.Lot != CConfig.TypLot.NONE && prod.NeedsLot())
+			{
+				if (OutputLots(m_GSM, prod, Qty, prod.Quantite, userControlProperties1.GetSousStock()) != 0) return 2;
+				lots = m_LotOutput.m_Selection;
+				qties = m_LotOutput.m_Quantities;
+			}
+			int err = m_GSM.Open();
+			for (int i = 0; i < lots.Count && err == 0; i++)
+			{
+				err = m_GSM.Operation(prod, -qties[i], project, comment);
+				if (err == 0 && lots[i] != null) err = m_GSM.ExpeditionUpdateLot(lots[i], -qties[i]);
+			}
+			if (err == 0 && CConfig.SousStock != 0)
+				err = m_GSM.IncrementSST0N(prod.Id, userControlProperties1.GetSousStockIndex(), -Qty);
+			if (err == 0 && CConfig.Placement > CConfig.Placements.Standard)
+				err = m_GSM.UpdatePlacements(prod.Reference, userControlProperties1.GetPlacement(), -Qty);
+			m_GSM.Close();
+			if (err != 0) m_GSM.Error(err);
+			return err;
 		}
 	}
 }

@@ -48,7 +48,7 @@ namespace IxroZa
             m_OperationID = id;
         }
 
-        private COperation FormToData()
+        internal COperation FormToData()
         {
             COperation Op = new COperation();
 

@@ -1387,7 +1387,7 @@ namespace IxroZa
 							break;
 						case CConfig.OEM.ATL_INVEST_121:
 							m_GSM.Open();
-							PR.PrintPalSheetATLInvest(m_ID);
+							PR.PrintPalSheetSolmeVo(m_ID);
 							m_GSM.Close();
 							break;
 						default:

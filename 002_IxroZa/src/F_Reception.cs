@@ -1226,14 +1226,14 @@ namespace IxroZa
 			if(checkBoxNote.Checked)
 			{
 				m_CheckBoxNote = true;
-				ExpeRecepPrintClass.m_EVBENOR_DOC_TYPE = (int)ExpeRecepPrintClass.TCRbordereau.BON_RECEPTION;
+				ExpeRecepPrintClass.m_ARCM_DOC_TYPE = (int)ExpeRecepPrintClass.TCRbordereau.BON_RECEPTION;
 				PrintExpeRecep(userControlProperties1.GetSupplier(), 
 			               ExpeRecepPrintClass.TypeIO.Recep, checkboxProForma.Checked);
 			}
 			if(checkboxProForma.Checked)
 			{
 				m_CheckBoxPF = true;
-				ExpeRecepPrintClass.m_EVBENOR_DOC_TYPE = (int)ExpeRecepPrintClass.TCRbordereau.PF;
+				ExpeRecepPrintClass.m_ARCM_DOC_TYPE = (int)ExpeRecepPrintClass.TCRbordereau.PF;
 				PrintExpeRecep(userControlProperties1.GetSupplier(), 
 			               ExpeRecepPrintClass.TypeIO.Recep, checkboxProForma.Checked);
 			}

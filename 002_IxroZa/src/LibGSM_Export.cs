@@ -4,7 +4,6 @@ using System.Text;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
-using FendatraComponents;
 using TelneRo;
 
 namespace IxroZa
@@ -131,6 +130,8 @@ namespace IxroZa
             SW.Close();
         }
 
+        public int m_LinesExported = 0;     // lignes du dernier FromRequestToCSV
+
         // ***********************************************************************
         public int FromRequestToCSV(LibGSM GSM, string req, string fileName, bool colRenaming=false, string section="")
         {
@@ -144,6 +145,7 @@ namespace IxroZa
 
             GSM.Open(null);
             retVal = GSM.LoadTable(req, t);
+            m_LinesExported = t.Rows.Count;
             DataView view = new DataView(t);
             DGV.DataSource = view;
 

@@ -17,7 +17,7 @@ namespace IxroZa
         public string m_ModelBiscuit_CF = "SYNTHESE_ALTERO";
         public string m_ModelQuatelio = "SYNTHESE_QUATELIO";
 
-        LibGSM m_GSM = new LibGSM();
+        protected LibGSM m_GSM = new LibGSM();
         int m_Row = 0;
         int m_Col = 0;
 

@@ -205,7 +205,7 @@ namespace IxroZa
                 {
                     // With DLC on, the product date comes from GetNextLot once this lot is
                     // inserted. Otherwise it is set to now.
-                    if (CConfig.DLC)
+                    if (CConfig.DLC != 0)
                     {
                         CLot PLot = m_GSM.GetNextLot(m_Product.Id);
                         if (PLot != null)
@@ -279,7 +279,7 @@ namespace IxroZa
 
             dataGridView1.Columns.Add("Quantité", "Quantité");
 
-            if (CConfig.DLC == true)
+            if (CConfig.DLC != 0)
                 dataGridView1.Columns.Add("DLC", "DLC");
 
             buttonOK.Enabled = true;
@@ -288,11 +288,11 @@ namespace IxroZa
             comboBoxSST.Items.Add("sst2");
             comboBoxSST.Items.Add("sst3");
 
-            labelDLC.Visible = CConfig.DLC;
-            dateTimePickerDLC.Visible = CConfig.DLC;
+            labelDLC.Visible = CConfig.DLC != 0;
+            dateTimePickerDLC.Visible = CConfig.DLC != 0;
 
             // Values other than 1 to 3 only show a message, and the form stays usable.
-            switch (CConfig.Lot)
+            switch ((int)CConfig.Lot)
             {
                 case 1: //pas de lot et pas de case a cocher
                     checkBoxNoLot.Visible = false;

@@ -248,7 +248,7 @@ namespace IxroZa
                 stock = TelneRo.Tools.MyQuestion(this, "Voulez-vous restituer les consommables en stock ? ");
                 if (stock)
                 {
-                    UserControlCompositions Compositions = new UserControlCompositions();
+                    UC_Compositions Compositions = new UC_Compositions();
                     // The restocked amount is the quantity currently in the text box, which may
                     // differ from the stored one. It is passed negated.
                     decimal qty = TelneRo.Tools.ConvToDecimal2(textBoxQty.Text);
@@ -262,7 +262,7 @@ namespace IxroZa
             // The order is saved before components are consumed, so the stored order matches what
             // was executed.
             Save();
-            UserControlCompositions Compositions = new UserControlCompositions();
+            UC_Compositions Compositions = new UC_Compositions();
             decimal qty = TelneRo.Tools.ConvToDecimal2(textBoxQty.Text);
             Compositions.CompositionCreate(m_GSM, m_GSM_CP, comboBoxReference.Text, qty, false, textBoxOperationNum.Text);
             Close();

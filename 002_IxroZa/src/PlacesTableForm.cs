@@ -1,4 +1,3 @@
-using Fendatra;
 using TelneRo;
 
 using System;
@@ -722,7 +721,7 @@ namespace IxroZa
             decimal quantity = (decimal)((double)DGV.DGV_GetSelectedObject(dataGridView1, ifield));
             string reserve = (string)DGV.DGV_GetSelectedObject(dataGridView1, ifield + 1);
 
-            PlaceModifForm F = new PlaceModifForm();
+            F_PlaceModif F = new F_PlaceModif();
             F.Set(emplacement, reference, ref2, reserve, quantity);
             DialogResult result = F.ShowDialog();
             if (result != DialogResult.OK) return;

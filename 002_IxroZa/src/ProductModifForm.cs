@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data;
-using Fendatra;
 using TelneRo;
 using System.Collections.Generic;
 using BarcodeLib;
@@ -535,7 +534,7 @@ namespace IxroZa
 			// ---------------------
 			// Afficher la photo
 			// ---------------------
-            if (CConfig.Photo)
+            if (CConfig.Photo != CConfig.PhotoDoc.None)
             {
                  pictureBox1.Image = null;
 
@@ -600,8 +599,8 @@ namespace IxroZa
 			labelPUV.Visible = CConfig.PUV;
 			textBoxPUV.Visible = CConfig.PUV;
 
-            textBoxPUV2.Visible = CConfig.MultiplePrices;
-            textBoxPUV3.Visible = CConfig.MultiplePrices;
+            textBoxPUV2.Visible = CConfig.MultiplePrices != 0;
+            textBoxPUV3.Visible = CConfig.MultiplePrices != 0;
 			
 			if(CConfig.Custom == CConfig.OEM.Lorvemex)
 			{
@@ -627,7 +626,7 @@ namespace IxroZa
 				CConfig.GetValue("Produits", 
 				"Emplacement", "Emplacement");
 			
-			if(!CConfig.Unit)
+			if(CConfig.Unit == 0)
 			{
 				labelUnit.Visible = false;
 				comboBoxUnit.Visible = false;
@@ -639,7 +638,7 @@ namespace IxroZa
 			}
 			
 
-			if(!CConfig.Supplier)
+			if(CConfig.Supplier == 0)
 			{
 				labelSupplier.Visible = false;
 				comboBoxSupplier.Visible = false;
@@ -687,7 +686,7 @@ namespace IxroZa
 
 				// The flag is set before the delete call and before the user's answer to the lots
 				// question.
-				UserControlProducts.DeleteProduct = true;
+				UC_Inventory.DeleteProduct = true;
 				m_GSM.Delete("t_produits", (uint)m_Product.Id);
                 // The logbook records the comment as it is currently typed, not the stored one.
                 m_Product.Comment = textBoxComment.Text;

@@ -222,7 +222,7 @@ namespace IxroZa
       // Compositions are only touched when the reference was renamed. m_initial_reference is the
       // value given to InitReference, so this comparison needs InitReference to have been called
       // first.
-      if ((TelneRo.CConfig.Compositions != 0)&&(m_initial_reference!=Product.Reference))
+      if ((TelneRo.CConfig.Composition != 0)&&(m_initial_reference!=Product.Reference))
       {
         // Case 1: the product is itself a composition, so its own composition entries are renamed.
         CCompo[] compos = m_GSM.GetCompos(m_initial_reference);
@@ -331,7 +331,7 @@ namespace IxroZa
     {
       // Photo mode 2 stores an image URL in Ref2 and shows it in the web browser. Mode 3 downloads
       // the URL into the picture box. Any other mode uses a photo file tied to m_ID.
-      if (TelneRo.CConfig.Photo == 2)
+      if ((int)TelneRo.CConfig.Photo == 2)
       {
         CProduct P = userControlProperties1.GetProduct();
         if (P == null)
@@ -354,7 +354,7 @@ namespace IxroZa
         }
         userControlProperties1.SetRef2OnPhotoChange(P.Ref2);
       }
-      else if (TelneRo.CConfig.Photo == 3)
+      else if ((int)TelneRo.CConfig.Photo == 3)
       {
         CProduct P = userControlProperties1.GetProduct();
         if (P == null)
@@ -417,7 +417,7 @@ namespace IxroZa
     private void buttonDelete_Click(object sender, EventArgs e)
     {
       m_GSM.Open();
-      if (TelneRo.CConfig.Compositions != 0)
+      if (TelneRo.CConfig.Composition != 0)
       {
         // This is a warning only and does not block the deletion. At most two composition names
         // are listed, followed by "...".
@@ -434,7 +434,7 @@ namespace IxroZa
 
       if (TelneRo.Tools.MyQuestion(this, "Etes-vous sûr de vouloir supprimer ce produit ?",TelneRo.Local.Text(267)))
       {
-        UserControlProducts.DeleteProduct = true;
+        UC_Inventory.DeleteProduct = true;
         CProduct Prod = userControlProperties1.GetProduct();
         int r = m_GSM.Delete("t_produits", (uint)Prod.Id);
         if (r != 0)
@@ -473,7 +473,7 @@ namespace IxroZa
         if (r!=0)
           MessageBox.Show(m_GSM.ErrorMsg);
       }
-      CustomForm fom = new CustomForm();
+      F_Custom fom = new F_Custom();
       CCustom Cust = m_GSM.GetCustom("champ0", userControlProperties1.GetReference());
       fom.Set(m_GSM,Cust);
       fom.SetReference(userControlProperties1.GetReference());
@@ -541,7 +541,7 @@ namespace IxroZa
       }
 
       // Modes other than 1, 2 and 3 hide both the photo button and the browser.
-      if (TelneRo.CConfig.Photo==1)
+      if ((int)TelneRo.CConfig.Photo == 1)
       {
         pictureBox1.Image = null;
         if (!m_Create)
@@ -553,7 +553,7 @@ namespace IxroZa
       }
       else
       {
-        if (TelneRo.CConfig.Photo == 2)
+        if ((int)TelneRo.CConfig.Photo == 2)
         {
           pictureBox1.Visible = false;
           CProduct P = new CProduct();
@@ -563,7 +563,7 @@ namespace IxroZa
           if (P != null)
             CPhotoAlbum.WebPhotoLoad(P.Ref2, webBrowser1);
         }
-        else if (TelneRo.CConfig.Photo == 3)
+        else if ((int)TelneRo.CConfig.Photo == 3)
         {
           pictureBox1.Visible = true;
           webBrowser1.Visible = false;

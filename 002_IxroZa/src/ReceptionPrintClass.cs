@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Fendatra;
 using BeldaTro;
 using TelneRo;
 using FenviRia;
@@ -106,8 +105,8 @@ namespace IxroZa
         public int Excel(string ModelFile, string FileName, string DocName, DataGridViewSelectedRowCollection Rows)
         {
             FendatraMessageForm form = new FendatraMessageForm();
-            Color c1 = FendatraDesign.GetColorFromString(CConfig.ColorWindow);
-            Color c2 = FendatraDesign.GetColorFromString(CConfig.ColorButton);
+            Color c1 = CConfig.DesignColorWindow;
+            Color c2 = CConfig.DesignColorButton;
             form.SetColors(c1, c2);
             string Preparateur = form.GetString("Opérateur", CConfig.LoginUser);
             int err = CConfBC.Open("RECEP.ini");

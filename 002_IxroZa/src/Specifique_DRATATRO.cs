@@ -252,9 +252,9 @@ namespace IxroZa
                 document.Write2(ypos, xpos++, log.Designation);
                 document.Write2(ypos, xpos++, log.Ref3);
                 document.WriteDate(ypos, xpos++, Tools.ConvToDate(log.ProprieteDate).Date);
-                document.WriteDecimal(ypos, xpos++, log.Mini);
+                document.WriteDecimal(ypos, xpos++, (decimal)log.Mini);
                 // Line value is the unit price times the quantity.
-                document.WriteDecimal(ypos, xpos++, log.PUV * log.Mini);
+                document.WriteDecimal(ypos, xpos++, (decimal)(log.PUV * log.Mini));
                 document.Write2(ypos, xpos++, log.Emplacement);
                 ypos++;
             }

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using BeldaTro;
 using TelneRo;
 using TaltalixLib;
-using SmartSheet;
 using System.IO;
 
 namespace IxroZa

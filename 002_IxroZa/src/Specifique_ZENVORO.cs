@@ -1,5 +1,4 @@
 using BarcodeLib;
-using Opticon.csp2.net;
 using TelneRo;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Data;
 using System.Windows.Forms;
 using TaltalixLib;
 using System.Linq;
-using FendatraSecDB;
 using BeldaTro;
 using System.IO;
 

@@ -81,7 +81,7 @@ namespace IxroZa
 				UC_ProgressBar progress = new UC_ProgressBar();
 				progress.Set( this, result.ItemCount, "Importation des produits inexistant en cours ..." );
 				m_GSM.Open();
-				foreach( Item i in result.Items )
+				foreach( LibJson.Item i in result.Items )
 				{
 					CProduct checkProd = m_GSM.GetProductByRef2( i.Id.ToString() );
 					if( checkProd != null ) //-> No need to create this product
@@ -122,7 +122,7 @@ namespace IxroZa
 				AddDatasToLogs( "Vous devez sélectionner un ID Produit", Color.Red, "Erreur" );
 				return;
 			}
-			Item prod = await CAPIBelnenorBuy.GetProductById( idBelnenorBuy );
+			LibJson.Item prod = await CAPIBelnenorBuy.GetProductById( idBelnenorBuy );
 			if( prod == null )
 			{
 				AddDatasToLogs( "Impossible de récupérer le produit : " + idBelnenorBuy.ToString(), Color.Red, "Erreur" );
@@ -266,7 +266,7 @@ namespace IxroZa
 				UC_ProgressBar progress = new UC_ProgressBar();
 				progress.Set( this, result.ItemCount, "Importation des produits inexistant en cours ..." );
 				m_GSM.Open();
-				foreach( Item i in result.Items )
+				foreach( LibJson.Item i in result.Items )
 				{
 					CProduct prod = m_GSM.GetProductByRef2( i.Id.ToString() );
 					if( prod != null ) //-> Update

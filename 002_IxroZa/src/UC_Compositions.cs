@@ -98,7 +98,7 @@ namespace IxroZa
             bool opened = GSM.IsOpen();
             if (!opened) GSM.Open(null);
             CProduct P = GSM.GetProductByReference(Reference);
-            m_Error = P == null ? 1 : GSM.Operation(P, Qty, null, LogType);
+            m_Error = P == null ? 1 : GSM.Operation(P, Qty, null, null, null, LogType);
             if (!opened) GSM.Close();
             GSM.Error(m_Error);
         }

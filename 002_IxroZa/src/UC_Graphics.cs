@@ -744,7 +744,7 @@ namespace IxroZa
 
         public int GetPTA(string reference)
         {
-            return m_GSM.ProdGetPTA(reference);
+            return (int)m_GSM.ProdGetPTA(reference);
         }
 
         public List<object> LogBookGetList(string reference)

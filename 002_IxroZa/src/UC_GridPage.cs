@@ -63,7 +63,7 @@ namespace IxroZa
             if (CConfig.Nogo) return;
             DGV.ChangeColor(DGV1, CConfig.DesignColorTable);
             m_InitOK = true;
-            RefreshFromDB(m_DefaultRequest);
+            RefreshFromDB(m_LastRequest ?? m_DefaultRequest);
         }
 
         protected Button AddButton(string Text, EventHandler Click)

@@ -84,7 +84,7 @@ namespace IxroZa
             COrder order = m_GSM.GetOrder(id);
             m_GSM.Close();
             if (order == null) return;
-            CCOF_OrderPrint.PrintExcelOrder(order, ParentForm, id.ToString(), Cell(SelectedRow(false), "code") ?? id.ToString(), order.fournisseur);
+            COrderPrint.PrintExcelOrder(order, ParentForm, id.ToString(), Cell(SelectedRow(false), "code") ?? id.ToString(), order.fournisseur);
         }
 
         void CompareInvoice()

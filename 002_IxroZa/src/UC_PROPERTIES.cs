@@ -538,7 +538,7 @@ namespace IxroZa {
             string Txt = CB.Text;
             if (CConfig.FilterFromLogin != null) {
                 if (CConfig.CUSTOM(CConfig.OEM.PELVANEX_101)) {
-                    if (!IxroZa.HasAdminRights(CConfig.LoginRights)) {
+                    if (!Tools.TestBit(CConfig.LoginRights, 7)) {
                         string Field = CConfig.FilterFromLogin;
                         if (req.Contains("WHERE"))
                             req += " AND " + Field + "='" + (CConfig.LoginUser ?? "").Replace("'", "''") + "'";

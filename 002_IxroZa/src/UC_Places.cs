@@ -151,7 +151,7 @@ namespace IxroZa
             this.comboBoxReference.Items.Insert(0, "TOUT");
 
             for (int i = 0; i < CConfig.Placements_nbAlleys; i++)
-                this.comboBoxAlley.Items.Add(CMapping.GetLetterA0(i));
+                this.comboBoxAlley.Items.Add(TelneRo.Tools.GetLetterA0(i));
 
             for (int i = 0; i < CConfig.Placements_nbRacks; i++)
                 this.comboBoxRack.Items.Add(i.ToString());
@@ -160,7 +160,7 @@ namespace IxroZa
                 this.comboBoxLevel.Items.Add(i.ToString());
 
             for (int i = 0; i < CConfig.Placements_nbPositions; i++)
-                this.comboBoxPosition.Items.Add(CMapping.GetLetterA0(i));
+                this.comboBoxPosition.Items.Add(TelneRo.Tools.GetLetterA0(i));
 
         }
 
@@ -174,7 +174,7 @@ namespace IxroZa
             this.comboBoxReference.Items.Insert(0, "TOUT");
 
             for (int i = 0; i < CConfig.Placements_nbAlleys; i++)
-                this.comboBoxAlley.Items.Add(CMapping.GetLetterA0(i));
+                this.comboBoxAlley.Items.Add(TelneRo.Tools.GetLetterA0(i));
 
             for (int i = 0; i < CConfig.Placements_nbRacks; i++)
                 this.comboBoxRack.Items.Add(i.ToString());
@@ -213,7 +213,7 @@ namespace IxroZa
             this.comboBoxReference.Items.Insert(0, Local.Msg("QUANTITES", "QUANTITIES"));
 
             for (int i = 0; i < CConfig.Placements_nbAlleys; i++)
-                this.comboBoxAlley.Items.Add(CMapping.GetLetterA0(i));
+                this.comboBoxAlley.Items.Add(TelneRo.Tools.GetLetterA0(i));
 
             for (int i = 0; i < CConfig.Placements_nbRacks; i++)
                 this.comboBoxRack.Items.Add(i.ToString("00."));
@@ -222,7 +222,7 @@ namespace IxroZa
                 this.comboBoxLevel.Items.Add(i.ToString());
 
             for (int i = 0; i < CConfig.Placements_nbPositions; i++)
-                this.comboBoxPosition.Items.Add(CMapping.GetLetterA0(i + 1));
+                this.comboBoxPosition.Items.Add(TelneRo.Tools.GetLetterA0(i + 1));
 
         }
 
@@ -244,7 +244,7 @@ namespace IxroZa
                 this.comboBoxLevel.Items.Add(i.ToString());
 
             for (int i = 0; i < CConfig.Placements_nbPositions; i++)
-                this.comboBoxPosition.Items.Add(CMapping.GetLetterA0(i + 1));
+                this.comboBoxPosition.Items.Add(TelneRo.Tools.GetLetterA0(i + 1));
 
         }
 
@@ -2361,7 +2361,7 @@ namespace IxroZa
             int iAlley = (row / CConfig.Placements_nbLevels); ;
             int iRack = (col / CConfig.Placements_nbPositions) + 1;
 
-            comboBoxAlley.Text = CMapping.GetLetterA0(iAlley);
+            comboBoxAlley.Text = TelneRo.Tools.GetLetterA0(iAlley);
             comboBoxRack.Text = iRack.ToString("00");
 
             int iLevel = (row % CConfig.Placements_nbLevels);
@@ -2370,7 +2370,7 @@ namespace IxroZa
 
             int iPosition = col % CConfig.Placements_nbPositions;
             comboBoxPosition.Text = iPosition.ToString();
-            comboBoxPosition.Text = CMapping.GetLetterA0(iPosition);
+            comboBoxPosition.Text = TelneRo.Tools.GetLetterA0(iPosition);
 
         }
 
@@ -2388,7 +2388,7 @@ namespace IxroZa
 
             int iPosition = col % CConfig.Placements_nbPositions;
             comboBoxPosition.Text = iPosition.ToString();
-            comboBoxPosition.Text = CMapping.GetLetterA0(iPosition);
+            comboBoxPosition.Text = TelneRo.Tools.GetLetterA0(iPosition);
 
         }
 
@@ -2408,7 +2408,7 @@ namespace IxroZa
         private void LoadCombox13(int col, int row)
         {
             int alley = (row / CConfig.Placements_nbLevels);
-            comboBoxAlley.Text = CMapping.GetLetterA0(alley);
+            comboBoxAlley.Text = TelneRo.Tools.GetLetterA0(alley);
             int level = (row % CConfig.Placements_nbLevels);
             level = CConfig.Placements_nbLevels - level;
             comboBoxLevel.Text = level.ToString();
@@ -2419,7 +2419,7 @@ namespace IxroZa
         private void LoadCombox14(int col, int row)
         {
             int alley = (row / CConfig.Placements_nbLevels);
-            comboBoxAlley.Text = CMapping.GetLetterA0(alley);
+            comboBoxAlley.Text = TelneRo.Tools.GetLetterA0(alley);
             int level = (row % CConfig.Placements_nbLevels);
             level = CConfig.Placements_nbLevels - level;
             comboBoxLevel.Text = level.ToString("00");
@@ -2645,7 +2645,7 @@ namespace IxroZa
             string Line = "";
             for (int iC = 0; iC < NbRows; iC++)
             {
-                string s = CMapping.GetLetterA0(iC);
+                string s = TelneRo.Tools.GetLetterA0(iC);
                 for (int iR = 0; iR < CConfig.Placements_nbLevels; iR++)
                 {
                     int iL = CConfig.Placements_nbLevels - iR - 1;
@@ -2654,7 +2654,7 @@ namespace IxroZa
                     {
                         int iRack = (c / CConfig.Placements_nbPositions) + 1;
                         int iPos = (c % CConfig.Placements_nbPositions);
-                        string sPos = CMapping.GetLetterA0(iPos);
+                        string sPos = TelneRo.Tools.GetLetterA0(iPos);
                         string emp = s + iRack.ToString("00") + "-" + iL.ToString() + sPos;
                         CBox Box = m_GSM.GetBoxByLocationOnly(emp);
                         if (Box == null)
@@ -2698,7 +2698,7 @@ namespace IxroZa
             int NbCols = DGV1.Columns.Count;
             string Line = "Rangee;";
             for (int c = 0; c < NbCols; c++)
-                Line = Line + CMapping.GetLetterA0(c + 1).ToString() + ";";
+                Line = Line + TelneRo.Tools.GetLetterA0(c + 1).ToString() + ";";
             SW.WriteLine(Line);
             m_GSM.Open(null);
             switch (CConfig.Placement)

@@ -8,7 +8,6 @@ using System.Net.Http;
 using System.Net.Mail;
 using System.Text;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
 
 namespace IxroZa
 {

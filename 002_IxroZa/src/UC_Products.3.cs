@@ -151,7 +151,7 @@ namespace IxroZa
         }
         private void buttonBatch_Click(object sender, EventArgs e)
         {
-            if(TelneRo.CConfig.GetIntValue("BATCH_MULTI_01","BELVOFEN") == 1)
+            if(TelneRo.CConfig.GetIntValue("BATCH_MULTI_01","BELVOFEN", 0) == 1)
             {
                 ReceptionBelvofen();
             }
@@ -320,7 +320,7 @@ namespace IxroZa
                 }
             }
             
-            if (Config.GetIntValue("BATCH_MULTI_01", "BELVOFEN") == 1)
+            if (Config.GetIntValue("BATCH_MULTI_01", "BELVOFEN", 0) == 1)
                 ReceptionBelvofen();
         }
 

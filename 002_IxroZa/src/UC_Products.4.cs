@@ -879,7 +879,7 @@ namespace IxroZa
                 if (CConfig.Custom == CConfig.OEM.Jalvirel) L.Add("Inventaire.csv");
                 if (CConfig.PdfExcel != CConfig.P.NONE_0) L.Add("PDF");
                 if (CConfig.HTML || CConfig.HTML_LOT) AddWebLabels(L);
-                if (CConfig.SFTP != 0) L.Add("server");
+                if (CConfig.SFTP != 0) L.Add("SFTP");
                 if (CConfig.ERP != null) L.Add(CConfig.ERP + " (Ctrl Export)");
                 if (CConfig.CUSTOM(CConfig.OEM.BRINERO_129)) L.Add("Inventaire par emplacement");
 
@@ -988,7 +988,7 @@ namespace IxroZa
             buttonAlarms,buttonBarCode,buttonBatch,buttonOPN,buttonSynchro,buttonInput,
             buttonOutput,buttonNew,buttonModif, buttonQuit);
 
-            m_GSMResize.MyResizeAll2(panelButtons, DataCtrl, DGV1, AutoArrange, NewSize);
+            m_GSMResize.MyResizeAll2(panelButtons, DataCtrl, DGV1, AutoArrange, NewSize, null);
 
             labelCount.Location = new Point(panelButtons.Location.X, panelButtons.Location.Y - 18);
         }

@@ -133,6 +133,7 @@ namespace IxroZa
         {
             InitializeComponent();
             m_GSM.SetDefaultConnection();
+            DGV1.DataSource = bindingSource1;
         }
 
         #region LOAD
@@ -151,7 +152,6 @@ namespace IxroZa
             m_GSM.Close();
             LicenseManagement(count);
 
-            DGV1.DataSource = bindingSource1;
 
             uC_SearchID.Set("ID", "SELECT * FROM t_produits WHERE ID", RefreshFromDB);
             uC_SearchReference.Set("Reference", "SELECT * FROM t_produits WHERE reference", RefreshFromDB);
@@ -404,6 +404,12 @@ namespace IxroZa
         {
             int ID = GetSelectedProductID(true);
             if (ID == -1) return;
+            if (CConfig.CUSTOM(CConfig.OEM.CROIX_ROUGE_136))
+            {
+                OutputPelviTec(ID);
+                RefreshAll();
+                return;
+            }
             F_Move F = new F_Move();
             F.SetOutput();
             F.SetCurrentProduct(ID);
@@ -570,12 +576,13 @@ namespace IxroZa
             return CExcelDoc.ConvertFromCsvToXls(csv, file, CConfig.SeparatorCSV.ToString());
         }
 
-        /// <summary>Host's daily dump: the whole product list written to File without dialog.</summary>
+        /// <summary>Host's daily dump: the displayed list written to FileName without dialog; Mode 1 opens it.</summary>
         public void ExportExcel(string FileName, int Mode)
         {
-            RefreshAll();
+            DGV1.ClearSelection();
             int r = ExportGridTo(FileName);
             if (r != 0) MessageBox.Show("Export " + FileName + " : " + r);
+            else if (Mode != 0) Tools.Launcher(FileName, true);
         }
 
         void ExportExcel(string Export, bool OpenFile)

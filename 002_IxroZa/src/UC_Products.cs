@@ -372,7 +372,7 @@ namespace IxroZa
         {
             Prod.Ref[1] = evt;
             int Ret = m_GSM.UpdateProduct(Prod);
-            Ret += m_GSM.InsertLogbook("Modif", Prod);
+            Ret += m_GSM.InsertLogbook("Modif", Prod, 0);
             return Ret;
         }
 
@@ -425,7 +425,7 @@ namespace IxroZa
                 if (Tools.IsValidString(PA.Ref[1]))
                 {
                     Ret += RemoveProduct(PA, frmCTL);
-                    Ret += m_GSM.InsertLogbook("Sortie", PA);
+                    Ret += m_GSM.InsertLogbook("Sortie", PA, -m_Moved);
                     //sortie d'une jante
                 }
                 else
@@ -628,7 +628,7 @@ namespace IxroZa
                         CSession V = new CSession();
                         int Ret = V.Open(".\\" + m_INI);
                         string strU = Code.ToString();
-                        V.Set("OPTIONS", "LICENSE1", strU);
+                        V.Set("Divers", "LICENSE1", strU);
                         V.Save();
 
                         Local.MsgBox("L'application va redémarrer", "Application will restart");

@@ -128,7 +128,7 @@ namespace IxroZa
                     break;
 
                 case CConfig.OEM.GALVEZA_106:
-                    if (!IxroZa.HasAdminRights(CConfig.LoginRights))
+                    if (!Tools.TestBit(CConfig.LoginRights, 7))
                     {
                         comboBoxClient.SetText(CConfig.LoginUser);
                         comboBoxClient.Enabled = false;
@@ -159,7 +159,7 @@ namespace IxroZa
                 case CConfig.Placements.MELMENIX_13:
                     MyFillCombo(comboBoxLocation,
                         "SELECT emplacement FROM t_places WHERE reference = '" + Quote(Prod.Reference)
-                        + "' AND reserve = '" + Quote(comboBoxProject.Text) + "'", wantEmpty: false);
+                        + "' AND reserve = '" + Quote(comboBoxProject.Text) + "'", false);
                     break;
 
                 case CConfig.Placements.ANGEL_17:
@@ -343,12 +343,12 @@ namespace IxroZa
         public void SetLabel()
         {
             string str;
-            str = CConfig.GetValue("AFFAIRE", "PAGE");
+            str = CConfig.GetValue("AFFAIRES", "PAGE");
             if (str != null)
                 comboBoxProject.SetLabel(str);
             else comboBoxProject.SetLabel("Affaire");
 
-            str = CConfig.GetValue("CLIENT", "PAGE");
+            str = CConfig.GetValue("CLIENTS", "PAGE");
             if (str != null)
                 comboBoxClient.SetLabel(str);
             else comboBoxClient.SetLabel("Client");

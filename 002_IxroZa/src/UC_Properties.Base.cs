@@ -75,6 +75,15 @@ namespace IxroZa
             comboBoxTVA.SelectedIndexChanged += new EventHandler(ComboBoxTVA_SelectedIndexChanged);
             comboBoxTVA.TextChanged += new EventHandler(comboBoxTVA_TextChanged);
             FillComboTVA();
+            UC_MyCombo[] refs = { comboBoxRef2, comboBoxRef3, comboBoxRef4, comboBoxRef5, comboBoxRef6, comboBoxRef7, comboBoxRef8, comboBoxRef9, comboBoxRef10, comboBoxRef11, comboBoxRef12, comboBoxRef13 };
+            for (int i = 0; i < refs.Length; i++) refs[i].Visible = CConfig.Option > i;
+            comboBoxSubFamily.Visible = CConfig.SousFamille;
+            comboBoxClient.Visible = buttonClientPlus.Visible = CConfig.Client;
+            comboBoxProject.Visible = buttonProjectPlus.Visible = CConfig.Affaire;
+            comboBoxSubStock.Visible = CConfig.SousStock != 0;
+            Control[][] reff = { new Control[] { labelReff0, textBoxReff0, comboBoxReff0 }, new Control[] { labelReff2, textBoxReff1, comboBoxReff1 },
+                new Control[] { labelReff4, textBoxReff2, comboBoxReff2 }, new Control[] { labelReff6, textBoxReff3, comboBoxReff3 } };
+            for (int i = 0; i < reff.Length; i++) foreach (Control C in reff[i]) C.Visible = CConfig.MultipleSuppliers > i;
             SetLabel();
             SetLocalTexts();
             Placement_Load();

@@ -26,7 +26,7 @@ namespace IxroZa
 
         LibGSM m_GSM = new LibGSM();
         string m_MailTo = null;
-        string m_AlarmFile = null;
+        string m_AlarmDir = null;
 
         public UC_Tools()
         {
@@ -96,15 +96,14 @@ namespace IxroZa
         public void PrepareMail()
         {
             m_MailTo = CConfig.GetValue("ALARME", "MAIL");
-            string dir = Path.Combine(Environment.CurrentDirectory, "DOC");
-            if (!Directory.Exists(dir)) Directory.CreateDirectory(dir);
-            m_AlarmFile = Path.Combine(dir, "Alarmes_" + DateTime.Now.ToString("yyyyMMdd") + ".csv");
+            m_AlarmDir = Path.Combine(Environment.CurrentDirectory, "DOC");
+            if (!Directory.Exists(m_AlarmDir)) Directory.CreateDirectory(m_AlarmDir);
         }
 
         public int CheckAlarmsQty()
         {
             return SendAlarm("SELECT Reference, Designation, Quantite, Mini FROM t_produits WHERE Quantite < Mini",
-                Local.Text("Produits sous le stock minimum", "Products under minimum stock"));
+                Local.Text("Produits sous le stock minimum", "Products under minimum stock"), "Alarmes_");
         }
 
         public int CheckAlarmsDlc()
@@ -112,18 +111,19 @@ namespace IxroZa
             if (!CConfig.ProprieteDate) return 0;
             string limit = ZentaLin.LibSQL.DateToSQL(DateTime.Now.AddDays(CConfig.Alarms_DLC), 'X');
             return SendAlarm("SELECT Reference, Designation, Quantite, Propriete FROM t_produits WHERE Quantite > 0 AND Propriete < " + limit,
-                Local.Text("Produits proches de leur DLC", "Products near their use-by date"));
+                Local.Text("Produits proches de leur DLC", "Products near their use-by date"), "AlarmesDLC_");
         }
 
-        /// <summary>Writes the lines of Sql to the alarm file and mails them; 0 when nothing to send.</summary>
-        int SendAlarm(string Sql, string Title)
+        /// <summary>Writes the lines of Sql to DOC\&lt;Prefix&gt;&lt;date&gt;.csv and mails them; 0 when nothing to send.</summary>
+        int SendAlarm(string Sql, string Title, string Prefix)
         {
-            if (m_AlarmFile == null) PrepareMail();
+            if (m_AlarmDir == null) PrepareMail();
+            string file = Path.Combine(m_AlarmDir, Prefix + DateTime.Now.ToString("yyyyMMdd") + ".csv");
             DataTable dt = new DataTable();
             int rc = m_GSM.LoadTable(Sql, dt);
             if (rc != 0 || dt.Rows.Count == 0) return rc;
             StringBuilder text = new StringBuilder(Title + "\r\n");
-            using (StreamWriter sw = new StreamWriter(m_AlarmFile, false, Encoding.UTF8))
+            using (StreamWriter sw = new StreamWriter(file, false, Encoding.UTF8))
             {
                 foreach (DataRow row in dt.Rows)
                 {
@@ -133,7 +133,7 @@ namespace IxroZa
                 }
             }
             if (!Tools.IsValidString(m_MailTo)) return 0;
-            return COrderMail.SendMailSMTP(m_MailTo, text.ToString(), m_AlarmFile);
+            return COrderMail.SendMailSMTP(m_MailTo, text.ToString(), file);
         }
 
         #endregion

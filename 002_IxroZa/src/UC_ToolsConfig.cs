@@ -152,7 +152,7 @@ namespace IxroZa
 
         private void buttonSamples_Click(object sender, EventArgs e)
         {
-            string s = "GSM_" + FendatraDate.DateToFileName(DateTime.Now);
+            string s = "GSM_" + DateToFileName(DateTime.Now);
             Local.MsgBox("Vos données sont sauvées sous ", "Your data are saved in the files ",s);
             // save mdb
             File.Copy("GSM.mdb",s+".mdb",true);

@@ -675,7 +675,7 @@ namespace IxroZa
                 {
                     m_GSM.Open();
 
-                    string cmd = "UPDATE t_produits SET SousFamille = '" + textBoxMotReplace.Text.Replace("'", "''") + "' WHERE SousFamille = '" + textBoxMotCible.Text.Replace("'", "''") + "'";
+                    string cmd = "UPDATE " + comboBoxTable.Text + " SET " + comboBoxColonne.Text + " = '" + textBoxMotReplace.Text.Replace("'", "''") + "' WHERE " + comboBoxColonne.Text + " = '" + textBoxMotCible.Text.Replace("'", "''") + "'";
                     int resultat = m_GSM.NonQuery(cmd);
                     m_GSM.Close();
                     if (resultat != 0)

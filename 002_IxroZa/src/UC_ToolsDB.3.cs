@@ -787,9 +787,9 @@ namespace IxroZa
         {
             int err = m_GSM.Open();
             err += m_GSM.CreateTableDocuments();
-            CDocument obj = new CDocument("TOTO", "Document de test");
+            ELMERIA.CDocument obj = new ELMERIA.CDocument("TOTO", "Document de test");
             err += m_GSM.InsertDocument(obj);
-            CDocument obj2 = m_GSM.GetDocument(1);
+            ELMERIA.CDocument obj2 = m_GSM.GetDocument(1);
             MessageBox.Show(obj2.m_Name + "\r\n" + obj2.m_Creation);
             m_GSM.Close();
             m_GSM.Error(err);

@@ -66,54 +66,11 @@ namespace IxroZa
             return L;
         }
 
-        /// <summary>
-        /// Products CSV whose first line names the t_produits columns (Reference required):
-        /// existing references are updated, the others created. The base is open.
-        /// </summary>
+        /// <summary>Products CSV whose first line names the t_produits columns (CImportProduct, set by the caller).</summary>
         int LoadProductFromFile(string FileName)
         {
-            List<string[]> L = ReadCSV(FileName, 100000);
-            if (L.Count < 2) return 1;
-            string[] head = L[0];
-            int iref = Array.FindIndex(head, h => string.Compare(h.Trim(), "Reference", true) == 0);
-            if (iref < 0) { Local.MsgBox("Colonne Reference absente", "Reference column missing"); return 1; }
-            int rc = 0;
-            m_ImportCount = 0;
-            for (int n = 1; n < L.Count; n++)
-            {
-                string[] t = L[n];
-                if (t.Length <= iref || !Tools.IsValidString(t[iref])) continue;
-                CProduct P = m_GSM.GetProductByReference(t[iref].Trim());
-                bool create = P == null;
-                if (create) P = new CProduct();
-                for (int c = 0; c < head.Length && c < t.Length; c++) SetProductField(P, head[c].Trim().ToUpper(), t[c].Trim());
-                rc = create ? m_GSM.InsertProduct(P) : m_GSM.UpdateProduct(P);
-                if (rc != 0) { Local.MsgBox("Erreur sur la ligne " + (n + 1), "Error line " + (n + 1), m_GSM.ErrorMsg); break; }
-                m_ImportCount++;
-            }
-            Local.MsgBox(m_ImportCount + " références traitées", m_ImportCount + " references processed");
-            return rc;
-        }
-
-        static void SetProductField(CProduct P, string Col, string V)
-        {
-            switch (Col)
-            {
-                case "REFERENCE": P.Reference = V; break;
-                case "FAMILLE": P.Famille = V; break;
-                case "SOUSFAMILLE": P.SousFamille = V; break;
-                case "DESIGNATION": P.Designation = V; break;
-                case "FOURNISSEUR": P.Fournisseur = V; break;
-                case "EMPLACEMENT": P.Emplacement = V; break;
-                case "QUANTITE": P.Quantite = Tools.ConvToDecimal2(V); break;
-                case "MINI": P.Mini = Tools.ConvToDecimal2(V); break;
-                case "MAXI": P.Maxi = Tools.ConvToDecimal2(V); break;
-                case "PUA": P.PUA = Tools.ConvToDecimal2(Filter(V)); break;
-                case "PUV": P.PUV = Tools.ConvToDecimal2(Filter(V)); break;
-                default:
-                    if (Col.StartsWith("REF") && int.TryParse(Col.Substring(3), out int k) && k >= 2 && k - 2 < P.Ref.Length) P.Ref[k - 2] = V;
-                    break;
-            }
+            m_ImportCount = CImportProduct.ImportFile(FileName, null);
+            return m_ImportCount < 0 ? 1 : 0;
         }
 
         /// <summary>Special exit file: reference, then (with Columns 2) the quantity; else 1 per line.</summary>
@@ -179,7 +136,6 @@ namespace IxroZa
         {
             int rc = m_GSM.Open(null);
             if (rc != 0) return rc;
-            int n = 0;
             foreach (string[] t in ReadCSV(FileName, Max))
             {
                 if (t.Length <= PriceCol) continue;
@@ -190,10 +146,8 @@ namespace IxroZa
                 P.UpdateTotalPricesAbsolute();
                 rc = m_GSM.UpdateProduct(P);
                 if (rc != 0) break;
-                n++;
             }
             m_GSM.Close();
-            MessageBox.Show(n + " prix mis à jour");
             return rc;
         }
     }

@@ -69,7 +69,7 @@ namespace IxroZa
 
                             // The shared static flag is reset only when the dialog returns a
                             // contact.
-                            UserControlProducts.DeleteProduct = false;
+                            UC_Inventory.DeleteProduct = false;
                         }
 
                         break;

@@ -75,7 +75,7 @@ namespace IxroZa
                     if (FormMod.m_Contact != null)
                     {
                         //Réinitialisation pour éviter erreur sur enregistrement
-                        UserControlProducts.DeleteProduct = false;
+                        UC_Inventory.DeleteProduct = false;
                     }
                     break;
 

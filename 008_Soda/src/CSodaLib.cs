@@ -544,7 +544,7 @@ namespace SODA
         // zoom code barre
         public static string m_FileName = "";
 
-        private OleDbConnection m_Connection = new OleDbConnection();
+        private OleDbConnection m_Connection = null;   // not used; a new OleDbConnection throws under Mono
 
         //========================================LOAD AND CLOSE======================================
 

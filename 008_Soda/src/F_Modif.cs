@@ -268,7 +268,7 @@ namespace SODA
                         }
                     }
                     break;
-                case CConfig.OEM.PELOUSES: if (Ope.Name == "STATUT") { usercontrol.FillCombo(".\\PelousesStatuts.txt"); if (m_Create) { usercontrol.SetTextBox("En stock"); } } else usercontrol.RefreshCombo(req); break;
+                case CConfig.OEM.PELOUSES_VERTES_115: if (Ope.Name == "STATUT") { usercontrol.FillCombo(".\\PelousesStatuts.txt"); if (m_Create) { usercontrol.SetTextBox("En stock"); } } else usercontrol.RefreshCombo(req); break;
                 case CConfig.OEM.VELRIZA: if (Ope.Name.ToUpper() == "ETAT") { usercontrol.FillCombo("VelriZaETAT.txt"); } else usercontrol.RefreshCombo(req); break;
                 case CConfig.OEM.NORRIVIO: if (Ope.Name.ToUpper() == "STATUT") { usercontrol.FillCombo("NorrivioStatuts.txt"); } else usercontrol.RefreshCombo(req); break;
                 case CConfig.OEM.EVRIRO: {
@@ -640,7 +640,7 @@ namespace SODA
             switch (CConfig.Custom)
             {
                 case CConfig.OEM.CM_SOLUTIONS: if (!CheckIfCommercialIsGood()) { MessageBox.Show("Vous devez indiquer un commercial présent dans la liste"); return false; } break;
-                case CConfig.OEM.PELOUSES: CalculateSquareMeterPelouses(); RefSpecialCutPelouses(); break;
+                case CConfig.OEM.PELOUSES_VERTES_115: CalculateSquareMeterPelouses(); RefSpecialCutPelouses(); break;
                 case CConfig.OEM.JALVEZO: CalculateSquareMeterJalveZo(); break;
                 case CConfig.OEM.VELRIZA: return ContinueAfterWarnDoubledNumbersVelriZa();
             }
@@ -881,7 +881,7 @@ namespace SODA
                     ListUserCtrl[Format.ColBarCode].SetTextBox(m_StringCodeBarre);
                     m_Lib.Close();
                 }
-                if (CConfig.Custom == CConfig.OEM.PELOUSES)
+                if (CConfig.Custom == CConfig.OEM.PELOUSES_VERTES_115)
                 {
                     ListUserCtrl[9].SetTextBox("En stock");
                 }
@@ -959,7 +959,7 @@ namespace SODA
         {
             if (e.KeyChar != '\r') return;
 
-            if (CConfig.CUSTOM(CConfig.OEM.PELOUSES))
+            if (CConfig.CUSTOM(CConfig.OEM.PELOUSES_VERTES_115))
             {
                 UC_Field iuc = new UC_Field();
                 if (((TextBox)sender).Parent is UC_FieldText) iuc = (UC_FieldText)((TextBox)sender).Parent;

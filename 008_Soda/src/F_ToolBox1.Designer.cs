@@ -15,7 +15,7 @@ namespace SODA
 
     private void InitializeComponent()
     {
-      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(F_ToolBox1));
+      System.ComponentModel.ComponentResourceManager resources = new TaltalixLib.BlankResources(typeof(F_ToolBox1));
       this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
       this.buttonQuit = new TelneRo.FendatraRButton();
       this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();

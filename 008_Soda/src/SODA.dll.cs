@@ -346,7 +346,7 @@ namespace SODA
                     InitCombo(uC_Search5, 5, "t_data");
 
                     uC_Search6.SetLabel("Compositions");
-                    uC_Search6.Set("SELECT * FROM t_compos WHERE composition ", RefreshCompo, 0);
+                    uC_Search6.Set("Compositions", "SELECT * FROM t_compos WHERE composition ", RefreshCompo, 0);
 
                     uC_Search7.Visible = false;
                     uC_Search8.Visible = false;

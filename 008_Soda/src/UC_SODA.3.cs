@@ -12,10 +12,6 @@ namespace SODA
 {
     public partial class UC_SODA : UC_Mother
     {
-        static string DefaultPrinter;
-
-        public static bool m_ModeLogbook, m_ModeCustom;
-        static string m_LastFile;
 
         int GetNumberOfLabelToPrint()
         {
@@ -911,7 +907,7 @@ namespace SODA
         }
         int PhotoCreate(string reference)
         {
-            string filepath = CPhotoAlbum2.GetPhotoFile(reference);
+            string filepath = IxroZa.CPhotoAlbum.GetPhotoFile(reference);
             if (filepath != null)
             {
                 // Ctrl-click offers to delete the linked photo. A plain click opens it.

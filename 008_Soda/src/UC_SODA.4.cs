@@ -415,11 +415,11 @@ namespace SODA
                 case CConfig.OEM.OBMEVIO_114:
                     CustomObmevio();
                     break;
-                case CConfig.OEM.Pelouses:
+                case CConfig.OEM.PELOUSES_VERTES_115:
                     CustomOutputPelouses();
                     RefreshAll();
                     break;
-                case CConfig.OEM.ZalvirioMotors:
+                case CConfig.OEM.ZALVIRIO_119:
                     ResetInventoryZalvirio();
                     break;
                 case CConfig.OEM.JalveZo:
@@ -614,7 +614,7 @@ namespace SODA
                 case CConfig.OEM.GARDATRO_67:
                 case CConfig.OEM.SolnofenDesign:
                 case CConfig.OEM.JalveZo:
-                case CConfig.OEM.Pelouses:
+                case CConfig.OEM.PELOUSES_VERTES_115:
                 case CConfig.OEM.ChampagneGalrotra:
                     if (row == null) return;
                     // The cast assumes column 0 holds a boxed int.
@@ -626,7 +626,7 @@ namespace SODA
                 case CConfig.OEM.DGRenvedor:
                     break;
 
-                case CConfig.OEM.ZalvirioMotors:
+                case CConfig.OEM.ZALVIRIO_119:
                     break;
 
                 case CConfig.OEM.MitaFen:
@@ -785,7 +785,7 @@ namespace SODA
             else
             {
                 CExcelDoc ED = new CExcelDoc();
-                res = ED.ConvertFromXlsToCsv3(FileName, m_CSV_FILE);
+                res = CExcelDoc.ConvertFromXlsToCsv3(FileName, m_CSV_FILE);
                 FendatraFile.ReplaceInFile(m_CSV_FILE, ',', '\t');
                 // m_FromXls is set only for old .xls files, and it selects the UTF7 reader for the
                 // header.
@@ -853,10 +853,6 @@ namespace SODA
 
 
         }
-        public static int m_WatchDogLogout;
-        public static bool m_ModeData = false;
-        public static bool m_ModeLogbook = false;
-        public static bool m_ModeCustom = false;
         /// <summary>
         /// All mode flags are cleared first so that exactly one is set for a known tab; an unknown
         /// tab shows its name and leaves every mode off.

@@ -22,7 +22,7 @@ namespace SODA
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UC_SODA));
+            System.ComponentModel.ComponentResourceManager resources = new TaltalixLib.BlankResources(typeof(UC_SODA));
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle5 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle6 = new System.Windows.Forms.DataGridViewCellStyle();
@@ -796,6 +796,7 @@ namespace SODA
             this.comboBoxSearch1.Name = "comboBoxSearch1";
             this.comboBoxSearch1.Size = new System.Drawing.Size(169, 27);
             this.comboBoxSearch1.TabIndex = 67;
+            this.comboBoxSearch1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.comboBox1_KeyPress);
             // 
             // checkBoxSearchAnd
             // 
@@ -832,6 +833,7 @@ namespace SODA
             this.comboBoxSearch2.Name = "comboBoxSearch2";
             this.comboBoxSearch2.Size = new System.Drawing.Size(141, 27);
             this.comboBoxSearch2.TabIndex = 65;
+            this.comboBoxSearch2.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.comboBoxSearch2_KeyPress);
             // 
             // comboBoxSearch3
             // 
@@ -842,6 +844,7 @@ namespace SODA
             this.comboBoxSearch3.Name = "comboBoxSearch3";
             this.comboBoxSearch3.Size = new System.Drawing.Size(132, 27);
             this.comboBoxSearch3.TabIndex = 70;
+            this.comboBoxSearch3.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.comboBoxSearch3_KeyPress);
             // 
             // buttonSearch
             // 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Net.NetworkInformation;
 using System.Web;
-using sonaCommon;
 using TelneRo;
 using SODA.Properties;
 using Yocto;
@@ -18,7 +17,6 @@ using Excel = Microsoft.Office.Interop.Excel;
 using IronPdf;
 using SODA.Models;
 using Image = System.Drawing.Image;
-using Ubiety.Dns.Core.Common;
 using System.Drawing.Printing;
 
 namespace SODA
@@ -38,10 +36,6 @@ namespace SODA
         private static System.Drawing.Printing.PrintDocument prtdoc = new System.Drawing.Printing.PrintDocument();
         static string DefaultPrinter = prtdoc.PrinterSettings.PrinterName;
         public static string m_SearchedString = "";
-        public static bool m_ModeData = false;
-        public static bool m_ModeLogbook = false;
-        public static bool m_ModeCustom = false;
-        public static bool m_MultiSearch = false;
         static int m_LastTempFile = 0;
         static string m_LastFile = "etiquette.csv";
         /// <summary>

@@ -14,6 +14,7 @@ using TelneRo;
 using ZentaLin;
 using System.Data.SqlClient;
 using OEM = TelneRo.CConfig.OEM;
+using CStarter = TelneRo.CStarter;
 
 namespace SODA
 {
@@ -42,9 +43,6 @@ namespace SODA
         private const string FILE_Altador = "AltadorSmart.csv";
         public static int m_SelectedField;
         public static int checkEtat;
-        public static bool m_ModeData;
-        public static bool m_ModeLogbook;
-        public static bool m_ModeCustom;
         public int m_IDContact;
         private bool m_FromXls = false;
         public bool m_Error = true;

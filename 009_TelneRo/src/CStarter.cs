@@ -56,6 +56,7 @@ namespace TelneRo
 			try {
 				ProcessStartInfo psi = new ProcessStartInfo(Application.ExecutablePath, badge ?? "");
 				psi.WorkingDirectory = Directory;
+				psi.UseShellExecute = false;
 				Process.Start(psi);
 			}
 			catch (Exception ex) {

@@ -50,7 +50,12 @@ namespace TelneRo
 			if (f != null) f.Hide();
 			Sleep(delay);
 			string[] args = Environment.GetCommandLineArgs();
-			Start(Application.ExecutablePath, args.Length > 1 ? "\"" + String.Join("\" \"", args, 1, args.Length - 1) + "\"" : null);
+			try {
+				Process.Start(new ProcessStartInfo(Application.ExecutablePath, args.Length > 1 ? "\"" + String.Join("\" \"", args, 1, args.Length - 1) + "\"" : "") { UseShellExecute = false });
+			}
+			catch (Exception ex) {
+				CLog.Trace("Restart: " + ex.Message);
+			}
 			Environment.Exit(0);
 		}
 

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Office.Interop.Excel Range, Font, Interior, Borders and Border (Excel is not on this machine):
-// a rectangle of a ClosedXML worksheet. Values are typed as Excel types what is written: a leading ' keeps text,
+// a rectangle of a ClosedXML worksheet. Written values are typed as Excel does: a leading ' keeps text,
 // a leading = is a formula, a number written as text becomes a number.
 using System;
 using System.Globalization;

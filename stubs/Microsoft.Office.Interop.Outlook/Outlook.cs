@@ -25,6 +25,7 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public object CreateItemFromTemplate(string TemplatePath, object InFolder = null) { return MailItem.Read(TemplatePath); }
 		public NameSpace Session => new NameSpace();
+		/// <summary>No Outlook process runs here: there is nothing to end.</summary>
 		public void Quit() { }
 
 		internal static string Folder(string name)

@@ -1,4 +1,10 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using ELMERIA;
 using TaltalixLib;
 using Xunit;
@@ -6,9 +12,10 @@ using Xunit;
 namespace GSM.Tests
 {
     /// <summary>
-    /// TALTALIX CRM jobs: text formats of the imports/exports (TAL-02..04) and, against the local
-    /// MariaDB (GSM_TEST_DB as in LibSQLTests), company sheet records (TAL-64), sales closing
-    /// (TAL-35) and bank import look-up (TAL-33).
+    /// TALTALIX CRM jobs: text formats of the imports/exports and the special import (TAL-02..04)
+    /// and, against the local MariaDB (GSM_TEST_DB as in LibSQLTests), company sheet records (TAL-64), sales closing
+    /// (TAL-35), bank import look-up (TAL-33), kanban tasks (TAL-62); the mailing (TAL-49) against a
+    /// local mail server of the test.
     /// </summary>
     public class TaltalixTests : IDisposable
     {
@@ -72,9 +79,11 @@ namespace GSM.Tests
         {
             CCompany c = new CCompany(); CContact k = new CContact(); CAction a = new CAction();
             Assert.Equal(1, CImport.AnalyseSocieteContact("NOM;website", c, k, false, ref a));
-            string line = "7;Acme;acme.fr;Négoce;1M;5;actif;05/03/2024;06/04/2024;1 rue A;73000;Chambéry;FRANCE;docs;Durand;Lea;DG;lea@acme.fr;0102;0304;ab;appel§§relance";
+            string line = "7;Acme;acme.fr;Négoce;1M;5;actif;05/03/2024;06/04/2024;rue de l'Eglise;73000;Chambéry;FRANCE;docs;D'Arc;Lea;DG;lea@acme.fr;0102;0304;ab;appel§§relance";
             Assert.Equal(0, CImport.AnalyseSocieteContact(line, c, k, true, ref a));
             Assert.Equal("Acme", c.Nom);
+            Assert.Equal("rue de l'Eglise", c.adresse);
+            Assert.Equal("D'Arc", k.nom);
             Assert.Equal("73000", c.cp);
             Assert.Equal("lea@acme.fr", k.mail);
             Assert.Equal("appel\r\nrelance", a.texte);
@@ -109,23 +118,75 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void CompanySheet_HeaderKeepsTheGeocodeAndPadsThePostalCode()
+        {
+            CCompany c = Sample();
+            c.cp = "7300";
+            TALTALIX.UC_ControlCompany uc = new TALTALIX.UC_ControlCompany();
+            uc.CompanyToForm(c);
+            CCompany back = uc.FormToCompany();
+            Assert.Equal("45.5", back.latitude);
+            Assert.Equal("5.9", back.longitude);
+            Assert.Equal("07300", back.cp);
+            Assert.Equal("Acme", back.Nom);
+        }
+
+        [Fact]
         public void CompanySheet_CreatedCompanyAndContactAreReadAndUpdated()
         {
             CCompany c = Sample();
             c.Nom = m_Name;
+            c.adresse = "rue de l'Eglise";
             Assert.Equal(0, m_GP.CreateCompany(c));
             CCompany read = m_GP.GetCompanyByName(m_Name);
             Assert.Equal("Chambéry", read.ville);
+            Assert.Equal("rue de l'Eglise", read.adresse);
             Assert.Equal(new DateTime(2024, 4, 6), read.prochainRV.Date);
 
             read.status = "3. Client";
             Assert.Equal(0, m_GP.UpdateCompany(read));
             Assert.Equal("3. Client", m_GP.GetCompany(read.id).status);
 
-            CContact k = new CContact { nom = m_Name, prenom = "Lea", mail = "lea@acme.fr", id_societe = read.id };
+            CContact k = new CContact { nom = m_Name, prenom = "Jeanne", poste = "D'Arc", mail = "lea@acme.fr", id_societe = read.id };
             Assert.Equal(0, m_GP.UpdateContact(k));
-            Assert.Equal("lea@acme.fr", m_GP.GetCompanyContact(read.id).mail);
+            Assert.Equal("D'Arc", m_GP.GetCompanyContact(read.id).poste);
             Assert.Equal(0, m_GP.Shown);
+        }
+
+        [Fact]
+        public void CompaniesCsv_ReadsTheLinesOfTheCompaniesTableExport()
+        {
+            CCompany c = Sample();
+            c.Nom = m_Name;
+            c.adresse = "1 rue A";
+            Assert.Equal(0, m_GP.CreateCompany(c));
+            string dir = Path.GetTempPath();
+            Assert.Equal(0, TelneRo.ZentaLinDump.CopyTableToCsv(dir, Conn, "t_societes", ";"));
+            string[] lines = File.ReadAllLines(Path.Combine(dir, "t_societes.csv"));
+            CAction a = new CAction();
+            Assert.Null(CCompany.FromText(lines[0], 0, ref a));
+            CCompany read = CCompany.FromText(Array.Find(lines, l => l.Contains(m_Name)), 4, ref a);
+            Assert.Equal("Chambéry", read.ville);
+            Assert.Equal(new DateTime(2024, 4, 6), read.prochainRV);
+            Assert.Equal("", a.texte);
+            Assert.Equal(5, a.id_societe);
+            File.Delete(Path.Combine(dir, "t_societes.csv"));
+        }
+
+        [Fact]
+        public void SpecialImport_PutsEachColumnInTheNamedFieldAndSkipsLinesWithoutName()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllLines(file, new[] { m_Name + ";x;73000;" + m_Name + ";lea@acme.fr", ";;;;" });
+            TALTALIX.F_Import f = new TALTALIX.F_Import();
+            f.Set(m_GP);
+            Assert.Equal(1, f.Import(file, "nom;;cp;contact.nom;contact.mail"));
+            Assert.Equal(0, m_GP.Open());
+            CCompany c = m_GP.GetCompanyByName(m_Name);
+            Assert.Equal("73000", c.cp);
+            Assert.Equal("", c.adresse);
+            Assert.Equal("lea@acme.fr", m_GP.GetCompanyContact(c.id).mail);
+            System.IO.File.Delete(file);
         }
 
         [Fact]
@@ -139,6 +200,81 @@ namespace GSM.Tests
             CVente v = m_GP.GetVente(id);
             Assert.Equal(120.5m, v.reel);
             Assert.Equal(DateTime.Now.Date, v.Fin.Date);
+        }
+
+        // Minimal mail server on a free local port: keeps the DATA of each session
+        class FakeSmtp
+        {
+            readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
+            public string Data = "";
+            public int Port { get { return ((IPEndPoint)m_Listener.LocalEndpoint).Port; } }
+            public FakeSmtp()
+            {
+                m_Listener.Start();
+                Thread t = new Thread(() =>
+                {
+                    while (true)
+                    {
+                        using (TcpClient c = m_Listener.AcceptTcpClient())
+                        using (StreamReader r = new StreamReader(c.GetStream()))
+                        using (StreamWriter w = new StreamWriter(c.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+                        {
+                            w.WriteLine("220 local");
+                            string line; bool data = false;
+                            while ((line = r.ReadLine()) != null)
+                            {
+                                if (data) { if (line == ".") { data = false; w.WriteLine("250 ok"); } else Data += line + "\n"; }
+                                else if (line.StartsWith("DATA")) { data = true; w.WriteLine("354 go"); }
+                                else if (line.StartsWith("QUIT")) { w.WriteLine("221 bye"); break; }
+                                else w.WriteLine("250 ok");
+                            }
+                        }
+                    }
+                });
+                t.IsBackground = true;
+                t.Start();
+            }
+        }
+
+        [Fact]
+        public void Mailing_SendsTheHtmlMessageWithFooterAndLogsEachAddress()
+        {
+            File.WriteAllText("Mailing.html", "<p>Bonjour</p>");
+            File.WriteAllText(".\\Mailing.html", "<p>Bonjour</p>");
+            FakeSmtp smtp = new FakeSmtp();
+            TALTALIX.F_Mailing f = new TALTALIX.F_Mailing();
+            Func<string, Control> ctl = n => (Control)typeof(TALTALIX.F_Mailing).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+            ctl("textBoxSMTP").Text = "127.0.0.1";
+            ctl("textBoxPort").Text = smtp.Port.ToString();
+            ctl("textBoxFrom").Text = "gsm@localhost";
+            ctl("textBoxTitle").Text = "Offre";
+            ((CheckBox)ctl("checkBoxHTML")).Checked = true;
+            MethodInfo send = typeof(TALTALIX.F_Mailing).GetMethod("Send", BindingFlags.NonPublic | BindingFlags.Instance);
+            send.Invoke(f, new object[] { "a@client.example", true });
+            send.Invoke(f, new object[] { "b@client.example", false });
+            ListBox log = (ListBox)ctl("listBox1");
+            Assert.Equal("a@client.example : OK", log.Items[0]);
+            Assert.Equal("b@client.example : OK", log.Items[1]);
+            Assert.Contains("Subject: Offre", smtp.Data);
+            Assert.Contains("text/html", smtp.Data);
+            Assert.Contains("TALTALIX", smtp.Data);
+
+            File.Delete("Mailing.html");
+            File.Delete(".\\Mailing.html");
+        }
+
+        [Fact]
+        public void Kanban_TaskIsCreatedChangedAndDeleted()
+        {
+            if (m_GP.GetCount("t_kanban") == -1)
+                m_GP.CreateTableKanban();
+            Assert.Equal(0, m_GP.Open());
+            Assert.Equal(0, m_GP.InsertKanban("05/03/2024", m_Name, "Devis", "1.A faire", "Paul"));
+            int id = m_GP.GetMaxID("t_kanban");
+            Assert.Equal(0, m_GP.UpdateKanban(id, "05/03/2024", m_Name, "Devis", "5.Facturation", "Paul"));
+            Assert.Equal("5.Facturation", m_GP.GetValue("SELECT Statut FROM t_kanban WHERE ID = " + id));
+            Assert.Equal(0, m_GP.DeleteKanban(id));
+            Assert.Null(m_GP.GetValue("SELECT Statut FROM t_kanban WHERE ID = " + id));
         }
 
         [Fact]

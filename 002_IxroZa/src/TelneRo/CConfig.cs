@@ -884,12 +884,10 @@ namespace TelneRo
             OEM_TALDALIO,
             OEM_TORRANIA,
             OEM_TORRIVO,
-            PELOUSES,
             PELOUSE_TELRONIA,
             POMPEY,
             PRITANO,
             PRIVETO,
-            Pelouses,
             RENTAVAN,
             RENVEVEX,
             SELLETOR,
@@ -912,7 +910,6 @@ namespace TelneRo
             ZALBERIA,
             ZALTELIN_RENT,
             ZENSAVIK,
-            ZalvirioMotors,
         }
 
         public enum Placements
@@ -1730,6 +1727,16 @@ namespace TelneRo
             WebServer = GetIntDivers("WEBSERVER", 0);
             WooCommerce = GetTextDivers("WOOCOMMERCE", null);
             Zero = GetIntDivers("ZERO", 0);
+            TTC = GetBoolDivers("TTC", 0);
+            TVA = GetBoolDivers("TVA", 0);
+            Devise = GetBoolDivers("Devise", 0);
+            Enless = GetBoolDivers("Enless", 0);
+            OrderCustomColisInfos = GetIntValue("ORDERS", "CUSTOM_COLIS_INFOS", 0);
+            Nested_Locations = GetBoolValue("EMPLACEMENTS", "NESTED_LOCATIONS", 0);
+            SFTP_URL = GetValue("SFTP", "URL", "");
+            SFTP_USER = GetValue("SFTP", "USER", "");
+            SFTP_PASSWORD = GetValue("SFTP", "PASSWORD", "");
+            SFTP_PORT = GetIntValue("SFTP", "PORT", 22);
 
             MultipleOutput = GetIntValue("CLIENTS", "MULTIPLEOUTPUT", 0);
             Jobs_COL_NOM = GetValue("JOBS", "COL_NOM", "Nom");
@@ -2036,5 +2043,86 @@ namespace TelneRo
         }
         #endregion
 
+
+        #region Noms employés par les appelants
+        // Valeurs comparées aux réglages entiers (ou aux enums pour 0)
+        public static class Lots { public const int NOT_USED = 0, No = 0, No_0 = 0, Sans_lots = 0; }
+        public static class SST { public const int Sans_sous_stocks = 0; }
+        public static class Destinations { public const int NOT_USED = 0, No = 0, None = 0, Default = 1, Destination212 = 212; }
+        public static class Compositions { public const int Non_gere = 0; }
+        public static class NS { public const int Non_gere = 0; }
+        public static class SousStocks { public const int None = 0; }
+        public static class Units { public const int No = 0; }
+        public static class Pallets { public const int Atlantic_2 = 2, Bsi_3 = 3; }
+        public static class LOT { public const int NONE = 0; }
+        public static class TypeUnit { public const int No_Unit = 0; }
+        public static class TypDlc { public const int None = 0; }
+        public static class TypeDLC { public const int No_DLC = 0; }
+        public static class DLCs { public const int NONE = 0; }
+        public static class DiffinDLC { public const int NOT_USED = 0; }
+        public static class Photos { public const int NONE_0 = 0, Normal_0 = 0; }
+        public static class P { public const int NONE_0 = 0; }
+        public static class ORDERSMAIL { public const int MAPI = 1; }
+        public static class FileSpecial { public const int NONE = 0; }
+        public static class CUM { public const int No = 0; }
+        public static class Affectations { public const int No = 0; }
+        public static class eSst { public const int NONE = 0; }
+        public static class UnitQty { public const int None = 0; }
+        public static class TypeCode { public const int None = 0; }
+        public static class TypComment { public const int Required = 2; }
+        public static class TYPE_CONFIG { public const int NONE = 0; }
+        public static class TYPE_BORDEREAU { public const int NONE = 0; }
+        public static class Sages { public const int Sans_Sage = 0; }
+        public static class Paniers { public const int NonGeres = 0; }
+        public static class Operations { public const int Op_none = 0; }
+        public static class NumSerie { public const int NOT_USED = 0; }
+        public static class MSG { public const int Sans_Mobi = 0; }
+        public static class Fifos { public const int FIFO_N1 = 1; }
+        public static class EnumRental { public const int OFF = 0; }
+        public static class EnumRename { public const int ON = 1; }
+        public static class Critere { public const int NONE = 0; }
+        public static class CStorage { public const int NONE = 0; }
+        public static class CR { public const int Aucun = 0; }
+        public static class CMD { public const int NONE = 0; }
+        public static class Batchs { public const int Sans_mini_lots = 0; }
+        public static class Batches { public const int CustomerStartdateNow = 2; }     // CSV horodaté (Time+Date)
+        public static class AskLot { public const int NONE = 0; }
+        public static class Alarm { public const int None = 0; }
+
+        public static bool TTC = false;         // [DIVERS] TTC : montants TTC
+        public static bool TVA = false;         // [DIVERS] TVA
+        public static bool Devise = false;      // [DIVERS] Devise
+        public static bool Enless = false;      // [DIVERS] Enless : stock négatif autorisé
+        public static int OrderCustomColisInfos = 0;    // [ORDERS] CUSTOM_COLIS_INFOS
+        public static bool Nested_Locations = false;    // [EMPLACEMENTS] NESTED_LOCATIONS
+        public static string SFTP_URL = "", SFTP_USER = "", SFTP_PASSWORD = "";
+        public static int SFTP_PORT = 22;
+
+        // Paramètres de la section dont la clé contient Contains
+        public static List<CParam> GetParamsLike(string Section, string Contains)
+        {
+            List<CParam> L = new List<CParam>();
+            CParam p;
+            for (int i = 0; (p = m_Session.GetAt(i)) != null; i++)
+                if (String.Equals(p.GetSection(), Section, StringComparison.OrdinalIgnoreCase) && p.GetKey().IndexOf(Contains, StringComparison.OrdinalIgnoreCase) >= 0)
+                    L.Add(p);
+            return L;
+        }
+
+        public static int GetIntValue(string section, string val)
+        {
+            return GetIntValue(section, val, 0);
+        }
+
+        public static bool GetBoolValue(string section, string val)
+        {
+            return GetBoolValue(section, val, 0);
+        }
+
+        public static bool GetBoolValue(string section, string val, bool def)
+        {
+            return GetBoolValue(section, val, def ? 1 : 0);
+        }
+        #endregion
     }
 }

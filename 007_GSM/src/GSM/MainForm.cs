@@ -12,6 +12,7 @@ using TelneRo;
 using CConfig = TelneRo.CConfig;
 using CContantGSM = IxroZa.CContactGSM;
 using CManager = TelneRo.CManager;
+using CStarter = TelneRo.CStarter;
 using ObderoOld = OBDERO.LibObdero;
 using ObderoNew = OBDERO.CAffaire;
 
@@ -212,7 +213,7 @@ namespace GSM
 		#region CUSTOM
 		private void LoadCustom()
 		{
-			CustomLib.UC_Data uc_Data = new CustomLib.UC_Data();
+			TelneRo.UC_Data uc_Data = new TelneRo.UC_Data();
 			CTab.CreateTabV4(tabControl1, true, "Data", uc_Data, null);
 		}
 
@@ -294,7 +295,7 @@ namespace GSM
 		{
 			try
 			{
-				tabControl1.SelectedTab = tabControl1.TabPages[TabName];
+				tabControl1.SelectedTab = tabControl1.TabPages[TabName == "TabPageOrders" ? "Commandes" : TabName];
 				if (TabName == "TabPageOrders") uc_Orders.SearchSupplier(arg);
 			}
 			catch { }
@@ -377,9 +378,9 @@ namespace GSM
 			if (!MyManager.Enabled(13)) CTab.RemoveTab(tabControl1, "Etiquettes");
 			if (!MyManager.Enabled(14)) CTab.RemoveTab(tabControl1, "Commandes");
 			if (!MyManager.Enabled(15)) CTab.RemoveTab(tabControl1, "Affaires");
-			if (!MyManager.Enabled(16)) CTab.RemoveTab(tabControl1, "Graphics");
+			if (!MyManager.Enabled(16)) CTab.RemoveTab(tabControl1, "Graphiques");
 			if (!MyManager.Enabled(17)) CTab.RemoveTab(tabControl1, "Paniers");
-			if (!MyManager.Enabled(19)) CTab.RemoveTab(tabControl1, "Budgets");
+			if (!MyManager.Enabled(19)) CTab.RemoveTab(tabControl1, "Budget");
 			if (!MyManager.Enabled(20)) CTab.RemoveTab(tabControl1, "Compositions");
 
 			CConfig.LoginUser = MyManager.GetUser();
@@ -424,7 +425,7 @@ namespace GSM
 			MyMessage("Affaires", (int)Local.GSM.AFFAIRES, (int)Local.GSM.TT_AFFAIRES);
 			MyMessage("Locations", (int)Local.GSM.LOCATIONS, (int)Local.GSM.LOCATIONS);
 			MyMessage("Paniers", (int)Local.GSM.PANIERS, (int)Local.GSM.TT_PANIERS);
-			MyMessage("Graphics", (int)Local.GSM.GRAPHIQUE, (int)Local.GSM.TT_GRAPHIQUE);
+			MyMessage("Graphiques", (int)Local.GSM.GRAPHIQUE, (int)Local.GSM.TT_GRAPHIQUE);
 			MyMessage("Commandes", (int)Local.GSM.COMMANDES, (int)Local.GSM.TT_COMMANDES);
 			MyMessage("WC", (int)Local.GSM.WOOCOMMERCE, (int)Local.GSM.TT_WOOCOMMERCE);
 			MyMessage("Compositions", (int)Local.GSM.COMPOSITIONS, (int)Local.GSM.TT_COMPOSITIONS);

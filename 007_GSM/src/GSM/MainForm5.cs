@@ -10,7 +10,7 @@ using System.Runtime.InteropServices;
 
 using TelneRo;
 using ZentaLin;
-using CustomLib;
+using CStarter = TelneRo.CStarter;
 using IxroZa;
 using TALTALIX;
 using SODA;
@@ -1261,6 +1261,13 @@ namespace GSM
 		{
 			if (e.Button == MouseButtons.Left)
 			{
+				if (Type.GetType("Mono.Runtime") != null)
+				{
+					// user32 is Windows only: under Mono the window's own drag moves it.
+					if (!m_Moving) MainForm5_MouseDown(sender, e);
+					MainForm5_MouseMove(sender, e);
+					return;
+				}
 				ReleaseCapture();
 				// Sends a caption click so Windows moves the borderless window while the left
 				// button is held on the header.
@@ -1334,7 +1341,7 @@ namespace GSM
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm5));
+			System.ComponentModel.ComponentResourceManager resources = new TaltalixLib.BlankResources(typeof(MainForm5));
 			this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
 			this.bindingSource1 = new System.Windows.Forms.BindingSource(this.components);
 			this.labelLogin = new System.Windows.Forms.Label();
@@ -1437,6 +1444,7 @@ namespace GSM
 			this.panelTopHeader.Size = new System.Drawing.Size(841, 114);
 			this.panelTopHeader.TabIndex = 0;
 			this.panelTopHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.panelTopHeader_MouseMove);
+			this.panelTopHeader.MouseUp += new System.Windows.Forms.MouseEventHandler(this.MainForm5_MouseUp);
 			// 
 			// buttonClose
 			// 

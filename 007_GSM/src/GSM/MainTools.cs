@@ -189,7 +189,7 @@ namespace GSM
             {
                 // Each character is converted on its own and the results are concatenated in
                 // order.
-                Rt += CKeyboard.UpperNumKeys(ch, true, false).ToString();
+                Rt += TelneRo.CKeyboard.UpperNumKeys(ch, true, false).ToString();
             }
             return Rt;
         }

@@ -42,22 +42,22 @@ namespace ELMERIA
 
         /**********************************************************************/
         /// <summary>
-        /// Null texts become "" and quotes are filtered, before the SQL requests are built.
+        /// Null texts become "" before the SQL requests are built (they cut and escape each text).
         /// </summary>
         public void ToStringSQL()
         {
-            Groupe = Tools.FilterSQL(Groupe ?? "");
-            Nom = Tools.FilterSQL(Nom ?? "");
-            Website = Tools.FilterSQL(Website ?? "");
-            activite = Tools.FilterSQL(activite ?? "");
-            ca = Tools.FilterSQL(ca ?? "");
-            effectif = Tools.FilterSQL(effectif ?? "");
-            status = Tools.FilterSQL(status ?? "");
-            adresse = Tools.FilterSQL(adresse ?? "");
-            cp = Tools.FilterSQL(cp ?? "");
-            ville = Tools.FilterSQL(ville ?? "");
-            pays = Tools.FilterSQL(pays ?? "");
-            documents = Tools.FilterSQL(documents ?? "");
+            Groupe = Groupe ?? "";
+            Nom = Nom ?? "";
+            Website = Website ?? "";
+            activite = activite ?? "";
+            ca = ca ?? "";
+            effectif = effectif ?? "";
+            status = status ?? "";
+            adresse = adresse ?? "";
+            cp = cp ?? "";
+            ville = ville ?? "";
+            pays = pays ?? "";
+            documents = documents ?? "";
             latitude = latitude ?? "";
             longitude = longitude ?? "";
         }
@@ -118,10 +118,10 @@ namespace ELMERIA
 
         /**********************************************************************/
         /// <summary>
-        /// Reads a company line of the companies CSV: the ToText fields (groupe when
-        /// CConfigTALTALIX.Groupe), then the action text ("§§" = line break).
-        /// A header line (first field not a number) gives null. The action goes to the
-        /// Index+1 th company, the id it gets in an emptied table.
+        /// Reads a company line of the companies CSV, as the t_societes export writes it: the ToText
+        /// fields (groupe when CConfigTALTALIX.Groupe), Opened, then an optional action text
+        /// ("§§" = line break). A header line (first field not a number) gives null. The action goes
+        /// to the Index+1 th company, the id it gets in an emptied table.
         /// </summary>
         public static CCompany FromText(string Line, int Index, ref CAction Action)
         {
@@ -132,7 +132,7 @@ namespace ELMERIA
             CCompany Comp = new CCompany();
             int j = Comp.ReadFields(Res, 1, Groupe);
             Action.id_societe = Index + 1;
-            Action.texte = GetString(Res, j).Replace("§§", "\r\n");
+            Action.texte = GetString(Res, j + 1).Replace("§§", "\r\n");
             return Comp;
         }
 

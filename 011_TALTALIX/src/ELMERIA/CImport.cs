@@ -69,9 +69,7 @@ namespace ELMERIA
             }
             else
             {
-                // Trimming happens after StringSQL, so the length limit applies to the converted
-                // text.
-                str = Tools.StringSQL(str);
+                // The quotes are escaped when LibSQL_TALTALIX builds the request.
                 if (str.Length > LEN)
                 {
                     str = str.Substring(0, LEN - 1);

@@ -83,6 +83,7 @@ namespace ELMERIA
             buttonDeleteContact.Click += buttonDeleteContact_Click;
             buttonDocument.Click += buttonDocument_Click;
             buttonQuit.Click += (s, e) => Close();
+            FormClosing += FormContact_FormClosing;
 
             Controls.Add(dataGridViewContacts);
             Controls.Add(textBoxActions);
@@ -235,6 +236,18 @@ namespace ELMERIA
         private void buttonSave_Click(object sender, EventArgs e)
         {
             Save();
+        }
+
+        /// <summary>
+        /// Changes not saved yet (counted by the header, the contacts, the action text) are saved
+        /// on closing when the user agrees.
+        /// </summary>
+        private void FormContact_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            dataGridViewContacts.EndEdit();
+            bool changed = uC_ControlCompany1.m_Modif > 0 || m_Contacts.GetChanges() != null || textBoxActions.Modified;
+            if (changed && Local.MyQuestion(this, "Enregistrer les modifications ?"))
+                Save();
         }
 
         private void buttonDeleteContact_Click(object sender, EventArgs e)

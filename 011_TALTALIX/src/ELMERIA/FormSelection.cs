@@ -84,14 +84,12 @@ namespace ELMERIA
                 m_GP.Error(Ret);
                 return 2;
             }
-            // This is the grid column count, not the row count, and it is also what labelCount
-            // displays.
             int Count = dataGridView1.Columns.Count;
             dataGridView1.Update();
             dataGridView1.Refresh();
             if (Count > 0) dataGridView1.Columns[0].ReadOnly = true;
 
-            labelCount.Text = Count.ToString();
+            labelCount.Text = dt.Rows.Count.ToString();
  
             return 0;
         }

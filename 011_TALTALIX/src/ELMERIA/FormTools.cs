@@ -91,7 +91,7 @@ namespace ELMERIA
         public bool m_Collectivity = false;
         bool m_HTML = false;
 
-        CSession m_Session = new CSession();
+        CSession m_Session = CConfigTALTALIX.m_Session;
 
         public string m_MailsFile = "";
         private string[] m_ColumnHeader = new string[30];
@@ -195,7 +195,7 @@ namespace ELMERIA
                     m_id_societe = m_Session.GetValue("Contacts", "COLONNE7");
                     // The default id_societe name is written without an accent.
                     if (!Tools.IsValidString(m_id_societe)) m_id_societe = "id_societe"; // pas d'accent
-                    this.dataGridViewContacts.Columns[7].HeaderText = m_id_societe;
+                    this.dataGridViewContacts.Columns[8].HeaderText = m_id_societe;
 
 
                 }
@@ -812,7 +812,7 @@ namespace ELMERIA
                     ret = CImportCsv.InputCustom(openFileDialog1);
                 break; 
                 case 9: // special  "EVDADEX"
-                    ret = CImportCsv.InputSpecialRobin(openFileDialog1);
+                    ret = CImportCsv.InputSpecialEvdadex(openFileDialog1);
                 break;
                 case 10:// Belvera
                     ret = CImportCsv.InputBelvera(openFileDialog1);
@@ -1562,11 +1562,16 @@ namespace ELMERIA
         private void rButton1_Click(object sender, EventArgs e)
         {
             UC_Compta uc = new UC_Compta();
-            uc.Show();
+            Form host = new Form();
+            host.Size = new Size(1200, 800);
+            uc.Dock = DockStyle.Fill;
+            host.Controls.Add(uc);
+            host.Show();
         }
 
         private void buttonSave3_Click(object sender, EventArgs e)
         {
+            buttonSaveModifCompany_Click(sender, e);
         }
 
         /// <summary>
@@ -1657,7 +1662,7 @@ namespace ELMERIA
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle5 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle6 = new System.Windows.Forms.DataGridViewCellStyle();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormTools));
+            System.ComponentModel.ComponentResourceManager resources = new TaltalixLib.BlankResources(typeof(FormTools));
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
             this.backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
@@ -1955,6 +1960,7 @@ namespace ELMERIA
             this.buttonExcel.TabIndex = 15;
             this.buttonExcel.Text = "Importer Excel";
             this.buttonExcel.UseVisualStyleBackColor = true;
+            this.buttonExcel.Click += new System.EventHandler(this.buttonImportExcel_Click);
             // 
             // buttonImportExcel
             // 
@@ -1965,6 +1971,7 @@ namespace ELMERIA
             this.buttonImportExcel.TabIndex = 6;
             this.buttonImportExcel.Text = "Valider import Excel";
             this.buttonImportExcel.UseVisualStyleBackColor = true;
+            this.buttonImportExcel.Click += new System.EventHandler(this.buttonSaveModifCompany_Click);
             // 
             // buttonImportContacts
             // 

@@ -345,7 +345,6 @@ namespace ELMERIA
         /**********************************************************************/
         private string RequestCreatContact(CContact Cont)
 		{
-			ContactStringSQL(ref Cont.nom, ref Cont.prenom, ref Cont.poste, ref Cont.mail);
 			string RQ = "INSERT into t_contacts (nom, prenom, poste, mail, tel1, tel2, listes, id_societe) VALUES(";
             RQ += "'" + FilterApos(Cont.nom)+"'";
             RQ += ",'" + FilterApos(Cont.prenom) + "'";

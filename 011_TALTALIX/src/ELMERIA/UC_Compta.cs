@@ -430,7 +430,7 @@ namespace ELMERIA
             int iCount = 0;
             int iError = 0;
             m_GP.Open();
-            var compList = m_GP.GetMyIntList("SELECT id from t_societes WHERE ca like '%ET%'");
+            var compList = m_GP.GetMyIntList("SELECT id from t_societes WHERE ca like '%DET%'");
             // This return skips the m_GP.Close at the end of the method when the list is null.
             if (compList == null) return;
             foreach (int id in compList)

@@ -445,7 +445,7 @@ namespace ELMERIA
             Tools.Launcher(FileName, true);
         }
         /// <summary>
-        /// Lists sales with reel equal to 0 whose status does not contain "DET".
+        /// Lists sales with reel equal to 0 whose ca (debt flag) does not contain "DET".
         /// </summary>
         void VentesEnCoursMaisPasDette()
         {
@@ -454,14 +454,14 @@ namespace ELMERIA
             string Qu = "select t_societes.id, t_societes.nom, t_ventes.montant  ";
             Qu += " from t_ventes, t_societes";
             Qu += " where (id_societe = t_societes.id)";
-            // LIKE '%DET%' matches "DET" anywhere in the status, not only the whole value.
-            Qu += " AND ((reel=0) AND (status NOT LIKE '%DET%'))";
+            // LIKE '%DET%' matches "DET" anywhere in the ca, not only the whole value.
+            Qu += " AND ((reel=0) AND (ca NOT LIKE '%DET%'))";
             List<object> aRows = m_GP.ExecuteReader(Qu);
             m_GP.Close();
             DisplayResults(aRows, "Erreur_PasStatutDette.csv");
         }
         /// <summary>
-        /// Lists sales whose status contains "DET" while reel equals montant.
+        /// Lists sales whose ca (debt flag) contains "DET" while reel equals montant.
         /// </summary>
         void DetteMaisPasVente()
         {
@@ -470,7 +470,7 @@ namespace ELMERIA
             string Qu = "select t_societes.id, t_societes.nom, t_ventes.montant";
             Qu += " from t_ventes, t_societes";
             Qu += " where (id_societe = t_societes.id)";
-            Qu += " AND (status LIKE '%DET%')";
+            Qu += " AND (ca LIKE '%DET%')";
             Qu += " AND  (reel = montant)";
             List<object> aRows = m_GP.ExecuteReader(Qu);
             m_GP.Close();

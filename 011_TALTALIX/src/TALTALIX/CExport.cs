@@ -400,9 +400,7 @@ namespace TALTALIX
 				Line = "nom;prenom;poste;mail;tel1;tel2;listes";
 				m_SW.Write(Line);
 			}
-			// This appends to Line after it has been written, so the "actions" column never
-			// reaches the file.
-			if (m_Option == ExportMode.CSV_All_Action) Line += "actions;";
+			if (m_Option == ExportMode.CSV_All_Action) m_SW.Write(";actions");
 			m_SW.WriteLine("");
 			// After the header, the geocoder PHP file opens an array that ExportCSV closes with
 			// ");".

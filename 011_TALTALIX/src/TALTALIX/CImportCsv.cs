@@ -988,6 +988,17 @@ namespace TALTALIX
             return result;
         }
 
+        /// <summary>
+        /// Special import ("Sur mesure"): the columns of the file are named by the user in F_Import.
+        /// </summary>
+        public static int InputSpecialEvdadex(OpenFileDialog OF)
+        {
+            F_Import f = new F_Import();
+            f.Set(m_GP);
+            f.ShowDialog();
+            return 0;
+        }
+
         public static int InputBelvera(OpenFileDialog OF)
         {
 

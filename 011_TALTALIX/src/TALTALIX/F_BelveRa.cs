@@ -1,73 +1,61 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
 using ELMERIA;
-using TelneRo;
 
 namespace TALTALIX
 {
     /// <summary>
-    /// Belvera lists of a company: packaging used (t_utilises.utilise), products
-    /// (t_produits.produit) or packaging bought (t_achats.achat), one list chosen by Set.
-    /// Entries are added from the text box and removed from the list.
+    /// Belvera list of a company, one chosen by Set: packaging used (t_utilises.utilise), products
+    /// (t_produits.produit) or packaging bought (t_achats.achat). Rows are added, changed or
+    /// removed in the grid and written back by "Enregistrer".
     /// </summary>
     public class F_BelveRa : Form
     {
         LibSQL_TALTALIX m_GP = null;
-        CCompany m_Company = null;
-        string m_Table = "t_produits";
+        string m_Request = null;
         string m_Column = "produit";
-        ListBox listBox1 = new ListBox();
-        TextBox textBox1 = new TextBox();
-        Button buttonAdd = new Button();
-        Button buttonDelete = new Button();
+        DataTable m_Table = new DataTable();
+        DataGridView dataGridView1 = new DataGridView();
+        Button buttonSave = new Button();
 
         public F_BelveRa()
         {
-            listBox1.SetBounds(10, 10, 300, 300);
-            textBox1.SetBounds(320, 10, 200, 24);
-            buttonAdd.SetBounds(320, 40, 130, 40);
-            buttonDelete.SetBounds(320, 90, 130, 40);
-            buttonAdd.Text = "Ajouter";
-            buttonDelete.Text = "Supprimer";
-            buttonAdd.Click += (s, e) => Execute("INSERT INTO " + m_Table + " (" + m_Column + ", id_societe) VALUES ('" + LibSQL_TALTALIX.FilterApos(textBox1.Text) + "', " + m_Company.id + ")");
-            buttonDelete.Click += (s, e) =>
+            dataGridView1.SetBounds(10, 10, 400, 300);
+            buttonSave.SetBounds(420, 10, 130, 40);
+            buttonSave.Text = "Enregistrer";
+            buttonSave.Click += (s, e) =>
             {
-                if (listBox1.SelectedItem != null)
-                    Execute("DELETE FROM " + m_Table + " WHERE id_societe = " + m_Company.id + " AND " + m_Column + " = '" + LibSQL_TALTALIX.FilterApos(listBox1.SelectedItem.ToString()) + "'");
+                dataGridView1.EndEdit();
+                m_GP.Error(m_GP.UpdateTable1(m_Request, m_Table));
             };
-            Controls.AddRange(new Control[] { listBox1, textBox1, buttonAdd, buttonDelete });
-            ClientSize = new System.Drawing.Size(530, 320);
+            Controls.Add(dataGridView1);
+            Controls.Add(buttonSave);
+            ClientSize = new System.Drawing.Size(560, 320);
         }
 
         public void Set(LibSQL_TALTALIX GP, CCompany Comp, bool Used, bool Products, bool Bought)
         {
             m_GP = GP;
-            m_Company = Comp;
-            if (Used) { m_Table = "t_utilises"; m_Column = "utilise"; }
-            if (Bought) { m_Table = "t_achats"; m_Column = "achat"; }
+            string table = "t_produits";
+            if (Used) { table = "t_utilises"; m_Column = "utilise"; }
+            if (Bought) { table = "t_achats"; m_Column = "achat"; }
+            m_Request = "SELECT ID, " + m_Column + ", id_societe FROM " + table + " WHERE id_societe = " + Comp.id.ToString();
             Text = Comp.Nom + " : " + m_Column;
-            Execute(null);
-        }
-
-        public void SetCurrent(string Current)
-        {
-            textBox1.Text = Current;
+            m_GP.Error(m_GP.LoadTable(m_Request, m_Table));
+            if (m_Table.Columns.Contains("id_societe"))
+                m_Table.Columns["id_societe"].DefaultValue = Comp.id;
+            dataGridView1.DataSource = m_Table;
         }
 
         /// <summary>
-        /// Runs the request (if any) and reloads the list.
+        /// Selects the row holding the company's current value.
         /// </summary>
-        void Execute(string RQ)
+        public void SetCurrent(string Current)
         {
-            if (m_GP.Open() != 0)
-                return;
-            if (RQ != null)
-                m_GP.Error(m_GP.NonQuery(RQ));
-            listBox1.Items.Clear();
-            System.Collections.Generic.List<string> l = m_GP.GetMyList("SELECT " + m_Column + " FROM " + m_Table + " WHERE id_societe = " + m_Company.id + " ORDER BY " + m_Column);
-            if (l != null)
-                listBox1.Items.AddRange(l.ToArray());
-            m_GP.Close();
+            foreach (DataGridViewRow row in dataGridView1.Rows)
+                if (!row.IsNewRow && Convert.ToString(row.Cells[m_Column].Value) == Current)
+                    row.Selected = true;
         }
     }
 }

@@ -472,7 +472,7 @@ namespace TALTALIX
             MailClass mail = new MailClass();
             mail.m_From = textBoxFrom.Text;
 
-            if (m_HtmlMode)
+            if (checkBoxHTML.Checked)
                 {
                 string str = Tools.ConvertToCleanHTML(richTextBoxContent.Text);
                 if (Copyright) str += Copyright_HTML();
@@ -484,8 +484,6 @@ namespace TALTALIX
             mail.m_Title = textBoxTitle.Text;
             mail.m_Address = Dest;
             mail.m_Attached = textBoxDocument.Text;
-            // The body type comes from the check box, while the body text above was chosen by
-            // m_HtmlMode.
             mail.m_Html = checkBoxHTML.Checked;
             ret = SendMail(mail);
             if (ret != 0)
@@ -1056,7 +1054,7 @@ namespace TALTALIX
         private void InitializeComponent()
             {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(F_Mailing));
+            System.ComponentModel.ComponentResourceManager resources = new TaltalixLib.BlankResources(typeof(F_Mailing));
             this.buttonQuit = new TelneRo.FendatraRButton();
             this.groupBox4 = new System.Windows.Forms.GroupBox();
             this.buttonEnvoyer = new TelneRo.FendatraRButton();

@@ -72,6 +72,7 @@ namespace TALTALIX
         private Button buttonKanban;
         private Button buttonSelection;
         private Button buttonTools;
+        private Button buttonExport;
         #endregion
 
         #region Init
@@ -94,13 +95,14 @@ namespace TALTALIX
             buttonKanban = new Button();
             buttonSelection = new Button();
             buttonTools = new Button();
+            buttonExport = new Button();
 
             panelTop.Dock = DockStyle.Top;
             panelTop.Height = 50;
             textBoxSearch.SetBounds(10, 14, 200, 24);
             panelTop.Controls.Add(textBoxSearch);
             int x = 220;
-            foreach (Button b in new Button[] { buttonRefresh, buttonNew, buttonOpen, buttonAlarms, buttonKanban, buttonSelection, buttonTools })
+            foreach (Button b in new Button[] { buttonRefresh, buttonNew, buttonOpen, buttonAlarms, buttonKanban, buttonSelection, buttonTools, buttonExport })
             {
                 b.SetBounds(x, 5, 110, 40);
                 panelTop.Controls.Add(b);
@@ -113,6 +115,7 @@ namespace TALTALIX
             buttonKanban.Text = "Kanban";
             buttonSelection.Text = "Requête";
             buttonTools.Text = "Outils";
+            buttonExport.Text = "Exporter";
 
             dataGridViewCompany.Dock = DockStyle.Fill;
             dataGridViewCompany.ReadOnly = true;
@@ -129,6 +132,7 @@ namespace TALTALIX
             buttonKanban.Click += (s, e) => new F_Kanban().ShowDialog();
             buttonSelection.Click += (s, e) => new FormSelection().ShowDialog();
             buttonTools.Click += (s, e) => { new FormTools().ShowDialog(); LoadCompanies(); };
+            buttonExport.Click += buttonExport_Click;
 
             Controls.Add(dataGridViewCompany);
             Controls.Add(panelTop);
@@ -144,15 +148,12 @@ namespace TALTALIX
 
         #region Companies
         /// <summary>
-        /// Loads t_societes (all columns, so the agenda finds prochainRV in column 8), filtered on
-        /// the name typed in the search box. The CRM tables are created on first use.
+        /// Loads t_societes (all columns, so the agenda finds prochainRV in column 8); the list shows
+        /// the names containing the text of the search box. The CRM tables are created on first use.
         /// </summary>
         public void LoadCompanies()
         {
-            string RQ = "SELECT * FROM t_societes";
-            if (Tools.IsValidString(textBoxSearch.Text))
-                RQ += " WHERE nom LIKE '%" + LibSQL_TALTALIX.FilterApos(textBoxSearch.Text) + "%'";
-            RQ += " ORDER BY nom";
+            string RQ = "SELECT * FROM t_societes ORDER BY nom";
             m_Table.Clear();
             int err = m_GP.Open("UC_Company");
             if (err == 0 && m_GP.GetCount("t_societes") == -1)
@@ -161,6 +162,7 @@ namespace TALTALIX
                 m_GP.LoadTable1(RQ, m_Table);
             m_GP.Close();
             m_GP.Error(err);
+            m_Table.DefaultView.RowFilter = Tools.IsValidString(textBoxSearch.Text) ? "nom LIKE '*" + textBoxSearch.Text.Replace("'", "''").Replace("[", "").Replace("]", "").Replace("*", "").Replace("%", "") + "*'" : "";
             if (dataGridViewCompany.Columns.Contains("status"))
             {
                 m_StatusColor = new CColorColumn("STATUS", dataGridViewCompany.Columns["status"].Index);
@@ -193,6 +195,18 @@ namespace TALTALIX
             f.SetID(ID);
             f.ShowDialog();
             LoadCompanies();
+        }
+
+        /// <summary>
+        /// Exports the companies of the list (the selected ones when several are selected) with
+        /// their contacts, through the tools window (which holds the contacts).
+        /// </summary>
+        private void buttonExport_Click(object sender, EventArgs e)
+        {
+            FormTools f = new FormTools();
+            f.Show();
+            f.Export(dataGridViewCompany);
+            f.Close();
         }
         #endregion
 

@@ -162,7 +162,7 @@ namespace TALTALIX
 
       switch (CConfigTALTALIX.Customized) {
         case CConfigTALTALIX.Custom.SELTARIX :
-          m_GP.FillComboBox2(comboBoxCountry, "select distinct pays from t_codezone order by id", true);
+          m_GP.FillComboBox2(comboBoxCountry, "select distinct id from t_codezone order by id", true);
           break;
         default:
           l = m_GP.GetMyList("select distinct pays from t_societes order by pays");

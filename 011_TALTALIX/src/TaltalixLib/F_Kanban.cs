@@ -426,7 +426,7 @@ namespace TaltalixLib
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(F_Kanban));
+			System.ComponentModel.ComponentResourceManager resources = new TaltalixLib.BlankResources(typeof(F_Kanban));
 			System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
 			this.buttonEdit = new TelneRo.FendatraRButton();
 			this.buttonDelete = new TelneRo.FendatraRButton();

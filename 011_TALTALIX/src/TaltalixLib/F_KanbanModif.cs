@@ -40,7 +40,7 @@ namespace TaltalixLib
             // reaches Close.
             Int32 retCode = m_GP.Open();
             string strSQL = "SELECT nom FROM t_societes";
-            List<Object> colRet = m_GSM.ExecuteReader(strSQL);
+            List<Object> colRet = m_GP.ExecuteReader(strSQL);
             m_GP.Close();
             m_GP.Error(retCode);
 

@@ -15,7 +15,7 @@ namespace TaltalixLib
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UC_Licence));
+            System.ComponentModel.ComponentResourceManager resources = new TaltalixLib.BlankResources(typeof(UC_Licence));
             this.labelTitle = new System.Windows.Forms.Label();
             this.DGV1 = new TelneRo.FendatraDGV();
             this.comboBoxSerial = new System.Windows.Forms.ComboBox();

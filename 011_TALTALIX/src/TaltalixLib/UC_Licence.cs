@@ -37,14 +37,15 @@ namespace TaltalixLib
 
             // Single quotes are doubled so the typed text stays inside the SQL literal, e.g.
             // O'Neil becomes O''Neil; the % on both sides matches the text anywhere in the column.
-            string Filter = " like '%" + Name.Replace("'", "''") + "%';";
-            string sqlFilld = m_loadData;
+            string Filter = " like '%" + Name.Replace("'", "''") + "%'";
+            string Order = " Order By t_licences.ID DESC ";
+            string sqlFilld = m_loadData.Replace(Order, "");
             switch (NumCombo)
             {
                 case 0:
                     sqlFilld = sqlFilld + " AND Options"+ Filter; break;
                 case 1:
-                    sqlFilld = sqlFilld + " BETWEEN " + "DateDebut AND DateFin"; break;
+                    sqlFilld = sqlFilld + " AND '" + Tools.DateSharpToSQL(CPeriod.StringToDate(Name)) + "' BETWEEN " + "DateDebut AND DateFin"; break;
                 case 2:
                     sqlFilld = sqlFilld + " AND idSociete"+ Filter; break;
                 case 3:
@@ -53,7 +54,7 @@ namespace TaltalixLib
                     sqlFilld = sqlFilld + " AND Nom"+ Filter; break;
             }
 
-            RefreshFromDB(sqlFilld);
+            RefreshFromDB(sqlFilld + Order);
         }
         private void UC_Licence_Load(object sender, EventArgs e)
         {
@@ -185,7 +186,7 @@ namespace TaltalixLib
             if (e.RowIndex < 0) return;
             if (DGV1.CurrentCell.ColumnIndex.Equals(5))
             {
-                string Name = DGV1.Rows[e.RowIndex].Cells[4].Value.ToString();
+                string Name = DGV1.Rows[e.RowIndex].Cells[5].Value.ToString();
                 EditCompany(Name);
             }
         }

@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using IxroZa;
+using TelneRo;
+using Xunit;
+
+namespace GSM.Tests
+{
+	/// <summary>
+	/// Rules of the stock dialogs: lot choice on an output, serial numbers on an input, place
+	/// choice on a withdrawal (against the local MariaDB).
+	/// </summary>
+	public class DialogsTests
+	{
+		[Fact]
+		public void LotOutput_TakesLotsInOrderAndRefusesWrongChoices()
+		{
+			List<decimal> lots = new List<decimal> { 3, 4, 10 };
+			Assert.Equal(new List<decimal> { 3, 2, 0 }, F_LotOutput.Distribute(lots, 5));
+			Assert.Null(F_LotOutput.CheckChoice(lots, new List<decimal> { 1, 4, 0 }, 5));
+			Assert.NotNull(F_LotOutput.CheckChoice(lots, new List<decimal> { 3, 1, 0 }, 5));
+			Assert.NotNull(F_LotOutput.CheckChoice(lots, new List<decimal> { 5, 0, 0 }, 5));
+		}
+
+		[Fact]
+		public void SerialInput_RefusesEmptyRepeatedAndExtraNumbers()
+		{
+			List<string> entered = new List<string> { "SN1" };
+			Assert.Null(F_SerialInput.CheckSerial(entered, "SN2", 2));
+			Assert.NotNull(F_SerialInput.CheckSerial(entered, " ", 2));
+			Assert.NotNull(F_SerialInput.CheckSerial(entered, "SN1", 2));
+			Assert.NotNull(F_SerialInput.CheckSerial(entered, "SN2", 1));
+		}
+
+		[Fact]
+		public void SelectPlace_TakesTheQuantityFromThePlacesOfTheProduct()
+		{
+			string dir = AppDomain.CurrentDomain.BaseDirectory;
+			while (dir != null && !File.Exists(Path.Combine(dir, "GSM.ini"))) dir = Path.GetDirectoryName(dir);
+			Assert.Equal(0, CConfig.Open(Path.Combine(dir, "GSM.ini")));
+			string tag = "DL" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			gsm.SetDefaultConnection();
+			Assert.Equal(0, gsm.Open());
+			gsm.NonQuery("INSERT INTO t_places (Reference, Emplacement, Quantite) VALUES ('" + tag + "', 'A1', 3), ('" + tag + "', 'B2', 4)");
+			gsm.Close();
+			try
+			{
+				F_SelectPlace f = new F_SelectPlace();
+				f.Set(gsm, new CProduct { Reference = tag }, 5);
+				f.Show();
+				Button ok = f.Controls.OfType<Button>().First(b => b.Text == "OK");
+				ok.PerformClick();
+				f.Close();
+				List<CSelectPlace> result = f.GetResult().OrderBy(p => p.emplacement).ToList();
+				Assert.Equal(2, result.Count);
+				Assert.Equal(new[] { "A1", "B2" }, result.Select(p => p.emplacement));
+				Assert.Equal(new decimal[] { 3, 2 }, result.Select(p => p.qty));
+			}
+			finally
+			{
+				gsm.Open();
+				gsm.NonQuery("DELETE FROM t_places WHERE Reference = '" + tag + "'");
+				gsm.Close();
+			}
+		}
+	}
+}

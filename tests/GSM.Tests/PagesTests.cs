@@ -1,0 +1,168 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using IxroZa;
+using TelneRo;
+using Xunit;
+using ZentaLin;
+
+namespace GSM.Tests
+{
+    /// <summary>
+    /// Module pages of the main window, created as MainForm5.InitTabPage creates them (parameterless
+    /// constructor, hosted in a window that shows them) and driven through the members the window
+    /// or their buttons call, against the local MariaDB and the GSM.ini of this machine.
+    /// </summary>
+    public class PagesTests : IDisposable
+    {
+        readonly LibSQL m_DB = new LibSQL();
+        readonly string m_Tag = "PG" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        readonly Form m_Window = new Form();
+
+        public PagesTests()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "GSM.ini"))) dir = Path.GetDirectoryName(dir);
+            Assert.NotNull(dir);
+            Assert.Equal(0, CConfig.Open(Path.Combine(dir, "GSM.ini")));
+            CConfig.Nogo = false;
+            m_DB.SetConnexionString(CConfig.GetValue("DIVERS", "CONNECTION"));
+            Assert.Equal(0, m_DB.Open());
+        }
+
+        public void Dispose()
+        {
+            m_Window.Close();
+            foreach (string t in new[] { "t_produits", "t_journal", "t_colis" })
+                m_DB.NonQuery("DELETE FROM " + t + " WHERE reference LIKE '" + m_Tag + "%'");
+            m_DB.NonQuery("DELETE FROM t_compos WHERE composition LIKE '" + m_Tag + "%'");
+            m_DB.NonQuery("DELETE FROM t_commandes WHERE fournisseur = '" + m_Tag + "'");
+            m_DB.NonQuery("DELETE FROM t_paniers WHERE nom LIKE '" + m_Tag + "%'");
+            m_DB.Close();
+        }
+
+        // The page shown by the window: its Load runs as in the main window's content panel.
+        T Show<T>(T Page) where T : Control
+        {
+            Page.Dock = DockStyle.Fill;
+            m_Window.Size = new System.Drawing.Size(1400, 900);
+            m_Window.Controls.Add(Page);
+            m_Window.Show();
+            Application.DoEvents();
+            return Page;
+        }
+
+        void Product(string Suffix, double Qty, double Mini = 0)
+        {
+            Assert.Equal(0, m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Famille, Quantite, Mini, PUA) VALUES ('"
+                + m_Tag + Suffix + "', 'Test " + Suffix + "', 'F" + m_Tag + "', " + Qty + ", " + Mini + ", 2)"));
+        }
+
+        double Qty(string Suffix)
+        {
+            return Convert.ToDouble(m_DB.GetValue("SELECT Quantite FROM t_produits WHERE reference = '" + m_Tag + Suffix + "'"));
+        }
+
+        [Fact]
+        public void Products_DailyDumpOfTheHost_WritesTheProductsItRefreshed()
+        {
+            Product("A", 5);
+            UC_Products uc = Show(new UC_Products());
+            uc.RefreshFromDB("SELECT * FROM t_produits WHERE reference LIKE '" + m_Tag + "%'");
+            string file = Path.Combine(Path.GetTempPath(), m_Tag + ".csv");
+            uc.ExportExcel(file, 0);
+            string text = File.ReadAllText(file);
+            File.Delete(file);
+            Assert.Contains(m_Tag + "A", text);
+        }
+
+        [Fact]
+        public void Logbook_SearchFromAReference_ShowsOnlyItsLines()
+        {
+            m_DB.NonQuery("INSERT INTO t_journal (Dates, Type, Reference, Quantite) VALUES (NOW(), 'Entrée', '" + m_Tag + "A', 3)");
+            m_DB.NonQuery("INSERT INTO t_journal (Dates, Type, Reference, Quantite) VALUES (NOW(), 'Sortie', '" + m_Tag + "B', -1)");
+            UC_Logbook uc = Show(new UC_Logbook());
+            uc.DoSearchFromRef(m_Tag + "A");
+            Application.DoEvents();
+            Assert.Equal(1, uc.DGV1.Rows.Count);
+        }
+
+        [Fact]
+        public void Orders_JumpFromProductsToASupplier_ListsItsOrders_AndGlobalSumsTheOpenOnes()
+        {
+            m_DB.NonQuery("INSERT INTO t_commandes (Code, Fournisseur, Statut) VALUES ('C1', '" + m_Tag + "', 'Lancée')");
+            object id = m_DB.GetValue("SELECT MAX(ID) FROM t_commandes WHERE fournisseur = '" + m_Tag + "'");
+            m_DB.NonQuery("INSERT INTO t_colis (Operation, Reference, Quantite) VALUES ('" + id + "', '" + m_Tag + "A', 4)");
+            UC_Orders uc = Show(new UC_Orders());
+            uc.SearchSupplier(m_Tag);
+            Application.DoEvents();
+            Assert.Equal(1, uc.DGV1.Rows.Count);
+            uc.ButtonGlobal(m_Tag + "A");
+            Application.DoEvents();
+            Assert.Equal(1, uc.DGV1.Rows.Count);
+        }
+
+        class Carts : UC_Carts
+        {
+            public int Shown { get { return DGVCarts.Rows.Count; } }
+            public void Closed(bool Yes) { checkBoxCLOSED.Checked = Yes; }
+        }
+
+        [Fact]
+        public void Carts_Page_HidesClosedCartsUnlessAsked()
+        {
+            int open = Convert.ToInt32(m_DB.GetValue("SELECT COUNT(*) FROM t_paniers WHERE nom NOT LIKE '%CLOSED%'"));
+            int all = Convert.ToInt32(m_DB.GetValue("SELECT COUNT(*) FROM t_paniers"));
+            m_DB.NonQuery("INSERT INTO t_paniers (Nom, Jour) VALUES ('" + m_Tag + "_1', NOW())");
+            m_DB.NonQuery("INSERT INTO t_paniers (Nom, Jour) VALUES ('" + m_Tag + "_2_CLOSED', NOW())");
+            Carts uc = Show(new Carts());
+            Assert.Equal(open + 1, uc.Shown);
+            uc.Closed(true);
+            Application.DoEvents();
+            Assert.Equal(all + 2, uc.Shown);
+        }
+
+        [Fact]
+        public void Tools_Alarms_ListTheProductsUnderTheirMinimum()
+        {
+            Product("LOW", 1, 10);
+            Product("OK", 20, 10);
+            UC_Tools uc = Show(new UC_Tools());
+            uc.MakeAlarms();
+            string file = Path.Combine(Environment.CurrentDirectory, "DOC", "Alarmes_" + DateTime.Now.ToString("yyyyMMdd") + ".csv");
+            string text = File.ReadAllText(file);
+            Assert.Contains(m_Tag + "LOW", text);
+            Assert.DoesNotContain(m_Tag + "OK", text);
+        }
+
+        [Fact]
+        public void Compositions_LaunchOfAnOrder_TakesTheComponentsOutOfStock()
+        {
+            Product("K", 0);
+            Product("C1", 10);
+            Product("C2", 10);
+            m_DB.NonQuery("INSERT INTO t_compos (Composition, Composant, Nombre) VALUES ('" + m_Tag + "K', '" + m_Tag + "C1', 2)");
+            m_DB.NonQuery("INSERT INTO t_compos (Composition, Composant, Nombre) VALUES ('" + m_Tag + "K', '" + m_Tag + "C2', 1)");
+            UC_Compositions uc = Show(new UC_Compositions());
+            LibGSM GSM = new LibGSM();
+            GSM.SetDefaultConnection();
+            uc.CompositionCreate(GSM, GSM, m_Tag + "K", 3, false, "OF 1");
+            Assert.Equal(0, uc.getError());
+            Assert.Equal(4, Qty("C1"));
+            Assert.Equal(7, Qty("C2"));
+            Assert.Equal(0, Qty("K"));
+        }
+
+        [Fact]
+        public void ToolsDB_PricesFile_SetsThePurchasePriceOfKnownReferences()
+        {
+            Product("P", 1);
+            string file = Path.Combine(Path.GetTempPath(), m_Tag + "prices.csv");
+            File.WriteAllLines(file, new[] { m_Tag + "P" + CConfig.SeparatorCSV + "12.5", "UNKNOWN" + m_Tag + CConfig.SeparatorCSV + "3" });
+            UC_ToolsDB uc = new UC_ToolsDB();
+            Assert.Equal(0, uc.InputSimplePricesFromFile2(file, 100, 1, "PUA"));
+            File.Delete(file);
+            Assert.Equal(12.5, Convert.ToDouble(m_DB.GetValue("SELECT PUA FROM t_produits WHERE reference = '" + m_Tag + "P'")));
+        }
+    }
+}

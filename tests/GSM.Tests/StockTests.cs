@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using IxroZa;
+using TelneRo;
+using Xunit;
+
+namespace GSM.Tests
+{
+    /// <summary>
+    /// Stock rules through IxroZa.LibGSM on the local MariaDB of db/init.sh (GSM_TEST_DB overrides
+    /// the connection), and TelneRo.CConfig.Open on a small ini.
+    /// </summary>
+    [Collection("CConfig")]
+    public class StockTests : IDisposable
+    {
+        static readonly string Conn = Environment.GetEnvironmentVariable("GSM_TEST_DB")
+            ?? "Server=127.0.0.1;Port=3306;Database=gsm;Uid=gsm;Pwd=gsm;SslMode=None;Convert Zero Datetime=True;CharSet=utf8mb4";
+
+        readonly LibGSM m_GSM = new LibGSM();
+        readonly string m_Ref = "ST" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        readonly CProduct m_Prod;
+
+        public StockTests()
+        {
+            m_GSM.SetConnexionString(Conn);
+            m_Prod = new CProduct { Reference = m_Ref, Designation = "Test", Famille = "FAM", PUA = 2, PUV = 3 };
+            Assert.Equal(0, m_GSM.InsertProduct(m_Prod));
+        }
+
+        public void Dispose()
+        {
+            foreach (string t in new[] { "t_produits", "t_journal", "t_places", "t_lots" })
+                m_GSM.NonQuery("DELETE FROM " + t + " WHERE Reference = '" + m_Ref + "'");
+        }
+
+        int LogCount(string type) { return Tools.ConvToInt(m_GSM.GetValue("SELECT COUNT(*) FROM t_journal WHERE Reference = '" + m_Ref + "' AND Type = '" + type + "'")); }
+
+        [Fact]
+        public void EntryAndExitUpdateTheProductAndWriteTheLogbook()
+        {
+            CConfig.Zero = 0;
+            Assert.Equal(0, m_GSM.Operation(m_Prod, 5));
+            Assert.Equal(0, m_GSM.Operation(m_Prod, -2, "AFF1"));
+
+            CProduct p = m_GSM.GetProductByReference(m_Ref);
+            Assert.Equal(3, p.Quantite);
+            Assert.Equal(6, p.PTA);
+            Assert.Equal("AFF1", p.Project);
+            Assert.Equal(1, LogCount(LibGSM.LOG_INPUT));
+            Assert.Equal(1, LogCount(LibGSM.LOG_OUTPUT));
+            Assert.Equal(-2m, Tools.ConvToDecimal3(m_GSM.GetValue("SELECT Mouvement FROM t_journal WHERE Reference = '" + m_Ref + "' AND Type = 'Sortie'")));
+        }
+
+        [Fact]
+        public void NegativeStockIsRefusedWhenTheSettingForbidsIt()
+        {
+            m_GSM.Operation(m_Prod, 1);
+            CConfig.Zero = 1;
+            try
+            {
+                Assert.NotEqual(0, m_GSM.Operation(m_Prod, -2));
+                Assert.Equal(1, m_GSM.GetProductQuantity(m_Ref));
+                Assert.Equal(0, LogCount(LibGSM.LOG_OUTPUT));
+            }
+            finally { CConfig.Zero = 0; }
+            Assert.Equal(0, m_GSM.Operation(m_Prod, -2));
+            Assert.Equal(-1, m_GSM.GetProductQuantity(m_Ref));
+        }
+
+        [Fact]
+        public void SubStocksAndPlacesHoldTheirQuantities()
+        {
+            Assert.Equal(0, m_GSM.IncrementSST0N(m_Prod.Id, 0, 4));
+            Assert.Equal(0, m_GSM.IncrementSST1N(m_Prod.Id, 2, 6));
+            Assert.Equal(0, m_GSM.IncrementSST0N(m_Prod.Id, 1, -1));
+            Assert.Equal(5, m_GSM.GetSST(m_Prod.Id, "sst2"));
+            int sst = CConfig.SousStock;
+            CConfig.SousStock = 2;
+            try { Assert.Equal(0, m_GSM.UpdateProductQtyFromSSTQtys(m_Ref)); }
+            finally { CConfig.SousStock = sst; }
+            Assert.Equal(9, m_GSM.GetProductQuantity(m_Ref));
+
+            CProduct p = m_GSM.GetProductByReference(m_Ref);
+            Assert.Equal(0, m_GSM.PlaceExpeRecept(p, "A01", 3, false));
+            Assert.Equal(3, m_GSM.GetBoxByLocation("A01", m_Ref).quantite);
+            Assert.Equal(12, m_GSM.GetProductQuantity(m_Ref));
+            Assert.NotEqual(0, m_GSM.PlaceExpeRecept(p, "A01", -4, false));
+            Assert.Equal(0, m_GSM.PlaceExpeRecept(p, "A01", -3, false));
+            Assert.Null(m_GSM.GetBoxByLocation("A01", m_Ref));
+        }
+
+        [Fact]
+        public void LotsAreTakenOldestFirstAndFollowTheirMovements()
+        {
+            CLot old = new CLot { Reference = m_Ref, Nom = "L1", Qty = 2, Dlc = DateTime.Today.AddDays(10) };
+            CLot young = new CLot { Reference = m_Ref, Nom = "L2", Qty = 5, Dlc = DateTime.Today.AddDays(30) };
+            Assert.Equal(0, m_GSM.InsertLot(young));
+            Assert.Equal(0, m_GSM.InsertLot(old));
+            Assert.Equal(m_Prod.Id, old.Prod_Id);
+            Assert.Equal("L1", m_GSM.GetNextLot(m_Ref).Nom);
+
+            m_GSM.Operation(m_Prod, 7);
+            CConfig.Lot = CConfig.TypLot._1;
+            try { Assert.Equal(0, m_GSM.OperationLot(m_Prod, -2, "L1")); }
+            finally { CConfig.Lot = CConfig.TypLot.NONE; }
+            Assert.Equal(0, m_GSM.GetLotById(old.Id).Qty);
+            Assert.Equal("L2", m_GSM.GetNextLot(m_Ref).Nom);
+            Assert.Equal("L1", m_GSM.GetValue("SELECT Lot FROM t_journal WHERE Reference = '" + m_Ref + "' AND Type = 'Sortie'").ToString());
+        }
+
+        [Fact]
+        public void ConfigOpensWithDefaultsMixedCaseSectionsAndTheOemSwitch()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "stock_" + m_Ref + ".ini");
+            File.WriteAllLines(file, new[] { "[divers]", "Custom=73", "zero=1", "[Orders]", "mail=1" });
+            try
+            {
+                Assert.Equal(0, CConfig.Open(file));
+                Assert.True(CConfig.CUSTOM(CConfig.OEM.TALDATRO_73));
+                Assert.Equal(1, CConfig.Zero);
+                Assert.Equal(CConfig.ORDERSMAIL.MAPI, CConfig.OrdersMail);
+                Assert.Equal("€", CConfig.Money);
+                Assert.Equal(CConfig.TypLot.NONE, CConfig.Lot);
+                Assert.Equal(3, CConfig.GetIntValue("DIVERS", "missing", 3));
+                Assert.Equal(0, CConfig.GetIntValue("DIVERS", "missing"));
+            }
+            finally
+            {
+                File.Delete(file);
+                CConfig.Zero = 0;
+                CConfig.Custom = CConfig.OEM.None;
+            }
+        }
+    }
+}
