@@ -23,6 +23,8 @@ CREATE TABLE IF NOT EXISTS t_produits (
   Ref11 VARCHAR(255),
   Ref12 VARCHAR(255),
   Ref13 VARCHAR(255),
+  Reff0 VARCHAR(255), Reff1 VARCHAR(255), Reff2 VARCHAR(255), Reff3 VARCHAR(255),
+  Reff4 VARCHAR(255), Reff5 VARCHAR(255), Reff6 VARCHAR(255), Reff7 VARCHAR(255),
   Designation VARCHAR(255),
   Fournisseur VARCHAR(255),
   Emplacement VARCHAR(255),
@@ -243,7 +245,8 @@ CREATE TABLE IF NOT EXISTS t_mouvements (
   Emplacement VARCHAR(255),
   Prix DOUBLE,
   Lot VARCHAR(255),
-  Commentaire TEXT
+  Commentaire TEXT,
+  initialqty DOUBLE
 ) DEFAULT CHARSET=utf8mb4;
 
 -- cart picking by location

@@ -183,6 +183,8 @@ namespace FenviRia
         public string line4;
         public string line5 = "";
         public string line6 = "";
+        // Number of copies to print (LibLabelFactory sets the product's quantity when asked for several).
+        public int count = 1;
         public CLabel4(string l1, string l2, string l3, string l4)
         {
             line1 = l1;

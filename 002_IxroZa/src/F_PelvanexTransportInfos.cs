@@ -67,11 +67,11 @@ namespace IxroZa
         protected override void DataToForm()
         {
             labelDestinationName.Text = m_Cart.affaire;
-            cbTransportName.Text = m_Custom.GetChamp(CCustom.PelvanexField.TransportName);
-            cbTransportCode.Text = m_Custom.GetChamp(CCustom.PelvanexField.TransportCode);
+            cbTransportName.Text = m_Custom.GetChamp(CCustom.PelvanexField.transportName);
+            cbTransportCode.Text = m_Custom.GetChamp(CCustom.PelvanexField.transportCode);
 
-            string strDepartureDate = m_Custom.GetChamp(CCustom.PelvanexField.DepartureDate);
-            string strDepartureTime = m_Custom.GetChamp(CCustom.PelvanexField.DepartureTime);
+            string strDepartureDate = m_Custom.GetChamp(CCustom.PelvanexField.departureDate);
+            string strDepartureTime = m_Custom.GetChamp(CCustom.PelvanexField.departureTime);
             // The time is read only when a date was stored. With no stored date, both pickers keep
             // their defaults.
             if (Tools.IsValidString(strDepartureDate))
@@ -85,8 +85,8 @@ namespace IxroZa
                 dtpDepartureTime.Value = new DateTime(1973, 1, 1, hour, min, 0);
             }
 
-            string strArrivalDate = m_Custom.GetChamp(CCustom.PelvanexField.ArrivalDate);
-            string strArrivalTime = m_Custom.GetChamp(CCustom.PelvanexField.ArrivalTime);
+            string strArrivalDate = m_Custom.GetChamp(CCustom.PelvanexField.arrivalDate);
+            string strArrivalTime = m_Custom.GetChamp(CCustom.PelvanexField.arrivalTime);
             if (Tools.IsValidString(strArrivalDate))
             {
                 dtpArrivalDate.Value = Tools.ConvToDate(strArrivalDate);
@@ -95,8 +95,8 @@ namespace IxroZa
                 dtpArrivalTime.Value = new DateTime(1973, 1, 1, hour, min, 0);
             }
 
-            cbPtDechargement.Text = m_Custom.GetChamp(CCustom.PelvanexField.UnloadingPoint);
-            cbPtDestination.Text = m_Custom.GetChamp(CCustom.PelvanexField.DestinationPoint);
+            cbPtDechargement.Text = m_Custom.GetChamp(CCustom.PelvanexField.ptDechargement);
+            cbPtDestination.Text = m_Custom.GetChamp(CCustom.PelvanexField.ptDestination);
         }
 
         protected override int FormToData()
@@ -107,17 +107,17 @@ namespace IxroZa
                 return 1;
 
             // Stores the cart name that SetCustomFromCartName later matches against.
-            m_Custom.SetChamp(CCustom.PelvanexField.AffaireCart, m_Cart.name);
-            m_Custom.SetChamp(CCustom.PelvanexField.TransportName, cbTransportName.Text);
-            m_Custom.SetChamp(CCustom.PelvanexField.TransportCode, cbTransportCode.Text);
+            m_Custom.SetChamp(CCustom.PelvanexField.cartName, m_Cart.name);
+            m_Custom.SetChamp(CCustom.PelvanexField.transportName, cbTransportName.Text);
+            m_Custom.SetChamp(CCustom.PelvanexField.transportCode, cbTransportCode.Text);
             // "d" and "t" follow the current culture. DataToForm parses these strings back, so the
             // saved text has to stay readable by ConvToDate and by the colon split.
-            m_Custom.SetChamp(CCustom.PelvanexField.DepartureDate, dtpDepartureDate.Value.ToString("d"));
-            m_Custom.SetChamp(CCustom.PelvanexField.DepartureTime, dtpDepartureTime.Value.ToString("t"));
-            m_Custom.SetChamp(CCustom.PelvanexField.ArrivalDate, dtpArrivalDate.Value.ToString("d"));
-            m_Custom.SetChamp(CCustom.PelvanexField.ArrivalTime, dtpArrivalTime.Value.ToString("t"));                  
-            m_Custom.SetChamp(CCustom.PelvanexField.UnloadingPoint, cbPtDechargement.Text);
-            m_Custom.SetChamp(CCustom.PelvanexField.DestinationPoint, cbPtDestination.Text);
+            m_Custom.SetChamp(CCustom.PelvanexField.departureDate, dtpDepartureDate.Value.ToString("d"));
+            m_Custom.SetChamp(CCustom.PelvanexField.departureTime, dtpDepartureTime.Value.ToString("t"));
+            m_Custom.SetChamp(CCustom.PelvanexField.arrivalDate, dtpArrivalDate.Value.ToString("d"));
+            m_Custom.SetChamp(CCustom.PelvanexField.arrivalTime, dtpArrivalTime.Value.ToString("t"));                  
+            m_Custom.SetChamp(CCustom.PelvanexField.ptDechargement, cbPtDechargement.Text);
+            m_Custom.SetChamp(CCustom.PelvanexField.ptDestination, cbPtDestination.Text);
             return 0;
         }
 
@@ -169,7 +169,7 @@ namespace IxroZa
             // be saved.
             if (m_Custom == null)
             {
-                m_Custom = new CCustom();
+                m_Custom = new CCustom(0);
             }
         }
 

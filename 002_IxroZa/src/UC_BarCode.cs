@@ -10,7 +10,6 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
 
 using TelneRo;
 using FenviRia;
@@ -336,7 +335,8 @@ PAS_VERTICAL=100";
 
         public void AddList(CLabel4 Lab)
         {
-            m_Labels.Add(Lab);
+            for (int i = 0; i < Lab.count; i++)
+                m_Labels.Add(Lab);
         }
 
         public void AddList(List<CLabel4> LabList)

@@ -375,7 +375,7 @@ namespace IxroZa
             UC_b.SetPages(new List<string>() { "Produits" });
             if (TelneRo.CConfig.Custom == TelneRo.CConfig.OEM.IXRITRO_64)
             {
-                string ixritro = UC_b.SelectConfigIXRITRO();
+                string ixritro = UC_b.SelectConfigROFA();
                 UC_b.InitParams(ixritro);
             }
             else UC_b.InitParams();

@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using FenviRia;
 using TelneRo;
 
 namespace IxroZa

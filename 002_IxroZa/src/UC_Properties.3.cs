@@ -26,7 +26,7 @@ namespace IxroZa
         public UC_MyCombo comboBoxRef8;
         public UC_MyCombo comboBoxDesignation;
         protected UC_MyCombo comboBoxProject;
-        protected UC_MyCombo comboBoxClient;
+        public UC_MyCombo comboBoxClient;
         public TextBox textBoxPUA;
         private Label labelQty;
         public TextBox textBoxQty;

@@ -158,6 +158,20 @@ namespace IxroZa
 
         #endregion
 
+        /// <summary>True once the quantity has been typed in.</summary>
+        public bool GetQuantityChanged()
+        {
+            return m_QuantityChanged;
+        }
+
+        /// <summary>Presets Ref2, Ref3 and, when given, the family.</summary>
+        public void SetOption(string Ref2, string Ref3, string Fam = null)
+        {
+            comboBoxRef2.SetText(Ref2);
+            comboBoxRef3.SetText(Ref3);
+            if (Fam != null) comboBoxFamily.SetText(Fam);
+        }
+
         #region RESETS
 
         public void ResetRef2() { comboBoxRef2.SetText(""); }

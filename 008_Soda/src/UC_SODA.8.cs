@@ -61,7 +61,8 @@ namespace SODA
             }
             if (s == "" && Format.Quantite != null && G.Columns.Contains(Format.Quantite))
                 s = Format.Quantite + " : " + CDatagridSumSODA.Calculate3(G, Names, G.Columns[Format.Quantite].Index).ToString();
-            if (s != "") MessageBox.Show(s, Local.Text("Total (" + G.Rows.Count.ToString() + " lignes)", "Total (" + G.Rows.Count.ToString() + " lines)"));
+            if (s == "") Local.MsgBox("Aucune colonne à totaliser ([TOTAL] n, [COLUMN] QUANTITY)", "No column to total ([TOTAL] n, [COLUMN] QUANTITY)");
+            else MessageBox.Show(s, Local.Text("Total (" + G.Rows.Count.ToString() + " lignes)", "Total (" + G.Rows.Count.ToString() + " lines)"));
         }
         #endregion
 

@@ -668,6 +668,8 @@ namespace SODA
             // DONNNEES
             //=========
             int err = m_SODA.LoadTable(req, DT);
+            // The grid takes the columns and rows loaded after it was bound (Mono's grid misses them).
+            DGV.DataSource = null; DGV.DataSource = BS;
 
             if (err > 0)
             {

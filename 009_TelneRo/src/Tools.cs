@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -489,5 +490,7 @@ namespace TelneRo
 		public static int ConvToInt(this object obj) { return Tools.ConvToInt(obj); }
 		public static decimal ConvToDecimal3(this object obj) { return Tools.ConvToDecimal3(obj); }
 		public static DateTime ConvToDate(this object obj) { return Tools.ConvToDate(obj); }
+		public static bool ContainsIgnoreCase(this string str, string value) { return str != null && value != null && str.IndexOf(value, StringComparison.OrdinalIgnoreCase) >= 0; }
+		public static bool ContainsIgnoreCase(this IEnumerable<string> list, string value) { return list != null && list.Any(x => string.Equals(x, value, StringComparison.OrdinalIgnoreCase)); }
 	}
 }

@@ -570,7 +570,7 @@ namespace IxroZa.Other
                 {
                     CLogbook log = m_GSM.GetLogbookById(Tools.ConvToInt(id));
 
-                    minPalette = minPalette + log.Mini;
+                    minPalette = minPalette + (decimal)log.Mini;
                     poidsBrutTotal = poidsBrutTotal + Tools.ConvToDecimal3(log.Ref5); //Ref5 = quantité par article
                 }
                 
@@ -643,7 +643,7 @@ namespace IxroZa.Other
                 {
                     CLogbook log = m_GSM.GetLogbookById(Tools.ConvToInt(id));
 
-                    minPalette = minPalette + log.Mini;
+                    minPalette = minPalette + (decimal)log.Mini;
                     poidsBrutTotal = poidsBrutTotal + Tools.ConvToDecimal3(log.Ref5); //Ref5 = quantité par article
                 }
 

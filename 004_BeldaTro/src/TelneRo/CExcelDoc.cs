@@ -661,7 +661,7 @@ namespace TelneRo
 			return OpenExcelDocument(m_FileName);
 		}
 
-		public int StartExcelDocument2(system Modele, system FileName, system Ext, bool visible=false)
+		public int StartExcelDocument2(system Modele, system FileName, system Ext = ".xls", bool visible=false)
 		{
 			if(FileName.Contains(Ext))
 			{

@@ -1,0 +1,5 @@
+namespace IxroZa
+{
+	/// <summary>Captions of the message boxes (Local.MsgBox(text, caption)).</summary>
+	public enum MESSAGES { ERROR_ARNING }
+}
