@@ -188,6 +188,7 @@ CREATE TABLE IF NOT EXISTS t_lots (
 CREATE TABLE IF NOT EXISTS t_sublots (
   ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Lot_Id INT,
+  SubstockIndex INT,
   Emplacement VARCHAR(255),
   Reference VARCHAR(255),
   Qty DOUBLE
@@ -640,7 +641,8 @@ CREATE TABLE IF NOT EXISTS t_data (
   Designation VARCHAR(128),
   Quantite VARCHAR(128),
   Emplacement VARCHAR(128),
-  Statut VARCHAR(128)
+  Statut VARCHAR(128),
+  client VARCHAR(128)
 ) DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS t_logbook (
   LID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -651,7 +653,8 @@ CREATE TABLE IF NOT EXISTS t_logbook (
   Designation VARCHAR(128),
   Quantite VARCHAR(128),
   Emplacement VARCHAR(128),
-  Statut VARCHAR(128)
+  Statut VARCHAR(128),
+  client VARCHAR(128)
 ) DEFAULT CHARSET=utf8mb4;
 
 -- TALTALIX CRM (LibSQL_TALTALIX.CreateTables, CreateBank): the accounting page (UC_Compta) reads them

@@ -158,6 +158,15 @@ namespace FenviRia
     }
 
 
+    // Layout numbers of the Code 128 labels (CConfBC.m_Code128) that callers test by name.
+    public static class CBarCode2
+    {
+        public static class TypeCode128
+        {
+            public const int TYV_33 = 33;
+        }
+    }
+
     public class CLab
     {
 
@@ -195,6 +204,9 @@ namespace FenviRia
         public CLabel4() : this("", "", "", "")
         {
         }
+        public CLabel4(string l1, string l2, string l3, string l4, string l5) : this(l1, l2, l3, l4, l5, "")
+        {
+        }
         public CLabel4(string l1, string l2, string l3, string l4, string l5, string l6)
         {
             Set(l1, l2, l3, l4, l5, l6);
@@ -207,6 +219,13 @@ namespace FenviRia
             line4 = l4;
             line5 = l5;
             line6 = l6;
+        }
+        // Lines 1 to 6 from a list (SODA: one value per label line); missing lines are empty
+        public void Set2(System.Collections.Generic.List<string> Lines)
+        {
+            string[] l = new string[6];
+            for (int i = 0; i < l.Length; i++) l[i] = i < Lines.Count ? Lines[i] : "";
+            Set(l[0], l[1], l[2], l[3], l[4], l[5]);
         }
     }
 }

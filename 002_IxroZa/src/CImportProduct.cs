@@ -31,6 +31,22 @@ namespace IxroZa
             return ImportFile(FileName, SAGE) < 0 ? 1 : 0;
         }
 
+        /// <summary>
+        /// Test file of a batch reader in DataPath, as the reader would drop it: one line per product
+        /// (quantity 1), "Operation;Reference;Quantite" for Format 3, else "Reference;Quantite".
+        /// </summary>
+        public static int SimulVellarix(LibGSM GSM, string DataPath, int Format)
+        {
+            List<string> refs = GSM.GetMyList("SELECT reference FROM t_produits ORDER BY ID");
+            if (refs == null || refs.Count == 0) return 1;
+            List<string> lines = new List<string>();
+            lines.Add(Format == 3 ? "Operation;Reference;Quantite" : "Reference;Quantite");
+            for (int i = 0; i < refs.Count && i < 10; i++) lines.Add((Format == 3 ? "E;" : "") + refs[i] + ";1");
+            string file = Path.Combine(DataPath, "SIMUL_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".csv");
+            File.WriteAllLines(file, lines);
+            return 0;
+        }
+
         /// <summary>Number of references processed, -1 when the file cannot be used.</summary>
         public static int ImportFile(string FileName, Dictionary<string, string> Names)
         {

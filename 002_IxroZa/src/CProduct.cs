@@ -44,6 +44,14 @@ namespace IxroZa
             UpdateTotalPricesAbsolute();
         }
 
+        // Idem, le mouvement entrant au prix d'achat Pua et au prix de vente Puv
+        public void UpdateTotalPrices(decimal Qty, decimal Pua, decimal Puv)
+        {
+            PUA = Pua;
+            PUV = Puv;
+            UpdateTotalPrices(Qty);
+        }
+
         public void UpdateTotalPricesAbsolute()
         {
             PTA = Quantite * PUA;

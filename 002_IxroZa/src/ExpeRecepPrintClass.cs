@@ -4581,6 +4581,7 @@ namespace IxroZa
             if (fromClient != null)
                 PROJ = "_" + fromClient.Sigle;
 
+            m_DocType = m_Type;
             if (newName.Contains("_PC"))
                 m_DocType = TypeDoc.Cart;
 

@@ -185,6 +185,19 @@ namespace IxroZa
             return d;
         }
         public object GetValueSODA(string Column, string Value, string Field) { return Scalar("SELECT " + ContactTable(Field) + " FROM t_data WHERE " + ContactTable(Column) + " = @p0", Value); }
+
+        // EVBENOR : chaque ligne du bon (colonnes de F_ExpeRecep) devient une fiche SODA de statut Statut ("Devis") pour le client
+        public int WriteSodaEVBENOR(System.Windows.Forms.DataGridView DGV, string Statut, string Client)
+        {
+            int err = 0;
+            foreach (System.Windows.Forms.DataGridViewRow row in DGV.Rows)
+            {
+                if (row.IsNewRow || row.Cells["reference"].Value == null) continue;
+                err |= Insert("t_data", new Dictionary<string, object> { { "CodeBarres", row.Cells["reference"].Value }, { "Designation", row.Cells["designation"].Value },
+                    { "Quantite", row.Cells["qty"].Value }, { "Emplacement", row.Cells["location"].Value }, { "Statut", Statut }, { "client", Client } });
+            }
+            return err;
+        }
         #endregion
     }
 }

@@ -111,11 +111,11 @@ namespace IxroZa
             return f.GetLot();
         }
 
-        // Sous-lots : répartition d'un lot par emplacement
-        public int InsertSubLot(CLot Lot, decimal Qty, string Place) { return Insert("t_sublots", new Dictionary<string, object> { { "Lot_Id", Lot.Id }, { "Emplacement", Place }, { "Reference", Lot.Reference }, { "Qty", Qty } }); }
-        public int GetSubLotID(int LotId, decimal Qty) { return Tools.ConvToInt(Scalar("SELECT MAX(ID) FROM t_sublots WHERE Lot_Id = @p0", LotId)); }
+        // Sous-lots : part d'un lot dans un sous-stock (SubstockIndex, 0..N-1)
+        public int InsertSubLot(CLot Lot, int SubStock, string Place) { return Insert("t_sublots", new Dictionary<string, object> { { "Lot_Id", Lot.Id }, { "SubstockIndex", SubStock }, { "Emplacement", Place }, { "Reference", Lot.Reference }, { "Qty", Lot.Qty } }); }
+        public int GetSubLotID(int LotId, int SubStock) { return Tools.ConvToInt(Scalar("SELECT MAX(ID) FROM t_sublots WHERE Lot_Id = @p0 AND SubstockIndex = @p1", LotId, SubStock)); }
         public decimal GetSubLotsQuantity(int SubId) { return SumP("SELECT Qty FROM t_sublots WHERE ID = @p0", SubId); }
-        public int UpdateSubLotsQuantity(int LotId, decimal Qty) { return Exec("UPDATE t_sublots SET Qty = @p0 WHERE ID = (SELECT MAX(ID) FROM (SELECT ID FROM t_sublots WHERE Lot_Id = @p1) s)", Qty, LotId); }
+        public int UpdateSubLotsQuantity(int LotId, decimal Qty, int SubStock) { return Exec("UPDATE t_sublots SET Qty = @p0 WHERE Lot_Id = @p1 AND SubstockIndex = @p2", Qty, LotId, SubStock); }
         #endregion
 
         #region Affectations (quantités de lot réservées aux affaires)

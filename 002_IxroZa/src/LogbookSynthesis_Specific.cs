@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using srcSF = TelneRo.FendatraSelectForm;
+using FendatraSmtp = TALTALIX.FendatraSmtp;
 
 namespace IxroZa
 {

@@ -67,7 +67,7 @@ namespace IxroZa
             objExcel.Replace2("§EMPLACEMENT§", prod.Emplacement);
 
             Bitmap bpm = PrepaBarcode(prod.Reference);
-            objExcel.InsertImage(bpm, 3, 18, false, false, false);
+            objExcel.InsertImage(bpm, 3, 18, false);
             // The PDF sits next to the generated workbook, with only the extension swapped.
             string pdffile = objExcel.m_FileName.Replace(".xls", ".pdf");
             objExcel.MakePdf(pdffile);

@@ -1067,6 +1067,7 @@ PAS_VERTICAL=100";
             this.comboBoxPage.Name = "comboBoxPage";
             this.comboBoxPage.Size = new Size(526, 31);
             this.comboBoxPage.TabIndex = 110;
+            this.comboBoxPage.SelectedIndexChanged += new EventHandler(this.comboBoxPage_SelectedIndexChanged);
             // 
             // UC_BarCode
             // 

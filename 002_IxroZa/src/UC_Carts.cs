@@ -197,6 +197,7 @@ namespace IxroZa
             DataTable dt = new DataTable();
             int rc = m_GSM.LoadTable(Sql, dt);
             bindingSource1.DataSource = dt;
+            DGVCarts.DataSource = null; DGVCarts.DataSource = bindingSource1;
             m_GSM.Error(rc);
             labelCart.Text = Local.Text("Paniers", "Carts") + " : " + dt.Rows.Count;
             RefreshMoves();
@@ -229,6 +230,7 @@ namespace IxroZa
                 m_GSM.Error(m_GSM.LoadTable(sql, dt));
             }
             bindingSource2.DataSource = dt;
+            DGVMoves.DataSource = null; DGVMoves.DataSource = bindingSource2;
             labelArticles.Text = Local.Text("Articles", "Items") + " : " + dt.Rows.Count;
             if (!checkBoxAvailability.Checked || !DGVMoves.Columns.Contains("stock")) return;
             foreach (DataGridViewRow row in DGVMoves.Rows)

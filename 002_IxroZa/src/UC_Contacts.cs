@@ -319,6 +319,7 @@ namespace IxroZa
             DataTable dataTable1 = new DataTable();
             int rt = m_GSM.LoadTable(Cmd, dataTable1);
             bindingSource1.DataSource = dataTable1;
+            dataGridView1.DataSource = null; dataGridView1.DataSource = bindingSource1;
             if (rt > 0)
             {
                 m_GSM.Error();
@@ -1408,7 +1409,7 @@ namespace IxroZa
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UC_Contacts));
+            System.ComponentModel.ComponentResourceManager resources = new TaltalixLib.BlankResources(typeof(UC_Contacts));
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             this.buttonWeb = new System.Windows.Forms.Button();
             this.buttonQuit = new System.Windows.Forms.Button();

@@ -456,6 +456,7 @@ namespace IxroZa
             this.Controls.Add(this.labelSigle);
             this.Controls.Add(this.comboBoxSigle);
             this.Name = "UC_EditLabel2";
+            this.Load += new System.EventHandler(this.UserControlEditLabel_Load);
             this.Size = new System.Drawing.Size(718, 122);
             this.ResumeLayout(false);
             this.PerformLayout();

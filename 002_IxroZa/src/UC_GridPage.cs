@@ -98,6 +98,7 @@ namespace IxroZa
             DataTable dt = new DataTable();
             int rc = m_GSM.LoadTable(Sql, dt);
             bindingSource1.DataSource = dt;
+            DGV1.DataSource = null; DGV1.DataSource = bindingSource1;
             m_GSM.Error(rc);
             labelCount.Text = dt.Rows.Count.ToString() + " " + Local.Text("lignes", "lines");
         }

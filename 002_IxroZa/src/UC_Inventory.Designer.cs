@@ -30,7 +30,7 @@ namespace IxroZa
         {
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UC_Inventory));
+            System.ComponentModel.ComponentResourceManager resources = new TaltalixLib.BlankResources(typeof(UC_Inventory));
             this.DGV1 = new System.Windows.Forms.DataGridView();
             this.buttonClear = new System.Windows.Forms.Button();
             this.buttonRefresh = new System.Windows.Forms.Button();

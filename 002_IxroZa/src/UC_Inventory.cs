@@ -279,6 +279,7 @@ namespace IxroZa
 
             int retval = m_GSM.LoadTable(Cmd, dt);
             bindingSource1.DataSource = dt;
+            DGV1.DataSource = null; DGV1.DataSource = bindingSource1;
 
             m_GSM.Error(retval);
 

@@ -5,7 +5,7 @@ using TelneRo;
 namespace IxroZa
 {
     /// <summary>
-    /// "Planning" page: the jobs (t_jobs) of a period in date order, created and edited with F_Job2.
+    /// "Planning" page: the planned jobs (t_jobs2) of a period in date order, created and edited with F_Job2.
     /// </summary>
     public class UC_Planning : UC_GridPage
     {
@@ -22,8 +22,8 @@ namespace IxroZa
             dateTimePickerEnd.Value = dateTimePickerStart.Value.AddDays(6);
             panelSearch.Controls.Add(dateTimePickerStart);
             panelSearch.Controls.Add(dateTimePickerEnd);
-            AddSearch("Tech", "SELECT * FROM t_jobs WHERE tech");
-            AddSearch("Machine", "SELECT * FROM t_jobs WHERE machine");
+            AddSearch("Tech", "SELECT * FROM t_jobs2 WHERE tech");
+            AddSearch("Machine", "SELECT * FROM t_jobs2 WHERE machine");
             m_DefaultRequest = PeriodRequest();
             AddButton(Local.Text("Période", "Period"), (s, e) => RefreshFromDB(PeriodRequest()));
             AddButton(Local.Text("Semaine suivante", "Next week"), (s, e) => Shift(7));
@@ -42,7 +42,7 @@ namespace IxroZa
         /// <summary>Jobs running during the period.</summary>
         string PeriodRequest()
         {
-            return "SELECT * FROM t_jobs WHERE debut < " + ZentaLin.LibSQL.DateToSQL(dateTimePickerEnd.Value.Date.AddDays(1), 'X')
+            return "SELECT * FROM t_jobs2 WHERE debut < " + ZentaLin.LibSQL.DateToSQL(dateTimePickerEnd.Value.Date.AddDays(1), 'X')
                 + " AND fin >= " + ZentaLin.LibSQL.DateToSQL(dateTimePickerStart.Value.Date, 'X') + " ORDER BY debut";
         }
 

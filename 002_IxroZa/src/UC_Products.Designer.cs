@@ -240,6 +240,7 @@ namespace IxroZa
             DataTable dt = new DataTable();
             int retval = m_GSM.LoadTable(sql, dt);
             bindingSource1.DataSource = dt;
+            DGV1.DataSource = null; DGV1.DataSource = bindingSource1;
             m_GSM.Error(retval);
             FendatraGrid.LoadColWidth4(DGV1);
             m_LoadingColWidth = false;

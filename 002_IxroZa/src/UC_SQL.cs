@@ -68,6 +68,7 @@ namespace IxroZa
 
             rc = m_GSM.LoadTable1(Cmd, T);
             bindingSource1.DataSource = T;
+            dataGridView1.DataSource = null; dataGridView1.DataSource = bindingSource1;
             if (rc > 0)
             {
                 MessageBox.Show(m_GSM.ErrorMsg);

@@ -175,7 +175,7 @@ namespace IxroZa
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UC_ToolsConfig));
+            System.ComponentModel.ComponentResourceManager resources = new TaltalixLib.BlankResources(typeof(UC_ToolsConfig));
             this.buttonFiles = new System.Windows.Forms.Button();
             this.buttonReset = new System.Windows.Forms.Button();
             this.buttonEdit = new System.Windows.Forms.Button();

@@ -12,5 +12,15 @@ namespace TelneRo
 		{
 			return new FendatraExcel().Browse(dlg, ref Dir);
 		}
+
+		/// <summary>
+		/// Open dialog for a CSV file; Dir is the start folder with its mask (".\\*.csv"). 0 when a
+		/// file is chosen (dlg.FileName), 1 when cancelled.
+		/// </summary>
+		public static int CSVRead(OpenFileDialog dlg, string Dir)
+		{
+			string file = FendatraFile.BrowseOpen(dlg, "CSV (*.csv)|*.csv|*.*|*.*", System.IO.Path.GetDirectoryName(Dir));
+			return file == null ? 1 : 0;
+		}
 	}
 }

@@ -164,6 +164,24 @@ namespace TelneRo {
 			DisplayMessage(txt);
 		}
 
+		/// <summary>
+		/// Three answers: Choice1 (OK button) gives 3, Choice2 (middle button) 2, Choice3 (Cancel button) 1.
+		/// </summary>
+		public int Choices(string Question, string Choice1, string Choice2, string Choice3) {
+			ShowYesButton(Choice1);
+			buttonChoice.Visible = true;
+			buttonChoice.Text = Choice2;
+			ShowCancelButton(Choice3);
+			textBox1.Visible = false;
+			DisplayMessage(Question);
+			if (DialogResult == DialogResult.OK) return 3;
+			return DialogResult == DialogResult.Retry ? 2 : 1;
+		}
+		private void buttonChoice_Click(object sender, EventArgs e) {
+			this.DialogResult = DialogResult.Retry;
+			this.Close();
+		}
+
 		public void SetColors(Color c1, Color c2) {
 			FendatraDesign.ChangeAppearance(this, c1, c2);
 		}
@@ -380,6 +398,7 @@ namespace TelneRo {
 			this.buttonChoice.TabIndex = 5;
 			this.buttonChoice.Text = "Choice";
 			this.buttonChoice.UseVisualStyleBackColor = true;
+			this.buttonChoice.Click += new System.EventHandler(this.buttonChoice_Click);
 			// 
 			// label2
 			// 

@@ -35,6 +35,12 @@ namespace TelneRo
 			CancelButton = buttonCancel;
 		}
 
+		/// <summary>Shows the text (the serial the code is asked for) as the form's title.</summary>
+		public void SetText(string text)
+		{
+			Text = text;
+		}
+
 		public void SetRights(uint rights)
 		{
 			buttonOK.Enabled = Tools.TestBit(rights, 7);

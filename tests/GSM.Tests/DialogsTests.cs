@@ -67,5 +67,32 @@ namespace GSM.Tests
 				gsm.Close();
 			}
 		}
+
+		[Fact]
+		public void SubLots_KeepOneQuantityPerLotAndSubStock()
+		{
+			string dir = AppDomain.CurrentDomain.BaseDirectory;
+			while (dir != null && !File.Exists(Path.Combine(dir, "GSM.ini"))) dir = Path.GetDirectoryName(dir);
+			Assert.Equal(0, CConfig.Open(Path.Combine(dir, "GSM.ini")));
+			LibGSM gsm = new LibGSM();
+			gsm.SetDefaultConnection();
+			CLot lot = new CLot { Id = new Random().Next(1000000, 2000000), Reference = "SL", Qty = 5 };
+			try
+			{
+				Assert.Equal(0, gsm.InsertSubLot(lot, 0, "place"));
+				lot.Qty = 7;
+				Assert.Equal(0, gsm.InsertSubLot(lot, 1, "place"));
+				Assert.Equal(0, gsm.UpdateSubLotsQuantity(lot.Id, 5 + 3, 0));
+				Assert.Equal(8, gsm.GetSubLotsQuantity(gsm.GetSubLotID(lot.Id, 0)));
+				Assert.Equal(7, gsm.GetSubLotsQuantity(gsm.GetSubLotID(lot.Id, 1)));
+				Assert.Equal(0, gsm.GetSubLotID(lot.Id, 2));
+			}
+			finally
+			{
+				gsm.Open();
+				gsm.NonQuery("DELETE FROM t_sublots WHERE Lot_Id = " + lot.Id);
+				gsm.Close();
+			}
+		}
 	}
 }

@@ -38,6 +38,8 @@ namespace GSM.Tests
             m_DB.NonQuery("DELETE FROM t_compos WHERE composition LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_commandes WHERE fournisseur = '" + m_Tag + "'");
             m_DB.NonQuery("DELETE FROM t_paniers WHERE nom LIKE '" + m_Tag + "%'");
+            m_DB.NonQuery("DELETE FROM t_clients WHERE societe LIKE '" + m_Tag + "%'");
+            m_DB.NonQuery("DELETE FROM t_jobs2 WHERE nom LIKE '" + m_Tag + "%'");
             m_DB.Close();
         }
 
@@ -85,6 +87,36 @@ namespace GSM.Tests
             uc.DoSearchFromRef(m_Tag + "A");
             Application.DoEvents();
             Assert.Equal(1, uc.DGV1.Rows.Count);
+        }
+
+        static bool Lists(DataGridView Grid, string Column, string Value)
+        {
+            foreach (DataGridViewRow r in Grid.Rows)
+                if (Grid.Columns.Contains(Column) && Convert.ToString(r.Cells[Column].Value) == Value) return true;
+            return false;
+        }
+
+        class Customers : UC_Customer
+        {
+            public DataGridView Grid { get { return dataGridView1; } }
+        }
+
+        [Fact]
+        public void Customers_Page_ListsTheClients()
+        {
+            m_DB.NonQuery("INSERT INTO t_clients (Societe, Ville) VALUES ('" + m_Tag + "C', 'Lyon')");
+            Customers uc = Show(new Customers());
+            Assert.True(Lists(uc.Grid, "Societe", m_Tag + "C"));
+        }
+
+        [Fact]
+        public void Planning_ShowsTheJobsOfTheCurrentWeekOnly()
+        {
+            m_DB.NonQuery("INSERT INTO t_jobs2 (Nom, Debut, Fin) VALUES ('" + m_Tag + "NOW', NOW(), NOW())");
+            m_DB.NonQuery("INSERT INTO t_jobs2 (Nom, Debut, Fin) VALUES ('" + m_Tag + "LATER', NOW() + INTERVAL 40 DAY, NOW() + INTERVAL 41 DAY)");
+            UC_Planning uc = Show(new UC_Planning());
+            Assert.True(Lists(uc.DGV1, "Nom", m_Tag + "NOW"));
+            Assert.False(Lists(uc.DGV1, "Nom", m_Tag + "LATER"));
         }
 
         [Fact]

@@ -17,9 +17,12 @@ namespace GSM.Tests
             .Replace("Database=gsm;", "Database=gsm2;");
 
         readonly CSODALib m_Lib = new CSODALib();
+        readonly string m_Default;
 
         public SodaTests()
         {
+            // the base every new library starts on, given back at the end
+            m_Default = m_Lib.GetConnexionString();
             m_Lib.SetConnexionString(Conn2);
             // SODA-35: new base from the header of a file, its lines imported
             Assert.Equal(1, new F_ToolBox2().CreateBase(new[] { "Code Barres;Designation;Quantite", "A1;Vis;10" }, true));
@@ -31,7 +34,7 @@ namespace GSM.Tests
 
         public void Dispose()
         {
-            m_Lib.Close();
+            m_Lib.SetConnexionString(m_Default);
         }
 
         object Value(string Sql) { return m_Lib.GetValue(Sql); }

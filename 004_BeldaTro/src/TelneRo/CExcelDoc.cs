@@ -1264,9 +1264,9 @@ namespace TelneRo
 			myExcelWorksheet.PageSetup.PrintArea = Zone;
 			}
 
-		public void PrintDirectSheet()
+		public void PrintDirectSheet(int Copies = 1)
 		{
-			myExcelWorksheet.PrintOut();
+			myExcelWorksheet.PrintOut(Copies: Copies);
 		}
 
 		public string GetFileName()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Mail;
 using System.Net.Sockets;
@@ -41,6 +42,44 @@ namespace TALTALIX
         public void Send(MailMessage Mail)
         {
             m_Client.Send(Mail);
+        }
+
+        // One mail from m_From to every recipient added, with the files attached (IxroZa exports).
+        public string m_From = "", m_Subject = "", m_Body = "";
+        private List<string> m_Recipients = new List<string>(), m_Attachements = new List<string>();
+
+        public void AddAttachements(IEnumerable<string> Files)
+        {
+            m_Attachements.AddRange(Files);
+        }
+
+        public void AddRecipients(string Recipients, string Separator)
+        {
+            foreach (string r in Recipients.Split(new string[] { Separator }, StringSplitOptions.RemoveEmptyEntries))
+                m_Recipients.Add(r.Trim());
+        }
+
+        /// <summary>Returns 0, or 1 when the mail was not sent (m_ErrorMsg set).</summary>
+        public int SendMultiRecipients()
+        {
+            try
+            {
+                using (MailMessage mail = new MailMessage())
+                {
+                    mail.From = new MailAddress(m_From);
+                    foreach (string r in m_Recipients) mail.To.Add(r);
+                    mail.Subject = m_Subject;
+                    mail.Body = m_Body;
+                    foreach (string f in m_Attachements) mail.Attachments.Add(new Attachment(f));
+                    Send(mail);
+                }
+            }
+            catch (Exception e)
+            {
+                m_ErrorMsg = e.Message;
+                return 1;
+            }
+            return 0;
         }
     }
 }
