@@ -31,7 +31,7 @@ namespace ZentaLin
         static DbConnection m_ConnectionC = null;
 
         protected string m_ErrorMsg = "";
-        string m_ConnexionString = m_DefaultConnexion;
+        string m_ConnexionString = null;   // null: the default one, as it is when used
         string m_ConnexionStringB = "";
         DbConnection m_Connection = null;
         DbConnection m_ConnectionB = null;
@@ -48,7 +48,10 @@ namespace ZentaLin
             m_DefaultConnexion = m_ConnexionString;
         }
 
-        public string GetConnexionString() { return m_ConnexionString; }
+        public string GetConnexionString() { return m_ConnexionString ?? m_DefaultConnexion; }
+
+        // The base of GSM.ini (CConfig.Connection): the default of every instance given no string of its own.
+        public static void SetDefaultConnexionString(string cs) { m_DefaultConnexion = cs ?? ""; }
 
         public void SetConnexionStringB(string cs)
         {
@@ -59,12 +62,12 @@ namespace ZentaLin
 
         public string GetConnexionStringB() { return m_ConnexionStringB; }
 
-        public bool IsACCESS() { return GetEngine(m_ConnexionString) == Engine.ACCESS; }
+        public bool IsACCESS() { return GetEngine(GetConnexionString()) == Engine.ACCESS; }
 
-        public bool GetConnexionMySQL() { return GetEngine(m_ConnexionString) == Engine.MYSQL; }
+        public bool GetConnexionMySQL() { return GetEngine(GetConnexionString()) == Engine.MYSQL; }
 
         // File of an Access base ("Data Source=" of the string)
-        public string GetFileName() { return GetDataSource(m_ConnexionString); }
+        public string GetFileName() { return GetDataSource(GetConnexionString()); }
         public string GetFileNameB() { return GetDataSource(m_ConnexionStringB); }
 
         public static Engine GetEngine(string cs)
@@ -132,7 +135,7 @@ namespace ZentaLin
             Con = null;
         }
 
-        public int Open(string Caller = null) { return OpenConnection(ref m_Connection, m_ConnexionString); }
+        public int Open(string Caller = null) { return OpenConnection(ref m_Connection, GetConnexionString()); }
         public void Close() { CloseConnection(ref m_Connection); }
         public bool IsOpen() { return m_Connection != null && m_Connection.State == ConnectionState.Open; }
 
@@ -439,7 +442,7 @@ namespace ZentaLin
         {
             return Run(Base, c =>
             {
-                DbDataAdapter A = Factory(Base == 'B' ? m_ConnexionStringB : m_ConnexionString).CreateDataAdapter();
+                DbDataAdapter A = Factory(Base == 'B' ? m_ConnexionStringB : GetConnexionString()).CreateDataAdapter();
                 A.SelectCommand = Command(c, Sql);
                 A.Fill(Table);
                 if (Keep) m_Adapter1 = A;
@@ -465,7 +468,7 @@ namespace ZentaLin
         {
             return Run('A', c =>
             {
-                DbProviderFactory F = Factory(m_ConnexionString);
+                DbProviderFactory F = Factory(GetConnexionString());
                 DbDataAdapter A = F.CreateDataAdapter();
                 A.SelectCommand = Command(c, Sql);
                 DbCommandBuilder B = F.CreateCommandBuilder();

@@ -1552,6 +1552,7 @@ namespace TelneRo
             ComboMode = (CConfig.ModeCombo)GetIntDivers("ComboMode", 0);
             Composition = GetIntDivers("Composition", 0);
             Connection = GetTextDivers("CONNECTION", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=GSM.mdb");
+            ZentaLin.LibSQL.SetDefaultConnexionString(Connection);
             Connection2 = GetTextDivers("CONNECTION2", "??");
             CUMP = GetIntDivers("CUMP", 0);
             CUMP2 = GetIntDivers("CUMP2", 0);
