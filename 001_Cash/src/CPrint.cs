@@ -220,12 +220,12 @@ namespace Cash
                     }
                 }
                 if (CCashConfig.Print_Description > 0) // V4.1.1
-                    PD.AddTextX(m_M1, Tools.CutString3(Designation,CCashConfig.Print_Description), false);
+                    PD.AddTextX(m_M1, Tools.CutString(Designation,CCashConfig.Print_Description), false);
                 else
                     PD.AddTextX(m_M1, Designation, false);
                 PD.AddLine("", false);
                 if (CCashConfig.Print_Reference > 0)
-                    PD.AddTextX(m_M1, Tools.CutString3(Reference, CCashConfig.Print_Reference), false);
+                    PD.AddTextX(m_M1, Tools.CutString(Reference, CCashConfig.Print_Reference), false);
                 else
                     PD.AddTextX(m_M1, Reference, false);
                 PD.AddTextX(m_M2, Qty.ToString(),               false);
@@ -479,7 +479,7 @@ namespace Cash
                 }
 
                 if (CCashConfig.Print_Description > 0) // V4.1.1
-                    PD.AddTextX(m_M1, Tools.CutString3(CLS.Designation, CCashConfig.Print_Description), false);
+                    PD.AddTextX(m_M1, Tools.CutString(CLS.Designation, CCashConfig.Print_Description), false);
                 else
                     PD.AddTextX(m_M1, CLS.Designation, false);
                 PD.AddLine("", false);
@@ -487,7 +487,7 @@ namespace Cash
                 if(!CCashConfig.Print_NoRef)
                 {
                     if (CCashConfig.Print_Reference > 0)
-                        PD.AddTextX(m_M1, Tools.CutString3(CLS.Reference, CCashConfig.Print_Reference), false);
+                        PD.AddTextX(m_M1, Tools.CutString(CLS.Reference, CCashConfig.Print_Reference), false);
                     else
                         PD.AddTextX(m_M1, CLS.Reference, false);
                     PD.AddLine("", false);
@@ -732,14 +732,14 @@ namespace Cash
                 
                 // R 381 H 3089 / Fiche 242934
                 if (CCashConfig.Print_Description > 0)
-                    PD.AddTextX(m_M1, Tools.CutString3(CLS.Designation, CCashConfig.Print_Description), false);
+                    PD.AddTextX(m_M1, Tools.CutString(CLS.Designation, CCashConfig.Print_Description), false);
                 else
                     PD.AddTextX(m_M1, CLS.Designation, false);
 
                 PD.AddLine("", false);
 
                 if (CCashConfig.Print_Reference > 0)
-                    PD.AddTextX(m_M1, Tools.CutString3(CLS.Reference, CCashConfig.Print_Reference), false);
+                    PD.AddTextX(m_M1, Tools.CutString(CLS.Reference, CCashConfig.Print_Reference), false);
                 else
                     PD.AddTextX(m_M1, CLS.Reference, false);
                 

@@ -133,7 +133,7 @@ namespace Cash
 				}
 				if (CCashConfig.Print_Description > 0)
 				{
-					cLinePrinter.AddTextX(this.m_M1, Tools.CutString3(cLineSale.Designation, CCashConfig.Print_Description), false);
+					cLinePrinter.AddTextX(this.m_M1, Tools.CutString(cLineSale.Designation, CCashConfig.Print_Description), false);
 				}
 				else
 				{

@@ -1199,9 +1199,9 @@ namespace GSM
 				BigSize();
 				InitStyle(Height, Width);
 				MyResize();
-				// Reopens the last tab saved, or Products when none is stored.
+				// Reopens the last tab saved by name, or Products when none is (v4 stores an index).
 				string Pos = Persistant2.Get("TabPosition.txt");
-				if (!Tools.IsValidString(Pos)) Pos = "Produits";
+				if (!Tools.IsValidString(Pos) || CTab.GetTab(Pos) == null) Pos = "Produits";
 				CTab tab2 = CTab.GetTab(Pos);
 				if (tab2 != null)
 				{
