@@ -361,7 +361,7 @@ namespace Cash
 
                 decimal decimalQTY = userControlPanier.GetFromGrid(i, qty);
                 decimalQTY *= -1;
-                userControlPanier.SetToGrid(i, qty, decimalQTY, true);
+                userControlPanier.SetToGrid(i, qty, decimalQTY, false);
 
                 decimal decimalHT = userControlPanier.GetFromGrid(i, ht);
                 decimalHT *= -1;

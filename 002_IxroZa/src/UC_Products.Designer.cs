@@ -412,7 +412,7 @@ namespace IxroZa
                 RefreshAll();
                 return;
             }
-            F_Move F = new F_Move();
+            F_MoveOut F = new F_MoveOut();
             F.SetOutput();
             F.SetCurrentProduct(ID);
             F.ShowDialog(this);
