@@ -17,7 +17,7 @@ setup() {
 
 # A PDF printer (CUPS), the default one: print jobs and previews need an installed printer under Mono.
 start_printer() {
-	lpstat -r >/dev/null 2>&1 || { cupsd; sleep 2; }
+	lpstat -r 2>/dev/null | grep -q "is running" || { cupsd; sleep 2; }
 	lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -E -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null || return 1
 	lpoptions -d PDF >/dev/null
 }
