@@ -69,6 +69,7 @@ namespace IxroZa
             DataTable DT = new DataTable();
             int Ret = m_GSM.LoadTable1(Cmd, DT);
             bindingSource1.DataSource = DT;
+            dataGridViewCarts.DataSource = null; dataGridViewCarts.DataSource = bindingSource1;
             if (Ret > 0)
             {
                 m_GSM.Error();

@@ -72,8 +72,8 @@ namespace IxroZa
             int IsOk = m_GSM.LoadTable(cmd, m_DTSource);
             m_GSM.Error(IsOk);
             m_DVSource = new DataView(m_DTSource);
-            DGVSource.DataSource = m_DVSource;
             m_DVSource.Table.Columns.Add("transferer");
+            DGVSource.DataSource = m_DVSource;
             CreateDGVDest();
             ColorProductsAvailability(DGVSource);
             ColorProductsAvailability(DGVDest);
@@ -82,11 +82,11 @@ namespace IxroZa
         private void CreateDGVDest()
         {
             m_DVDest = new DataView(m_DTDest);
-            DGVDest.DataSource = m_DVDest;
             m_DVDest.Table.Columns.Add("reference");
             m_DVDest.Table.Columns.Add("designation");
             m_DVDest.Table.Columns.Add("quantite");
             m_DVDest.Table.Columns.Add("transferer");
+            DGVDest.DataSource = m_DVDest;
         }
         private void DisableColumns()
         {

@@ -206,15 +206,15 @@ namespace IxroZa
         int SelectedCartId()
         {
             DataGridViewRow row = DGVCarts.SelectedRows.Count > 0 ? DGVCarts.SelectedRows[0] : DGVCarts.CurrentRow;
-            if (row == null || !DGVCarts.Columns.Contains("id")) return -1;
-            return Tools.ConvToInt(row.Cells["id"].Value);
+            if (row == null || !DGVCarts.Columns.Contains("ID")) return -1;
+            return Tools.ConvToInt(row.Cells["ID"].Value);
         }
 
         string SelectedCartName()
         {
             DataGridViewRow row = DGVCarts.SelectedRows.Count > 0 ? DGVCarts.SelectedRows[0] : DGVCarts.CurrentRow;
-            if (row == null || !DGVCarts.Columns.Contains("nom")) return "";
-            return Convert.ToString(row.Cells["nom"].Value);
+            if (row == null || !DGVCarts.Columns.Contains("Nom")) return "";
+            return Convert.ToString(row.Cells["Nom"].Value);
         }
 
         /// <summary>Moves of the selected cart; with "Disponibilité" the stock beside them, short lines in red.</summary>
@@ -224,9 +224,11 @@ namespace IxroZa
             DataTable dt = new DataTable();
             if (id >= 0)
             {
-                string sql = "SELECT * FROM t_mouvements WHERE id_cart = " + id;
-                if (checkBoxAvailability.Checked)
-                    sql = "SELECT t_mouvements.*, t_produits.quantite AS stock FROM t_mouvements LEFT JOIN t_produits ON t_produits.reference = t_mouvements.reference WHERE t_mouvements.id_cart = " + id;
+                // F_CartModif copies this grid without its first column: reference, designation, quantite[, emplacement][, prix]
+                string sql = "SELECT t_mouvements.ID, t_mouvements.Reference, t_produits.Designation, t_mouvements.Quantite"
+                    + (CConfig.CartPicking ? ", t_mouvements.Emplacement" : "") + (CConfig.CartWithPrice ? ", t_mouvements.Prix AS prix" : "")
+                    + ", t_mouvements.Type, t_mouvements.initialqty AS Initial" + (checkBoxAvailability.Checked ? ", t_produits.Quantite AS stock" : "")
+                    + " FROM t_mouvements LEFT JOIN t_produits ON t_produits.Reference = t_mouvements.Reference WHERE t_mouvements.id_cart = " + id + " ORDER BY t_mouvements.ID";
                 m_GSM.Error(m_GSM.LoadTable(sql, dt));
             }
             bindingSource2.DataSource = dt;
@@ -294,7 +296,7 @@ namespace IxroZa
             F.ShowDialog(this);
             int id = F.GetCartID();
             foreach (DataGridViewRow row in DGVCarts.Rows)
-                if (DGVCarts.Columns.Contains("id") && Tools.ConvToInt(row.Cells["id"].Value) == id)
+                if (DGVCarts.Columns.Contains("ID") && Tools.ConvToInt(row.Cells["ID"].Value) == id)
                 {
                     DGVCarts.ClearSelection();
                     row.Selected = true;

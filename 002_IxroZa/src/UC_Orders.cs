@@ -65,7 +65,7 @@ namespace IxroZa
         int SelectedOrderId()
         {
             DataGridViewRow row = SelectedRow();
-            string id = Cell(row, "id");
+            string id = Cell(row, "ID");
             return id == null ? -1 : Tools.ConvToInt(id);
         }
 
@@ -84,7 +84,7 @@ namespace IxroZa
             COrder order = m_GSM.GetOrder(id);
             m_GSM.Close();
             if (order == null) return;
-            COrderPrint.PrintExcelOrder(order, ParentForm, id.ToString(), Cell(SelectedRow(false), "code") ?? id.ToString(), order.fournisseur);
+            COrderPrint.PrintExcelOrder(order, ParentForm, id.ToString(), Cell(SelectedRow(false), "Code") ?? id.ToString(), order.fournisseur);
         }
 
         void CompareInvoice()

@@ -26,7 +26,7 @@ namespace IxroZa
         {
             InitializeComponent();
             dataGridView1.DataSource = bindingSource1;
-            m_ReqDirectory = Environment.CurrentDirectory + REQ_DIR;
+            m_ReqDirectory = Path.Combine(Environment.CurrentDirectory, "REQUETE");
         }
 
         public void SetGSM(LibGSM bdd)

@@ -47,6 +47,7 @@ namespace IxroZa
 			m_NbOrders.Value = 10;
 			m_Buttons.Controls.Add(m_NbOrders);
 			AddButton("Dernières commandes", async (s, e) => Log(await ReadOrders((int)m_NbOrders.Value)));
+			AddButton("Import CSV WooCommerce", (s, e) => ImportCsv());
 			AddButton("Vider traces", (s, e) => m_Logs.Clear());
 			Load += (s, e) => RefreshAll();
 		}
@@ -187,6 +188,19 @@ namespace IxroZa
 			}
 			m_GSM.Close();
 			return log;
+		}
+
+		/// <summary>
+		/// A CSV export of the shop read by CImportWooCommerce, of the kind chosen (its InputWoo type 1-7).
+		/// </summary>
+		void ImportCsv()
+		{
+			if (!Init()) return;
+			FendatraSelectForm F = new FendatraSelectForm();
+			F.Set(new List<string> { "ID,UGS", "UGS,Tarif régulier", "UGS,Nom", "ID,Stock", "ID,UGS,Nom", "UGS,Stock", "UGS,Stock + création" });
+			if (F.ShowDialog() != DialogResult.OK) return;
+			CImportWooCommerce.InputWoo(m_GSM, F.GetResult() + 1);
+			RefreshAll();
 		}
 
 		public async Task<List<string>> ReadOrders(int Nb)

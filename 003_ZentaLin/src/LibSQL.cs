@@ -372,12 +372,12 @@ namespace ZentaLin
         // Empties Table
         public int ResetTable(string Table) { return NonQuery("DELETE FROM " + Table); }
 
-        // Empties Table after a question, unless Quiet
-        public int MyDelete(Control Parent, string Table, bool Quiet = false)
+        // Empties Table after a question: row by row in SQL (fsql), or all at once with its counter (Ctrl on the purge page)
+        public int MyDelete(Control Parent, string Table, bool fsql = true)
         {
-            if (!Quiet && MessageBox.Show(Parent, "Vider la table " + Table + " ?", "GSM", MessageBoxButtons.YesNo) != DialogResult.Yes)
+            if (MessageBox.Show(Parent, "Vider la table " + Table + " ?", "GSM", MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return 0;
-            int err = ResetTable(Table);
+            int err = fsql || IsACCESS() ? ResetTable(Table) : NonQuery("TRUNCATE TABLE " + Table);
             Error(err);
             return err;
         }
@@ -452,7 +452,8 @@ namespace ZentaLin
 
         public int LoadTable(string Sql, DataTable Table) { return Fill('A', Sql, Table); }
         public int LoadTable2(string Sql, DataTable Table) { return Fill('A', Sql, Table); }
-        public int LoadTable1(string Sql, DataTable Table) { return Fill('A', Sql, Table, true); }
+        // Loads Table again (its rows replaced), the adapter kept for UpdateTable1
+        public int LoadTable1(string Sql, DataTable Table) { Table.Clear(); return Fill('A', Sql, Table, true); }
         public int LoadTable1_B(string Sql, DataTable Table) { return Fill('B', Sql, Table); }
 
         public int LoadTable1(string Sql, BindingSource Source)

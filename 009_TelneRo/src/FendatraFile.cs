@@ -463,7 +463,7 @@ namespace TelneRo
                         // 
                         // derive source and destination file-paths
                         // 
-                        FileInfo destFileInfo = new FileInfo(destFolder + fileInfoObject.FullName.Replace(sourceFolder, ""));
+                        FileInfo destFileInfo = new FileInfo(destFolder + fileInfoObject.FullName.Replace(myDirectoryInfo.FullName, ""));
                         // 
                         // create a file-copy if the file doesn't already
                         // exist, or if it was recently modified

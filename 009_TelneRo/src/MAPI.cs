@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net.Mail;
 using System.Runtime.InteropServices;
 
 namespace TelneRo
@@ -8,7 +9,8 @@ namespace TelneRo
 	/// <summary>
 	/// Mail through the mail program of the computer (Simple MAPI, MAPI32.DLL): recipients and
 	/// attached files, then sent with the mail window shown or silently. 0 = sent; where Simple
-	/// MAPI is missing (no Windows mail program) the error is returned and kept in m_ErrorMsg.
+	/// MAPI is missing (no Windows mail program, Mono) the mail goes to the SMTP server of GSM.ini
+	/// [MAIL] SMTP, PORT, sender USER; an error is returned and kept in m_ErrorMsg.
 	/// </summary>
 	public class MAPI
 	{
@@ -69,6 +71,9 @@ namespace TelneRo
 				if (r != 0) m_ErrorMsg = "MAPI error " + r;
 				return r;
 			}
+			catch (DllNotFoundException) {
+				return SendSmtp(subject, body);
+			}
 			catch (Exception ex) {
 				m_ErrorMsg = ex.Message;
 				return -1;
@@ -76,6 +81,28 @@ namespace TelneRo
 			finally {
 				Free(msg.recips, recips.Count, typeof(MapiRecipDesc));
 				Free(msg.files, files.Count, typeof(MapiFileDesc));
+			}
+		}
+
+		int SendSmtp(string subject, string body)
+		{
+			CSession ini = new CSession();
+			ini.Open("GSM.ini");
+			try {
+				using (MailMessage msg = new MailMessage()) {
+					msg.From = new MailAddress(ini.GetValue("MAIL", "USER"));
+					m_To.ForEach(a => msg.To.Add(a));
+					msg.Subject = subject;
+					msg.Body = body;
+					m_Files.FindAll(File.Exists).ForEach(f => msg.Attachments.Add(new Attachment(f)));
+					using (SmtpClient smtp = new SmtpClient(ini.GetValue("MAIL", "SMTP"), ini.GetIntValue("MAIL", "PORT", 25)))
+						smtp.Send(msg);
+				}
+				return 0;
+			}
+			catch (Exception ex) {
+				m_ErrorMsg = ex.Message;
+				return -1;
 			}
 		}
 

@@ -51,7 +51,9 @@ namespace TelneRo
 			//' Preparation du message
 			//'-------------------------
 
-			System.Net.Mail.SmtpClient smtp = new System.Net.Mail.SmtpClient(m_Text);
+			CSession ini = new CSession();
+			ini.Open("GSM.ini");
+			System.Net.Mail.SmtpClient smtp = new System.Net.Mail.SmtpClient(ini.GetValue("MAIL", "SMTP"));
 
 			smtp.Port = m_Port;
 			string delimStr = " ;";

@@ -14,7 +14,26 @@ namespace Microsoft.Office.Interop.Excel
 	{
 		public Application() { Workbooks = new Workbooks(this); }
 		public Workbooks Workbooks { get; }
-		public bool Visible { get; set; }
+		bool m_Visible;
+		System.Windows.Forms.Timer m_Shown;
+		/// <summary>A shown Excel is the user's window: once the program is idle again, the workbooks it holds are
+		/// written to their files, as the user sees them there and saves them.</summary>
+		public bool Visible
+		{
+			get { return m_Visible; }
+			set
+			{
+				m_Visible = value;
+				if (!value || m_Shown != null) return;
+				m_Shown = new System.Windows.Forms.Timer { Interval = 500 };
+				m_Shown.Tick += (s, e) =>
+				{
+					m_Shown.Dispose(); m_Shown = null;
+					if (m_Visible) foreach (Workbook wb in Workbooks.m_List.ToList()) wb.SaveShown();
+				};
+				m_Shown.Start();
+			}
+		}
 		public bool DisplayAlerts { get; set; } = true;
 		public bool UserControl { get; set; }
 		/// <summary>Cells of the active sheet of the active (last opened) workbook.</summary>
@@ -154,6 +173,8 @@ namespace Microsoft.Office.Interop.Excel
 				}
 			File.WriteAllText(m_Path, sb.ToString(), csv ? new UTF8Encoding(false) : Encoding.Unicode);
 		}
+
+		internal void SaveShown() { if (m_Path != null && m_Format == XlFileFormat.xlOpenXMLWorkbook) Save(); }
 
 		public void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null)
 		{

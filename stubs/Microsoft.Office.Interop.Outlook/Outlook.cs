@@ -55,12 +55,19 @@ namespace Microsoft.Office.Interop.Outlook
 		public string HTMLBody { get { return m_Html ?? m_Body; } set { m_Html = value; BodyFormat = OlBodyFormat.olFormatHTML; } }
 		public string Body { get { return m_Body ?? Regex.Replace(m_Html ?? "", "<[^>]*>", ""); } set { m_Body = value; m_Html = null; } }
 
-		/// <summary>Shows the mail: here it is put in the Drafts folder for the user.</summary>
-		public void Display(object Modal = null) { Write("Drafts"); }
-		public void Send() { Write("Outbox"); m_Closed = true; }
+		/// <summary>Shows the mail: here it is put in the Drafts folder for the user, and written there again once the
+		/// program is idle, with the changes made to the shown mail meanwhile.</summary>
+		public void Display(object Modal = null)
+		{
+			string draft = Write(Path.Combine(Application.Folder("Drafts"), Application.Stamp() + ".eml"));
+			System.Windows.Forms.Timer shown = new System.Windows.Forms.Timer { Interval = 500 };
+			shown.Tick += (s, e) => { shown.Dispose(); if (!m_Closed) Write(draft); };
+			shown.Start();
+		}
+		public void Send() { Write(Path.Combine(Application.Folder("Outbox"), Application.Stamp() + ".eml")); m_Closed = true; }
 		public void Close(OlInspectorClose SaveMode) { m_Closed = true; }
 
-		void Write(string folder)
+		string Write(string file)
 		{
 			if (m_Closed)
 				throw new InvalidOperationException("The item has been closed");
@@ -71,7 +78,8 @@ namespace Microsoft.Office.Interop.Outlook
 				sb.Append("X-Attachment: ").Append(a.m_Source).Append(a.m_ContentId == null ? "" : "; cid=" + a.m_ContentId).Append("\r\n");
 			sb.Append("Content-Type: ").Append(m_Html != null ? "text/html" : "text/plain").Append("; charset=utf-8\r\n\r\n");
 			sb.Append(m_Html ?? m_Body ?? "");
-			File.WriteAllText(Path.Combine(Application.Folder(folder), Application.Stamp() + ".eml"), sb.ToString());
+			File.WriteAllText(file, sb.ToString());
+			return file;
 		}
 
 		internal static MailItem Read(string file)

@@ -1,7 +1,10 @@
 // Stand-in for the Opticon OPN2001 batch reader driver (Opticon.csp2.net.dll, class Opticon.csp2),
 // the members IxroZa's batch readers call. No reader is plugged into this machine: the port opens,
-// the reader holds the barcodes put in Packets (none at start), and ClearData empties it.
+// and the reader's memory is a text file the user names when the codes are read (one barcode a line);
+// ClearData empties it.
 using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
 
 namespace Opticon
 {
@@ -22,9 +25,17 @@ namespace Opticon
             return 0;
         }
 
-        // Number of barcodes held by the reader.
+        // Number of barcodes held by the reader, asking first for the file of codes when it holds none.
         public static int ReadData()
         {
+            if (Packets.Count == 0)
+            {
+                OpenFileDialog dlg = new OpenFileDialog();
+                dlg.Title = "OPN2001 COM" + Port + " : fichier des codes-barres lus";
+                if (dlg.ShowDialog() == DialogResult.OK)
+                    foreach (string line in File.ReadAllLines(dlg.FileName))
+                        if (line.Trim().Length > 0) Packets.Add(line.Trim());
+            }
             return Packets.Count;
         }
 

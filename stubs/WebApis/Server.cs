@@ -7,6 +7,8 @@
 //   /naturabuy   [NATURABUY] URL: items, orders?from=&to=
 //                api/...: Prestashop webservice (XML): api/products, api/stock_availables, api/combinations with filter[f]=[a|b],
 //                display=full or [f1, f2]; POST creates, POST ?ps_method=PUT changes the elements by their id
+//   /geocode     [TALTALIX] GEOCODER: POST {"address","lat","lng"} keeps an address with its coordinates;
+//                GET ?address= answers {"status","results":[{"formatted_address","geometry":{"location":{"lat","lng"}}}]}
 // Usage: mono WebApis.exe [http://127.0.0.1:8090/]
 using System;
 using System.Collections.Generic;
@@ -93,6 +95,8 @@ namespace WebApis
 				case "naturabuy":
 					if (!auth.StartsWith("Bearer ")) return Error(401, "unauthorized");
 					return Naturabuy(req, seg.Skip(1).ToArray(), text);
+				case "geocode":
+					return Geocode(req, text);
 				case "api":
 					if (!auth.StartsWith("Basic ")) return Error(401, "Unauthorized");
 					return Prestashop(req, seg.Last(), text);
@@ -173,6 +177,17 @@ namespace WebApis
 			if (item == null) return Error(404, "NotFound");
 			if (req.HttpMethod == "PUT") Merge(item, JsonNode.Parse(text).AsObject());
 			return (200, item.ToJsonString());
+		}
+
+		/// <summary>The addresses given by POST, found again by GET ?address= (case and spaces ignored).</summary>
+		(int, string) Geocode(HttpListenerRequest req, string text)
+		{
+			if (req.HttpMethod == "POST") return (201, Create("geocode", text, "id").ToJsonString());
+			string wanted = string.Join(" ", (req.QueryString["address"] ?? "").ToLowerInvariant().Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries));
+			JsonArray results = new JsonArray(Coll("geocode")
+				.Where(o => string.Join(" ", ((string)o["address"] ?? "").ToLowerInvariant().Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries)) == wanted)
+				.Select(o => (JsonNode)new JsonObject { ["formatted_address"] = (string)o["address"], ["geometry"] = new JsonObject { ["location"] = new JsonObject { ["lat"] = o["lat"].DeepClone(), ["lng"] = o["lng"].DeepClone() } } }).ToArray());
+			return (200, new JsonObject { ["status"] = results.Count > 0 ? "OK" : "ZERO_RESULTS", ["results"] = results }.ToJsonString());
 		}
 
 		(int, string) Prestashop(HttpListenerRequest req, string res, string text)

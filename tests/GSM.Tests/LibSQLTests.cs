@@ -67,6 +67,20 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void ReloadedTableHoldsEachRowOnceAndWritesBack()
+        {
+            Assert.Equal(0, m_Lib.NonQuery("INSERT INTO " + m_Table + " (nom) VALUES ('a'), ('b')"));
+            var T = new System.Data.DataTable();
+            string sql = "SELECT ID, nom FROM " + m_Table;
+            Assert.Equal(0, m_Lib.LoadTable1(sql, T));
+            Assert.Equal(0, m_Lib.LoadTable1(sql, T));
+            Assert.Equal(2, T.Rows.Count);
+            T.Rows[0]["nom"] = "c";
+            Assert.Equal(0, m_Lib.UpdateTable1(sql, T));
+            Assert.True(m_Lib.Exists(m_Table, "c", "nom"));
+        }
+
+        [Fact]
         public void AFailingStatementLeavesItsErrorAndNoResult()
         {
             Assert.NotEqual(0, m_Lib.NonQuery("INSERT INTO t_zl_missing (nom) VALUES ('x')"));

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -275,6 +276,63 @@ namespace GSM.Tests
             Assert.Equal("5.Facturation", m_GP.GetValue("SELECT Statut FROM t_kanban WHERE ID = " + id));
             Assert.Equal(0, m_GP.DeleteKanban(id));
             Assert.Null(m_GP.GetValue("SELECT Statut FROM t_kanban WHERE ID = " + id));
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        [Fact]
+        public void CrmPage_ListsTheCompaniesOfTheBase()
+        {
+            CCompany c = Sample();
+            c.Nom = m_Name;
+            Assert.Equal(0, m_GP.CreateCompany(c));
+            TALTALIX.UC_Company uc = new TALTALIX.UC_Company();
+            uc.LoadCompanies();
+            DataGridView g = Field<DataGridView>(uc, "dataGridViewCompany");
+            Assert.True(g.Columns.Contains("nom"));
+            Assert.Contains(g.Rows.Cast<DataGridViewRow>(), r => m_Name.Equals(r.Cells["nom"].Value));
+        }
+
+        [Fact]
+        public void Kanban_BoardShowsTheTasksOfTheTable()
+        {
+            if (m_GP.GetCount("t_kanban") == -1)
+                m_GP.CreateTableKanban();
+            Assert.Equal(0, m_GP.InsertKanban("05/03/2024", m_Name, "Devis", "1.A faire", "Paul"));
+            int id = m_GP.GetMaxID("t_kanban");
+            F_Kanban f = new F_Kanban();
+            typeof(F_Kanban).GetMethod("RefreshFromDB", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { "SELECT * from t_kanban " });
+            DataGridView g = Field<DataGridView>(f, "DGV1");
+            Assert.Contains(g.Rows.Cast<DataGridViewRow>(), r => m_Name.Equals(r.Cells["Societe"].Value));
+            m_GP.DeleteKanban(id);
+        }
+
+        [Fact]
+        public void Unsubscribe_MarksTheAddressOutOfTheMailingLists()
+        {
+            CContact k = new CContact { nom = m_Name, mail = m_Name + "@client.example", listes = "ab" };
+            Assert.Equal(0, m_GP.UpdateContact(k));
+            FormTools ft = new FormTools();
+            ft.Init(false);
+            Assert.Equal(0, ft.RemoveEmail(m_Name + "@client.example"));
+            Assert.Equal("abx", m_GP.GetValue("SELECT listes FROM t_contacts WHERE nom = '" + m_Name + "'"));
+        }
+
+        [Fact]
+        public void Mailing_ListFileWithUnixLineEndsGivesOneAddressPerLine()
+        {
+            File.WriteAllText(".\\Mailing.html", "<p>Bonjour</p>");
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "mail\na@client.example\nb@client.example\n");
+            TALTALIX.F_Mailing f = new TALTALIX.F_Mailing();
+            typeof(TALTALIX.F_Mailing).GetMethod("LoadList", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { file });
+            ListBox l = Field<ListBox>(f, "listBoxDestination");
+            Assert.Equal(new object[] { "a@client.example", "b@client.example" }, l.Items.Cast<object>().ToArray());
+            File.Delete(file);
+            File.Delete(".\\Mailing.html");
         }
 
         [Fact]

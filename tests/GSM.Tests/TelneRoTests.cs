@@ -197,5 +197,17 @@ namespace GSM.Tests
 			Persistant2.SetBool(key, false);
 			Assert.False(Persistant2.GetBool(key));
 		}
+
+		[Fact]
+		public void XCopyKeepsThePathsBelowTheSourceFolder()
+		{
+			string src = TempFile(), dst = TempFile();
+			Directory.CreateDirectory(Path.Combine(src, "sub"));
+			File.WriteAllText(Path.Combine(src, "a.txt"), "a");
+			File.WriteAllText(Path.Combine(src, "sub", "b.txt"), "b");
+			Assert.Equal(0, FendatraFile.XCopy(src, dst, "*.*", null));
+			Assert.Equal("b", File.ReadAllText(Path.Combine(dst, "sub", "b.txt")));
+			Assert.Equal(new[] { "a.txt", "sub" }, Directory.GetFileSystemEntries(dst).Select(Path.GetFileName).OrderBy(x => x).ToArray());
+		}
 	}
 }

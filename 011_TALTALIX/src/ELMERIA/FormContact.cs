@@ -256,9 +256,13 @@ namespace ELMERIA
                 return;
             if (!Local.MyQuestion(this, "Supprimer le(s) contact(s) sélectionné(s) ?"))
                 return;
+            // The rows of the table are deleted (the grid follows), so that Save finds them.
+            List<DataRowView> rows = new List<DataRowView>();
             foreach (DataGridViewRow row in dataGridViewContacts.SelectedRows)
-                if (!row.IsNewRow)
-                    dataGridViewContacts.Rows.Remove(row);
+                if (!row.IsNewRow && row.DataBoundItem is DataRowView)
+                    rows.Add((DataRowView)row.DataBoundItem);
+            foreach (DataRowView r in rows)
+                r.Row.Delete();
         }
         #endregion
 

@@ -70,6 +70,10 @@ namespace ELMERIA
             // Load the datasource columns
             int Ret = m_GP.LoadTable1(Cmd, dt);
             bindingSource1.DataSource = dt;
+            // Bound again: under Mono a grid does not take the columns of a new data source given
+            // to its BindingSource.
+            dataGridView1.DataSource = null;
+            dataGridView1.DataSource = bindingSource1;
             if (Ret > 0)
             {
                 m_GP.Error(Ret);

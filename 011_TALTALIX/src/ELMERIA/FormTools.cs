@@ -142,6 +142,10 @@ namespace ELMERIA
         public void RefreshCompany()
         {
             int Ret = m_GP.LoadTable1(m_RequestCompany, bindingSource1);
+            // Bound again: under Mono a grid does not take the columns of a new data source given
+            // to its BindingSource.
+            dataGridViewCompany.DataSource = null;
+            dataGridViewCompany.DataSource = bindingSource1;
 
             if (Ret > 0) 
             {
@@ -158,6 +162,8 @@ namespace ELMERIA
             if (bindingSource2 != null)
             {
                 int Ret2 = m_GP.LoadTable1(m_RequestContacts, bindingSource2);
+                dataGridViewContacts.DataSource = null;
+                dataGridViewContacts.DataSource = bindingSource2;
                 if (Ret2 > 0)
                 {
                     MessageBox.Show(m_GP.ErrorMsg);
@@ -1170,7 +1176,8 @@ namespace ELMERIA
         {
             // An 'x' in listes marks an address as removed from later mailings. The NOT LIKE
             // condition means repeated calls never add a second 'x'.
-            string SQLtext = "UPDATE t_contacts SET listes= listes + 'x'";
+            // '+' joins texts in Access only; MySQL needs CONCAT (with '+' it stores 0).
+            string SQLtext = m_GP.GetConnexionMySQL() ? "UPDATE t_contacts SET listes= CONCAT(listes, 'x')" : "UPDATE t_contacts SET listes= listes + 'x'";
             SQLtext += "WHERE listes NOT like '%x%' ";
             // Single quotes in the address are doubled so that the value stays inside its SQL
             // string literal. A null address becomes an empty string.

@@ -51,6 +51,10 @@ namespace ELMERIA
             DataTable DT = new DataTable();
             int iError = m_GP.LoadTable1(Cmd, DT);
             BS.DataSource = DT;
+            // Bound again: under Mono a grid does not take the columns of a new data source given
+            // to its BindingSource.
+            foreach (DataGridView DGV in new DataGridView[] { dataGridViewSales, dataGridViewBank, dataGridViewExpenses })
+                if (DGV.DataSource == BS) { DGV.DataSource = null; DGV.DataSource = BS; }
             if (iError != 0)
             {
                 m_GP.Error(iError);

@@ -153,7 +153,7 @@ namespace TALTALIX
 
         private int BuildTxt(CDocParams Params)
         {
-            return BuildTxt(Params.Model, Params.FileName);
+            return BuildTxt(Params.Model, Params.Path);
         }
 
         private int BuildExcel(string ModelFile, string FileName, string DocName)

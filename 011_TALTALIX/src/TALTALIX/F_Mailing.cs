@@ -392,7 +392,8 @@ namespace TALTALIX
                 StreamReader reader = new StreamReader(FileName, Encoding.UTF7);
 
                 string str = reader.ReadToEnd();
-                str = str.Replace("\r\n", "\r");
+                // A lone LF ends a line too (files written under Mono).
+                str = str.Replace("\r\n", "\r").Replace('\n', '\r');
                 string[] list = str.Split(new char[] { ';', '\r' });
                 foreach (string buf in list)
                     {

@@ -80,7 +80,6 @@ namespace TALTALIX
         {
             InitializeComponent();
             m_GP.SetTaltalixConnection(null);
-            dataGridViewCompany.DataSource = m_Table;
         }
 
         private void InitializeComponent()
@@ -162,6 +161,10 @@ namespace TALTALIX
                 m_GP.LoadTable1(RQ, m_Table);
             m_GP.Close();
             m_GP.Error(err);
+            // Bound once the columns are loaded: a grid bound to a table with no columns yet does
+            // not show the columns added later under Mono.
+            if (dataGridViewCompany.DataSource == null && m_Table.Columns.Count > 0)
+                dataGridViewCompany.DataSource = m_Table;
             m_Table.DefaultView.RowFilter = Tools.IsValidString(textBoxSearch.Text) ? "nom LIKE '*" + textBoxSearch.Text.Replace("'", "''").Replace("[", "").Replace("]", "").Replace("*", "").Replace("%", "") + "*'" : "";
             if (dataGridViewCompany.Columns.Contains("status"))
             {

@@ -37,12 +37,6 @@ namespace TALTALIX
                 uC_MailPrepare1.RestoreMailing(CURRENT_EMAILING);
         }
 
-        public override void RefreshAll(Control Mother = null)
-        {
-            base.RefreshAll(Mother);
-            uC_MailPrepare1.MyResize(tabControl1.TabPages[0].ClientSize);
-        }
-
         /// <summary>
         /// The sending tab holds a fresh F_Mailing each time it is chosen, so it reads the message
         /// just prepared.

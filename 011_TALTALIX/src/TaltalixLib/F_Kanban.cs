@@ -152,6 +152,10 @@ namespace TaltalixLib
 			// The table is bound even when loading fails, so the grid shows an empty list rather
 			// than the previous rows.
 			this.bindingSource1.DataSource = dt;
+			// Bound again: under Mono the grid does not take the columns of a new data source
+			// given to its BindingSource.
+			DGV1.DataSource = null;
+			DGV1.DataSource = bindingSource1;
 
 			if (ret != 0)
 			{
