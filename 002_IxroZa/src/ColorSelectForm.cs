@@ -40,7 +40,8 @@ namespace IxroZa
 				l.SetBounds(10, 44 + i * 34, 110, 22);
 				m_Swatches[i] = new Panel { BorderStyle = BorderStyle.FixedSingle };
 				m_Swatches[i].SetBounds(125, 40 + i * 34, 60, 26);
-				m_Swatches[i].BackColor = FendatraDesign.GetColorFromString(CConfig.GetValue("APPARENCE", Fields[i], "FFFFFF"));
+				m_Swatches[i].BackColor = Fields[i] == "WINDOWS" ? CConfig.DesignColorWindow : Fields[i] == "BUTTONS" ? CConfig.DesignColorButton
+					: Fields[i] == "PANELS" ? CConfig.DesignColorPanel : CConfig.DesignColorTable; // the colours in use, GSM.ini's or their defaults
 				Button b = new Button { Text = m_ChooseText, Tag = i };
 				b.SetBounds(195, 40 + i * 34, 100, 26);
 				b.Click += (s, e) => Choose((int)((Button)s).Tag);

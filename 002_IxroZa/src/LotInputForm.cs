@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using TelneRo;
 
@@ -160,7 +161,7 @@ namespace IxroZa
 
             m_ListLot.Add(Lot);
 
-            dataGridView1.Rows.Add(new object[] { Lot.Prod_Id.ToString(), Lot.Nom, Lot.Qty.ToString(), Lot.Dlc.ToShortDateString() });
+            dataGridView1.Rows.Add(new object[] { Lot.Prod_Id.ToString(), Lot.Nom, Lot.Qty.ToString(), Lot.Dlc.ToShortDateString() }.Take(dataGridView1.ColumnCount).ToArray());
 
             // Remaining quantity, e.g. 10 received and a lot of 4 leaves 6. At zero the entry
             // controls lock and only OK or Cancel remain.

@@ -343,20 +343,11 @@ namespace SODA
                     sql = "Select " + Cols[0] + "," + Cols[1] + "," + Cols[2] + "," + Cols[3]
                         + " from t_data ";
 
-                // The search matches any of the first twelve label columns, so GetColumnsFormLabel
-                // must return at least twelve.
+                // The search matches any of the first twelve label columns (fewer when the base has
+                // fewer columns).
                 sql = sql + " WHERE (" + Cols[0] + cond + ")";
-                sql = sql + " OR (" + Cols[1] + cond + ")";
-                sql = sql + " OR (" + Cols[2] + cond + ")";
-                sql = sql + " OR (" + Cols[3] + cond + ")";
-                sql = sql + " OR (" + Cols[4] + cond + ")";
-                sql = sql + " OR (" + Cols[5] + cond + ")";
-                sql = sql + " OR (" + Cols[6] + cond + ")";
-                sql = sql + " OR (" + Cols[7] + cond + ")";
-                sql = sql + " OR (" + Cols[8] + cond + ")";
-                sql = sql + " OR (" + Cols[9] + cond + ")";
-                sql = sql + " OR (" + Cols[10] + cond + ")";
-                sql = sql + " OR (" + Cols[11] + cond + ")";
+                for (int i = 1; i < 12 && i < Cols.Count; i++)
+                    sql = sql + " OR (" + Cols[i] + cond + ")";
 
                 bool qlabel = false;
                 if (CConfBC.m_Format == 2)

@@ -80,6 +80,7 @@ namespace TelneRo
             try
             {
                 // Every exception, including a bad path or denied access, becomes return code 1.
+                path = path.Replace('\\', Path.DirectorySeparatorChar); // the code's "EXPORT\\" paths, under Mono too
                 if (!Directory.Exists(path))
                     Directory.CreateDirectory(path);
             }

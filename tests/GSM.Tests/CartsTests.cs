@@ -12,6 +12,7 @@ namespace GSM.Tests
     /// <summary>
     /// Cart editors opened by the "Paniers" page, against the local MariaDB and the GSM.ini of this machine.
     /// </summary>
+    [Collection("CConfig")]
     public class CartsTests : IDisposable
     {
         readonly LibSQL m_DB = new LibSQL();

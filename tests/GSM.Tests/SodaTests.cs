@@ -4,6 +4,10 @@ using System.IO;
 using SODA;
 using Xunit;
 
+// SodaTests turn the default base of every new library to gsm2 while they run (and other classes
+// turn it back with CConfig.Open): run in parallel, the SODA tables of gsm would be replaced.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace GSM.Tests
 {
     /// <summary>

@@ -739,6 +739,8 @@ namespace ELMERIA
             int Ret3;
 
             Ret3 = m_GP.LoadTable1(request, Source);
+            DGV.DataSource = null; // bound again for Mono (see RefreshCompany)
+            DGV.DataSource = Source;
             if (Ret3 > 0)
             {
                 MessageBox.Show(m_GP.ErrorMsg);
@@ -1679,6 +1681,7 @@ namespace ELMERIA
             this.dataGridViewContacts = new TelneRo.FendatraDGV();
             this.groupBoxCustom = new System.Windows.Forms.GroupBox();
             this.buttonSave3 = new TelneRo.FendatraRButton();
+            this.buttonTelephone = new TelneRo.FendatraRButton();
             this.comboBoxTable = new System.Windows.Forms.ComboBox();
             this.dataGridViewCompany = new TelneRo.FendatraDGV();
             this.tabPageGeneral = new System.Windows.Forms.TabPage();
@@ -1778,14 +1781,16 @@ namespace ELMERIA
             this.dataGridViewContacts.RowHeadersWidth = 62;
             this.dataGridViewContacts.Size = new System.Drawing.Size(557, 137);
             this.dataGridViewContacts.TabIndex = 53;
+            this.dataGridViewContacts.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dataGridView2_KeyDown);
             // 
             // groupBoxCustom
             // 
             this.groupBoxCustom.Controls.Add(this.buttonSave3);
+            this.groupBoxCustom.Controls.Add(this.buttonTelephone);
             this.groupBoxCustom.Controls.Add(this.comboBoxTable);
             this.groupBoxCustom.Location = new System.Drawing.Point(601, 6);
             this.groupBoxCustom.Name = "groupBoxCustom";
-            this.groupBoxCustom.Size = new System.Drawing.Size(263, 66);
+            this.groupBoxCustom.Size = new System.Drawing.Size(381, 66);
             this.groupBoxCustom.TabIndex = 52;
             this.groupBoxCustom.TabStop = false;
             this.groupBoxCustom.Text = "Table";
@@ -1800,6 +1805,15 @@ namespace ELMERIA
             this.buttonSave3.Text = "Sauver modifs";
             this.buttonSave3.UseVisualStyleBackColor = true;
             this.buttonSave3.Click += new System.EventHandler(this.buttonSave3_Click);
+            // 
+            // buttonTelephone
+            // 
+            this.buttonTelephone.BorderRadius = 5;
+            this.buttonTelephone.Location = new System.Drawing.Point(258, 13);
+            this.buttonTelephone.Name = "buttonTelephone";
+            this.buttonTelephone.Size = new System.Drawing.Size(112, 40);
+            this.buttonTelephone.Text = "Téléphone";
+            this.buttonTelephone.Click += new System.EventHandler(this.buttonTelephone_Click);
             // 
             // comboBoxTable
             // 
@@ -2129,6 +2143,7 @@ namespace ELMERIA
         private TabPage tabPageTables;
         private GroupBox groupBoxCustom;
         private FendatraRButton buttonSave3;
+        private FendatraRButton buttonTelephone;
         private ComboBox comboBoxTable;
         private FendatraDGV dataGridViewCompany;
         private TabPage tabPageGeneral;

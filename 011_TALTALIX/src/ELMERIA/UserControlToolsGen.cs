@@ -378,10 +378,10 @@ namespace ELMERIA
             string fileName = ".\\TEMP\\checkmails.txt";
             StreamWriter log = new StreamWriter(fileName);
             int lRes = m_GP.Open(null);
-            int lRows = m_GP.GetCount("t_contacts");
-            // Contacts are fetched by index from 0 up to the row count. Indexes with no contact
-            // return null and are skipped.
-            for (int i = 0; i < lRows; i++) // lecture des contacts
+            // Contacts are fetched by their IDs (not 0..count-1: IDs have gaps once contacts are deleted).
+            List<object> alId = m_GP.ExecuteReader("SELECT ID from t_contacts");
+            if (alId != null)
+            foreach (int i in alId) // lecture des contacts
             {
                 CContact contact = m_GP.GetContact(i);
                 if (contact != null)

@@ -69,7 +69,7 @@ namespace TALTALIX
                     mail.From = new MailAddress(m_From);
                     foreach (string r in m_Recipients) mail.To.Add(r);
                     mail.Subject = m_Subject;
-                    mail.Body = m_Body;
+                    mail.Body = m_Body ?? "";
                     foreach (string f in m_Attachements) mail.Attachments.Add(new Attachment(f));
                     Send(mail);
                 }
