@@ -76,9 +76,9 @@ namespace IxroZa
 			checkBoxCart = new CheckBox { Text = "Panier", AutoSize = true };
 			checkBoxNote = new CheckBox { Text = "Bon", AutoSize = true };
 			checkboxProForma = new CheckBox { Text = "Pro forma", AutoSize = true };
-			buttonAdd = new Button { Text = "Ajouter" };
-			buttonSave = new Button { Text = "Enregistrer" };
-			buttonQuit = new Button { Text = "Quitter" };
+			buttonAdd = new Button { Text = "Ajouter", AutoSize = true };
+			buttonSave = new Button { Text = "Enregistrer", AutoSize = true };
+			buttonQuit = new Button { Text = "Quitter", AutoSize = true };
 			buttonAdd.Click += (s, e) => buttonAddClick();
 			buttonSave.Click += (s, e) => buttonSaveClick();
 			buttonQuit.Click += (s, e) => Close();
@@ -110,6 +110,12 @@ namespace IxroZa
 			listBox1.SetBounds(10, y, ClientSize.Width - 20, h);
 			buttonSave.Location = new Point(10, DGV1.Bottom + 8);
 			buttonQuit.Location = new Point(buttonSave.Right + 10, DGV1.Bottom + 8);
+			// The product fields may be taller than the designer's fixed size: the form grows to show the buttons
+			if (buttonSave.Bottom + 10 > ClientSize.Height)
+			{
+				MinimumSize = MaximumSize = Size.Empty;
+				ClientSize = new Size(ClientSize.Width, buttonSave.Bottom + 10);
+			}
 		}
 
 		/// <summary>Reception (grid of CER lines) or shipment (tab-separated list).</summary>

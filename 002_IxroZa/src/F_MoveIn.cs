@@ -205,7 +205,6 @@ namespace IxroZa
             // ---- LOT ET/OU PEREMTION ----
             else if (CConfig.Lot != CConfig.Lots.NOT_USED && CProduct.NeedsLot(e.Famille))
             {
-                e.Quantite += qtyMvt;
                 status = UpdateInputLotDLC(m_GSM, e, qtyMvt,substock);
                 if (status != 0)
                 {

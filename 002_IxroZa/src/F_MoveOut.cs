@@ -75,7 +75,9 @@ namespace IxroZa
 			int err = m_GSM.Open();
 			for (int i = 0; i < lots.Count && err == 0; i++)
 			{
+				m_GSM.SetLotName(lots[i] == null ? null : lots[i].Nom);
 				err = m_GSM.Operation(prod, -qties[i], project, comment);
+				m_GSM.SetLotName(null);
 				if (err == 0 && lots[i] != null) err = m_GSM.ExpeditionUpdateLot(lots[i], -qties[i]);
 			}
 			if (err == 0 && CConfig.SousStock != 0)

@@ -1365,7 +1365,6 @@ namespace IxroZa
 
         private void dataGridView1_KeyDown_1(object sender, KeyEventArgs e)
         {
-            Console.Error.WriteLine("PAGESDBG KD " + e.KeyData + " " + Control.ModifierKeys + " " + dataGridView1.SelectedRows.Count);
             if (e.KeyValue != 46)
                 return;
             if (Tools.ControlKeyPressed())

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using TelneRo;
 
@@ -112,7 +113,8 @@ namespace IxroZa
 
         protected static string Cell(DataGridViewRow Row, string Column)
         {
-            if (Row == null || !Row.DataGridView.Columns.Contains(Column)) return null;
+            // Columns.Contains is case-sensitive under Mono; Cells[name] is not.
+            if (Row == null || !Row.DataGridView.Columns.Cast<DataGridViewColumn>().Any(c => string.Equals(c.Name, Column, StringComparison.OrdinalIgnoreCase))) return null;
             object v = Row.Cells[Column].Value;
             return v == null || v == DBNull.Value ? null : v.ToString();
         }

@@ -42,9 +42,11 @@ namespace IxroZa
                 Numero = Tools.ConvToInt(m_GSM.GetValue("SELECT MAX(numero) FROM t_operations")) + 1;
                 m_GSM.Close();
             }
-            F_Operation F = new F_Operation();
-            F.Set(Id, Numero, PrintOnly, false);
-            F.ShowDialog(this);
+            using (F_Operation F = new F_Operation())
+            {
+                F.Set(Id, Numero, PrintOnly, false);
+                F.ShowDialog(this);
+            }
             RefreshFromDB(m_LastRequest);
         }
 

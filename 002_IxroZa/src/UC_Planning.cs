@@ -65,8 +65,8 @@ namespace IxroZa
             J.Tech = Cell(row, "tech") ?? "";
             J.Machine = Cell(row, "machine") ?? "";
             J.Statut = Cell(row, "statut") ?? "";
-            J.Debut = Tools.ConvToDate(Cell(row, "debut"));
-            J.Fin = Tools.ConvToDate(Cell(row, "fin"));
+            J.Debut = Tools.ConvToDate(row.Cells["debut"].Value);
+            J.Fin = Tools.ConvToDate(row.Cells["fin"].Value);
             J.Todo = Cell(row, "todo") ?? "";
             J.Done = Cell(row, "done") ?? "";
             return J;
@@ -75,9 +75,11 @@ namespace IxroZa
         void OpenJob(CJob2 Job, ActionGSM Mode)
         {
             if (Job == null) return;
-            F_Job2 F = new F_Job2();
-            F.Set(Job, Mode);
-            F.ShowDialog(this);
+            using (F_Job2 F = new F_Job2())
+            {
+                F.Set(Job, Mode);
+                F.ShowDialog(this);
+            }
             RefreshFromDB(m_LastRequest);
         }
     }

@@ -137,8 +137,7 @@ namespace SODA
 
             m_UseSerialNumbers = m_Session.GetBoolValue("OPTION", "NUMERO_SERIE", 0);
 
-            // the labels are drawn by FenviRia.CLabel2, which reads its own copy of these settings
-            return FenviRia.CConfBC.Open(FileName);
+            return 0;
         }
         public static int GetIntValue(string s, string k, int ss = 0) { return m_Session.GetIntValue(s, k, ss); }
     }

@@ -87,7 +87,7 @@ namespace SODA
             Persistant.Add(CHRONO_DELIVERY, 1);
 
             string Operateur = sOpe;
-            string KeyString = CConfig.GetValue("COLUMN", "BARCODE", "BARCODE");
+            string KeyString = Format.Barcode;
             foreach (UC_Field K in FieldList)
             {
                 // If several fields carry the barcode label, the last one wins; if none do, CB
@@ -186,7 +186,7 @@ namespace SODA
             Persistant.Add(CHRONO_DELIVERY, 1);
 
             string Operateur = sOpe;
-            string KeyString = CConfig.GetValue("COLUMN", "BARCODE", "BARCODE");
+            string KeyString = Format.Barcode;
             foreach (UC_Field K in FieldList)
             {
                 if (K.GetLabel() == KeyString)

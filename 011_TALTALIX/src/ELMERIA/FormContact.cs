@@ -141,6 +141,9 @@ namespace ELMERIA
             m_GP.Close();
             m_GP.Error(err);
             m_Contacts.AcceptChanges();
+            // Bound again: under Mono the grid does not follow a table emptied and filled again.
+            dataGridViewContacts.DataSource = null;
+            dataGridViewContacts.DataSource = m_Contacts;
             uC_ControlCompany1.CompanyToForm(m_Company);
             uC_ControlCompany1.m_Modif = 0;
             if (m_Company.id != 0)

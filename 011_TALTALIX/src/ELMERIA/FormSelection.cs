@@ -463,7 +463,7 @@ namespace ELMERIA
 
                 // Flag is checked only after the comma rewrite, which runs even when the export
                 // reported failure.
-                if (Flag == 0)
+                if (Flag != 0) // DGV_CopyToCSV2 answers 0 when written
                 {
                     MessageBox.Show("Le fichier " + FileName + " n'a pas pu être crée");
                 }

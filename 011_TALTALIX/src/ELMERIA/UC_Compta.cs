@@ -50,6 +50,10 @@ namespace ELMERIA
         {
             DataTable DT = new DataTable();
             int iError = m_GP.LoadTable1(Cmd, DT);
+            // The current cell (in edit after a double click) is left first: under Mono the grid
+            // fails on it once its row is removed.
+            foreach (DataGridView DGV in new DataGridView[] { dataGridViewSales, dataGridViewBank, dataGridViewExpenses })
+                if (DGV.DataSource == BS) DGV.CurrentCell = null;
             BS.DataSource = DT;
             // Bound again: under Mono a grid does not take the columns of a new data source given
             // to its BindingSource.
