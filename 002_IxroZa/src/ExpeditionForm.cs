@@ -495,6 +495,16 @@ namespace IxroZa
 				{
 					SousStock=aField[ind++];
 				}
+				// The place stands before the client in the line (ValidProduct)
+				string sPlacement="";
+				if (CConfig.Placement==CConfig.Placements.RowCol2)
+				{
+					sPlacement=aField[ind++];
+				}
+				if (CConfig.Placement==CConfig.Placements.Simple1)
+				{
+					sPlacement=aField[ind++];
+				}
 				string Client="";
 				if (CConfig.Client)
 				{
@@ -504,15 +514,6 @@ namespace IxroZa
 				if (CConfig.Affaire)
 				{
 					Source=aField[ind++];
-				}
-				string sPlacement="";
-				if (CConfig.Placement==CConfig.Placements.RowCol2)
-				{
-					sPlacement=aField[ind++];
-				}
-				if (CConfig.Placement==CConfig.Placements.Simple1)
-				{
-					sPlacement=aField[ind++];
 				}
 				string Aff="";
 				if (CConfig.Affectation!=CConfig.Affectations.No)

@@ -147,6 +147,9 @@ namespace IxroZa
                 Local.MsgBox(m_GSM.ErrorMsg);
                 return 1;
             }
+            // Bound again: under Mono a grid does not take the columns of a new data source given to its BindingSource
+            DGV1.DataSource = null;
+            DGV1.DataSource = bindingSource1;
 
             // Traitemnet spécifiques 
             if (DGV1.Columns.Count > 5)

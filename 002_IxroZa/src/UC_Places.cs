@@ -264,7 +264,7 @@ namespace IxroZa
                 this.comboBoxLevel.Items.Add(i.ToString());
 
             for (int i = 0; i < CConfig.Placements_nbRacks; i++)
-                this.comboBoxRack.Items.Add(i.ToString());
+                this.comboBoxRack.Items.Add((i + 1).ToString());
         }
 
         private void InitCombos17()
@@ -941,7 +941,7 @@ namespace IxroZa
                     Y += iLevel;
                     break;
                 case CConfig.Placements.ANGEL_17:
-                    X = iRack ;
+                    X = iRack - 1;
                     Y = (iAlley - 1) * nbLevels;                  
                     Y += nbLevels - iLevel ;
                     break;

@@ -626,8 +626,8 @@ namespace TALTALIX
         p.ShowDialog();
         d = p.GetDate();
         // The picked date becomes the next meeting, which in turn counts as a change through the
-        // picker's handler.
-        dateTimePickerNext.Value = d;
+        // picker's handler. Its day only: the hour is the one of dateTimePickerTime, added on saving.
+        dateTimePickerNext.Value = d.Date;
         }
       }
 
