@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.OleDb;
-using System.Text.RegularExpressions;
 using MySql.Data.MySqlClient;
 using TelneRo;
 using ZentaLin;
@@ -47,16 +46,8 @@ namespace Cash
             try
             {
                 c = m_Con ?? NewConnection();
-                using (DbCommand cmd = c.CreateCommand())
+                using (DbCommand cmd = LibSQL.Command(c, Sql, Values))
                 {
-                    cmd.CommandText = (c is OleDbConnection) ? Regex.Replace(Sql, "@p\\d+", "?") : Sql;
-                    for (int i = 0; i < Values.Length; i++)
-                    {
-                        DbParameter p = cmd.CreateParameter();
-                        p.ParameterName = "@p" + i;
-                        p.Value = Values[i] ?? DBNull.Value;
-                        cmd.Parameters.Add(p);
-                    }
                     return Job(cmd);
                 }
             }

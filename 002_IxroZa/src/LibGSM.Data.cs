@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.OleDb;
-using System.Text.RegularExpressions;
 using MySql.Data.MySqlClient;
 using TelneRo;
 using ZentaLin;
@@ -46,16 +45,8 @@ namespace IxroZa
             try
             {
                 using (DbConnection c = NewConnection(Base))
-                using (DbCommand cmd = c.CreateCommand())
+                using (DbCommand cmd = Command(c, Sql, Values))
                 {
-                    cmd.CommandText = (c is OleDbConnection) ? Regex.Replace(Sql, "@p\\d+", "?") : Sql;
-                    for (int i = 0; i < Values.Length; i++)
-                    {
-                        DbParameter p = cmd.CreateParameter();
-                        p.ParameterName = "@p" + i;
-                        p.Value = Values[i] ?? DBNull.Value;
-                        cmd.Parameters.Add(p);
-                    }
                     m_ErrorMsg = "";
                     return Job(cmd);
                 }

@@ -199,7 +199,7 @@ namespace ZentaLin
         }
 
         // Values are written @p0, @p1 ... (OleDb takes them in order as ?)
-        static DbCommand Command(DbConnection Con, string Sql, params object[] Values)
+        public static DbCommand Command(DbConnection Con, string Sql, params object[] Values)
         {
             DbCommand Cmd = Con.CreateCommand();
             Cmd.CommandText = (Con is OleDbConnection) ? Regex.Replace(Sql, "@p\\d+", "?") : Sql;
