@@ -308,7 +308,10 @@ namespace Cash {
                 }
             }
             
-            iErr+=GSM.InsertLogbook3(strMode,Vente.m_Prod,-Vente.m_Qty,substockName);
+            // The lot chosen at the exit (GetVente's sLot) gives the quantity sold and is logged.
+            CLot lot = Tools.IsValidString(Vente.sLot) ? GSM.GetLotByNameAndProdID(Vente.sLot, Vente.m_Prod.Id) : null;
+            if (lot != null) iErr += GSM.ExpeditionUpdateLot(lot, -Vente.m_Qty);
+            iErr+=GSM.InsertLogbook3(strMode,Vente.m_Prod,-Vente.m_Qty,substockName,lot);
             GSM.Error(iErr);
             
 			// Mise a jour du compte du client

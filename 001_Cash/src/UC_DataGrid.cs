@@ -383,9 +383,9 @@ namespace Cash
 				string Des = (string)row.Cells[1].Value;
 				// Relies on the lot being the first parenthesised part of the designation, as
 				// GetLot writes it. Example: "Vis (A12) " splits to "Vis ", "A12", " ", giving
-				// "A12".
+				// "A12". A row whose lot choice was abandoned has none.
 				string[] sp = Des.Split('(', ')');
-				Vente.sLot = sp[1];
+				if (sp.Length > 1) Vente.sLot = sp[1];
 			}
 			if (CConfig.CUSTOM(CConfig.OEM.VALTAVEX2))
 			{

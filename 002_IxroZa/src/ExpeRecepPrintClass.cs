@@ -4914,6 +4914,7 @@ namespace IxroZa
 
             if (CConfig.ProductSheet == 1)
                 Gr.PageScale = (float)0.600;
+            CLinePrinter2.PageScaleMono(Gr);
 
             // Chargement de la polices de dessins
             CLabel2.InitFont();

@@ -85,7 +85,7 @@ namespace IxroZa
                 Close();
                 return 2;
             }
-            Prod.Quantite = atiprod.Quantite + qtnew;
+            Prod.Quantite = atiprod.Quantite;
             Prod.PTA = atiprod.PTA;
             // Si besoin gérer le N° de lot ou RFID
             if (CConfig.Lot != CConfig.AskLot.NONE && atiprod.NeedsLot())
@@ -112,9 +112,13 @@ namespace IxroZa
                     if (err != 0) MessageBox.Show("Erreur à la mise à jour de la date" + m_GSM.ErrorMsg);
                 }
             }
-            // Ecrire dans le journal
-            if (qtnew < 0) m_GSM.InsertLogbook3( "Sortie", Prod, qtnew, "", lot, null, null, null);
-            else m_GSM.InsertLogbook3( "Entree", Prod, qtnew, "", lot, null, null, null);
+            // Ecrire dans le journal (avec un lot, la saisie des lots a déjà ajouté sa quantité et écrit le journal)
+            if (lot == null)
+            {
+                Prod.Quantite += qtnew;
+                if (qtnew < 0) m_GSM.InsertLogbook3( "Sortie", Prod, qtnew, "", lot, null, null, null);
+                else m_GSM.InsertLogbook3( "Entree", Prod, qtnew, "", lot, null, null, null);
+            }
             Prod.UpdateTotalPrices(qtnew);
             err = m_GSM.UpdateProduct(Prod);
             if (err != 0) Local.MsgBox("Erreur à la modification en base", 254, m_GSM.ErrorMsg);

@@ -49,6 +49,7 @@ namespace IxroZa
 			buttonClient.Size = new Size(30, 26);
 			buttonClient.Text = "...";
 			buttonQuit.Text = "Quitter";
+			buttonQuit.Location = new Point(140 + 500, LineHeight);	// where Shown puts it (input column + 500): F_BarCode sizes the form from it
 			buttonClose.Text = "Enregistrer";
 			buttonRFID.Text = "RFID";
 			buttonCameraInput.Text = buttonCameraOutput.Text = "Caméra";

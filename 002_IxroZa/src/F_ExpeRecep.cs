@@ -224,7 +224,18 @@ namespace IxroZa
 			if (m_Reception)
 				EP.Init(m_GSM, Type, client, supplier, userControlProperties1.GetProject(), DGV1, "", comment, GetFullDestination(), userControlProperties1.GetSousStock());
 			else
+			{
+				// The printed formats read the lines from a grid: the shipment's list lines (reference, quantity) fill it;
+				// the list formats (Talvivik, ExcelListBox) read the list itself
+				DGV1.Rows.Clear();
+				foreach (string entry in listBox1.Items)
+				{
+					string[] f = entry.Split('\t');
+					DGV1.Rows.Add(f[0], f.Length > 1 ? f[1] : "0");
+				}
+				EP.Init(m_GSM, Type, client, supplier, userControlProperties1.GetProject(), DGV1, "", comment, GetFullDestination());
 				EP.InitOld(m_GSM, Type, client, supplier, userControlProperties1.GetProject(), listBox1, "", comment, GetFullDestination());
+			}
 			string header = GetDocumentHeader(ref Type);
 			ExpeRecepPrintClass.TypeDoc doc = Type == ExpeRecepPrintClass.TypeIO.Recep ? ExpeRecepPrintClass.TypeDoc.BonRecep : ExpeRecepPrintClass.TypeDoc.BonLivr;
 			if (ProForma) doc = ExpeRecepPrintClass.TypeDoc.ProFormat;

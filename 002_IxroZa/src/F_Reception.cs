@@ -842,6 +842,7 @@ namespace IxroZa
 			g.PageScale = 0.4f;
 			if(CConfig.ProductSheet==1)
 				g.PageScale = 0.6f;
+			CLinePrinter2.PageScaleMono(g);
 
 			CLabel4 label = new CLabel4("","",BCValue, "","","");
 			CLabel2.InitFont();

@@ -1365,7 +1365,7 @@ namespace IxroZa
 
         private void dataGridView1_KeyDown_1(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue != 46)
+            if (e.KeyCode != Keys.Delete)
                 return;
             if (Tools.ControlKeyPressed())
             {

@@ -812,7 +812,7 @@ namespace IxroZa
         }
         private void dataGridView1_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 46)
+            if (e.KeyCode == Keys.Delete)
             {
                 if (TelneRo.Tools.ControlKeyPressed())
                 {

@@ -190,7 +190,7 @@ namespace IxroZa
         {
             if (CConfig.Nogo) return;
             if (Init() != 0) return;
-            SetLocalTexts();
+            if (!Local.IsFrench()) SetLocalTexts();
             ToolTips();
             m_InitOK = true;
             RefreshFromDB(m_LastRequest);

@@ -99,6 +99,15 @@ namespace TelneRo
         {
             m_DefaultPrinter = null;
         }
+        /// <summary>
+        /// libgdiplus (Mono) draws as if Graphics.PageScale were 1: there the world transform takes the page
+        /// scale, applied after the world transform as GDI+ does. Nothing changes on Windows.
+        /// </summary>
+        public static void PageScaleMono(Graphics g)
+        {
+            if (Type.GetType("Mono.Runtime") != null)
+                g.ScaleTransform(g.PageScale, g.PageScale, System.Drawing.Drawing2D.MatrixOrder.Append);
+        }
         public void SetLandscape(bool Landscape)
         {
             DefaultPageSettings.Landscape = Landscape;

@@ -213,5 +213,47 @@ namespace GSM.Tests
                 m_Sql.NonQuery("DELETE FROM t_produits WHERE Reference = '" + reference + "'");
             }
         }
+
+        [Fact]
+        public void TillExitLowersTheLotChosenOnTheBasketRow()
+        {
+            Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\n");
+            File.WriteAllText("cash_TVA.txt", "20%\r\n");
+            string reference = "CL" + m_Sale;
+            Assert.Equal(0, m_Sql.NonQuery("INSERT INTO t_produits (Reference, Designation, Famille, PUV, Quantite) VALUES ('" + reference + "', 'Vis', 'F', 12, 10)"));
+            LibGSM gsm = new LibGSM();
+            gsm.SetConnexionString(Conn);
+            CConfig.Lot = CConfig.TypLot._1;
+            try
+            {
+                gsm.Open();
+                CProduct prod = gsm.GetProductByReference(reference);
+                CLot old = new CLot { Reference = reference, Prod_Id = prod.Id, Nom = "L1", Qty = 4, Dlc = DateTime.Today };
+                CLot chosen = new CLot { Reference = reference, Prod_Id = prod.Id, Nom = "L2", Qty = 6, Dlc = DateTime.Today.AddDays(30) };
+                Assert.Equal(0, gsm.InsertLot(old));
+                Assert.Equal(0, gsm.InsertLot(chosen));
+                UC_DataGrid grid = new UC_DataGrid();
+                grid.Init(gsm, null);
+                grid.ApendToDataGrid(new COutputGSM { m_Prod = prod, m_Qty = 2, m_TVA = 20 });
+                // the designation as GetLot writes it after the lot choice (F_LotOutput) took L2
+                grid.DGV1.Rows[0].Cells[1].Value = "Vis (L2) ";
+                CashLog log = new CashLog();
+                log.Open();
+                CashTools.SortieStock(gsm, log, new CashTools.CTicketData { ID = m_Sale }, grid.GetVente(0));
+                log.Close();
+
+                Assert.Equal(4m, gsm.GetLotById(old.Id).Qty);
+                Assert.Equal(4m, gsm.GetLotById(chosen.Id).Qty);
+                Assert.Equal("L2", gsm.GetValue("SELECT Lot FROM t_journal WHERE Type = 'CASH_" + m_Sale + "' AND Reference = '" + reference + "'").ToString());
+                gsm.Close();
+            }
+            finally
+            {
+                CConfig.Lot = CConfig.TypLot.NONE;
+                m_Sql.NonQuery("DELETE FROM t_journal WHERE Reference = '" + reference + "'");
+                m_Sql.NonQuery("DELETE FROM t_lots WHERE Reference = '" + reference + "'");
+                m_Sql.NonQuery("DELETE FROM t_produits WHERE Reference = '" + reference + "'");
+            }
+        }
     }
 }

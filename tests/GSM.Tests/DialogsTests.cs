@@ -94,5 +94,59 @@ namespace GSM.Tests
 				gsm.Close();
 			}
 		}
+
+		/// <summary>F_BarCode with its input box reachable: a scan followed by Enter.</summary>
+		class ScanForm : F_BarCode
+		{
+			public void Scan(string Code) { textBoxInput.Text = Code; InputKeyPressed(); }
+		}
+
+		[Fact]
+		public void BarCodeEntry_OneScanOfALotProductMovesTheStockOnce()
+		{
+			string dir = AppDomain.CurrentDomain.BaseDirectory;
+			while (dir != null && !File.Exists(Path.Combine(dir, "GSM.ini"))) dir = Path.GetDirectoryName(dir);
+			string tag = "DLG" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string ini = Path.Combine(Path.GetTempPath(), tag + ".ini");
+			File.WriteAllLines(ini, new[] { "[DIVERS]", "CONNECTION=Server=127.0.0.1;Port=3306;Database=gsm;Uid=gsm;Pwd=gsm;SslMode=None;Convert Zero Datetime=True;CharSet=utf8mb4",
+				"LOT=1", "CodeBarre=2", "[LOTS]", "FAMILIES=" + tag });
+			Assert.Equal(0, CConfig.Open(ini));
+			LibGSM gsm = new LibGSM();
+			gsm.SetDefaultConnection();
+			Assert.Equal(0, gsm.InsertProduct(new CProduct { Reference = tag, Famille = tag, Designation = tag, Quantite = 10 }));
+			// The lot dialog opened by the scan: one lot for the whole quantity, then OK.
+			Timer t = new Timer { Interval = 200 };
+			t.Tick += (s, e) =>
+			{
+				LotInputForm lf = Application.OpenForms.OfType<LotInputForm>().FirstOrDefault();
+				if (lf == null) return;
+				t.Stop();
+				lf.Controls.Find("textBoxName", true)[0].Text = tag;
+				((Button)lf.Controls.Find("buttonAdd", true)[0]).PerformClick();
+				((Button)lf.Controls.Find("buttonOK", true)[0]).PerformClick();
+			};
+			try
+			{
+				ScanForm f = new ScanForm();
+				f.Init(gsm);
+				f.Show();
+				t.Start();
+				f.Scan(tag);
+				f.Close();
+				gsm.Open();
+				Assert.Equal(11, gsm.GetProductQuantity(tag));
+				Assert.Equal(1, Tools.ConvToInt(gsm.GetValue("SELECT COUNT(*) FROM t_journal WHERE Reference = '" + tag + "' AND Type = 'Entree'")));
+			}
+			finally
+			{
+				t.Dispose();
+				gsm.Open();
+				foreach (string table in new[] { "t_produits", "t_journal", "t_lots" })
+					gsm.NonQuery("DELETE FROM " + table + " WHERE Reference = '" + tag + "'");
+				gsm.Close();
+				File.Delete(ini);
+				CConfig.Open(Path.Combine(dir, "GSM.ini"));
+			}
+		}
 	}
 }

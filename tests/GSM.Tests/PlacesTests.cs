@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using IxroZa;
 using TelneRo;
@@ -88,6 +89,35 @@ namespace GSM.Tests
             Assert.False(CMapping.IsValidPlaceXX("B-06-1", false));
             Assert.False(CMapping.IsValidPlaceXX("B-05-2", false));
             Assert.False(CMapping.IsValidPlaceXX("C-01-0", false));
+        }
+            [Fact]
+        public void MovingBoxTakesTheWholePlaceAndKeepsTheStock()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "GSM.ini"))) dir = Path.GetDirectoryName(dir);
+            Assert.Equal(0, CConfig.Open(Path.Combine(dir, "GSM.ini")));
+            string tag = "PT" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            LibGSM gsm = new LibGSM();
+            gsm.SetDefaultConnection();
+            Assert.Equal(0, gsm.Open());
+            try
+            {
+                gsm.NonQuery("INSERT INTO t_produits (Reference, Quantite) VALUES ('" + tag + "', 10)");
+                gsm.NonQuery("INSERT INTO t_places (Reference, Emplacement, Quantite) VALUES ('" + tag + "', 'A1', 4), ('" + tag + "', 'B2', 6)");
+                // "Déplacer" of the places table: F_MovingBox starts at the whole box, then MoveBox
+                Assert.NotEqual(0, gsm.MoveBox(null, gsm.GetBoxByLocation("A1", tag), "B2", 5, null));
+                Assert.Equal(0, gsm.MoveBox(null, gsm.GetBoxByLocation("A1", tag), "B2", 4, null));
+                Assert.Null(gsm.GetBoxByLocation("A1", tag));
+                Assert.Equal(10m, gsm.GetBoxesByReference(tag).Single().quantite);
+                Assert.Equal(10m, gsm.GetProductByReference(tag).Quantite);
+            }
+            finally
+            {
+                gsm.NonQuery("DELETE FROM t_places WHERE Reference = '" + tag + "'");
+                gsm.NonQuery("DELETE FROM t_journal WHERE Reference = '" + tag + "'");
+                gsm.NonQuery("DELETE FROM t_produits WHERE Reference = '" + tag + "'");
+                gsm.Close();
+            }
         }
     }
 }

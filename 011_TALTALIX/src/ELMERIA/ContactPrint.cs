@@ -119,22 +119,22 @@ namespace ELMERIA
 
                 if (dgr.Cells[0] != null)
                 {
-                    // Column 0 must hold a boxed int; the cast throws on a null or DBNull cell.
-                    PR.AddTextX(20, "ID: " + ((int)dgr.Cells[0].Value).ToString());
-                    PR.AddTextX(70, "Nom: " + (string)dgr.Cells[1].Value);
-                    PR.AddTextX(320, "Prénom: " + (string)dgr.Cells[2].Value);
-                    PR.AddTextX(570, "Fonction: " + (string)dgr.Cells[3].Value);
+                    // Empty cells (a contact row being added) print as blanks.
+                    PR.AddTextX(20, "ID: " + Tools.ConvToInt(dgr.Cells[0].Value).ToString());
+                    PR.AddTextX(70, "Nom: " + Tools.ConvToString(dgr.Cells[1].Value));
+                    PR.AddTextX(320, "Prénom: " + Tools.ConvToString(dgr.Cells[2].Value));
+                    PR.AddTextX(570, "Fonction: " + Tools.ConvToString(dgr.Cells[3].Value));
                     PR.AddLine("");
 
-                    PR.AddTextX(70, "Mail: " + (string)dgr.Cells[4].Value);
-                    PR.AddTextX(320, "Tel1: " + (string)dgr.Cells[5].Value);
-                    PR.AddTextX(570, "Tel2: " + (string)dgr.Cells[6].Value);
+                    PR.AddTextX(70, "Mail: " + Tools.ConvToString(dgr.Cells[4].Value));
+                    PR.AddTextX(320, "Tel1: " + Tools.ConvToString(dgr.Cells[5].Value));
+                    PR.AddTextX(570, "Tel2: " + Tools.ConvToString(dgr.Cells[6].Value));
                     // A grid with fewer than eight columns throws on Cells[7] and the Listes text
                     // is dropped, but the blank line above it has already been added.
                     try
                     {
                         PR.AddLine("");
-                        PR.AddTextX(70, "Listes: " + (string)dgr.Cells[7].Value);
+                        PR.AddTextX(70, "Listes: " + Tools.ConvToString(dgr.Cells[7].Value));
                     }
                     catch
                     {

@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using IxroZa;
+using TelneRo;
+using Xunit;
+using ZentaLin;
+
+namespace GSM.Tests
+{
+    /// <summary>
+    /// "Operations" page of the main window: a production order launched from the page's
+    /// "Modifier" button and the "Lancer" button of the order dialog (local MariaDB, GSM.ini of this machine).
+    /// </summary>
+    public class OperationsTests : IDisposable
+    {
+        readonly LibSQL m_DB = new LibSQL();
+        readonly string m_Tag = "OP" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        readonly Form m_Window = new Form();
+
+        public OperationsTests()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "GSM.ini"))) dir = Path.GetDirectoryName(dir);
+            Assert.NotNull(dir);
+            Assert.Equal(0, CConfig.Open(Path.Combine(dir, "GSM.ini")));
+            CConfig.Nogo = false;
+            m_DB.SetConnexionString(CConfig.GetValue("DIVERS", "CONNECTION"));
+            Assert.Equal(0, m_DB.Open());
+        }
+
+        public void Dispose()
+        {
+            m_Window.Close();
+            foreach (string t in new[] { "t_produits", "t_journal", "t_locations", "t_operations" })
+                m_DB.NonQuery("DELETE FROM " + t + " WHERE reference LIKE '" + m_Tag + "%'");
+            m_DB.NonQuery("DELETE FROM t_compos WHERE composition LIKE '" + m_Tag + "%'");
+            m_DB.Close();
+        }
+
+        double Qty(string Suffix)
+        {
+            return Convert.ToDouble(m_DB.GetValue("SELECT Quantite FROM t_produits WHERE reference = '" + m_Tag + Suffix + "'"));
+        }
+
+        [Fact]
+        public void Launch_FromThePage_TakesTheComponentsOutOfStock_AndMarksTheOrderLaunched()
+        {
+            foreach (string p in new[] { "K 0", "C1 10", "C2 10" })
+                m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite, PUA) VALUES ('" + m_Tag + p.Split(' ')[0] + "', 'Test', " + p.Split(' ')[1] + ", 1)");
+            m_DB.NonQuery("INSERT INTO t_compos (Composition, Composant, Nombre) VALUES ('" + m_Tag + "K', '" + m_Tag + "C1', 2), ('" + m_Tag + "K', '" + m_Tag + "C2', 1)");
+            m_DB.NonQuery("INSERT INTO t_operations (Numero, Reference, Quantite, Statut, Debut, Fin) VALUES ('1', '" + m_Tag + "K', 3, '" + COperation.ENCOURS + "', NOW(), NOW())");
+            UC_Operations uc = new UC_Operations { Dock = DockStyle.Fill };
+            m_Window.Controls.Add(uc);
+            m_Window.Show();
+            Application.DoEvents();
+            uc.RefreshFromDB("SELECT * FROM t_operations WHERE reference = '" + m_Tag + "K'");
+            uc.DGV1.Rows[0].Selected = true;
+            // The order dialog opened by "Modifier": "Lancer".
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                F_Operation f = Application.OpenForms.OfType<F_Operation>().FirstOrDefault(x => x.Visible);
+                if (f == null) return;
+                t.Stop();
+                Button launch = (Button)f.Controls.Find("buttonExecute", true)[0];
+                if (launch.Visible) launch.PerformClick();
+                f.Close();
+            };
+            t.Start();
+            uc.Controls.Find("panelButtons", true)[0].Controls.OfType<Button>().First(b => b.Text == Local.Text("Modifier", "Modify")).PerformClick();
+            t.Dispose();
+            Assert.Equal(4, Qty("C1"));
+            Assert.Equal(7, Qty("C2"));
+            Assert.Equal(COperation.LANCE, m_DB.GetValue("SELECT Statut FROM t_operations WHERE reference = '" + m_Tag + "K'").ToString());
+        }
+    }
+}

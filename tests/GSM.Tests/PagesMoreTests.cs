@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using IxroZa;
+using TelneRo;
+using Xunit;
+using ZentaLin;
+
+namespace GSM.Tests
+{
+    /// <summary>
+    /// More module pages of the main window (Affaires, Graphiques, Documents, Produits), created
+    /// as MainForm5.InitTabPage creates them and driven through their own buttons.
+    /// </summary>
+    public class PagesMoreTests : IDisposable
+    {
+        readonly LibSQL m_DB = new LibSQL();
+        readonly string m_Tag = "PM" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        readonly Form m_Window = new Form();
+
+        public PagesMoreTests()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "GSM.ini"))) dir = Path.GetDirectoryName(dir);
+            Assert.NotNull(dir);
+            Assert.Equal(0, CConfig.Open(Path.Combine(dir, "GSM.ini")));
+            CConfig.Nogo = false;
+            m_DB.SetConnexionString(CConfig.GetValue("DIVERS", "CONNECTION"));
+            Assert.Equal(0, m_DB.Open());
+        }
+
+        public void Dispose()
+        {
+            m_Window.Close();
+            m_DB.NonQuery("DELETE FROM t_produits WHERE reference LIKE '" + m_Tag + "%'");
+            m_DB.NonQuery("DELETE FROM t_affaires WHERE societe LIKE '" + m_Tag + "%'");
+            m_DB.NonQuery("DELETE FROM t_documents WHERE nom LIKE '" + m_Tag + "%'");
+            m_DB.Close();
+        }
+
+        T Show<T>(T Page) where T : Control
+        {
+            Page.Dock = DockStyle.Fill;
+            m_Window.Size = new System.Drawing.Size(1400, 900);
+            m_Window.Controls.Add(Page);
+            m_Window.Show();
+            Application.DoEvents();
+            return Page;
+        }
+
+        static T Find<T>(Control Page, string Name) where T : Control
+        {
+            return (T)Page.Controls.Find(Name, true)[0];
+        }
+
+        class Projects : UC_Projects
+        {
+            public DataGridView Grid { get { return dataGridView1; } }
+        }
+
+        [Fact]
+        public void Projects_SearchByCompany_ListsOnlyThatProject()
+        {
+            m_DB.NonQuery("INSERT INTO t_affaires (Societe, Ville) VALUES ('" + m_Tag + "A', 'Lille')");
+            m_DB.NonQuery("INSERT INTO t_affaires (Societe, Ville) VALUES ('" + m_Tag + "B', 'Brest')");
+            Projects uc = Show(new Projects());
+            uc.comboBoxSociete.Text = m_Tag + "A";
+            uc.buttonSociete.PerformClick();
+            Application.DoEvents();
+            Assert.Equal(1, uc.Grid.Rows.Count);
+            Assert.Equal(m_Tag + "A", Convert.ToString(uc.Grid.Rows[0].Cells["Societe"].Value));
+        }
+
+        [Fact]
+        public void Chart_StockTab_DrawsTheQuantityOfTheChosenReference()
+        {
+            m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite) VALUES ('" + m_Tag + "S', 'Chart', 7)");
+            UC_Chart uc = Show(new UC_Chart());
+            uc.RefreshAll();
+            Application.DoEvents();
+            Find<ComboBox>(uc, "comboBox1").Text = m_Tag + "S";
+            Find<TabControl>(uc, "tabControl1").SelectedTab = Find<TabPage>(uc, "tabPageStock");
+            Find<Button>(uc, "buttonRefresh").PerformClick();
+            Chart chart = Find<Chart>(uc, "chartStockBar");
+            Assert.Equal(7, chart.Series["Entrees"].Points[0].YValues[0]);
+        }
+
+        [Fact]
+        public void Documents_SearchByName_ListsOnlyThatDocument()
+        {
+            m_DB.NonQuery("INSERT INTO t_documents (nom, creation, description) VALUES ('" + m_Tag + "A.xls', CURDATE(), 'one')");
+            m_DB.NonQuery("INSERT INTO t_documents (nom, creation, description) VALUES ('" + m_Tag + "B.xls', CURDATE(), 'two')");
+            UC_Documents uc = Show(new UC_Documents());
+            UC_Search byName = Find<UC_Search>(uc, "UC_Search");
+            byName.comboBox1.Text = m_Tag + "A";
+            byName.button1.PerformClick();
+            Application.DoEvents();
+            Assert.Equal(1, uc.DGV1.Rows.Count);
+            Assert.Equal(m_Tag + "A.xls", Convert.ToString(uc.DGV1.Rows[0].Cells["nom"].Value));
+        }
+
+        [Fact]
+        public void Products_InFrench_KeepTheFrenchCaptions_NotTheNumberedTexts()
+        {
+            Assert.True(Local.IsFrench());
+            UC_Products uc = Show(new UC_Products());
+            Assert.Equal("Rafraichir", Find<Button>(uc, "buttonRefresh").Text);
+        }
+    }
+}
