@@ -141,7 +141,7 @@ namespace IxroZa
                 // test validity of reference = is it a composition
                 if (!m_GSM.IsCompo(Op.reference))
                 {
-                    Msg("Veuillez selectionner une référence de composition valide", "Please, select a valid assembly reference");
+                    MsgBox("Veuillez selectionner une référence de composition valide", "Please, select a valid assembly reference");
                     m_GSM.Close();
                     return;
                 }

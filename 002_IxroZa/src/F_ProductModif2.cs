@@ -1326,6 +1326,7 @@ namespace IxroZa
 			gfx.PageScale = 0.4f;
 			if (CConfig.ProductSheet == 1)
 				gfx.PageScale = 0.6f;
+			CLinePrinter2.PageScaleMono(gfx);
 			CLabel4 lb = new CLabel4("", "", BCValue, "", "", "");
 			CLabel2.InitFont();
 			if (lb != null)

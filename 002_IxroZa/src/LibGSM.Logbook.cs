@@ -122,8 +122,8 @@ namespace IxroZa
         // Nombre de mouvements (sorties si Outputs, sinon entrées) entre deux dates : somme de Column
         public int LogBookGetCount(string Reference, DateTime Begin, DateTime End, string Column, string Table, bool Outputs)
         {
-            return Tools.ConvToInt(Math.Abs(SumP("SELECT SUM(" + Column + ") FROM " + Table + " WHERE Reference = @p0 AND Dates BETWEEN @p1 AND @p2 AND Mouvement " + (Outputs ? "< 0" : "> 0"),
-                Reference, Begin, End.Date.AddDays(1))));
+            return Tools.ConvToInt(SumP("SELECT SUM(" + Column + ") FROM " + Table + " WHERE Reference = @p0 AND Dates BETWEEN @p1 AND @p2 AND Mouvement " + (Outputs ? "< 0" : "> 0"),
+                Reference, Begin, End.Date.AddDays(1)));
         }
 
         public List<object> LogBookGetCount2(string Reference, DateTime Begin, DateTime End, string Columns, string Table)

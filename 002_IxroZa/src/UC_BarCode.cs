@@ -219,7 +219,6 @@ PAS_VERTICAL=100";
                 return;
             }
             Graphics G = FendatraImage.PrepareGraphics(ev, Image1, pictureBox1, !(CConfBC.m_Rotation == 0));
-            CLinePrinter2.PageScaleMono(G);
             m_NbLabels = 0;
             int NLc = 0;
             Point Coord = new Point(CConfBC.m_OffsetX, CConfBC.m_OffsetY);

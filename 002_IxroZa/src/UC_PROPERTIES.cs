@@ -107,6 +107,13 @@ namespace IxroZa {
                 TP.SetToolTip(buttonClientPlus, "Crée un nouveau client");
                 TP.SetToolTip(buttonSupplier, "Crée un nouveau fournisseur");
                 TP.SetToolTip(buttonProjectPlus, "Crée une nouvelle affaire");
+                comboBoxSupplier.SetLabel("Fournisseur");
+                comboBoxFamily.SetLabel("Famille");
+                comboBoxSubFamily.SetLabel("Sous-famille");
+                comboBoxReference.SetLabel("Référence");
+                textBoxComment.SetLabel("Commentaire");
+                comboBoxDesignation.SetLabel("Désignation");
+                comboBoxSubStock.SetLabel("Sous-stock");
             } else {
                 TP.SetToolTip(buttonClientPlus, "Create a new customer");
                 TP.SetToolTip(buttonSupplier, "Create a new supplier");

@@ -440,6 +440,7 @@ namespace SODA
             gphDest.Clear(Color.White);
             gphDest.PageUnit = GraphicsUnit.Millimeter;
             gphDest.PageScale = 0.5F;
+            CLinePrinter2.PageScaleMono(gphDest);
 
 
             CLabel4 LabelDescription = new CLabel4("", "", BCValue, "", "", "");

@@ -217,6 +217,8 @@ namespace TelneRo
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
             Graphics Gr = e.Graphics;
+            // Mono prints to a real printer in points while the page bounds stay in 1/100 inch
+            if (Type.GetType("Mono.Runtime") != null && !PrintController.IsPreview) Gr.ScaleTransform(0.72f, 0.72f);
             using (StringFormat SF = new StringFormat())
             using (Pen Thin = new Pen(Color.Black, 1))
             using (Pen Thick = new Pen(Color.Black, 3))

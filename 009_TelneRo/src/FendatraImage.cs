@@ -29,6 +29,7 @@ namespace TelneRo
 			g.PageUnit = GraphicsUnit.Millimeter;
 			// Half-millimetre units: a coordinate of 200 lands 100 mm from the origin.
 			g.PageScale = (float)0.5;
+			CLinePrinter2.PageScaleMono(g);
 			return g;
 		}
 

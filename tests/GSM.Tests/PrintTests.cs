@@ -8,10 +8,10 @@ namespace GSM.Tests
 	// Règles de mise en page de CLinePrinter2 sur lesquelles reposent tickets, bordereaux et fiches
 	public class PrintTests
 	{
-		// Paints the document page by page on a bitmap, as a print or a preview would.
+		// Paints the document page by page on a bitmap, as a preview would.
 		class PagePrinter : CLinePrinter2
 		{
-			public PagePrinter() : base("Test") { }
+			public PagePrinter() : base("Test") { PrintController = new PreviewPrintController(); }
 			public int Render(out Bitmap LastPage)
 			{
 				OnBeginPrint(new PrintEventArgs());
@@ -97,6 +97,51 @@ namespace GSM.Tests
 			PR.PrintTextFile(File + ".absent", 20, 900);
 			Assert.Equal(550 + 4 * 16, PR.GetY());
 			System.IO.File.Delete(File);
+		}
+
+		// Delivery slip (BORDEREAU 8/9): each shipment line of a known reference prints reference, designation and quantity
+		[Fact]
+		public void DeliverySlipTable_PrintsEachShipmentLineOfAKnownReference()
+		{
+			string dir = System.AppDomain.CurrentDomain.BaseDirectory;
+			while (dir != null && !System.IO.File.Exists(System.IO.Path.Combine(dir, "GSM.ini"))) dir = System.IO.Path.GetDirectoryName(dir);
+			Assert.Equal(0, CConfig.Open(System.IO.Path.Combine(dir, "GSM.ini")));
+			string tag = "PS" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+			IxroZa.LibGSM gsm = new IxroZa.LibGSM();
+			gsm.SetDefaultConnection();
+			Assert.Equal(0, gsm.Open());
+			gsm.NonQuery("INSERT INTO t_produits (Famille, Reference, Designation, Quantite) VALUES ('F', '" + tag + "', 'Vis " + tag + "', 10)");
+			try
+			{
+				System.Windows.Forms.DataGridView dgv = new System.Windows.Forms.DataGridView();
+				dgv.Columns.Add("reference", "reference");
+				dgv.Columns.Add("qty", "qty");
+				dgv.Rows.Add(tag, "3");
+				dgv.Rows.Add(tag + "X", "4");
+				IxroZa.ExpeRecepPrintClass EP = new IxroZa.ExpeRecepPrintClass();
+				EP.Init(gsm, IxroZa.ExpeRecepPrintClass.TypeIO.Expe, "C", "", "", dgv, "", "", "");
+				System.Reflection.BindingFlags F = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+				IxroZa.CPrintParams PP = new IxroZa.CPrintParams();
+				PP.LoadParams();
+				CLinePrinter2 LP = new CLinePrinter2("Test");
+				typeof(IxroZa.ExpeRecepPrintClass).GetField("m_PP", F).SetValue(EP, PP);
+				typeof(IxroZa.ExpeRecepPrintClass).GetField("m_LP", F).SetValue(EP, LP);
+				typeof(IxroZa.ExpeRecepPrintClass).GetMethod("PrintTableData", F).Invoke(EP, null);
+				var Texts = new System.Collections.Generic.List<string>();
+				foreach (object L in (System.Collections.IEnumerable)typeof(CLinePrinter2).GetField("m_Lines", F).GetValue(LP))
+					Texts.Add((string)typeof(CPrintLine2).GetField("Text", F).GetValue(L));
+				Assert.Contains(tag, Texts);
+				Assert.Contains("Vis " + tag, Texts);
+				Assert.Contains(3m.ToString("0.00"), Texts);
+				Assert.DoesNotContain(tag + "X", Texts);
+				Assert.DoesNotContain(4m.ToString("0.00"), Texts);
+			}
+			finally
+			{
+				gsm.Open();
+				gsm.NonQuery("DELETE FROM t_produits WHERE Reference = '" + tag + "'");
+				gsm.Close();
+			}
 		}
 	}
 }

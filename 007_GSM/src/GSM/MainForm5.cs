@@ -420,6 +420,17 @@ namespace GSM
 				case CConfig.Placements.EMPLACEMENT_PHYSICAL2:
 				case CConfig.Placements.EMPLACEMENT_PICKING:
 				case CConfig.Placements.EMPLACEMENT_PICKING_V2:
+				case CConfig.Placements.Flexible3:
+				case CConfig.Placements.Flexible7:
+				case CConfig.Placements.Flexible8:
+				case CConfig.Placements.Flexible9:
+				case CConfig.Placements.Lorvivel_12:
+				case CConfig.Placements.MELMENIX_13:
+				case CConfig.Placements.BRARETEC_14:
+				case CConfig.Placements.OBRITIA_15:
+				case CConfig.Placements.BRAROVAN_16:
+				case CConfig.Placements.ANGEL_17:
+				case CConfig.Placements.Flexible_19:
 					uc_Places = new UC_Places();
 					CreateTab(true, "Emplacements", uc_Places);
 					break;
