@@ -377,7 +377,7 @@ namespace Cash
             f.ShowDialog();
             if (f.DialogResult == DialogResult.Cancel)
             {
-                TelneRo.Local.Msg("Création annulée", "Creation cancelled");
+                TelneRo.Local.MsgBox("Création annulée", "Creation cancelled");
             }
             else
             {

@@ -292,7 +292,7 @@ namespace IxroZa
 
                 if (DGV1.Columns.Count == 0)
                 {
-                    Local.Msg("Utiliser le bouton nouveau", "Press New button");
+                    Local.MsgBox("Utiliser le bouton nouveau", "Press New button");
                 }
                 else
                 {

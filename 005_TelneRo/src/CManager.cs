@@ -183,7 +183,7 @@ namespace TelneRo
 			if( m_languageFile != null) {
 				CLog.Trace("LANGUAGE FILE for " + m_User + " is " + m_languageFile);
 				if (m_languageFile != language) {
-					if( !File.Exists(m_languageFile) )	Local.Msg("Le fichier n'existe pas", 89, m_languageFile);
+					if( !File.Exists(m_languageFile) )	Local.MsgBox("Le fichier n'existe pas", 89, m_languageFile);
 					else {
 						File.Copy(m_languageFile, "Messages.txt", true);
 						FendatraText.ResetTexts();
