@@ -48,6 +48,7 @@ namespace IxroZa
 			listBox1.Size = new Size(480, 200);
 			buttonClient.Size = new Size(30, 26);
 			buttonClient.Text = "...";
+			buttonQuit.Size = buttonClose.Size = buttonRFID.Size = new Size(120, 30);	// high enough for the text of the form's font
 			buttonQuit.Text = "Quitter";
 			buttonQuit.Location = new Point(140 + 500, LineHeight);	// where Shown puts it (input column + 500): F_BarCode sizes the form from it
 			buttonClose.Text = "Enregistrer";
