@@ -107,8 +107,7 @@ namespace IxroZa
             LotInputForm f = new LotInputForm();
             f.BackColor = Back;
             f.SetData(this, Prod, Qty, null);
-            f.ShowDialog();
-            return f.GetLot();
+            return f.ShowDialog() == System.Windows.Forms.DialogResult.OK ? f.GetLot() : null;
         }
 
         // Sous-lots : part d'un lot dans un sous-stock (SubstockIndex, 0..N-1)
