@@ -38,9 +38,7 @@ namespace GSM.Tests
 		[Fact]
 		public void SelectPlace_TakesTheQuantityFromThePlacesOfTheProduct()
 		{
-			string dir = AppDomain.CurrentDomain.BaseDirectory;
-			while (dir != null && !File.Exists(Path.Combine(dir, "GSM.ini"))) dir = Path.GetDirectoryName(dir);
-			Assert.Equal(0, CConfig.Open(Path.Combine(dir, "GSM.ini")));
+			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
 			string tag = "DL" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			LibGSM gsm = new LibGSM();
 			gsm.SetDefaultConnection();
@@ -71,9 +69,7 @@ namespace GSM.Tests
 		[Fact]
 		public void SubLots_KeepOneQuantityPerLotAndSubStock()
 		{
-			string dir = AppDomain.CurrentDomain.BaseDirectory;
-			while (dir != null && !File.Exists(Path.Combine(dir, "GSM.ini"))) dir = Path.GetDirectoryName(dir);
-			Assert.Equal(0, CConfig.Open(Path.Combine(dir, "GSM.ini")));
+			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
 			LibGSM gsm = new LibGSM();
 			gsm.SetDefaultConnection();
 			CLot lot = new CLot { Id = new Random().Next(1000000, 2000000), Reference = "SL", Qty = 5 };
@@ -104,8 +100,6 @@ namespace GSM.Tests
 		[Fact]
 		public void BarCodeEntry_OneScanOfALotProductMovesTheStockOnce()
 		{
-			string dir = AppDomain.CurrentDomain.BaseDirectory;
-			while (dir != null && !File.Exists(Path.Combine(dir, "GSM.ini"))) dir = Path.GetDirectoryName(dir);
 			string tag = "DLG" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			string ini = Path.Combine(Path.GetTempPath(), tag + ".ini");
 			File.WriteAllLines(ini, new[] { "[DIVERS]", "CONNECTION=Server=127.0.0.1;Port=3306;Database=gsm;Uid=gsm;Pwd=gsm;SslMode=None;Convert Zero Datetime=True;CharSet=utf8mb4",
@@ -145,7 +139,7 @@ namespace GSM.Tests
 					gsm.NonQuery("DELETE FROM " + table + " WHERE Reference = '" + tag + "'");
 				gsm.Close();
 				File.Delete(ini);
-				CConfig.Open(Path.Combine(dir, "GSM.ini"));
+				CConfig.Open(LocalBase.Ini());
 			}
 		}
 	}

@@ -19,9 +19,8 @@ namespace GSM.Tests
 
 		MainForm5 Start(string modules, uint rights)
 		{
-			string dir = AppDomain.CurrentDomain.BaseDirectory;
-			while (dir != null && !File.Exists(Path.Combine(dir, "GSM.ini"))) dir = Path.GetDirectoryName(dir);
-			string connection = File.ReadAllLines(Path.Combine(dir, "GSM.ini")).First(l => l.StartsWith("CONNECTION="));
+			string ini = LocalBase.Ini();
+			string connection = File.ReadAllLines(ini).First(l => l.StartsWith("CONNECTION="));
 			Directory.CreateDirectory(m_Work);
 			File.WriteAllText(Path.Combine(m_Work, "GSM.ini"), "[DIVERS]\r\n" + connection + "\r\nLOGIN=0\r\nOUTILS=0\r\n" + modules);
 			Environment.CurrentDirectory = m_Work;

@@ -93,9 +93,7 @@ namespace GSM.Tests
             [Fact]
         public void MovingBoxTakesTheWholePlaceAndKeepsTheStock()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (dir != null && !File.Exists(Path.Combine(dir, "GSM.ini"))) dir = Path.GetDirectoryName(dir);
-            Assert.Equal(0, CConfig.Open(Path.Combine(dir, "GSM.ini")));
+            Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
             string tag = "PT" + Guid.NewGuid().ToString("N").Substring(0, 8);
             LibGSM gsm = new LibGSM();
             gsm.SetDefaultConnection();

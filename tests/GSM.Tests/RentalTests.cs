@@ -24,12 +24,7 @@ namespace GSM.Tests
 
         public RentalTests()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (dir != null && !File.Exists(Path.Combine(dir, "GSM.ini"))) dir = Path.GetDirectoryName(dir);
-            Assert.Equal(0, CConfig.Open(Path.Combine(dir, "GSM.ini")));
-            CConfig.Nogo = false;
-            m_DB.SetConnexionString(CConfig.GetValue("DIVERS", "CONNECTION"));
-            Assert.Equal(0, m_DB.Open());
+            LocalBase.Open(m_DB);
         }
 
         public void Dispose()

@@ -34,10 +34,9 @@ namespace GSM.Tests
 			// One server for the process, the one of LibJsonTests: CAPIClient's shared client keeps its address.
 			RuntimeHelpers.RunClassConstructor(typeof(LibJsonTests).TypeHandle);
 			m_Url = CAPIClient.client.BaseAddress.AbsoluteUri;
-			string dir = AppDomain.CurrentDomain.BaseDirectory;
-			while (dir != null && !File.Exists(Path.Combine(dir, "GSM.ini"))) dir = Path.GetDirectoryName(dir);
+			string ini = LocalBase.Ini();
 			// GSM.ini of this machine, the web services on that server ([FTP2] makes CConfig.Open ask to rename it [HTML2])
-			File.WriteAllText(m_Ini, File.ReadAllText(Path.Combine(dir, "GSM.ini")).Replace("http://127.0.0.1:8090/", m_Url).Replace("[FTP2]", "[HTML2]"));
+			File.WriteAllText(m_Ini, File.ReadAllText(ini).Replace("http://127.0.0.1:8090/", m_Url).Replace("[FTP2]", "[HTML2]"));
 			Assert.Equal(0, CConfig.Open(m_Ini));
 			CConfig.Nogo = false;
 			CConfig.Zero = 0;
