@@ -16,6 +16,8 @@ namespace Cash
         public string m_Client;
 
         public string sLot = null;
+        // Lots and quantities chosen at the exit (UC_DataGrid.GetLot), kept on the basket row
+        public F_LotOutput m_Lots = null;
 
     }
 }

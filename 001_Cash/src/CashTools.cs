@@ -308,10 +308,20 @@ namespace Cash {
                 }
             }
             
-            // The lot chosen at the exit (GetVente's sLot) gives the quantity sold and is logged.
+            // Each lot chosen at the exit (F_LotOutput kept on the row) is lowered by the quantity taken
+            // from it and logged; else the lot named on the row (GetVente's sLot) gives the quantity sold.
+            if (Vente.m_Lots != null)
+                for (int i = 0; i < Vente.m_Lots.m_Selection.Count; i++) {
+                    decimal q = Math.Sign(Vente.m_Qty) * Vente.m_Lots.m_Quantities[i];
+                    CLot chosen = GSM.GetLotById(Vente.m_Lots.m_Selection[i].Id);
+                    if (chosen != null) iErr += GSM.ExpeditionUpdateLot(chosen, -q);
+                    iErr += GSM.InsertLogbook3(strMode, Vente.m_Prod, -q, substockName, chosen);
+                }
+            else {
             CLot lot = Tools.IsValidString(Vente.sLot) ? GSM.GetLotByNameAndProdID(Vente.sLot, Vente.m_Prod.Id) : null;
             if (lot != null) iErr += GSM.ExpeditionUpdateLot(lot, -Vente.m_Qty);
             iErr+=GSM.InsertLogbook3(strMode,Vente.m_Prod,-Vente.m_Qty,substockName,lot);
+            }
             GSM.Error(iErr);
             
 			// Mise a jour du compte du client

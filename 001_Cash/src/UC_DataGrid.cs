@@ -216,6 +216,7 @@ namespace Cash
 
 			// Only the first three selected lots are kept, each appended as " (name) ".
 			if (O.m_Selection.Count == 0) return "";
+			Vente.m_Lots = O;
 			CLot Found = O.m_Selection[0];
 			string lot = " (" + Found.Nom + ") ";
 			if (O.m_Selection.Count > 1)
@@ -281,6 +282,7 @@ namespace Cash
 			// Values follow the column order built in Init: Article, Designation, Prix, Quantité,
 			// HT, TVA, TTC, Remise, Final.
 			int ind = DGV1.Rows.Add(Article, Des, Prix, Qty, sHT, Stva, sTTC, Remise, sTTC);
+			DGV1.Rows[ind].Tag = Vente.m_Lots;
 			DGV1.ClearSelection();
 
 			ScrollDataGridView();
@@ -386,6 +388,7 @@ namespace Cash
 				// "A12". A row whose lot choice was abandoned has none.
 				string[] sp = Des.Split('(', ')');
 				if (sp.Length > 1) Vente.sLot = sp[1];
+				Vente.m_Lots = row.Tag as F_LotOutput;
 			}
 			if (CConfig.CUSTOM(CConfig.OEM.VALTAVEX2))
 			{
@@ -695,6 +698,7 @@ namespace Cash
 					RowRemise = row.Cells["Remise"].Value.ToString();
 
 				int ind = DGV1.Rows.Add(row.Cells["Article"].Value, row.Cells["Designation"].Value, row.Cells["Prix"].Value, row.Cells["Quantité"].Value, row.Cells["HT"].Value, RowTVA, row.Cells["TTC"].Value, RowRemise, row.Cells["Final"].Value);
+				DGV1.Rows[ind].Tag = row.Tag;
 			}
 
 			// Delete the old rows

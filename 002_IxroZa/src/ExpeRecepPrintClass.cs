@@ -4889,6 +4889,8 @@ namespace IxroZa
             }
 
             // variables pour le dessin du code barre
+            // le bitmap contient les barres: m_Largeur unités de PageScale mm (PrepaBarcode), à 96 dpi
+            DX = Math.Max(DX, (int)(CConfBC.m_Largeur * (CConfig.ProductSheet == 1 ? 0.6 : 0.4) * 96 / 25.4) + 1);
             return new Bitmap(DX, DY);
         }
 
@@ -5418,7 +5420,7 @@ namespace IxroZa
 
         private string GetNextFileNum(string file)
         {
-            int Num = Persistant2.Add(file, 1);
+            int Num = Persistant2.GetInt(file);
             string FN = " #" + Num.ToString("00000");
             return FN;
         }

@@ -178,13 +178,13 @@ namespace IxroZa
                 m_FirstQtyLabel = Tools.ConvToDecimal3(textBoxQty.Text);
                 if (m_Output != null) prod.Quantite = prod.Quantite - m_FirstQtyLabel;
                 if (m_Input != null) prod.Quantite = prod.Quantite + m_FirstQtyLabel;
-                prod.UpdateTotalPrices(m_FirstQtyLabel);
+                prod.UpdateTotalPrices(m_Output != null ? -m_FirstQtyLabel : m_FirstQtyLabel);
                 err = m_GSM.UpdateProduct(prod);
                 m_GSM.Error(err);
                 prod.Project = m_LastProject;
                 prod.Client = m_LastClient;
                 if (m_Input != null) err += m_GSM.InsertLogbook3("Entree", prod, m_FirstQtyLabel, "", null, null, null, null);
-                if (m_Output != null) err += m_GSM.InsertLogbook3("Sortie", prod, m_FirstQtyLabel, "", null, null, null, null);
+                if (m_Output != null) err += m_GSM.InsertLogbook3("Sortie", prod, -m_FirstQtyLabel, "", null, null, null, null);
                 m_GSM.Close();
                 return 0;
             }

@@ -101,9 +101,24 @@ namespace IxroZa
         public decimal GetRefQtyInAllLots(int ProdId) { return SumP("SELECT SUM(Qty) FROM t_lots WHERE prod_Id = @p0", ProdId); }
         public int SetLotCertificat(string Name, bool Certificat) { return Exec("UPDATE t_lots SET Certificat = @p0 WHERE Nom = @p1 OR Reference = @p1", Certificat ? "1" : "0", Name); }
 
-        // Saisie du lot du mouvement (LotInputForm) ; null si abandon
+        // Saisie du lot du mouvement (LotInputForm), ou pour une sortie choix des lots (F_LotOutput) : chacun baissé
+        // de sa part, avec la quantité du produit et le journal comme à la saisie ; null si abandon
         public CLot MakeLotMovement(CProduct Prod, decimal Qty, Color Back)
         {
+            if (Qty < 0)
+            {
+                F_LotOutput o = new F_LotOutput(this);
+                o.BackColor = Back;
+                o.SetData(Prod, Qty);
+                if (o.ShowDialog() != System.Windows.Forms.DialogResult.OK) return null;
+                for (int i = 0; i < o.m_Selection.Count; i++)
+                {
+                    Prod.Quantite -= o.m_Quantities[i];
+                    InsertLogbook3(LOG_OUTPUT, Prod, -o.m_Quantities[i], "", o.m_Selection[i], null, null, null);
+                    ExpeditionUpdateLot(o.m_Selection[i], -o.m_Quantities[i]);
+                }
+                return o.m_Selection[0];
+            }
             LotInputForm f = new LotInputForm();
             f.BackColor = Back;
             f.SetData(this, Prod, Qty, null);

@@ -86,12 +86,17 @@ namespace IxroZa
             return UpdateProductProperty(Prod.Id, Prod.ProprieteDate);
         }
 
-        // Ligne de grille modifiée : les colonnes nommées comme celles de t_produits
+        // Ligne de grille remise à jour depuis la base : les colonnes nommées comme celles de t_produits
         public int UpdateProductsRow2(DataGridViewRow Row, CProduct Prod)
         {
+            DataTable t = Query("SELECT * FROM t_produits WHERE ID = @p0", Prod.Id);
+            if (t == null || t.Rows.Count == 0) return 1;
             foreach (DataGridViewCell c in Row.Cells)
-                Prod.SetAttribute(c.OwningColumn.DataPropertyName ?? c.OwningColumn.Name, c.Value == null ? "" : c.Value.ToString());
-            return UpdateProduct(Prod);
+            {
+                string col = Tools.IsValidString(c.OwningColumn.DataPropertyName) ? c.OwningColumn.DataPropertyName : c.OwningColumn.Name;
+                if (t.Columns.Contains(col)) c.Value = t.Rows[0][col];
+            }
+            return 0;
         }
         #endregion
 

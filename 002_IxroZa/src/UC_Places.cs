@@ -817,6 +817,9 @@ namespace IxroZa
                 case CConfig.Placements.ANGEL_17:
                     Emp = iAlley + iLevel + iRack;
                     break;
+                case CConfig.Placements.Flexible_19:
+                    Emp = GetPlaceFromCell(DGV1.CurrentCell.RowIndex, DGV1.CurrentCell.ColumnIndex);
+                    break;
             }
             return Emp;
         }

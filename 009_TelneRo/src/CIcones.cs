@@ -4,7 +4,8 @@ namespace TelneRo
 {
 	/// <summary>
 	/// Images of the module buttons. The pictures are not shipped: each name holds a blank
-	/// placeholder and convertBase64toImage gives a blank (transparent) 32×32 image.
+	/// placeholder and convertBase64toImage gives a blank (transparent) 16×16 image,
+	/// small enough that Mono still draws the longest button captions beside it.
 	/// </summary>
 	public static class CIcones
 	{
@@ -15,7 +16,7 @@ namespace TelneRo
 
 		public static Image convertBase64toImage(string placeholder)
 		{
-			return new Bitmap(32, 32);
+			return new Bitmap(16, 16);
 		}
 	}
 }

@@ -255,5 +255,64 @@ namespace GSM.Tests
                 m_Sql.NonQuery("DELETE FROM t_produits WHERE Reference = '" + reference + "'");
             }
         }
+
+        [Fact]
+        public void TillExitLowersEachLotTakenInTheLotDialog()
+        {
+            Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\n");
+            File.WriteAllText("cash_TVA.txt", "20%\r\n");
+            string reference = "CM" + m_Sale;
+            Assert.Equal(0, m_Sql.NonQuery("INSERT INTO t_produits (Reference, Designation, Famille, PUV, Quantite) VALUES ('" + reference + "', 'Vis', 'F', 12, 10)"));
+            LibGSM gsm = new LibGSM();
+            gsm.SetConnexionString(Conn);
+            CConfig.Lot = CConfig.TypLot._1;
+            // the lot dialog of the sale of 5: 1 from the older lot, 4 from the other, then OK
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (!(f is F_LotOutput)) continue;
+                    t.Stop();
+                    DataGridView dgv = null;
+                    foreach (Control c in f.Controls) if (c is DataGridView) dgv = (DataGridView)c;
+                    dgv.Rows[0].Cells["out"].Value = 1m;
+                    dgv.Rows[1].Cells["out"].Value = 4m;
+                    foreach (Control c in f.Controls) if (c.Text == "OK") ((Button)c).PerformClick();
+                    return;
+                }
+            };
+            try
+            {
+                gsm.Open();
+                CProduct prod = gsm.GetProductByReference(reference);
+                CLot older = new CLot { Reference = reference, Prod_Id = prod.Id, Nom = "L1", Qty = 3, Dlc = DateTime.Today };
+                CLot newer = new CLot { Reference = reference, Prod_Id = prod.Id, Nom = "L2", Qty = 7, Dlc = DateTime.Today.AddDays(30) };
+                Assert.Equal(0, gsm.InsertLot(older));
+                Assert.Equal(0, gsm.InsertLot(newer));
+                UC_DataGrid grid = new UC_DataGrid();
+                grid.Init(gsm, null);
+                t.Start();
+                grid.ApendToDataGrid(prod, 5);
+                gsm.Open();
+                CashLog log = new CashLog();
+                log.Open();
+                CashTools.SortieStock(gsm, log, new CashTools.CTicketData { ID = m_Sale }, grid.GetVente(0));
+                log.Close();
+
+                Assert.Equal(2m, gsm.GetLotById(older.Id).Qty);
+                Assert.Equal(3m, gsm.GetLotById(newer.Id).Qty);
+                Assert.Equal(5m, gsm.GetProductByReference(reference).Quantite);
+                gsm.Close();
+            }
+            finally
+            {
+                t.Dispose();
+                CConfig.Lot = CConfig.TypLot.NONE;
+                m_Sql.NonQuery("DELETE FROM t_journal WHERE Reference = '" + reference + "'");
+                m_Sql.NonQuery("DELETE FROM t_lots WHERE Reference = '" + reference + "'");
+                m_Sql.NonQuery("DELETE FROM t_produits WHERE Reference = '" + reference + "'");
+            }
+        }
     }
 }

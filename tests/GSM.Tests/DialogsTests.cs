@@ -95,6 +95,8 @@ namespace GSM.Tests
 		class ScanForm : F_BarCode
 		{
 			public void Scan(string Code) { textBoxInput.Text = Code; InputKeyPressed(); }
+			public void ScanOut(string Code) { textBoxOutput.Text = Code; OutputKeyPressed(); }
+			public void ScanOut(string Code, string Qty) { ScanOut(Code); textBoxQty.Text = Qty; Save(); }
 		}
 
 		[Fact]
@@ -136,6 +138,104 @@ namespace GSM.Tests
 				t.Dispose();
 				gsm.Open();
 				foreach (string table in new[] { "t_produits", "t_journal", "t_lots" })
+					gsm.NonQuery("DELETE FROM " + table + " WHERE Reference = '" + tag + "'");
+				gsm.Close();
+				File.Delete(ini);
+				CConfig.Open(LocalBase.Ini());
+			}
+		}
+
+		[Fact]
+		public void BarCodeExit_LowersTheLotChosenInsteadOfMakingANewOne()
+		{
+			string tag = "DLG" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string ini = Path.Combine(Path.GetTempPath(), tag + ".ini");
+			File.WriteAllLines(ini, new[] { "[DIVERS]", "CONNECTION=Server=127.0.0.1;Port=3306;Database=gsm;Uid=gsm;Pwd=gsm;SslMode=None;Convert Zero Datetime=True;CharSet=utf8mb4",
+				"LOT=1", "CodeBarre=2", "[LOTS]", "FAMILIES=" + tag });
+			Assert.Equal(0, CConfig.Open(ini));
+			LibGSM gsm = new LibGSM();
+			gsm.SetDefaultConnection();
+			CProduct prod = new CProduct { Reference = tag, Famille = tag, Designation = tag, Quantite = 10 };
+			Assert.Equal(0, gsm.InsertProduct(prod));
+			gsm.Open();
+			prod = gsm.GetProductByReference(tag);
+			CLot older = new CLot { Reference = tag, Prod_Id = prod.Id, Nom = tag + "A", Qty = 3, Dlc = DateTime.Today };
+			CLot other = new CLot { Reference = tag, Prod_Id = prod.Id, Nom = tag + "B", Qty = 7, Dlc = DateTime.Today.AddDays(30) };
+			Assert.Equal(0, gsm.InsertLot(older));
+			Assert.Equal(0, gsm.InsertLot(other));
+			gsm.Close();
+			// The lot asked by the scan: the second lot rather than the older one, then OK.
+			Timer t = new Timer { Interval = 200 };
+			t.Tick += (s, e) =>
+			{
+				Form lf = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f is F_LotOutput || f is LotInputForm);
+				if (lf == null) return;
+				t.Stop();
+				DataGridView dgv = lf.Controls.OfType<DataGridView>().FirstOrDefault();
+				if (lf is F_LotOutput)
+				{
+					dgv.Rows[0].Cells["out"].Value = 0m;
+					dgv.Rows[1].Cells["out"].Value = 1m;
+				}
+				else
+				{
+					lf.Controls.Find("textBoxName", true)[0].Text = other.Nom;
+					((Button)lf.Controls.Find("buttonAdd", true)[0]).PerformClick();
+				}
+				lf.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+			};
+			try
+			{
+				ScanForm f = new ScanForm();
+				f.Init(gsm);
+				f.Show();
+				t.Start();
+				f.ScanOut(tag);
+				f.Close();
+				gsm.Open();
+				Assert.Equal(9, gsm.GetProductQuantity(tag));
+				Assert.Equal(3m, gsm.GetLotById(older.Id).Qty);
+				Assert.Equal(6m, gsm.GetLotById(other.Id).Qty);
+				Assert.Equal(2, Tools.ConvToInt(gsm.GetValue("SELECT COUNT(*) FROM t_lots WHERE Reference = '" + tag + "'")));
+				Assert.Equal(1, Tools.ConvToInt(gsm.GetValue("SELECT COUNT(*) FROM t_journal WHERE Reference = '" + tag + "' AND Type = 'Sortie'")));
+			}
+			finally
+			{
+				t.Dispose();
+				gsm.Open();
+				foreach (string table in new[] { "t_produits", "t_journal", "t_lots" })
+					gsm.NonQuery("DELETE FROM " + table + " WHERE Reference = '" + tag + "'");
+				gsm.Close();
+				File.Delete(ini);
+				CConfig.Open(LocalBase.Ini());
+			}
+		}
+
+		[Fact]
+		public void BarCodeExitWithAQuantityIsLoggedAsAnOutput()
+		{
+			string tag = "DLG" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string ini = Path.Combine(Path.GetTempPath(), tag + ".ini");
+			File.WriteAllLines(ini, new[] { "[DIVERS]", "CONNECTION=Server=127.0.0.1;Port=3306;Database=gsm;Uid=gsm;Pwd=gsm;SslMode=None;Convert Zero Datetime=True;CharSet=utf8mb4", "CodeBarre=4" });
+			Assert.Equal(0, CConfig.Open(ini));
+			LibGSM gsm = new LibGSM();
+			gsm.SetDefaultConnection();
+			Assert.Equal(0, gsm.InsertProduct(new CProduct { Reference = tag, Famille = tag, Designation = tag, Quantite = 10 }));
+			try
+			{
+				ScanForm f = new ScanForm();
+				f.Init(gsm);
+				f.Show();
+				f.ScanOut(tag, "5");
+				f.Close();
+				gsm.Open();
+				Assert.Equal(5, gsm.GetProductQuantity(tag));
+				Assert.Equal(-5m, Tools.ConvToDecimal3(gsm.GetValue("SELECT Mouvement FROM t_journal WHERE Reference = '" + tag + "' AND Type = 'Sortie'")));
+			}
+			finally
+			{
+				gsm.Open();
+				foreach (string table in new[] { "t_produits", "t_journal" })
 					gsm.NonQuery("DELETE FROM " + table + " WHERE Reference = '" + tag + "'");
 				gsm.Close();
 				File.Delete(ini);

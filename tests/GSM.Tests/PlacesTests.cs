@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using IxroZa;
 using TelneRo;
@@ -90,6 +91,19 @@ namespace GSM.Tests
             Assert.False(CMapping.IsValidPlaceXX("B-05-2", false));
             Assert.False(CMapping.IsValidPlaceXX("C-01-0", false));
         }
+        [Fact]
+        public void Flexible19DoubleClickMovesFromThePlaceOfTheClickedCell()
+        {
+            Open("[DIVERS]", "Emplacement=19", "[EMPLACEMENTS]", "ALLEES=2", "RACKS=4", "NIVEAUX=2", "POSITIONS=1", "SEPARATOR=-", "FORMAT=A;00;0");
+            UC_Places page = new UC_Places();
+            BindingFlags f = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(UC_Places).GetMethod("LoadPlacesXX", f).Invoke(page, null);
+            DataGridView dgv = (DataGridView)typeof(UC_Places).GetField("DGV1", f).GetValue(page);
+            dgv.CurrentCell = dgv[0, 1];
+            typeof(UC_Places).GetMethod("dataGridView1_CellClick", f).Invoke(page, new object[] { dgv, new DataGridViewCellEventArgs(0, 1) });
+            Assert.Equal("A-01-0", typeof(UC_Places).GetMethod("GetEmplacementFromCombos", f).Invoke(page, null));
+        }
+
             [Fact]
         public void MovingBoxTakesTheWholePlaceAndKeepsTheStock()
         {

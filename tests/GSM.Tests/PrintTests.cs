@@ -143,5 +143,35 @@ namespace GSM.Tests
 				gsm.Close();
 			}
 		}
+
+		// Fiche produit: the barcode bitmap holds the Largeur of [ETIQUETTE] and reads back as the reference
+		[Fact]
+		public void ProductSheetBarcode_HoldsTheSetWidth_AndScans()
+		{
+			string tag = "PS" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+			Bitmap B = new IxroZa.ExpeRecepPrintClass().PrepaBarcode(tag);
+			ZXing.Result R = new ZXing.BarcodeReader().Decode(B);
+			Assert.Equal(tag, R == null ? null : R.Text);
+		}
+
+		// Bordereau: the slip shows the number its counter holds; the caller advances it once the slip is made
+		[Fact]
+		public void SlipNumber_IsTheCounter_WhichThePrintLeavesToItsCaller()
+		{
+			string kept = Persistant.Get("BS.txt");
+			Persistant.Set("BS.txt", "41");
+			try
+			{
+				IxroZa.ExpeRecepPrintClass EP = new IxroZa.ExpeRecepPrintClass();
+				EP.m_Type = IxroZa.ExpeRecepPrintClass.TypeDoc.BonLivr;
+				string Title = (string)typeof(IxroZa.ExpeRecepPrintClass).GetMethod("GetPrintTitle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(EP, null);
+				Assert.EndsWith("#00041", Title);
+				Assert.Equal(41, Persistant.GetInt("BS.txt"));
+			}
+			finally
+			{
+				if (kept == null) System.IO.File.Delete("BS.txt"); else Persistant.Set("BS.txt", kept);
+			}
+		}
 	}
 }

@@ -136,6 +136,9 @@ namespace TALTALIX
             // Old columns are dropped before rebinding so a new result set does not mix with the
             // previous layout. If the load fails, the error is shown and the binding source is not
             // given a new table.
+            // Unbound first and bound again below: under Mono the grid whose columns were cleared
+            // does not build them again from the binding source.
+            dataGridView1.DataSource = null;
             dataGridView1.Columns.Clear();
 
             DataTable table = new DataTable();
@@ -146,6 +149,8 @@ namespace TALTALIX
                 return;
             }
             else bindingSource1.DataSource = table;
+            dataGridView1.DataSource = bindingSource1;
+            PrepareGrid();
         }
         private void buttonAlarms_Click(object sender, EventArgs e)
         {
@@ -200,7 +205,9 @@ namespace TALTALIX
 
             // WorkFlow mode shows only the workflow tab and hides the to-do tab; otherwise only
             // the to-do tab remains. The grid query and filter combos are loaded only in WorkFlow
-            // mode.
+            // mode. The workflow tab is selected before the to-do tab goes, so that it shows
+            // (under Mono the page left in place of a removed selected page stays hidden).
+            if (CConfigTALTALIX.WorkFlow) this.tabControl1.SelectedTab = tabPageWorkFlow;
             if (CConfigTALTALIX.WorkFlow) this.tabControl1.TabPages.Remove(tabPageList);
             if (!CConfigTALTALIX.WorkFlow) this.tabControl1.TabPages.Remove(tabPageWorkFlow);
             else
