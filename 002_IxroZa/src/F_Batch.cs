@@ -294,8 +294,8 @@ namespace IxroZa
 
             if (CConfig.CUSTOM(CConfig.OEM.EVRAVIA_109))
             {
-                dataGridView1.Columns[4].Width = 1;
-                dataGridView1.Columns[5].Width = 1;
+                dataGridView1.Columns[4].Width = 5;
+                dataGridView1.Columns[5].Width = 5;
                 dataGridView1.Columns[8].Width = 300;
                 buttonCheck.Visible = true;
                 buttonCheck.Text = "Modifier";

@@ -414,6 +414,7 @@ namespace IxroZa
 
         public DataGridViewRow GetCorrectedRow()
         {
+            if (m_Row == null) return null;
             m_Row.Cells[1].Value = dataGridView1.Rows[0].Cells[1].Value;
             m_Row.Cells[2].Value = dataGridView1.Rows[0].Cells[2].Value;
             m_Row.Cells[3].Value = dataGridView1.Rows[0].Cells[3].Value;
@@ -466,7 +467,7 @@ namespace IxroZa
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(F_ModifBatch));
+            System.ComponentModel.ComponentResourceManager resources = new TaltalixLib.BlankResources(typeof(F_ModifBatch));
             this.buttonSave = new System.Windows.Forms.Button();
             this.comboBoxType = new System.Windows.Forms.ComboBox();
             this.label1 = new System.Windows.Forms.Label();

@@ -387,6 +387,8 @@ namespace IxroZa {
             Y = NextControl(textBoxMini, Y);
             Y = NextControl(textBoxMaxi, Y);
             Y = NextControl(textBoxPUA, Y);
+            if (!(CConfig.Custom == CConfig.OEM.IXVOTIA_47 && m_Mode == EditMode.OutputSingle))
+                Y = NextControl(comboBoxTVA, Y);
             Y = NextControl(textBoxPUV, Y);
             if (CConfig.ButtonSpecial == CConfig.ButtonS.CYLERO1) {
                 labelPUV2.Text = "Prix U.A. abattu";

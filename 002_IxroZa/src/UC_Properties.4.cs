@@ -420,7 +420,7 @@ namespace IxroZa
             MyFillCombo(CB.comboBox, "SELECT DISTINCT societe FROM " + Table, false);
             m_GSM.Close();
             if (dlg.m_Contact != null)
-                CB.Text = dlg.m_Contact.Societe; 
+                CB.SetText(dlg.m_Contact.Societe); 
         }
 
         private void buttonClient_Click(object sender, EventArgs e)

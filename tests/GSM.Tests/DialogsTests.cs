@@ -242,5 +242,58 @@ namespace GSM.Tests
 				CConfig.Open(LocalBase.Ini());
 			}
 		}
+
+		[Fact]
+		public void BatchCheck_EvraviaOpensTheCorrectionOfALineInError()
+		{
+			// IXA F_Batch "Vérification" (EVRAVIA): the batch screen loads with its check button,
+			// which opens F_ModifBatch on the line in error (other dialogs on the way are closed)
+			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+			CConfig.Custom = CConfig.OEM.EVRAVIA_109;
+			CConfig.ErrorOnBatch = 1;
+			Opticon.csp2.Packets.Add("DLGT-UNKNOWN");
+			int corrections = 0;
+			Timer closer = new Timer { Interval = 200 };
+			closer.Tick += (s, e) =>
+			{
+				foreach (Form open in Application.OpenForms.Cast<Form>().Where(x => !(x is F_Batch)).ToList())
+				{
+					if (open is F_ModifBatch)
+					{
+						corrections++;
+						open.Controls.OfType<Button>().First(b => b.Text == "Annuler").PerformClick();
+					}
+					else open.Close();
+				}
+			};
+			closer.Start();
+			try
+			{
+				LibGSM gsm = new LibGSM();
+				gsm.SetDefaultConnection();
+				F_Batch f = new F_Batch();
+				f.SetBase(gsm);
+				f.SetOPN(true);
+				f.Show();
+				Button check = f.Controls.OfType<Button>().First(b => b.Text == "Modifier");
+				DataGridView grid = f.Controls.OfType<DataGridView>().First();
+				grid.ClearSelection();
+				int row = grid.Rows.Add();
+				grid.Rows[row].Cells[1].Value = "DLGT-UNKNOWN";
+				grid.Rows[row].Cells[8].Value = "Inconnu";
+				grid.CurrentCell = grid.Rows[row].Cells[1];
+				grid.ClearSelection();
+				grid.Rows[row].Selected = true;
+				check.PerformClick();
+				f.Close();
+				Assert.Equal(1, corrections);
+			}
+			finally
+			{
+				closer.Stop();
+				Opticon.csp2.Packets.Clear();
+				CConfig.Open(LocalBase.Ini());
+			}
+		}
 	}
 }
