@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using TelneRo;
 
@@ -30,8 +31,11 @@ namespace IxroZa
             dateTimePickerEnd = new DateTimePicker();
             dateTimePickerStart.Width = dateTimePickerEnd.Width = 150;
             dateTimePickerStart.Value = DateTime.Today.AddMonths(-1);
-            panelSearch.Controls.Add(dateTimePickerStart);
-            panelSearch.Controls.Add(dateTimePickerEnd);
+            // Both dates one above the other, so the end date does not wrap under the grid.
+            FlowLayoutPanel dates = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, Size = new Size(160, 66) };
+            dates.Controls.Add(dateTimePickerStart);
+            dates.Controls.Add(dateTimePickerEnd);
+            panelSearch.Controls.Add(dates);
             AddButton(Local.Text("Rafraîchir", "Refresh"), (s, e) => RefreshFromDB(REFRESH_REQ));
             AddButton(Local.Text("Période", "Period"), (s, e) => RefreshFromDB(PeriodRequest()));
             if (CConfig.Synthese != CConfig.SynthesysLogbook.None) AddButton(Local.Text("Synthèse", "Synthesis"), (s, e) => Synthesis());

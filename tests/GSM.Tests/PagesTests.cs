@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using IxroZa;
 using TelneRo;
@@ -72,6 +73,21 @@ namespace GSM.Tests
             Assert.Contains(m_Tag + "A", text);
         }
 
+        // After a movement of the selected product its row is read again from the base, and the base is left as it is.
+        [Fact]
+        public void Products_RowAfterAMovement_ShowsTheQuantityOfTheBase()
+        {
+            Product("A", 5);
+            UC_Products uc = Show(new UC_Products());
+            uc.RefreshFromDB("SELECT * FROM t_produits WHERE reference LIKE '" + m_Tag + "%'");
+            DataGridView grid = (DataGridView)uc.Controls.Find("DGV1", true)[0];
+            grid.Rows[0].Selected = true;
+            m_DB.NonQuery("UPDATE t_produits SET Quantite = 4 WHERE reference = '" + m_Tag + "A'");
+            typeof(UC_Products).GetMethod("UpdateRowFromDB", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(uc, null);
+            Assert.Equal(4, Qty("A"));
+            Assert.Equal(4, Convert.ToDouble(grid.Rows[0].Cells["Quantite"].Value));
+        }
+
         [Fact]
         public void Logbook_SearchFromAReference_ShowsOnlyItsLines()
         {
@@ -81,6 +97,25 @@ namespace GSM.Tests
             uc.DoSearchFromRef(m_Tag + "A");
             Application.DoEvents();
             Assert.Equal(1, uc.DGV1.Rows.Count);
+        }
+
+        [Fact]
+        public void Logbook_InTheMainWindowWidth_ShowsBothPeriodDates()
+        {
+            UC_Logbook uc = Show(new UC_Logbook());
+            // Content panel of the main window on a 1280-wide screen.
+            m_Window.ClientSize = new System.Drawing.Size(1066, 800);
+            Application.DoEvents();
+            Control search = uc.Controls.Find("panelSearch", true)[0];
+            int dates = 0;
+            foreach (Control c in search.Controls)
+                foreach (Control d in c.Controls.Cast<Control>().Concat(new[] { c }))
+                    if (d is DateTimePicker)
+                    {
+                        dates++;
+                        Assert.True(search.ClientRectangle.Contains(search.RectangleToClient(d.RectangleToScreen(d.ClientRectangle))));
+                    }
+            Assert.Equal(2, dates);
         }
 
         static bool Lists(DataGridView Grid, string Column, string Value)
