@@ -197,6 +197,18 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void Tools_SqlRequest_ListsItsRowsInTheGrid()
+        {
+            Product("A", 1);
+            Product("B", 2);
+            UC_Tools uc = Show(new UC_Tools());
+            ((TabControl)uc.Controls.Find("tabControl1", true)[0]).SelectedTab = (TabPage)uc.Controls.Find("tabPageSQL", true)[0];
+            uc.Controls.Find("textBoxRequest", true)[0].Text = "SELECT * FROM t_produits WHERE reference LIKE '" + m_Tag + "%'";
+            ((Button)uc.Controls.Find("buttonRequest", true)[0]).PerformClick();
+            Assert.Equal("2", uc.Controls.Find("labelCount", true)[0].Text);
+        }
+
+        [Fact]
         public void Compositions_LaunchOfAnOrder_TakesTheComponentsOutOfStock()
         {
             Product("K", 0);
