@@ -206,6 +206,8 @@ namespace GSM.Tests
             uc.Controls.Find("textBoxRequest", true)[0].Text = "SELECT * FROM t_produits WHERE reference LIKE '" + m_Tag + "%'";
             ((Button)uc.Controls.Find("buttonRequest", true)[0]).PerformClick();
             Assert.Equal("2", uc.Controls.Find("labelCount", true)[0].Text);
+            // The "OK" popup of the request closes on a timer; closed here so no later test meets it.
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != m_Window).ToList()) f.Close();
         }
 
         [Fact]
