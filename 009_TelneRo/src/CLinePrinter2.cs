@@ -217,8 +217,8 @@ namespace TelneRo
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
             Graphics Gr = e.Graphics;
-            // Mono prints to a real printer in points while the page bounds stay in 1/100 inch
-            if (Type.GetType("Mono.Runtime") != null && !PrintController.IsPreview) Gr.ScaleTransform(0.72f, 0.72f);
+            // Mono prints text to a real printer in points while images and lines stay in 1/100 inch
+            bool MonoPrint = Type.GetType("Mono.Runtime") != null && !PrintController.IsPreview;
             using (StringFormat SF = new StringFormat())
             using (Pen Thin = new Pen(Color.Black, 1))
             using (Pen Thick = new Pen(Color.Black, 3))
@@ -237,8 +237,10 @@ namespace TelneRo
                         Gr.DrawRectangle(PL.Bold ? Thick : Thin, R);
                     else if (PL.Text.Length > 0)
                     {
+                        if (MonoPrint) Gr.ScaleTransform(0.72f, 0.72f);
                         using (Font F = new Font("Verdana", PL.Size, PL.Bold ? FontStyle.Bold : FontStyle.Regular))
                             Gr.DrawString(PL.Text, F, Brushes.Black, R.X, R.Y, SF);
+                        if (MonoPrint) Gr.ResetTransform();
                     }
                 }
             }

@@ -76,6 +76,9 @@ namespace Microsoft.Office.Interop.Excel
 					foreach (IXLCell cell in row.Cells(1, cols))
 						table.AddCell(new iTextSharp.text.pdf.PdfPCell(new iTextSharp.text.Phrase(cell.GetFormattedString(), font)) { Border = 0 });
 				doc.Add(table);
+				// pictures of the sheet (a barcode, a logo) follow its cells
+				foreach (IXLPicture p in m_Ws.Pictures)
+					doc.Add(iTextSharp.text.Image.GetInstance(p.ImageStream.ToArray()));
 				doc.Close();
 			}
 		}

@@ -65,6 +65,23 @@ namespace GSM.Tests
 			Assert.False(Ink(Page, 100, 76, 700, 900)); // nothing below
 		}
 
+		// A direct print (no preview) puts a barcode image where the preview does (SODA list, ticket logo)
+		[Fact]
+		public void DirectPrint_PutsAnImageWhereThePreviewDoes()
+		{
+			PagePrinter PR = new PagePrinter();
+			PR.PrintController = new StandardPrintController();
+			Bitmap Bar = new Bitmap(100, 20);
+			using (Graphics G = Graphics.FromImage(Bar))
+				G.Clear(Color.Black);
+			PR.AddImageXY(600, 300, Bar);
+
+			Bitmap Page;
+			PR.Render(out Page);
+			Assert.True(Ink(Page, 600, 300, 100, 20));
+			Assert.False(Ink(Page, 0, 0, 590, 1100));
+		}
+
 		[Fact]
 		public void LinesPastTheLimit_GoOnANewPage_AndASecondPrintGivesTheSamePages()
 		{
