@@ -474,7 +474,7 @@ namespace GSM
 			}
 			if (Tools.TestBit(F_Mother.m_Rights, 17))
 			{
-				uc_Carts = new UC_Carts();
+				uc_Carts = CConfig.CartNewStyle ? new UC_CartsNewStyle() : new UC_Carts();
 				CreateTab(CConfig.Panier != 0, "Paniers", uc_Carts);
 			}
 			if (Tools.TestBit(F_Mother.m_Rights, 16))
