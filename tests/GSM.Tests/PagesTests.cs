@@ -28,7 +28,7 @@ namespace GSM.Tests
         public void Dispose()
         {
             m_Window.Close();
-            foreach (string t in new[] { "t_produits", "t_journal", "t_colis" })
+            foreach (string t in new[] { "t_produits", "t_journal", "t_colis", "t_locations" })
                 m_DB.NonQuery("DELETE FROM " + t + " WHERE reference LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_compos WHERE composition LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_commandes WHERE fournisseur = '" + m_Tag + "'");

@@ -48,6 +48,7 @@ namespace GSM.Tests
 		{
 			m_GSM.NonQuery("DELETE FROM t_produits WHERE Reference LIKE '" + m_Tag + "%'");
 			m_GSM.NonQuery("DELETE FROM t_journal WHERE Reference LIKE '" + m_Tag + "%'");
+			m_GSM.NonQuery("DELETE FROM t_locations WHERE Reference LIKE '" + m_Tag + "%'");
 			File.Delete(m_Ini);
 		}
 

@@ -29,7 +29,7 @@ namespace GSM.Tests
 
         public void Dispose()
         {
-            foreach (string t in new[] { "t_produits", "t_journal", "t_places", "t_lots" })
+            foreach (string t in new[] { "t_produits", "t_journal", "t_places", "t_lots", "t_locations" })
                 m_GSM.NonQuery("DELETE FROM " + t + " WHERE Reference = '" + m_Ref + "'");
         }
 
