@@ -493,7 +493,7 @@ namespace IxroZa
             }
 
             if (CConfig.NumeroSerie != 0)
-                dataGridView1.Rows.Add(new object[]
+                AddRow(new object[]
                 {
                 stype, P.Reference, designation, P.Quantite, P.Client, badge, P.Project, serielot
                 });
@@ -506,7 +506,7 @@ namespace IxroZa
                     string sql = "SELECT ID FROM t_journal WHERE Reference = '" + SqlText(P.Reference) + "' AND Type = 'Entree'";
                     List<object> rdr = m_GSM.ExecuteReader(sql);
                     CLogbook log = m_GSM.GetLogbookById(Tools.ConvToInt(rdr[0]));
-                    if (log != null) dataGridView1.Rows.Add(new object[]
+                    if (log != null) AddRow(new object[]
                     {
                     stype, P.Reference, designation, P.Quantite, log.Client, "", log.Project, log.Emplacement
                     });
@@ -514,13 +514,13 @@ namespace IxroZa
                 }
                 else
                 {
-                    if (CConfig.Batch == 2) dataGridView1.Rows.Add(new object[]
+                    if (CConfig.Batch == 2) AddRow(new object[]
                     {
                     sDate, stype, P.Reference, designation, P.Quantite, P.Client, badge, P.Project, P.Emplacement
                     });
                     else
                     {
-                        dataGridView1.Rows.Add(new object[]
+                        AddRow(new object[]
                         {
                             stype, P.Reference, designation, P.Quantite, P.Client, badge, P.Project, P.Emplacement
                         });
@@ -528,6 +528,13 @@ namespace IxroZa
                 }
             }
         }
+        // Values beyond the grid's columns are dropped (.NET does so; Mono's grid throws): the inventory grid has 4 columns
+        private void AddRow(object[] values)
+        {
+            if (values.Length > dataGridView1.ColumnCount) Array.Resize(ref values, dataGridView1.ColumnCount);
+            dataGridView1.Rows.Add(values);
+        }
+
         private void AdditionalInfoHeliosOut(CProduct P, string destination)
         {
             string quantity = P.Quantite.ToString();

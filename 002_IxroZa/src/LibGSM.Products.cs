@@ -173,12 +173,12 @@ namespace IxroZa
         }
         #endregion
 
-        #region Inventaire (t_inventaire : Reel = quantité comptée, NULL = pas compté)
-        public int ClearInventory() { return Exec("DELETE FROM t_inventaire"); }
+        #region Inventaire (t_inventaire : Reel = quantité comptée, NULL ou -1 = pas compté)
+        public int ClearInventory() { return Exec("UPDATE t_inventaire SET Reel = -1"); }
 
         int LoadInventoryFrom(string Where, string QtyCol, string Place)
         {
-            int error = ClearInventory();
+            int error = Exec("DELETE FROM t_inventaire");
             DataTable t = Query("SELECT * FROM t_produits " + (Where ?? ""));
             if (t == null) return 1;
             foreach (DataRow r in t.Rows)

@@ -239,6 +239,13 @@ namespace IxroZa
             m_LoadingColWidth = true;
             DataTable dt = new DataTable();
             int retval = m_GSM.LoadTable(sql, dt);
+            // A column that the products share with the table joined is named "table.column" (RefreshOrdersOnly reads it so); the MySQL reader names the second one "column1"
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(sql, @"(\w+)\.(\w+)\s+FROM\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+                if (dt.Columns.Contains(m.Groups[2].Value) && dt.Columns.Contains(m.Groups[2].Value + "1"))
+                {
+                    dt.Columns[m.Groups[2].Value].ColumnName = "t_produits." + m.Groups[2].Value;
+                    dt.Columns[m.Groups[2].Value + "1"].ColumnName = m.Groups[1].Value + "." + m.Groups[2].Value;
+                }
             bindingSource1.DataSource = dt;
             DGV1.DataSource = null; DGV1.DataSource = bindingSource1;
             m_GSM.Error(retval);
@@ -455,7 +462,7 @@ namespace IxroZa
         void BarCode(bool Input, bool Output, bool Clone)
         {
             if (!Input && !Output) return;
-            F_BarCode frmcb = new F_BarCode();
+            F_BarCode frmcb = CConfig.CodeBarre == CConfig.BC.DGV_8 ? new F_BarCodeDGV() : new F_BarCode();
             frmcb.m_Inventory = false;
             FendatraDesign.ChangeAppearance(frmcb, this.BackColor, buttonBarCode.BackColor, 0);
             frmcb.Init(m_GSM);

@@ -30,6 +30,7 @@ namespace GSM.Tests
             m_DB.NonQuery("DELETE FROM t_produits WHERE reference LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_affaires WHERE societe LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_documents WHERE nom LIKE '" + m_Tag + "%'");
+            m_DB.NonQuery("DELETE FROM t_inventaire WHERE reference LIKE '" + m_Tag + "%'");
             m_DB.Close();
         }
 
@@ -46,6 +47,16 @@ namespace GSM.Tests
         static T Find<T>(Control Page, string Name) where T : Control
         {
             return (T)Page.Controls.Find(Name, true)[0];
+        }
+
+        // "Nouveau" on the Inventaire page: a count sheet of the products, none of them counted yet (Reel = -1).
+        [Fact]
+        public void Inventory_New_MakesASheetOfTheProductsNotCountedYet()
+        {
+            m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite) VALUES ('" + m_Tag + "A', 'Test', 4)");
+            UC_Inventory uc = Show(new UC_Inventory());
+            typeof(UC_Inventory).GetMethod("CreateInventory", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(uc, null);
+            Assert.Equal(-1, Convert.ToDouble(m_DB.GetValue("SELECT Reel FROM t_inventaire WHERE reference = '" + m_Tag + "A'")));
         }
 
         class Projects : UC_Projects

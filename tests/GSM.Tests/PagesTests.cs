@@ -88,6 +88,22 @@ namespace GSM.Tests
             Assert.Equal(4, Convert.ToDouble(grid.Rows[0].Cells["Quantite"].Value));
         }
 
+        // "Commandé": stock and quantity of the launched orders side by side, under the names the page gives them.
+        [Fact]
+        public void Products_Ordered_ShowsTheQuantityOfTheLaunchedOrders()
+        {
+            Product("A", 5);
+            m_DB.NonQuery("INSERT INTO t_commandes (Fournisseur, Statut) VALUES ('" + m_Tag + "', '" + COrder.LANCEE + "')");
+            object id = m_DB.GetValue("SELECT MAX(ID) FROM t_commandes WHERE fournisseur = '" + m_Tag + "'");
+            m_DB.NonQuery("INSERT INTO t_colis (Operation, Reference, Quantite) VALUES ('" + id + "', '" + m_Tag + "A', 7)");
+            UC_Products uc = Show(new UC_Products());
+            ((Button)uc.Controls.Find("buttonOrdered", true)[0]).PerformClick();
+            DataGridView grid = (DataGridView)uc.Controls.Find("DGV1", true)[0];
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Reference"].Value.ToString() == m_Tag + "A");
+            Assert.Equal(7, Convert.ToDouble(row.Cells["t_encours.quantite"].Value));
+            Assert.Equal(5, Convert.ToDouble(row.Cells["t_produits.quantite"].Value));
+        }
+
         [Fact]
         public void Logbook_SearchFromAReference_ShowsOnlyItsLines()
         {
