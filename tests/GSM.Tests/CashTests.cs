@@ -214,24 +214,39 @@ namespace GSM.Tests
             }
         }
 
-        [Fact]
-        public void TillExitLowersTheLotChosenOnTheBasketRow()
+        // A till with lots on and a product of 10 named Reference, in lots L1 (today) and L2 (in 30 days) of First and Second.
+        void LotSale(LibGSM gsm, string Reference, decimal First, decimal Second, out CProduct Prod, out CLot L1, out CLot L2)
         {
             Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\n");
             File.WriteAllText("cash_TVA.txt", "20%\r\n");
+            CConfig.Lot = CConfig.TypLot._1;
+            Assert.Equal(0, m_Sql.NonQuery("INSERT INTO t_produits (Reference, Designation, Famille, PUV, Quantite) VALUES ('" + Reference + "', 'Vis', 'F', 12, 10)"));
+            gsm.Open();
+            Prod = gsm.GetProductByReference(Reference);
+            L1 = new CLot { Reference = Reference, Prod_Id = Prod.Id, Nom = "L1", Qty = First, Dlc = DateTime.Today };
+            L2 = new CLot { Reference = Reference, Prod_Id = Prod.Id, Nom = "L2", Qty = Second, Dlc = DateTime.Today.AddDays(30) };
+            Assert.Equal(0, gsm.InsertLot(L1));
+            Assert.Equal(0, gsm.InsertLot(L2));
+        }
+
+        void EndLotSale(string Reference)
+        {
+            CConfig.Lot = CConfig.TypLot.NONE;
+            foreach (string table in new[] { "t_journal", "t_lots", "t_produits" })
+                m_Sql.NonQuery("DELETE FROM " + table + " WHERE Reference = '" + Reference + "'");
+        }
+
+        [Fact]
+        public void TillExitLowersTheLotChosenOnTheBasketRow()
+        {
             string reference = "CL" + m_Sale;
-            Assert.Equal(0, m_Sql.NonQuery("INSERT INTO t_produits (Reference, Designation, Famille, PUV, Quantite) VALUES ('" + reference + "', 'Vis', 'F', 12, 10)"));
             LibGSM gsm = new LibGSM();
             gsm.SetConnexionString(Conn);
-            CConfig.Lot = CConfig.TypLot._1;
             try
             {
-                gsm.Open();
-                CProduct prod = gsm.GetProductByReference(reference);
-                CLot old = new CLot { Reference = reference, Prod_Id = prod.Id, Nom = "L1", Qty = 4, Dlc = DateTime.Today };
-                CLot chosen = new CLot { Reference = reference, Prod_Id = prod.Id, Nom = "L2", Qty = 6, Dlc = DateTime.Today.AddDays(30) };
-                Assert.Equal(0, gsm.InsertLot(old));
-                Assert.Equal(0, gsm.InsertLot(chosen));
+                CProduct prod;
+                CLot old, chosen;
+                LotSale(gsm, reference, 4, 6, out prod, out old, out chosen);
                 UC_DataGrid grid = new UC_DataGrid();
                 grid.Init(gsm, null);
                 grid.ApendToDataGrid(new COutputGSM { m_Prod = prod, m_Qty = 2, m_TVA = 20 });
@@ -249,23 +264,16 @@ namespace GSM.Tests
             }
             finally
             {
-                CConfig.Lot = CConfig.TypLot.NONE;
-                m_Sql.NonQuery("DELETE FROM t_journal WHERE Reference = '" + reference + "'");
-                m_Sql.NonQuery("DELETE FROM t_lots WHERE Reference = '" + reference + "'");
-                m_Sql.NonQuery("DELETE FROM t_produits WHERE Reference = '" + reference + "'");
+                EndLotSale(reference);
             }
         }
 
         [Fact]
         public void TillExitLowersEachLotTakenInTheLotDialog()
         {
-            Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\n");
-            File.WriteAllText("cash_TVA.txt", "20%\r\n");
             string reference = "CM" + m_Sale;
-            Assert.Equal(0, m_Sql.NonQuery("INSERT INTO t_produits (Reference, Designation, Famille, PUV, Quantite) VALUES ('" + reference + "', 'Vis', 'F', 12, 10)"));
             LibGSM gsm = new LibGSM();
             gsm.SetConnexionString(Conn);
-            CConfig.Lot = CConfig.TypLot._1;
             // the lot dialog of the sale of 5: 1 from the older lot, 4 from the other, then OK
             Timer t = new Timer { Interval = 200 };
             t.Tick += (s, e) =>
@@ -284,12 +292,9 @@ namespace GSM.Tests
             };
             try
             {
-                gsm.Open();
-                CProduct prod = gsm.GetProductByReference(reference);
-                CLot older = new CLot { Reference = reference, Prod_Id = prod.Id, Nom = "L1", Qty = 3, Dlc = DateTime.Today };
-                CLot newer = new CLot { Reference = reference, Prod_Id = prod.Id, Nom = "L2", Qty = 7, Dlc = DateTime.Today.AddDays(30) };
-                Assert.Equal(0, gsm.InsertLot(older));
-                Assert.Equal(0, gsm.InsertLot(newer));
+                CProduct prod;
+                CLot older, newer;
+                LotSale(gsm, reference, 3, 7, out prod, out older, out newer);
                 UC_DataGrid grid = new UC_DataGrid();
                 grid.Init(gsm, null);
                 t.Start();
@@ -308,10 +313,7 @@ namespace GSM.Tests
             finally
             {
                 t.Dispose();
-                CConfig.Lot = CConfig.TypLot.NONE;
-                m_Sql.NonQuery("DELETE FROM t_journal WHERE Reference = '" + reference + "'");
-                m_Sql.NonQuery("DELETE FROM t_lots WHERE Reference = '" + reference + "'");
-                m_Sql.NonQuery("DELETE FROM t_produits WHERE Reference = '" + reference + "'");
+                EndLotSale(reference);
             }
         }
     }

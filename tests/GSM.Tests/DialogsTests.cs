@@ -99,17 +99,34 @@ namespace GSM.Tests
 			public void ScanOut(string Code, string Qty) { ScanOut(Code); textBoxQty.Text = Qty; Save(); }
 		}
 
+		// A scanner test's own GSM.ini (the local base and Settings) and product of 10 named Tag; EndScan undoes both.
+		static LibGSM BeginScan(string Tag, params string[] Settings)
+		{
+			File.WriteAllLines(ScanIni(Tag), new[] { "[DIVERS]", "CONNECTION=Server=127.0.0.1;Port=3306;Database=gsm;Uid=gsm;Pwd=gsm;SslMode=None;Convert Zero Datetime=True;CharSet=utf8mb4" }.Concat(Settings));
+			Assert.Equal(0, CConfig.Open(ScanIni(Tag)));
+			LibGSM gsm = new LibGSM();
+			gsm.SetDefaultConnection();
+			Assert.Equal(0, gsm.InsertProduct(new CProduct { Reference = Tag, Famille = Tag, Designation = Tag, Quantite = 10 }));
+			return gsm;
+		}
+
+		static string ScanIni(string Tag) { return Path.Combine(Path.GetTempPath(), Tag + ".ini"); }
+
+		static void EndScan(LibGSM gsm, string Tag)
+		{
+			gsm.Open();
+			foreach (string table in new[] { "t_produits", "t_journal", "t_lots" })
+				gsm.NonQuery("DELETE FROM " + table + " WHERE Reference = '" + Tag + "'");
+			gsm.Close();
+			File.Delete(ScanIni(Tag));
+			CConfig.Open(LocalBase.Ini());
+		}
+
 		[Fact]
 		public void BarCodeEntry_OneScanOfALotProductMovesTheStockOnce()
 		{
 			string tag = "DLG" + Guid.NewGuid().ToString("N").Substring(0, 8);
-			string ini = Path.Combine(Path.GetTempPath(), tag + ".ini");
-			File.WriteAllLines(ini, new[] { "[DIVERS]", "CONNECTION=Server=127.0.0.1;Port=3306;Database=gsm;Uid=gsm;Pwd=gsm;SslMode=None;Convert Zero Datetime=True;CharSet=utf8mb4",
-				"LOT=1", "CodeBarre=2", "[LOTS]", "FAMILIES=" + tag });
-			Assert.Equal(0, CConfig.Open(ini));
-			LibGSM gsm = new LibGSM();
-			gsm.SetDefaultConnection();
-			Assert.Equal(0, gsm.InsertProduct(new CProduct { Reference = tag, Famille = tag, Designation = tag, Quantite = 10 }));
+			LibGSM gsm = BeginScan(tag, "LOT=1", "CodeBarre=2", "[LOTS]", "FAMILIES=" + tag);
 			// The lot dialog opened by the scan: one lot for the whole quantity, then OK.
 			Timer t = new Timer { Interval = 200 };
 			t.Tick += (s, e) =>
@@ -136,12 +153,7 @@ namespace GSM.Tests
 			finally
 			{
 				t.Dispose();
-				gsm.Open();
-				foreach (string table in new[] { "t_produits", "t_journal", "t_lots" })
-					gsm.NonQuery("DELETE FROM " + table + " WHERE Reference = '" + tag + "'");
-				gsm.Close();
-				File.Delete(ini);
-				CConfig.Open(LocalBase.Ini());
+				EndScan(gsm, tag);
 			}
 		}
 
@@ -149,16 +161,9 @@ namespace GSM.Tests
 		public void BarCodeExit_LowersTheLotChosenInsteadOfMakingANewOne()
 		{
 			string tag = "DLG" + Guid.NewGuid().ToString("N").Substring(0, 8);
-			string ini = Path.Combine(Path.GetTempPath(), tag + ".ini");
-			File.WriteAllLines(ini, new[] { "[DIVERS]", "CONNECTION=Server=127.0.0.1;Port=3306;Database=gsm;Uid=gsm;Pwd=gsm;SslMode=None;Convert Zero Datetime=True;CharSet=utf8mb4",
-				"LOT=1", "CodeBarre=2", "[LOTS]", "FAMILIES=" + tag });
-			Assert.Equal(0, CConfig.Open(ini));
-			LibGSM gsm = new LibGSM();
-			gsm.SetDefaultConnection();
-			CProduct prod = new CProduct { Reference = tag, Famille = tag, Designation = tag, Quantite = 10 };
-			Assert.Equal(0, gsm.InsertProduct(prod));
+			LibGSM gsm = BeginScan(tag, "LOT=1", "CodeBarre=2", "[LOTS]", "FAMILIES=" + tag);
 			gsm.Open();
-			prod = gsm.GetProductByReference(tag);
+			CProduct prod = gsm.GetProductByReference(tag);
 			CLot older = new CLot { Reference = tag, Prod_Id = prod.Id, Nom = tag + "A", Qty = 3, Dlc = DateTime.Today };
 			CLot other = new CLot { Reference = tag, Prod_Id = prod.Id, Nom = tag + "B", Qty = 7, Dlc = DateTime.Today.AddDays(30) };
 			Assert.Equal(0, gsm.InsertLot(older));
@@ -202,12 +207,7 @@ namespace GSM.Tests
 			finally
 			{
 				t.Dispose();
-				gsm.Open();
-				foreach (string table in new[] { "t_produits", "t_journal", "t_lots" })
-					gsm.NonQuery("DELETE FROM " + table + " WHERE Reference = '" + tag + "'");
-				gsm.Close();
-				File.Delete(ini);
-				CConfig.Open(LocalBase.Ini());
+				EndScan(gsm, tag);
 			}
 		}
 
@@ -215,12 +215,7 @@ namespace GSM.Tests
 		public void BarCodeExitWithAQuantityIsLoggedAsAnOutput()
 		{
 			string tag = "DLG" + Guid.NewGuid().ToString("N").Substring(0, 8);
-			string ini = Path.Combine(Path.GetTempPath(), tag + ".ini");
-			File.WriteAllLines(ini, new[] { "[DIVERS]", "CONNECTION=Server=127.0.0.1;Port=3306;Database=gsm;Uid=gsm;Pwd=gsm;SslMode=None;Convert Zero Datetime=True;CharSet=utf8mb4", "CodeBarre=4" });
-			Assert.Equal(0, CConfig.Open(ini));
-			LibGSM gsm = new LibGSM();
-			gsm.SetDefaultConnection();
-			Assert.Equal(0, gsm.InsertProduct(new CProduct { Reference = tag, Famille = tag, Designation = tag, Quantite = 10 }));
+			LibGSM gsm = BeginScan(tag, "CodeBarre=4");
 			try
 			{
 				ScanForm f = new ScanForm();
@@ -234,12 +229,43 @@ namespace GSM.Tests
 			}
 			finally
 			{
-				gsm.Open();
-				foreach (string table in new[] { "t_produits", "t_journal" })
-					gsm.NonQuery("DELETE FROM " + table + " WHERE Reference = '" + tag + "'");
-				gsm.Close();
-				File.Delete(ini);
-				CConfig.Open(LocalBase.Ini());
+				EndScan(gsm, tag);
+			}
+		}
+
+		// The batch screen (OPN reader) on the local base, the reader holding one Code; Inventory as from the inventory page.
+		static F_Batch ShowBatch(string Code, bool Inventory)
+		{
+			Opticon.csp2.Packets.Clear();
+			Opticon.csp2.Packets.Add(Code);
+			LibGSM gsm = new LibGSM();
+			gsm.SetDefaultConnection();
+			F_Batch f = new F_Batch();
+			f.SetBase(gsm);
+			f.SetOPN(true);
+			if (Inventory) f.SetInventory();
+			f.Show();
+			return f;
+		}
+
+		[Fact]
+		public void BatchInventory_ReadsTheScannerIntoItsShorterGrid()
+		{
+			// IXA-05: the inventory batch grid has 4 columns; a scanned code gives one row there
+			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+			try
+			{
+				F_Batch f = ShowBatch("IXAT-UNKNOWN", true);
+				DataGridView grid = f.Controls.OfType<DataGridView>().First();
+				int columns = grid.ColumnCount;
+				object code = grid.Rows[0].Cells[1].Value;
+				f.Close();
+				Assert.Equal(4, columns);
+				Assert.Equal("IXAT-UNKNOWN", code);
+			}
+			finally
+			{
+				Opticon.csp2.Packets.Clear();
 			}
 		}
 
@@ -251,7 +277,6 @@ namespace GSM.Tests
 			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
 			CConfig.Custom = CConfig.OEM.EVRAVIA_109;
 			CConfig.ErrorOnBatch = 1;
-			Opticon.csp2.Packets.Add("DLGT-UNKNOWN");
 			int corrections = 0;
 			Timer closer = new Timer { Interval = 200 };
 			closer.Tick += (s, e) =>
@@ -269,12 +294,7 @@ namespace GSM.Tests
 			closer.Start();
 			try
 			{
-				LibGSM gsm = new LibGSM();
-				gsm.SetDefaultConnection();
-				F_Batch f = new F_Batch();
-				f.SetBase(gsm);
-				f.SetOPN(true);
-				f.Show();
+				F_Batch f = ShowBatch("DLGT-UNKNOWN", false);
 				Button check = f.Controls.OfType<Button>().First(b => b.Text == "Modifier");
 				DataGridView grid = f.Controls.OfType<DataGridView>().First();
 				grid.ClearSelection();

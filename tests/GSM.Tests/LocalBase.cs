@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using TelneRo;
 using Xunit;
 using ZentaLin;
@@ -26,6 +27,17 @@ namespace GSM.Tests
             CConfig.Nogo = false;
             DB.SetConnexionString(CConfig.GetValue("DIVERS", "CONNECTION"));
             Assert.Equal(0, DB.Open());
+        }
+
+        // A module page shown by a window: its Load runs as in the main window's content panel.
+        public static T Show<T>(Form Window, T Page) where T : Control
+        {
+            Page.Dock = DockStyle.Fill;
+            Window.Size = new System.Drawing.Size(1400, 900);
+            Window.Controls.Add(Page);
+            Window.Show();
+            Application.DoEvents();
+            return Page;
         }
     }
 }

@@ -45,10 +45,7 @@ namespace GSM.Tests
                 m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite, PUA) VALUES ('" + m_Tag + p.Split(' ')[0] + "', 'Test', " + p.Split(' ')[1] + ", 1)");
             m_DB.NonQuery("INSERT INTO t_compos (Composition, Composant, Nombre) VALUES ('" + m_Tag + "K', '" + m_Tag + "C1', 2), ('" + m_Tag + "K', '" + m_Tag + "C2', 1)");
             m_DB.NonQuery("INSERT INTO t_operations (Numero, Reference, Quantite, Statut, Debut, Fin) VALUES ('1', '" + m_Tag + "K', 3, '" + COperation.ENCOURS + "', NOW(), NOW())");
-            UC_Operations uc = new UC_Operations { Dock = DockStyle.Fill };
-            m_Window.Controls.Add(uc);
-            m_Window.Show();
-            Application.DoEvents();
+            UC_Operations uc = LocalBase.Show(m_Window, new UC_Operations());
             uc.RefreshFromDB("SELECT * FROM t_operations WHERE reference = '" + m_Tag + "K'");
             uc.DGV1.Rows[0].Selected = true;
             // The order dialog opened by "Modifier": "Lancer".

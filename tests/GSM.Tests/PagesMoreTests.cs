@@ -34,15 +34,7 @@ namespace GSM.Tests
             m_DB.Close();
         }
 
-        T Show<T>(T Page) where T : Control
-        {
-            Page.Dock = DockStyle.Fill;
-            m_Window.Size = new System.Drawing.Size(1400, 900);
-            m_Window.Controls.Add(Page);
-            m_Window.Show();
-            Application.DoEvents();
-            return Page;
-        }
+        T Show<T>(T Page) where T : Control { return LocalBase.Show(m_Window, Page); }
 
         static T Find<T>(Control Page, string Name) where T : Control
         {

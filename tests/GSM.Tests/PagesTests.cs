@@ -38,16 +38,7 @@ namespace GSM.Tests
             m_DB.Close();
         }
 
-        // The page shown by the window: its Load runs as in the main window's content panel.
-        T Show<T>(T Page) where T : Control
-        {
-            Page.Dock = DockStyle.Fill;
-            m_Window.Size = new System.Drawing.Size(1400, 900);
-            m_Window.Controls.Add(Page);
-            m_Window.Show();
-            Application.DoEvents();
-            return Page;
-        }
+        T Show<T>(T Page) where T : Control { return LocalBase.Show(m_Window, Page); }
 
         void Product(string Suffix, double Qty, double Mini = 0)
         {

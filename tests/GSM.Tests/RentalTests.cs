@@ -59,10 +59,7 @@ namespace GSM.Tests
                 o.Props.SetProject("AFF");
                 Assert.Equal(0, o.MySave(2));
 
-                UC_Rental page = new UC_Rental { Dock = DockStyle.Fill };
-                m_Window.Controls.Add(page);
-                m_Window.Show();
-                Application.DoEvents();
+                UC_Rental page = LocalBase.Show(m_Window, new UC_Rental());
                 Assert.Equal("En cours", Status(page));
                 Assert.Equal(3, Convert.ToDouble(m_DB.GetValue("SELECT Quantite FROM t_produits WHERE reference = '" + m_Ref + "'")));
 
