@@ -13,6 +13,14 @@ setup() {
 	start_printer || return 1
 	bash db/services.sh || return 1
 	bash db/init.sh || return 1
+	start_webapis
+}
+
+# The web API stand-in (stubs/WebApis) that GSM.ini's shop and API URLs point at, once it is built.
+start_webapis() {
+	[ -f bin/WebApis.exe ] || return 0
+	(exec 3<>/dev/tcp/127.0.0.1/8090) 2>/dev/null && return 0
+	(cd bin && setsid mono WebApis.exe http://127.0.0.1:8090/ >/tmp/gsm-webapis.log 2>&1 < /dev/null &)
 }
 
 # A PDF printer (CUPS), the default one: print jobs and previews need an installed printer under Mono.
@@ -43,7 +51,8 @@ build() {
 test() {
 	local runner
 	runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-	(cd bin && timeout 1800 xvfb-run -a mono "$runner" GSM.Tests.dll -noshadow -parallel none) | tee /tmp/gsm-tests.log
+	# The time limit stops the test process itself: a dialog left open fails the run instead of hanging it.
+	(cd bin && xvfb-run -a timeout -k 10 1200 mono "$runner" GSM.Tests.dll -noshadow -parallel none) | tee /tmp/gsm-tests.log
 	local rc=${PIPESTATUS[0]}
 	# The runner's summary line: "GSM.Tests  Total: N, Errors: E, Failed: F, Skipped: S, ..."
 	local total failed errors skipped

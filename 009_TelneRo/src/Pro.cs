@@ -132,7 +132,16 @@ namespace TelneRo
 			UInt32 fsf1 = 0;
 			StringBuilder fsn1 = new StringBuilder(256);
 
-			long retval = GetVolumeInformation("C:\\", v1, (uint)v1.Capacity, ref ser1, ref mcl1, ref fsf1, fsn1, (uint)fsn1.Capacity);
+			long retval = 0;
+			try
+			{
+				retval = GetVolumeInformation("C:\\", v1, (uint)v1.Capacity, ref ser1, ref mcl1, ref fsf1, fsn1, (uint)fsn1.Capacity);
+			}
+			catch (Exception)
+			{
+				// no kernel32 (Mono off Windows): this machine's id stands in for the volume serial
+				ser1 = Convert.ToUInt32(System.IO.File.ReadAllText("/etc/machine-id").Substring(0, 8), 16);
+			}
 
 			return ser1;
 		}

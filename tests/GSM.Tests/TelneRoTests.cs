@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using GSM;
 using TelneRo;
 using Xunit;
 
@@ -208,6 +209,39 @@ namespace GSM.Tests
 			Assert.Equal(0, FendatraFile.XCopy(src, dst, "*.*", null));
 			Assert.Equal("b", File.ReadAllText(Path.Combine(dst, "sub", "b.txt")));
 			Assert.Equal(new[] { "a.txt", "sub" }, Directory.GetFileSystemEntries(dst).Select(Path.GetFileName).OrderBy(x => x).ToArray());
+		}
+
+		[Fact]
+		public void Lib17_LicenceCheckRunsUnderMonoAndRefusesAMachineWithNoLicence()
+		{
+			// The serial the licence message shows and the codes are checked against (kernel32 threw here)
+			string serial = Pro.GetS();
+			Assert.Equal(serial, Pro.GetS());
+			Assert.False(Pro.IsGuest());
+			Assert.Equal(0, Pro.Auto3(TempFile("[DIVERS]\r\nLICENSE1=1234567890123\r\n")).Options);
+		}
+
+		[Fact]
+		public void Gsm02_AbandonAtTheLoginEndsTheStartQuietly()
+		{
+			string old = Environment.CurrentDirectory;
+			string dir = Path.Combine(Path.GetTempPath(), "gsm02_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string connection = File.ReadAllLines(LocalBase.Ini()).First(l => l.StartsWith("CONNECTION="));
+			File.WriteAllText(Path.Combine(dir, "GSM.ini"), "[DIVERS]\r\n" + connection + "\r\nLOGIN=1\r\nOUTILS=0\r\n");
+			File.WriteAllText(Path.Combine(dir, "version5.txt"), "");
+			Environment.CurrentDirectory = dir;
+			bool asked = false;
+			try
+			{
+				RunUI(() => typeof(MainForm5).Assembly.EntryPoint.Invoke(null, null), f => {
+					if (f.Name != "ManagerForm1") return;
+					asked = true;
+					((Button)f.Controls["buttonCancel"]).PerformClick();
+				});
+			}
+			finally { Environment.CurrentDirectory = old; }
+			Assert.True(asked);
 		}
 	}
 }

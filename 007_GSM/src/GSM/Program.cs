@@ -14,10 +14,10 @@ namespace GSM
 		{
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
-			if (File.Exists("version5.txt"))
-				Application.Run(new MainForm5());
-			else
-				Application.Run(new MainForm());
+			// A refused login ("Abandonner") closes the window in its constructor: nothing is left to run.
+			Form main = File.Exists("version5.txt") ? (Form)new MainForm5() : new MainForm();
+			if (!main.IsDisposed)
+				Application.Run(main);
 		}
 	}
 }

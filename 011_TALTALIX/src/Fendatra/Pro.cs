@@ -15,7 +15,16 @@ namespace Fendatra
             StringBuilder volname = new StringBuilder(256);
             uint flags = 0;
             StringBuilder sysname = new StringBuilder(256);
-            long retval=GetVolumeInformation(@"c:\", volname, (uint)volname.Capacity, ref serialNum0, ref dummy, ref flags, sysname, (uint)sysname.Capacity);
+            long retval = 0;
+            try
+            {
+                retval=GetVolumeInformation(@"c:\", volname, (uint)volname.Capacity, ref serialNum0, ref dummy, ref flags, sysname, (uint)sysname.Capacity);
+            }
+            catch (Exception)
+            {
+                // no kernel32 (Mono off Windows): this machine's id stands in for the volume serial
+                serialNum0 = Convert.ToUInt32(System.IO.File.ReadAllText("/etc/machine-id").Substring(0, 8), 16);
+            }
             return(serialNum0);
         }
         static string Encode(uint val)
