@@ -138,7 +138,8 @@ namespace IxroZa
 
         #region Lecture des colonnes
         static object Col(DataRow r, string c) { return r.Table.Columns.Contains(c) && !(r[c] is DBNull) ? r[c] : null; }
-        static string S(DataRow r, string c) { object o = Col(r, c); return o == null ? "" : o.ToString(); }
+        // A date as the journal writes and reads it (dd/MM/yyyy, CPeriod.DateSQLToSharpFrench), whatever the culture
+        static string S(DataRow r, string c) { object o = Col(r, c); return o == null ? "" : o is DateTime ? ((DateTime)o).ToString("dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) : o.ToString(); }
         static int I(DataRow r, string c) { return Tools.ConvToInt(Col(r, c)); }
         static decimal D(DataRow r, string c) { return Tools.ConvToDecimal3(Col(r, c)); }
         static DateTime T(DataRow r, string c) { object o = Col(r, c); return o is DateTime ? (DateTime)o : (o == null ? DateTime.MinValue : Tools.ConvToDate(o.ToString())); }

@@ -228,7 +228,7 @@ namespace IxroZa
                     if (Result.Count>=1)
                             Tmp += Result[0]+ Car.ToString();
 
-                    if (TableSource == "t_produits") Tmp += (Car + Car + Car + Car + Car).ToString();
+                    if (TableSource == "t_produits") Tmp += new string(Car, 5);
 
                     for (int i = 1; i < Result.Count; i++)
                     {

@@ -11,6 +11,8 @@ namespace IxroZa
     public class LibGSM_Export
     {
         static string m_ErrorReport = "";
+        // Columns of the web file: Reference, Quantite, PUA, PUV, Prix, Mini, Maxi
+        static readonly string[] m_RefQtyColumns = { "Reference", "Quantite", "PUA", "PUV", "PUV2", "Mini", "Maxi" };
 
         // ***********************************************************************
         public static void ExportRefQty(string FileName, DataGridView DataGrid, string Msg1, string Msg2, string MsgErr, char SEP = ';')
@@ -18,13 +20,7 @@ namespace IxroZa
             StreamWriter SW = new StreamWriter(FileName, false, Encoding.GetEncoding("UTF-8")); if (SW == null) return;
             int count = DataGrid.Rows.Count; bool Ligne_Selectionnee = (DataGrid.SelectedRows.Count != 0); if (count == 0) { SW.Close(); return; }
 
-            SW.Write(DataGrid.Columns[2].HeaderText + SEP); //Reference
-            SW.Write(DataGrid.Columns[7].HeaderText + SEP); //Quantite
-            SW.Write(DataGrid.Columns[9].HeaderText + SEP); //PUA
-            SW.Write(DataGrid.Columns[10].HeaderText + SEP); //PUV
-            SW.Write(DataGrid.Columns[11].HeaderText + SEP); // Prix
-            SW.Write(DataGrid.Columns[12].HeaderText + SEP); //Mini
-            SW.Write(DataGrid.Columns[13].HeaderText + SEP); //Maxi
+            foreach (string Col in m_RefQtyColumns) SW.Write(DataGrid.Columns[Col].HeaderText + SEP);
             SW.WriteLine();
 
             int ExportedCount = 0; int ErrorCount = 0;
@@ -61,13 +57,7 @@ namespace IxroZa
         {
             string str = "";
 
-            str += row.Cells[2].Value?.ToString() + SEP;
-            str += row.Cells[7].Value?.ToString() + SEP;
-            str += row.Cells[9].Value?.ToString() + SEP;
-            str += row.Cells[10].Value?.ToString() + SEP;
-            str += row.Cells[11].Value?.ToString() + SEP;
-            str += row.Cells[12].Value?.ToString() + SEP;
-            str += row.Cells[13].Value?.ToString() + SEP;
+            foreach (string Col in m_RefQtyColumns) str += row.Cells[Col].Value?.ToString() + SEP;
             return str;
         }
 

@@ -330,7 +330,7 @@ namespace IxroZa
                     break;
                 }
             }
-            Req = "SELECT *, quantite*(PUV - PUA) FROM t_journal WHERE quantite*(PUV - PUA) > " + M.ToString(CultureInfo.InvariantCulture);
+            Req = "SELECT *, mouvement*(PUA - PUV) FROM t_journal WHERE mouvement*(PUA - PUV) > " + M.ToString(CultureInfo.InvariantCulture);
             Req += " ORDER BY quantite*(PUV - PUA) DESC";
             RefreshFromDB(Req);
         }

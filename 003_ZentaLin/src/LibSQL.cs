@@ -202,7 +202,7 @@ namespace ZentaLin
         public static DbCommand Command(DbConnection Con, string Sql, params object[] Values)
         {
             DbCommand Cmd = Con.CreateCommand();
-            Cmd.CommandText = (Con is OleDbConnection) ? Regex.Replace(Sql, "@p\\d+", "?") : Sql;
+            Cmd.CommandText = (Con is OleDbConnection) ? Regex.Replace(Sql, "@p\\d+", "?") : AccessToMySQL(Sql);
             for (int i = 0; i < Values.Length; i++)
             {
                 DbParameter P = Cmd.CreateParameter();
@@ -589,6 +589,88 @@ namespace ZentaLin
         {
             if (GetEngine(Base) == Engine.ACCESS) return "#" + Date.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "#";
             return "'" + Date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
+        }
+
+        // MariaDB stands in for the Access engine: the Access forms of a request (#date#, SELECT TOP n,
+        // SELECT … INTO table, & between texts) are written as MariaDB's; quoted texts and names stay.
+        static readonly Regex SqlToken = new Regex("'(?:[^'\\\\]|\\\\.|'')*'|\"(?:[^\"\\\\]|\\\\.|\"\")*\"|`[^`]*`|#[^#'\"\\r\\n]+#|[\\w.@]+|\\s+|.", RegexOptions.Singleline);
+        static readonly string[] AccessDates = { "yyyy-M-d", "yyyy-M-d H:m:s", "yyyy-M-d H:m", "M/d/yyyy", "M/d/yyyy H:m:s", "M/d/yyyy H:m" };
+
+        public static string AccessToMySQL(string Sql)
+        {
+            if (string.IsNullOrEmpty(Sql) || !Regex.IsMatch(Sql, "[#&]|\\bTOP\\b|\\bINTO\\b", RegexOptions.IgnoreCase)) return Sql;
+            List<string> T = new List<string>();
+            foreach (Match m in SqlToken.Matches(Sql)) T.Add(m.Value);
+            Func<int, int> Prev = i => { do i--; while (i >= 0 && T[i].Trim() == ""); return i; };
+            Func<int, int> Next = i => { do i++; while (i < T.Count && T[i].Trim() == ""); return i; };
+            Func<int, string, bool> Is = (i, w) => i >= 0 && i < T.Count && string.Equals(T[i], w, StringComparison.OrdinalIgnoreCase);
+            // Index of the bracket that matches the one at i, in the direction Dir
+            Func<int, int, int> Pair = (i, Dir) =>
+            {
+                for (int d = 0; i >= 0 && i < T.Count; i += Dir)
+                    if ((d += T[i] == "(" ? Dir : T[i] == ")" ? -Dir : 0) == 0) return i;
+                return -1;
+            };
+            for (int i = 0; i < T.Count; i++)
+            {
+                DateTime d;
+                if (T[i].Length > 2 && T[i][0] == '#' && DateTime.TryParseExact(T[i].Trim('#').Trim(), AccessDates, CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
+                    T[i] = "'" + d.ToString(d.TimeOfDay.Ticks == 0 ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
+            }
+            // a & b & ... (operands: a name, a number, a text, a (group) or a function(...)) when a text is among them
+            for (int i = 0; i < T.Count; i++)
+            {
+                if (T[i] != "&") continue;
+                Func<int, int> Start = e => { int s = T[e] == ")" ? Pair(e, -1) : e; return (s > 0 && T[s] == "(" && Regex.IsMatch(T[s - 1], "^\\w+$")) ? s - 1 : s; };
+                Func<int, int> End = s => T[s] == "(" ? Pair(s, 1) : (s + 1 < T.Count && T[s + 1] == "(" && Regex.IsMatch(T[s], "^\\w+$")) ? Pair(s + 1, 1) : s;
+                List<int> Bounds = new List<int>();
+                int e0 = Prev(i), s0 = e0 < 0 ? -1 : Start(e0);
+                if (s0 < 0) continue;
+                Bounds.Add(s0); Bounds.Add(e0);
+                int a = i;
+                while (a < T.Count && T[a] == "&")
+                {
+                    int s = Next(a), e = s < T.Count ? End(s) : -1;
+                    if (e < 0) break;
+                    Bounds.Add(s); Bounds.Add(e);
+                    a = Next(e);
+                }
+                List<string> Ops = new List<string>();
+                for (int k = 0; k < Bounds.Count; k += 2) Ops.Add(string.Concat(T.GetRange(Bounds[k], Bounds[k + 1] - Bounds[k] + 1)));
+                if (Bounds.Count < 4 || !Ops.Exists(o => o[0] == '\'' || o[0] == '"' || o.StartsWith("CONCAT_WS('', "))) continue;
+                int last = Bounds[Bounds.Count - 1];
+                for (int k = s0; k <= last; k++) T[k] = "";
+                T[s0] = "CONCAT_WS('', " + string.Join(", ", Ops) + ")";
+                i = last;
+            }
+            for (int i = 0; i < T.Count; i++)
+            {
+                // SELECT [DISTINCT] TOP n ... : LIMIT n at the end of that SELECT
+                int n = Next(i);
+                if (Is(i, "TOP") && (Is(Prev(i), "SELECT") || Is(Prev(i), "DISTINCT")) && n < T.Count && Regex.IsMatch(T[n], "^\\d+$") && !Is(Next(n), "PERCENT"))
+                {
+                    string Limit = " LIMIT " + T[n];
+                    for (int k = i; k <= n; k++) T[k] = "";
+                    int end = i;
+                    for (int d = 0; end < T.Count && (d += T[end] == "(" ? 1 : T[end] == ")" ? -1 : 0) >= 0; end++) ;
+                    if (end == T.Count) { end = Prev(end); end = T[end] == ";" ? end : end + 1; }
+                    T.Insert(end, Limit);
+                }
+            }
+            // SELECT ... INTO table FROM ... : CREATE TABLE table AS SELECT ...
+            int first = Next(-1);
+            for (int i = 0, d = 0; i < T.Count && Is(first, "SELECT"); i++)
+            {
+                d += T[i] == "(" ? 1 : T[i] == ")" ? -1 : 0;
+                int n = Next(i);
+                if (d == 0 && Is(i, "INTO") && n < T.Count && Regex.IsMatch(T[n], "^[\\w.]+$|^`") && !Is(n, "OUTFILE") && !Is(n, "DUMPFILE"))
+                {
+                    T[first] = "CREATE TABLE " + T[n] + " AS " + T[first];
+                    T[i] = T[n] = "";
+                    break;
+                }
+            }
+            return string.Concat(T);
         }
 
         // Doubles the quotes of a text put between quotes in a request

@@ -60,7 +60,8 @@ namespace Microsoft.Office.Interop.Excel
 		public string Formula
 		{
 			get { return Ws.Cell(m_R1, m_C1).FormulaA1; }
-			set { foreach (IXLCell c in XL.Cells(false)) c.FormulaA1 = value; }
+			// a text not starting with = is typed as a value, as Excel does
+			set { foreach (IXLCell c in XL.Cells(false)) if (value != null && value.StartsWith("=")) c.FormulaA1 = value; else SetCell(c, value); }
 		}
 
 		internal static object GetValue(IXLCell cell)
