@@ -650,7 +650,7 @@ namespace ZentaLin
                 if (Is(i, "TOP") && (Is(Prev(i), "SELECT") || Is(Prev(i), "DISTINCT")) && n < T.Count && Regex.IsMatch(T[n], "^\\d+$") && !Is(Next(n), "PERCENT"))
                 {
                     string Limit = " LIMIT " + T[n];
-                    for (int k = i; k <= n; k++) T[k] = "";
+                    for (int k = i; k <= n || (k < T.Count && T[k].Trim() == ""); k++) T[k] = "";
                     int end = i;
                     for (int d = 0; end < T.Count && (d += T[end] == "(" ? 1 : T[end] == ")" ? -1 : 0) >= 0; end++) ;
                     if (end == T.Count) { end = Prev(end); end = T[end] == ";" ? end : end + 1; }
