@@ -227,7 +227,8 @@ namespace Cash
 
         public void EnablePayButtons(bool show)
         {
-            buttonPayment.Enabled = show;
+            // Without rights bit 1 (reduced rights) payment stays disabled.
+            buttonPayment.Enabled = show && (!CCashConfig.Login || TelneRo.Tools.TestBit(CCashConfig.LoginRights, 1));
         }
 
         DialogResult ShowForm(Form form)
@@ -697,6 +698,8 @@ namespace Cash
                 if (v == null) break;
                 CashTools.SortieStock(m_GSM, log, m_Ticket, v, false, m_Placement);
             }
+            // The client account is debited once per sale
+            if (CCashConfig.Client && CCashConfig.ClientAccount) CashTools.UpdateClientAccount(m_GSM, m_Ticket);
             log.Close();
             F_PrintTicket f = new F_PrintTicket(); //Creation du ticket + impression
             f.SetColors(BackColor, buttonPayment.BackColor);

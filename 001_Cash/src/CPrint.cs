@@ -628,13 +628,13 @@ namespace Cash
             if (CCashConfig.SaveTicketToPDF) //V4.3.2
             {
                 // The PDF copy replaces PrinterSettings after the normal print, so it must come
-                // last. It needs a DOC folder under the current directory and the "Microsoft Print
-                // to PDF" printer to be installed.
+                // last. It needs a DOC folder under the current directory and the PDF printer
+                // named in GSM.ini ([DIVERS] PDF).
                 PD.PrinterSettings = new PrinterSettings()
                 {
-                    PrinterName = "Microsoft Print to PDF",
+                    PrinterName = CConfig.PdfPrinter,
                     PrintToFile = true,
-                    PrintFileName = Environment.CurrentDirectory + "\\DOC\\Ticket_CASH_" + m_Ticket.ID.ToString() + ".pdf"
+                    PrintFileName = Path.Combine(Environment.CurrentDirectory, "DOC", "Ticket_CASH_" + m_Ticket.ID.ToString() + ".pdf")
                 };
                 PD.Print();
             }

@@ -88,13 +88,13 @@ namespace Cash
                 if (s.Length > 13) PD.AddLine("",false);
 		
                 // Get the Unit Price
-                decimal p = Tools.ConvToDecimal2(row.Cells[2].Value.ToString());
+                decimal p = CashTools.ConvToDecimal(row.Cells[2].Value.ToString());
 		
                 PD.AddTextX(130,row.Cells[3].Value.ToString(),false);
                 PD.AddTextX(155, CashTools.DV(p, true), false);
 
                 // Get the Total
-                p = Tools.ConvToDecimal2(row.Cells[4].Value.ToString());
+                p = CashTools.ConvToDecimal(row.Cells[4].Value.ToString());
 
                 PD.AddTextX(195, CashTools.DV(p, true), false);
 

@@ -98,13 +98,12 @@ namespace Cash
 				{
 					cLinePrinter.AddLine("", false);
 				}
-				// Cells 2, 3 and 4 are cast straight to decimal, so they must hold boxed decimals
-				// or the cast throws.
-				text2 = CashTools.DV((decimal)dataGridViewRow.Cells[3].Value, false);
+				// Cells 2, 3 and 4 hold the grid's texts ("15 EUR")
+				text2 = CashTools.DV(CashTools.ConvToDecimal(dataGridViewRow.Cells[3].Value.ToString()), false);
 				cLinePrinter.AddTextX(130, text2, false);
-				text2 = CashTools.DV((decimal)dataGridViewRow.Cells[2].Value, false);
+				text2 = CashTools.DV(CashTools.ConvToDecimal(dataGridViewRow.Cells[2].Value.ToString()), false);
 				cLinePrinter.AddTextX(155, text2, false);
-				text2 = CashTools.DV((decimal)dataGridViewRow.Cells[4].Value, true);
+				text2 = CashTools.DV(CashTools.ConvToDecimal(dataGridViewRow.Cells[4].Value.ToString()), true);
 				cLinePrinter.AddTextX(195, text2, false);
 				cLinePrinter.AddLine("", false);
 			}

@@ -270,7 +270,7 @@ namespace Cash
 
             // The discount for the row is the gross total minus HT. For example, 3 at 10.00 gives
             // 30.00; with HT 27.00 the discount is 3.00 in total and 1.00 per unit.
-            decimal n_PrixTrem = PrixT - HT;
+            decimal n_PrixTrem = PrixT - (CCashConfig.Col_HT != null ? HT : TTC);
 
             decimal n_PrixUrem;
             n_PrixUrem = 0;

@@ -171,6 +171,7 @@ namespace Cash
                         // increment below.
                         vIndex = PrintTable14(Row, StaticTVA, Excel, X, Y);
                         break;
+                    case 10:
                     case 15: //CLASSIQUE : GCOM
                         Y = PrintTableStandard(mySale, Excel, X, Y, m_NoPrice);
                         break;

@@ -323,9 +323,6 @@ namespace Cash {
             iErr+=GSM.InsertLogbook3(strMode,Vente.m_Prod,-Vente.m_Qty,substockName,lot);
             }
             GSM.Error(iErr);
-            
-			// Mise a jour du compte du client
-            if (CCashConfig.Client && CCashConfig.ClientAccount) iErr += UpdateClientAccount(GSM, ticket);
 
             // Dans ce mode on maj le produit
             // apres l'ecriture dans le logbook pour ne pas regresser le CUMP

@@ -86,14 +86,10 @@ namespace Cash
         }
 
         /// <summary>
-        /// Rebuilds the per-payment totals from the rows in DGV1. An empty grid returns before
-        /// anything is reset, so the previous totals and labels stay as they were.
+        /// Rebuilds the per-payment totals from the rows in DGV1. An empty grid gives zero totals.
         /// </summary>
         private void CalculateSum(decimal GlobaleRemises)
         {
-            if (DGV1.RowCount < 1)
-                return;
-
             m_PTV = 0;
             m_TVA = 0;
             m_CHECK = 0;

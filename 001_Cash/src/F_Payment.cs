@@ -340,6 +340,8 @@ namespace Cash
 			}
 			else
 				labelAccountRunning.Visible = false;
+			// Save is enabled only once the modes cover the total
+			UpdateDisplay();
 		}
 
 		private void buttonCashBackOK_Click(object sender, System.EventArgs e)

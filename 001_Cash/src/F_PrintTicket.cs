@@ -81,6 +81,7 @@ namespace Cash
 				case 2:
 					CPrint5 p2 = new CPrint5();
 					p2.Set( m_Data );
+					p2.m_Total = DV( m_Ticket.Total, true );
 					p2.PrintWithGraphics5( checkBoxPreview.Checked );
 					break;
 				case 3:
@@ -110,8 +111,6 @@ namespace Cash
 					{
 						CPrintRemi pr=new CPrintRemi();
 						pr.Set( m_Data, m_Ticket, checkBoxNoPrice.Checked, false );
-						pr.Set( m_Data, m_Ticket, false, false );
-						// The only place the two-copy choice reaches a printer.
 						pr.PrintTalvivik( radioButtonTwoTickets.Checked );
 					}
 					break;
@@ -136,6 +135,12 @@ namespace Cash
 						CPrint p1521 = new CPrint();
 						p1521.Set( m_Data, m_Ticket );
 						p1521.PrintWithGraphics2021( checkBoxPreview.Checked );
+						// the second ticket from a print of its own (the VAT list adds up in one)
+						if( radioButtonTwoTickets.Checked ) {
+							p1521 = new CPrint();
+							p1521.Set( m_Data, m_Ticket );
+							p1521.PrintWithGraphics2021( checkBoxPreview.Checked );
+						}
 						if( checkBoxNoPrice.Checked )
 							p1521.PrintWithGraphics2021NoPrice( checkBoxPreview.Checked );
 					}

@@ -431,6 +431,8 @@ namespace Cash
 
                 CashTools.SortieStock(m_GSM, m_NF525, m_Ticket, outputGSM, true, m_Emplacement);
             }
+            // The client account gets the sale's account payment back once
+            if (CCashConfig.Client && CCashConfig.ClientAccount) CashTools.UpdateClientAccount(m_GSM, m_Ticket);
             CashTools.TicketNumberInc(); // the cancellation took the next ticket number
 
 

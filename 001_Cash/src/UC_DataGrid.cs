@@ -71,7 +71,7 @@ namespace Cash
 				buttonSave.Location = new Point(x, y);
 				comboBox1.Location = new Point(x - 120, y);
 				buttonLoad.Location = new Point(x - 240, y);
-				FendatraFile.DirToCombo(comboBox1, Environment.CurrentDirectory + "\\" + FILEDIR, "*.csv");
+				FendatraFile.DirToCombo(comboBox1, Path.Combine(Environment.CurrentDirectory, FILEDIR), "*.csv");
 			}
 			else
 			{
@@ -311,8 +311,9 @@ namespace Cash
 				BuyPrice = true;
 			}
 
-			decimal HT = CashTools.GetHT(Product, BuyPrice);
+			// The logged price is HT (Col_HT) or TTC at the logged VAT, not at the product's VAT
 			decimal TTC = CashTools.GetTTC(Product, BuyPrice);
+			decimal HT = CCashConfig.Col_HT != null ? CashTools.GetHT(Product, BuyPrice) : TTC * 100 / (100 + TVA);
 
 			string Prix = "";
 			if (CCashConfig.Col_HT != null) Prix = CashTools.DV(HT, true);
@@ -543,7 +544,7 @@ namespace Cash
 			// Get the row index and column index of the edited cell
 			int rowIndex = e.RowIndex;
 			int columnIndex = e.ColumnIndex;
-			string ColName = DGV1.Columns[columnIndex].HeaderText;
+			string ColName = DGV1.Columns[columnIndex].Name;
 			UpdateGrid(rowIndex, ColName);
 			if (m_EventHandler != null) m_EventHandler();
 		}
@@ -579,7 +580,7 @@ namespace Cash
 				return;
 			}
 
-			string Path_File = FILEDIR + "\\" + comboBox1.Text + ".csv";
+			string Path_File = Path.Combine(FILEDIR, comboBox1.Text + ".csv");
 
 			// ListOK stays false if the file is missing, and becomes true only after a full
 			// import.
@@ -602,7 +603,7 @@ namespace Cash
 			col.ValueType = typeof(System.Double);
 
 			col = DGV1.Columns["Prix HT"];
-			col.Name = "Prix";
+			if (col != null) col.Name = "Prix";
 
 			ListOK = true;
 
@@ -776,6 +777,8 @@ namespace Cash
 			this.DGV1.TabIndex = 25;
 			this.DGV1.CellEndEdit += new DataGridViewCellEventHandler(this.dataGridView1_CellEndEdit);
 			this.DGV1.CellMouseClick += new DataGridViewCellMouseEventHandler(this.DGV1_CellMouseClick);
+			// Mono raises only this one for a header click
+			this.DGV1.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.DGV1_CellMouseClick);
 			this.DGV1.KeyUp += new KeyEventHandler(this.dataGridView1_KeyUp);
 			// 
 			// buttonSave

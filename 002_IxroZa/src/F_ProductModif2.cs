@@ -415,7 +415,7 @@ namespace IxroZa
 			if (CConfig.CUSTOM(CConfig.OEM.TALTAVIK_42))
 				Product.Reference = "?";
 			if (!Tools.IsValidString(Product.Reference) && CConfig.ReferenceAuto == 0)
-				Local.MsgBox("Référence incorrecte", 228);
+				{ Local.MsgBox("Référence incorrecte", 228); return 1; }
 			int res = m_GSM.Open();
 			if (res != 0)
 			{
@@ -922,6 +922,7 @@ namespace IxroZa
 			if (res == 0 || res == 2)
 			{
 				m_GSM.Close();
+				if (res == 0) DialogResult = DialogResult.OK;
 				Close();
 			}
 		}
@@ -1115,6 +1116,9 @@ namespace IxroZa
 							userControlProperties1.SetReferenceReady(n);
 						break;
 				}
+				// the code scanned before the creation (SetBarCode) is the new reference
+				if (Tools.IsValidString(userControlProperties1.m_SetBarCode))
+					userControlProperties1.SetReferenceReady(userControlProperties1.m_SetBarCode);
 				m_GSM.Close();
 			}
 			if (CConfig.Lot == CConfig.TypLot.Calverel_4)
@@ -1342,11 +1346,8 @@ namespace IxroZa
 			ExpeRecepPrintClass PR = new ExpeRecepPrintClass();
 			if (CConfig.ProductSheet != 0)
 			{
-				FendatraMessageForm frm = new FendatraMessageForm();
-				frm.SetColors(this.BackColor, buttonCancel.BackColor);
-				string lib = userControlProperties1.GetProject();
-				string lot = frm.GetString("Lot", lib, "OP ou OF");
-				PR.ProductSheet(m_ID, lot, lot, userControlProperties1.GetProject(), null);
+				// FP.xls takes the product's fields by their § tags
+				PR.ProductSheet(m_ID);
 			}
 			else
 			{
