@@ -170,7 +170,6 @@ namespace GSM.Tests
             Assert.Equal("Chambéry", read.ville);
             Assert.Equal(new DateTime(2024, 4, 6), read.prochainRV);
             Assert.Equal("", a.texte);
-            Assert.Equal(5, a.id_societe);
             File.Delete(Path.Combine(dir, "t_societes.csv"));
         }
 
@@ -346,6 +345,214 @@ namespace GSM.Tests
             Assert.Equal(99m, m_GP.GetSaleBank("05/03/2024", m_Name).montant);
             Assert.Null(m_GP.GetSaleBank("07/03/2024", m_Name));
             m_GP.NonQuery("DELETE FROM t_bank WHERE societe = '" + m_Name + "'");
+        }
+
+        // Answers what the CRM tools open (Yes to a question, the file to an open dialog, closes the
+        // other boxes) and keeps the titles of the windows closed
+        readonly System.Collections.Generic.List<string> m_Closed = new System.Collections.Generic.List<string>();
+        System.Windows.Forms.Timer Answer(string FileName = null)
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
+                {
+                    Button yes = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "Open");
+                    if (yes != null && yes.Text == "Open")
+                        f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = FileName;
+                    m_Closed.Add(f.Text);
+                    if (yes != null) yes.PerformClick(); else f.Close();
+                }
+            };
+            t.Start();
+            return t;
+        }
+
+        static void Call(object o, string Method, params object[] Args)
+        {
+            o.GetType().GetMethod(Method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, Args);
+        }
+
+        int NewCompany(string Ville = "Chambéry")
+        {
+            CCompany c = Sample();
+            c.Nom = m_Name;
+            c.ville = Ville;
+            Assert.Equal(0, m_GP.CreateCompany(c));
+            return m_GP.GetMaxID("t_societes");
+        }
+
+        [Fact]
+        public void ToolsTables_ChoosingAnotherTableShowsItsColumns()
+        {
+            FormTools ft = new FormTools();
+            ft.Show();
+            Field<TabControl>(ft, "tabControl1").SelectedTab = Field<TabPage>(ft, "tabPageTables");
+            Application.DoEvents();
+            Field<ComboBox>(ft, "comboBoxTable").SelectedItem = "actions";
+            Application.DoEvents();
+            Assert.True(Field<DataGridView>(ft, "dataGridViewCustom").Columns.Contains("texte"));
+            ft.Close();
+        }
+
+        [Fact]
+        public void ImportCompaniesCsv_ActionGoesToTheCreatedCompanyWithItsAccents()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "id;nom\n1;" + m_Name + ";;;;;;05/03/2024;06/04/2024;rue;73000;Chambéry;FRANCE;;;;;Appel été§§suite\n");
+            FormTools ft = new FormTools();
+            ft.Show();
+            System.Windows.Forms.Timer t = Answer(file);
+            Call(ft, "buttonImportSociete_Click_1", ft, EventArgs.Empty);
+            t.Stop();
+            ft.Close();
+            int id = m_GP.GetCompanyByName(m_Name).id;
+            Assert.Equal("Appel été\r\nsuite", m_GP.GetValue("SELECT texte FROM t_actions WHERE id_societe = " + id));
+            m_GP.NonQuery("DELETE FROM t_actions WHERE id_societe = " + id);
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void ImportCsv2023_EachActionGoesToTheCompanyItFollows()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "5;" + m_Name + ";;;;;;;;;;Lyon\n5;" + m_Name + ";Léa\nappel Lyon\n6;" + m_Name + ";;;;;;;;;;Metz\n");
+            System.Windows.Forms.Timer t = Answer(file);
+            TALTALIX.CImportCsv.InputCsv2023(new OpenFileDialog());
+            t.Stop();
+            int lyon = TelneRo.Tools.ConvToInt(m_GP.GetValue("SELECT ID FROM t_societes WHERE ville = 'Lyon' AND nom = '" + m_Name + "'"));
+            Assert.Equal("appel Lyon\r\n", m_GP.GetValue("SELECT texte FROM t_actions WHERE id_societe = " + lyon));
+            Assert.Equal(lyon, TelneRo.Tools.ConvToInt(m_GP.GetValue("SELECT id_societe FROM t_contacts WHERE nom = '" + m_Name + "'")));
+            Assert.Null(m_GP.GetValue("SELECT texte FROM t_actions WHERE id_societe = " + (lyon + 1)));
+            m_GP.NonQuery("DELETE FROM t_actions WHERE id_societe = " + lyon);
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void ImportDialog_OffersOnlyTheFormatsTheToolsImport()
+        {
+            FormExportImport f = new FormExportImport { m_Import = true };
+            f.Show();
+            foreach (RadioButton r in Field<GroupBox>(f, "groupBox1").Controls.OfType<RadioButton>().Where(r => r.Visible))
+            {
+                r.Checked = true;
+                Assert.Contains(f.GetFormat(), new[] { 2, 3, 4, 5, 7, 9, 10, 14, 18, 21 });
+            }
+            f.Close();
+        }
+
+        [Fact]
+        public void Renumber_ActionsAndSalesFollowTheirCompany()
+        {
+            int gap = NewCompany();
+            int id = NewCompany("Lyon");
+            m_GP.NonQuery("DELETE FROM t_societes WHERE ID = " + gap);
+            Assert.Equal(0, m_GP.InsertAction(new CAction(m_Name, id)));
+            DateTime d = new DateTime(2024, 3, 5);
+            Assert.Equal(0, m_GP.InsertVente2(id, "Facture", d, d, d, 0, 10m, 0, m_Name));
+            FormTools ft = new FormTools();
+            ft.Show();
+            System.Windows.Forms.Timer t = Answer();
+            Call(ft, "buttonClean_Click_1", ft, EventArgs.Empty);
+            t.Stop();
+            ft.Close();
+            int now = m_GP.GetCompanyByName(m_Name).id;
+            Assert.NotEqual(id, now);
+            Assert.Equal(now, TelneRo.Tools.ConvToInt(m_GP.GetValue("SELECT id_societe FROM t_actions WHERE texte = '" + m_Name + "'")));
+            Assert.Equal(now, TelneRo.Tools.ConvToInt(m_GP.GetValue("SELECT id_societe FROM t_ventes WHERE commentaire = '" + m_Name + "'")));
+            m_GP.NonQuery("DELETE FROM t_actions WHERE texte = '" + m_Name + "'");
+        }
+
+        [Fact]
+        public void WebCounters_TableIsMadeAndTheCountersRecorded()
+        {
+            HttpListener web = new HttpListener();
+            int port = new Random().Next(20000, 30000);
+            web.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            web.Start();
+            new Thread(() =>
+            {
+                while (web.IsListening)
+                {
+                    try
+                    {
+                        HttpListenerContext c = web.GetContext();
+                        byte[] b = System.Text.Encoding.ASCII.GetBytes(c.Request.Url.AbsolutePath.EndsWith("GSM.txt") ? "1234" : "56");
+                        c.Response.OutputStream.Write(b, 0, b.Length);
+                        c.Response.Close();
+                    }
+                    catch (Exception) { return; }
+                }
+            }) { IsBackground = true }.Start();
+            m_GP.NonQuery("DROP TABLE IF EXISTS t_webcounters");
+            FormTools ft = new FormTools();
+            CConfigTALTALIX.m_Session.Set("TALTALIX", "COUNTERS", "http://127.0.0.1:" + port + "/Compteur/");
+            System.Windows.Forms.Timer t = Answer();
+            Call(ft, "WebDisplay");
+            Call(ft, "WebRefresh");
+            t.Stop();
+            web.Stop();
+            CConfigTALTALIX.Open(@".\GSM.ini");
+            Assert.Equal("1234", Convert.ToString(m_GP.GetValue("SELECT nombre FROM t_webcounters WHERE nom = 'GSM'")));
+            Assert.Equal("56", Convert.ToString(m_GP.GetValue("SELECT nombre FROM t_webcounters WHERE nom = 'SIM'")));
+            m_GP.NonQuery("DROP TABLE t_webcounters");
+        }
+
+        [Fact]
+        public void HtmlExportUpload_SendsEachFileOfTheFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), m_Name);
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, m_Name + "A.html"), "A");
+            File.WriteAllText(Path.Combine(dir, m_Name + "B.html"), "B");
+            FormTools ft = new FormTools();
+            System.Windows.Forms.Timer t = Answer();
+            Call(ft, "ExportFTP", dir);
+            t.Stop();
+            string url = CConfigTALTALIX.GetValue("HTML", "URL");
+            Assert.Equal("A", new WebClient().DownloadString(url + m_Name + "A.html"));
+            Assert.Equal("B", new WebClient().DownloadString(url + m_Name + "B.html"));
+            WellaNia.CFtp.SetParams(CConfigTALTALIX.GetValue("FTP", "URL"), "gsm", "gsm");
+            WellaNia.CFtp.DeleteFileOnServer(m_Name + "A.html");
+            WellaNia.CFtp.DeleteFileOnServer(m_Name + "B.html");
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void QueryResult_DoubleClickOpensTheCompany()
+        {
+            NewCompany();
+            FormSelection f = new FormSelection();
+            f.Show();
+            Field<TextBox>(f, "textBoxRequest").Text = "SELECT * FROM t_societes WHERE nom = '" + m_Name + "'";
+            Call(f, "buttonSearch_Click", f, EventArgs.Empty);
+            DataGridView g = Field<DataGridView>(f, "dataGridView1");
+            g.CurrentCell = g.Rows[0].Cells[1];
+            System.Windows.Forms.Timer t = Answer();
+            Call(g, "OnCellDoubleClick", new DataGridViewCellEventArgs(1, 0));
+            t.Stop();
+            f.Close();
+            Assert.Contains(m_Name, m_Closed);
+        }
+
+        [Fact]
+        public void MailingList_LeavesOutUnsubscribedAndDoubleAddresses()
+        {
+            string mail = m_Name + "@client.example";
+            foreach (string listes in new[] { "a", "ab", "ax" })
+                Assert.Equal(0, m_GP.UpdateContact(new CContact { nom = m_Name, mail = listes == "ax" ? "x" + mail : mail, listes = listes }));
+            FormTools ft = new FormTools();
+            ft.Init(false);
+            System.Windows.Forms.Timer t = Answer();
+            ft.ExportMail();
+            string[] list = File.ReadAllLines(ft.m_MailsFile);
+            Assert.Single(list, mail);
+            Assert.DoesNotContain("x" + mail, list);
+            t.Stop();
+            ft.SelectionMailing(true, false, false, false, false);
+            list = File.ReadAllLines(ft.m_MailsFile);
+            Assert.Single(list, mail);
+            Assert.DoesNotContain("x" + mail, list);
         }
     }
 }

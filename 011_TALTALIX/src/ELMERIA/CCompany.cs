@@ -120,8 +120,8 @@ namespace ELMERIA
         /// <summary>
         /// Reads a company line of the companies CSV, as the t_societes export writes it: the ToText
         /// fields (groupe when CConfigTALTALIX.Groupe), Opened, then an optional action text
-        /// ("§§" = line break). A header line (first field not a number) gives null. The action goes
-        /// to the Index+1 th company, the id it gets in an emptied table.
+        /// ("§§" = line break). A header line (first field not a number) gives null. The importer
+        /// gives the action the id of the company once created.
         /// </summary>
         public static CCompany FromText(string Line, int Index, ref CAction Action)
         {
@@ -131,7 +131,6 @@ namespace ELMERIA
             bool Groupe = TaltalixLib.CConfigTALTALIX.Groupe;
             CCompany Comp = new CCompany();
             int j = Comp.ReadFields(Res, 1, Groupe);
-            Action.id_societe = Index + 1;
             Action.texte = GetString(Res, j + 1).Replace("§§", "\r\n");
             return Comp;
         }

@@ -225,6 +225,10 @@ namespace ELMERIA
             radioButtonSpecial.Visible = true;
             radioButtonBatchGeo.Visible = false;
             radioButtonsynchro.Visible = false;
+            // Export-only formats, which FormTools does not import.
+            radioButtonBatchGeoAuto.Visible = false;
+            radioButtonCSV_Companies.Visible = false;
+            radioButtonCustom4.Visible = false;
             // These client-specific import formats appear only for the matching customised
             // configuration.
             radioButtonBelvera.Visible = (CConfigTALTALIX.Customized == CConfigTALTALIX.Custom.BELVERA);

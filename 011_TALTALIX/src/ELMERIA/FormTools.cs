@@ -82,7 +82,7 @@ namespace ELMERIA
         public string m_label_Effectif = null; // texte du titre d'une colonne (ex: effectif ou statut)
         public string m_id_societe = null; // texte du titre d'une colonne (ex: id_societe ou tiers) 
 
-        private const string DB_FILE = ".\\gsm.ini";
+        private const string DB_FILE = ".\\GSM.ini";
         private const string COMBO_FILE_REQUEST = ".\\SQL.txt";
         TaltalixLib.CExportMySQL m_export = new CExportMySQL();
 
@@ -237,6 +237,8 @@ namespace ELMERIA
             DataTable table = new DataTable();
             int Ret2 = m_GP.LoadTable(req, table);
             this.bindingSource3.DataSource = table;
+            dataGridViewCustom.DataSource = null; // bound again for Mono (see RefreshCompany)
+            dataGridViewCustom.DataSource = bindingSource3;
 
             if ( Ret2 > 0) MessageBox.Show(m_GP.ErrorMsg);
             
@@ -427,8 +429,8 @@ namespace ELMERIA
 
         /// <summary>
         /// Renumbers companies so the IDs follow grid order as 1, 2, 3 and so on, and points each
-        /// contact's id_societe at the new ID. For example, grid rows with IDs 1, 2, 5: the third
-        /// row becomes 3, and contacts with id_societe 5 then get 3.
+        /// contact's, action's and sale's id_societe at the new ID. For example, grid rows with IDs
+        /// 1, 2, 5: the third row becomes 3, and contacts with id_societe 5 then get 3.
         /// </summary>
         private void buttonClean_Click_1(object sender, EventArgs e)
         {
@@ -493,6 +495,13 @@ namespace ELMERIA
                     }
                     txt = "UPDATE t_contacts SET id_societe = " + ID_corrigé.ToString() + " where id_societe = " + ID_courant.ToString();
                     Ret = m_GP.NonQuery(txt);
+                    // Actions and sales follow their company as the contacts do.
+                    foreach (string Table in new string[] { "t_actions", "t_ventes" })
+                    {
+                        if (Ret > 0) break;
+                        txt = "UPDATE " + Table + " SET id_societe = " + ID_corrigé.ToString() + " where id_societe = " + ID_courant.ToString();
+                        Ret = m_GP.NonQuery(txt);
+                    }
                     if (Ret > 0)
                     {
                        MessageBox.Show(txt+"\n" + m_GP.ErrorMsg);
@@ -1133,24 +1142,19 @@ namespace ELMERIA
         public int ExportMail()
         {
 
-            // Exports the mail list through CExport and records the name of the file it wrote. The
-            // return value is the number of rows in the contacts grid, not the number of lines
-            // written.
-            CExport.ExportCSV(dataGridViewContacts, ".\\Mailing.csv", CExport.ExportMode.TXT_Mail,
-                dataGridViewCompany,  null);
-            m_MailsFile = CExport.m_FileName;
-            return dataGridViewContacts.RowCount;
+            // The list of the mailing is the one of ExportMail2 (the addresses still subscribed).
+            return ExportMail2(null);
         }
         
         /// <summary>
-        /// genere Mailing.csv avec tous les mails des contacts
+        /// genere Mailing.csv avec les mails des contacts encore inscrits
         /// </summary>
         /// <param name="filters"></param>
         /// <returns></returns>
         public int ExportMail2(String[] filters)
         {
             // Returns -1 when the database cannot be opened. Otherwise it writes every contact
-            // e-mail to Mailing.csv and returns how many there are.
+            // e-mail still subscribed, once, to Mailing.csv and returns how many there are.
             m_GP.SetTaltalixConnection(null);
             
             int ret = m_GP.Open(null);
@@ -1159,7 +1163,7 @@ namespace ELMERIA
 
 
 
-            List<string> mails = m_GP.GetMyStringList("SELECT mail from t_contacts");
+            List<string> mails = m_GP.GetMyStringList("SELECT DISTINCT mail from t_contacts WHERE listes NOT like '%x%'");
 
             FendatraFile.ListToFile(mails, "Mailing.csv", false);
             m_MailsFile = "Mailing.csv";
@@ -1209,7 +1213,8 @@ namespace ELMERIA
              // ifor becomes true once the first test is written, so every later test is preceded
              // by OR.
              bool ifor = false;
-             string SQLtext = "SELECT mail from t_contacts WHERE ";
+             // Unsubscribed addresses (an 'x' in listes, see RemoveEmail) are left out, each address once.
+             string SQLtext = "SELECT DISTINCT mail from t_contacts WHERE listes NOT like '%x%' AND (";
 
              if (L1)
              {
@@ -1240,6 +1245,7 @@ namespace ELMERIA
                  SQLtext += " listes like '%E%' ";
                  ifor = true;
              }
+             SQLtext += ")";
 
 
              int ret = m_GP.Open(null);
@@ -1297,7 +1303,10 @@ namespace ELMERIA
 
             TALTALIX.F_FTP test = new TALTALIX.F_FTP();
             test.Set(FilePath, form1_URL1, form1_User1, form1_pass1);
-            test.ShowDialog();
+            // The HTML export gives a folder: each of its files is sent.
+            int err = 0;
+            foreach (string FileName in Directory.GetFiles(FilePath)) err += test.SendFile(FileName);
+            Local.MsgBox(err == 0 ? "Envoyé!" : "Erreur FTP " + err.ToString() + "\r\n" + WellaNia.CFtp.m_ErrorMsg);
         }
 
          #endregion
@@ -1602,7 +1611,7 @@ namespace ELMERIA
                 bool resp = Local.MyQuestion(this, "Voulez-vous créer la table",false);
                 if (resp)
                 {
-                    string SQLText = "CREATE TABLE `t_webcounters` ( `ID` AUTOINCREMENT PRIMARY KEY, ";
+                    string SQLText = "CREATE TABLE `t_webcounters` ( " + m_GP.CreateTableBegin('X') + ", ";
                     SQLText += " nom VARCHAR(64)";
                     SQLText += ", nombre INT";
                     SQLText += ", jour DATE";
@@ -1621,7 +1630,7 @@ namespace ELMERIA
         static int GetCount(string fileName)
         {
           string count = "0";
-          fileName = "https://counters.example/Compteur/" + fileName+".txt";
+          fileName = CConfigTALTALIX.GetValue("TALTALIX", "COUNTERS", "https://counters.example/Compteur/") + fileName+".txt";
           int ret = TelneRo.HTTPDownloadFile.DownloadFile(fileName, "counter.txt");
             if (ret != 0) count = System.IO.File.ReadAllText("counter.txt");
             else { MessageBox.Show("cannot read file"); }

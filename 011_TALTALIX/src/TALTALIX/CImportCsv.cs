@@ -133,7 +133,7 @@ namespace TALTALIX
 
             try
             {
-                StreamReader objReader = new StreamReader(Name, Encoding.UTF7);
+                StreamReader objReader = new StreamReader(Name, Encoding.UTF8);
                 while ((Line = objReader.ReadLine()) != null)
                 {
                     ELMERIA.CAction objAction = new ELMERIA.CAction();
@@ -148,6 +148,7 @@ namespace TALTALIX
                             MessageBox.Show(m_GP.ErrorMsg);
                             break;
                         }
+                        objAction.id_societe = m_GP.GetMaxID("t_societes");
                         if (result == 0)
                             m_GP.InsertAction(objAction);
 
@@ -482,7 +483,7 @@ namespace TALTALIX
 
             try
             {
-                StreamReader objReader = new StreamReader(Name, Encoding.UTF7);
+                StreamReader objReader = new StreamReader(Name, Encoding.UTF8);
                 while (!objReader.EndOfStream)
                 {
                     if ((Line = objReader.ReadLine()) == null)
@@ -708,7 +709,7 @@ namespace TALTALIX
 
             try
             {
-                StreamReader objReader = new StreamReader(Name, Encoding.UTF7);
+                StreamReader objReader = new StreamReader(Name, Encoding.UTF8);
                 while (true)
                 {
                     Line = objReader.ReadLine();
@@ -821,7 +822,8 @@ namespace TALTALIX
                         ComId = Tools.ConvToInt(Fields[0]);
                         objSociete = ELMERIA.CCompany.FromText(Line, false);
                         result = m_GP.CreateCompany(objSociete);
-                        result += SaveLastAction(ComId);
+                        if (m_LastAction != "")
+                            result += SaveLastAction(CompanyId);
                         CompanyId = m_GP.GetMaxID("t_societes");
                         imp++;
                     }
