@@ -1,9 +1,8 @@
 -- GSM database: the tables the code reads and writes but does not create itself.
 -- Plain CREATE TABLE IF NOT EXISTS (names and types from the SQL in the code and the record classes).
--- Tables the code creates itself (t_societes, t_contacts, t_actions, t_documents, t_custom, t_custom_places,
--- t_data, t_logbook, t_kanban, t_todo, t_ventes, t_cash, t_bank, t_expenses, t_licences, t_codezone,
--- t_webcounters, t_obdero, t_alertes, t_budgets, t_messages, t_OFenCours, t_encours, t_fifo, t_edi,
--- t_sousstocks, t_outputs ...) are left to its own methods.
+-- Tables the code creates itself (t_custom, t_custom_places, t_data, t_logbook, t_kanban, t_todo, t_cash,
+-- t_licences, t_codezone, t_webcounters, t_obdero, t_alertes, t_budgets, t_messages, t_OFenCours,
+-- t_encours, t_fifo, t_edi, t_sousstocks, t_outputs ...) are left to its own methods.
 
 -- products (CProduct, UC_Products, LibGSM)
 CREATE TABLE IF NOT EXISTS t_produits (
@@ -657,8 +656,8 @@ CREATE TABLE IF NOT EXISTS t_logbook (
   client VARCHAR(128)
 ) DEFAULT CHARSET=utf8mb4;
 
--- TALTALIX CRM (LibSQL_TALTALIX.CreateTables, CreateBank): the accounting page (UC_Compta) reads them
--- when it opens and does not create them itself
+-- TALTALIX CRM (LibSQL_TALTALIX.CreateTables, CreateBank): the accounting page (UC_Compta), the products'
+-- client combo, the documents page and the main window's backup read them before any CRM page opens
 CREATE TABLE IF NOT EXISTS t_societes (
   ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   nom VARCHAR(64) NOT NULL,

@@ -48,11 +48,12 @@ namespace BeldaTro
             // Créer une instance de l'application Excel
             var excelApp = new Microsoft.Office.Interop.Excel.Application();
 
-            // Ouvrir le fichier Excel
-            var workbook = excelApp.Workbooks.Open(excelFilePath);
-
+            Workbook workbook = null;
             try
             {
+                // Ouvrir le fichier Excel
+                workbook = excelApp.Workbooks.Open(excelFilePath);
+
                 // Sélectionner la feuille de calcul à exporter (ici, la première feuille)
                 Worksheet worksheet = workbook.Sheets[1];
 
@@ -67,11 +68,11 @@ namespace BeldaTro
             finally
             {
                 // Fermer le classeur et quitter l'application Excel sans enregistrer les modifications
-                workbook.Close();
+                if (workbook != null) workbook.Close();
                 excelApp.Quit();
 
                 // Libérer les ressources COM
-                if (Marshal.IsComObject(workbook)) Marshal.ReleaseComObject(workbook);
+                if (workbook != null && Marshal.IsComObject(workbook)) Marshal.ReleaseComObject(workbook);
                 if (Marshal.IsComObject(excelApp)) Marshal.ReleaseComObject(excelApp);
             }
 

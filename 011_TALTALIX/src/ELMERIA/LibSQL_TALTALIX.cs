@@ -1103,10 +1103,10 @@ namespace ELMERIA
             Vent.Devis = SafeRead.DateTime(LVent[3]);
             Vent.Debut = SafeRead.DateTime(LVent[4]);
             Vent.Fin = SafeRead.DateTime(LVent[5]);
-            Vent.estimation = (decimal)(double)LVent[6];
-            Vent.montant = (decimal)(double)LVent[7];
-            Vent.reel = (decimal)(double)LVent[8];
-            Vent.commentaire = (string)LVent[9];
+            Vent.estimation = Tools.ConvToDecimal(LVent[6]);
+            Vent.montant = Tools.ConvToDecimal(LVent[7]);
+            Vent.reel = Tools.ConvToDecimal(LVent[8]);
+            Vent.commentaire = Tools.ConvToString(LVent[9]);
             return Vent;
         }
 
@@ -1430,7 +1430,7 @@ namespace ELMERIA
 
             CBank v = new CBank();
             v.id = (int)ven[0];
-            v.date = ven[1].ToString();
+            v.date = Tools.ConvToDate(ven[1]).ToString("dd/MM/yyyy");
             v.montant = Tools.ConvToDecimal(ven[2]);
             v.company = (string)ven[3];
             v.vente = (string)ven[4];

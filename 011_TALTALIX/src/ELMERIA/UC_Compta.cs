@@ -56,9 +56,9 @@ namespace ELMERIA
                 if (DGV.DataSource == BS) DGV.CurrentCell = null;
             BS.DataSource = DT;
             // Bound again: under Mono a grid does not take the columns of a new data source given
-            // to its BindingSource.
-            foreach (DataGridView DGV in new DataGridView[] { dataGridViewSales, dataGridViewBank, dataGridViewExpenses })
-                if (DGV.DataSource == BS) { DGV.DataSource = null; DGV.DataSource = BS; }
+            // to its BindingSource. The new columns then take the saved widths.
+            foreach (TelneRo.FendatraDGV DGV in new TelneRo.FendatraDGV[] { dataGridViewSales, dataGridViewBank, dataGridViewExpenses })
+                if (DGV.DataSource == BS) { DGV.DataSource = null; DGV.DataSource = BS; DGV.LoadColWidthAndHeaderHeight(); }
             if (iError != 0)
             {
                 m_GP.Error(iError);
@@ -121,11 +121,6 @@ namespace ELMERIA
             File.Delete(LOGFILE);
             RefreshAllVentes();
             RefreshAllBank("WHERE vente='0'");
-
-            // Column 4 exists only for queries that return commentaire; the closed-sales query has
-            // four columns.
-            if (dataGridViewSales.Columns.Count > 4)
-                dataGridViewSales.Columns[4].Width = 300;
 
             rButtonBank.BackColor = System.Drawing.Color.LimeGreen;
             rButtonPayzen.BackColor = System.Drawing.Color.LimeGreen;
@@ -870,9 +865,9 @@ namespace ELMERIA
             // Invoices are searched as "*<company id>_GSM_Facture_*.xlsx" in Doc under the working
             // directory. A single match is opened as is; with several, the chosen one is converted
             // to PDF first.
-            string strPath = Environment.CurrentDirectory + @"\Doc\";
+            string strPath = Environment.CurrentDirectory + @"\DOC\";
             string strExt = "*" + sCompanyID + "_GSM_Facture_*.xlsx";
-            var filesList = TelneRo.FendatraFile.DirToList(strPath, strExt);
+            var filesList = TelneRo.FendatraFile.DirToList(strPath, strExt, true);
             if (filesList == null)
             {
                 MessageBox.Show(strPath,"*" + sCompanyID + strExt + " Introuvable");

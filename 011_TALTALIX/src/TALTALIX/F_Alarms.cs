@@ -26,10 +26,10 @@ namespace TALTALIX
         public string m_CompanyName = "";
         public bool m_Found = false;
         /// <summary>
-        /// Base workflow query. It already ends in a WHERE join condition, so every filter is
-        /// appended as " AND ..." and never needs its own WHERE.
+        /// Base workflow query: every company, with its custom data when it has some. It already
+        /// ends in a WHERE condition, so every filter is appended as " AND ..." and never needs its own WHERE.
         /// </summary>
-        string m_CmdAll = "SELECT t_societes.id, nom, status, champ5, champ15, champ16, pays FROM t_societes, t_custom WHERE t_societes.id = t_custom.id";
+        string m_CmdAll = "SELECT t_societes.id, nom, status, champ5, champ15, champ16, pays FROM t_societes LEFT JOIN t_custom ON t_societes.id = t_custom.id WHERE t_societes.id > 0";
         int[] m_ColWidth = { 30, 200, 70, 55, 80, 80, 50, 50, 50, 50, 50 };
         List<int> m_AlarmsList = new List<int>();
         System.Windows.Forms.SaveFileDialog openF = new System.Windows.Forms.SaveFileDialog();
@@ -125,6 +125,10 @@ namespace TALTALIX
                 string statut = status.ToString();
                 string nom = row.Cells[4].Value.ToString();
                 status = row.Cells["pays"].Value;
+                // The action of a status is read from GSM.ini [WORKFLOW] (status=action, e.g.
+                // "2.Relance=Mail Relance"); rows with none are the ones "Actions!" removes.
+                row.Cells["action"].Value = CConfigTALTALIX.GetValue("WORKFLOW", statut, "");
+                if (row.Cells["action"].Value.ToString() == "") m_AlarmsList.Add(i);
             };
             int rest = max - m_AlarmsList.Count;
             string msg = rest.ToString() + " actions";
@@ -151,6 +155,7 @@ namespace TALTALIX
             else bindingSource1.DataSource = table;
             dataGridView1.DataSource = bindingSource1;
             PrepareGrid();
+            PrepareActions();
         }
         private void buttonAlarms_Click(object sender, EventArgs e)
         {

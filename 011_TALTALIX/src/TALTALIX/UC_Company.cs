@@ -148,15 +148,17 @@ namespace TALTALIX
         #region Companies
         /// <summary>
         /// Loads t_societes (all columns, so the agenda finds prochainRV in column 8); the list shows
-        /// the names containing the text of the search box. The CRM tables are created on first use.
+        /// the names containing the text of the search box. t_custom (workflow list, custom data) is
+        /// created on first use; t_societes and the other tables read before any CRM page come
+        /// with db/schema.sql.
         /// </summary>
         public void LoadCompanies()
         {
             string RQ = "SELECT * FROM t_societes ORDER BY nom";
             m_Table.Clear();
             int err = m_GP.Open("UC_Company");
-            if (err == 0 && m_GP.GetCount("t_societes") == -1)
-                err = m_GP.CreateTables();
+            if (err == 0 && m_GP.GetCount("t_custom") == -1)
+                err = m_GP.CreateTableCustom();
             if (err == 0)
                 m_GP.LoadTable1(RQ, m_Table);
             m_GP.Close();

@@ -369,6 +369,7 @@ namespace TALTALIX
         int Postal = Tools.ConvToInt(textBoxCP.Text);
         int res = m_GP.Open();
         if (res == 1) { System.Windows.Forms.MessageBox.Show("Erreur InitCombos SaveCodeZone"); }
+        if (m_GP.GetCount("t_codezone") == -1) m_GP.CreateTableCodeZone();
         m_GP.InsertCodeZone(codezone, Postal);
         m_GP.Close();
         m_NewZone = false;

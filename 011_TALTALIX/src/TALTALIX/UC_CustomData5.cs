@@ -80,7 +80,10 @@ namespace TALTALIX
         //--------------------------------------------
         public int FormToData()
         {
-            // Always succeeds, so SaveData never returns 2.
+            // The tariff lines "group;value;price" go into slots 00 to 12, as the Enregistrer
+            // button stores them (the grid's last row is its new-entry row). Always succeeds.
+            for (int i = 0; i < 13; i++)
+                m_Custom.SetChamp(i, i < DataGridTarif.Rows.Count - 1 ? GetDataLine(i) : "");
             return (0);
         }
 
