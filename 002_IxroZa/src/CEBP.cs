@@ -32,6 +32,7 @@ namespace IxroZa
 
 		private void MakeExport(System.Windows.Forms.DataGridView DGVMoves, string FileName, string Order, int Num)
 		{
+			Directory.CreateDirectory("GSM_EBP");
 			StreamWriter sw = new StreamWriter("GSM_EBP\\" + FileName);
 
 			sw.WriteLine("DATE;Libelle Complet Article;Code article;Quantite;Code client;Code Commande;Numero preparation FENDATRA");

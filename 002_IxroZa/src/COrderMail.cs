@@ -247,6 +247,8 @@ namespace IxroZa
                         MO.Attachments.Add(at);
                     }
                     SmtpServer.Send(MO);
+                    // Releases the attached file once sent.
+                    MO.Dispose();
                 }
                 catch (System.Net.Mail.SmtpException e)
                 {

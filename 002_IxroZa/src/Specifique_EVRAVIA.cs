@@ -1405,7 +1405,7 @@ namespace IxroZa
             string resultString = "";
             List<string> lstError = new List<string>();
 
-            List<string> lstFiles = FendatraFile.DirToList(ewEvraviaPath, "*.csv");
+            List<string> lstFiles = FendatraFile.DirToList(ewEvraviaPath, "*.csv", true);
             m_GSM.Open();
             foreach (string fileStr in lstFiles)
             {

@@ -930,7 +930,7 @@ namespace IxroZa
                         int ret = ES.ExportDataBase();
                         if (ret != 0) MessageBox.Show(ret.ToString());
                     }
-                    if (Export == "EBP") ExportEBP(ParentForm, DGV1);
+                    if (Export.StartsWith("EBP")) ExportEBP(ParentForm, DGV1);
                     if (Export == "PENNYLANE") ExportPENNYLANE(ParentForm, DGV1);
                     if (Export.Contains(".xls")) ExportExcel(Export, Sel.OpenFile());
                     if (Export.Contains(".csv")) ExportCSV(Sel.OpenFile());

@@ -138,14 +138,14 @@ namespace IxroZa
 
         #endregion
 
-        /// <summary>t_sousstocks holds the sub-stock columns (sst1..sstN) with their names.</summary>
+        /// <summary>t_sousstocks holds the names of the sub-stocks with their numbers (sst1..sstN).</summary>
         public void UpdateSubstockTable()
         {
             bool opened = m_GSM.IsOpen();
             if (!opened) m_GSM.Open(null);
             m_GSM.NonQuery("DELETE FROM t_sousstocks");
             for (int i = 0; i < CConfig.SousStock; i++)
-                m_GSM.NonQuery("INSERT INTO t_sousstocks (sst, nom) VALUES ('sst" + (i + 1) + "', '" + (CConfig.SousStockNames[i] ?? "").Replace("'", "''") + "')");
+                m_GSM.NonQuery("INSERT INTO t_sousstocks (Nom, Numero) VALUES ('" + (CConfig.SousStockNames[i] ?? "").Replace("'", "''") + "', " + (i + 1) + ")");
             if (!opened) m_GSM.Close();
         }
     }

@@ -185,7 +185,7 @@ namespace TelneRo
 				if (m_languageFile != language) {
 					if( !File.Exists(m_languageFile) )	Local.MsgBox("Le fichier n'existe pas", 89, m_languageFile);
 					else {
-						File.Copy(m_languageFile, "Messages.txt", true);
+						File.Copy(m_languageFile, "messages.txt", true);
 						FendatraText.ResetTexts();
 					}
 				}

@@ -134,6 +134,8 @@ namespace GSM
             if (Tools.ControlKeyPressed()) {
                 var f = new Form();
                 f.Controls.Add(m_UC);
+                // The control leaves the window before it closes, so its button can show it again.
+                f.FormClosing += (s, a) => f.Controls.Remove(m_UC);
                 m_UC.Location = new Point(10, 10);
                 f.Show();
                 // Set after Show so the size the control already has becomes the floor the window

@@ -770,7 +770,7 @@ namespace GSM
 
 			// This alarm block and the one after the backup both call MakeAlarms. In insertion
 			// mode the month stamp written by the first block stops the second from running again;
-			// in the other mode alarms are raised twice in one call.
+			// in the other mode only this block raises them.
 			if (CConfig.Alarms != 0)
 			{
 				if (CConfig.Synthese == CConfig.SynthesysLogbook.SYNTHESYS_INSERTION)
@@ -845,8 +845,6 @@ namespace GSM
 						Persistant2.Set("DernierMois.txt", DateTime.Now.Month.ToString());
 					}
 				}
-				else
-					uc_Tools.MakeAlarms();
 			}
 			if (CConfig.CUSTOM(CConfig.OEM.MIVIVAN_44))
 			{
@@ -906,6 +904,7 @@ namespace GSM
 				// Single quotes in the value are doubled so it stays inside the SQL string
 				// literal.
 				string Cmd = "SELECT * from " + Table + " WHERE " + Key + "='" + Value.Replace("'", "''") + "'";
+				CTab.GetTab(Table == "t_journal" ? "Journal" : "Produits")?.Button.PerformClick();
 				if (Table == "t_journal")
 					uc_Logbook.RefreshFromDB(Cmd);
 				else
@@ -1206,7 +1205,6 @@ namespace GSM
 					File.Copy(".\\Texture.jpg", NewName);
 					this.BackgroundImage = new Bitmap(NewName);
 				}
-				AutoStart();
 				BigSize();
 				InitStyle(Height, Width);
 				MyResize();
@@ -1218,6 +1216,8 @@ namespace GSM
 				{
 					tab2.Button.PerformClick();
 				}
+				// After the last page is shown, so that its refresh does not replace the query.
+				AutoStart();
 				if (m_SecondRun)
 				{
 					ButtonHelp();
@@ -1237,7 +1237,8 @@ namespace GSM
 			if (CConfig.SubstocksTable)
 			{
 				m_GSM.CreateTableIfNotExists("t_sousstocks");
-				// Reads uc_Tools, which exists only when rights bit 4 is set or alarms created it.
+				// Created on demand, as for the alarms, when the Tools tab was not built for this user.
+				if (uc_Tools == null) uc_Tools = new UC_Tools();
 				uc_Tools.UpdateSubstockTable();
 			}
 			m_GSM.Close();

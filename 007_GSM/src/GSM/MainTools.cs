@@ -53,7 +53,7 @@ namespace GSM
                     // A failed open is reported, but execution continues and the query below still
                     // runs; any exception it raises is shown by the catch.
                     if (nb_error != 0) MessageBox.Show("La connexion à échoué !");
-                    List<object> params_list = GSM.ExecuteReader("SELECT DISTINCT data FROM t_params");
+                    List<object> params_list = GSM.ExecuteReader("SELECT data FROM t_params ORDER BY ID");
                     if (params_list == null)
                     {
                         MessageBox.Show("Aucun paramètre dans la base de données !!");
@@ -67,8 +67,7 @@ namespace GSM
                         File.Create(Environment.CurrentDirectory + "\\GSM.ini").Close();
                     }
 
-                    // The writer overwrites GSM.ini with one line per distinct value from
-                    // t_params; an empty result set leaves the file empty.
+                    // The writer overwrites GSM.ini with one line per row of t_params, in order; an empty result set leaves the file empty.
                     StreamWriter SW = new StreamWriter(Environment.CurrentDirectory + "\\GSM.ini");
 
                     foreach (object p in params_list)
