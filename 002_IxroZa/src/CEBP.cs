@@ -133,7 +133,7 @@ namespace IxroZa
 		{
 			string FileName = "";
 			Init();
-			m_URL += "/www/EBP_GSM";
+			m_URL += "/www/EBP_GSM/";
 			CFtp.SetParams(m_URL, m_User, m_Password);
 
 			List<string> Files = CFtp.GetFileList();
@@ -146,6 +146,7 @@ namespace IxroZa
 				}
 			}
 
+			Directory.CreateDirectory("EBP_GSM");
 			int Ret = CFtp.GetFile(m_Http + FileName, "EBP_GSM");
 			if (Ret != 0) MessageBox.Show("Erreur: " + Ret.ToString());
 			
