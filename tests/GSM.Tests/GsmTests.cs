@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using IxroZa;
 using TelneRo;
 using Xunit;
@@ -17,7 +19,7 @@ namespace GSM.Tests
 		readonly string m_Work = Path.Combine(Path.GetTempPath(), "gsm" + Guid.NewGuid().ToString("N"));
 		MainForm5 m_Form;
 
-		MainForm5 Start(string modules, uint rights)
+		MainForm5 Start(string modules, uint rights, string lastBackup = null)
 		{
 			string ini = LocalBase.Ini();
 			string connection = File.ReadAllLines(ini).First(l => l.StartsWith("CONNECTION="));
@@ -25,7 +27,7 @@ namespace GSM.Tests
 			File.WriteAllText(Path.Combine(m_Work, "GSM.ini"), "[DIVERS]\r\n" + connection + "\r\nLOGIN=0\r\nOUTILS=0\r\n" + modules);
 			Environment.CurrentDirectory = m_Work;
 			// This half-day's backup is done: the start runs no daily work.
-			Persistant2.Set("LastBackup.txt", (DateTime.Now.DayOfYear * 2 + (DateTime.Now.Hour > 12 ? 1 : 0)).ToString());
+			Persistant2.Set("LastBackup.txt", lastBackup ?? (DateTime.Now.DayOfYear * 2 + (DateTime.Now.Hour > 12 ? 1 : 0)).ToString());
 			CTab.m_Tabs.Clear();
 			F_Mother.m_Rights = rights;
 			m_Form = new MainForm5();
@@ -73,6 +75,170 @@ namespace GSM.Tests
 			m_Form.Dispose();
 			Start("SUPPLIER=1\r\nJournal=1\r\n", UInt32.MaxValue);
 			Assert.NotNull(CTab.GetTab("Journal").MotherControl.Parent);
+		}
+
+		// Ctrl held as Mono's keyboard state tells it to Control.ModifierKeys.
+		static void Ctrl(bool Down)
+		{
+			object kb = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			((byte[])kb.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(kb))[(int)Keys.ControlKey] = (byte)(Down ? 0x80 : 0);
+		}
+
+		// Closes the message boxes the action opens.
+		static void Closing(Action Act)
+		{
+			Timer t = new Timer { Interval = 200 };
+			t.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name == "MessageBoxForm").ToList()) f.Close(); };
+			t.Start();
+			try { Act(); } finally { t.Stop(); }
+		}
+
+		static ZentaLin.LibSQL Base()
+		{
+			ZentaLin.LibSQL db = new ZentaLin.LibSQL();
+			LocalBase.Open(db);
+			return db;
+		}
+
+		[Fact]
+		public void CtrlClickedModule_IsShownAgainOnceItsWindowIsClosed()
+		{
+			Start("SUPPLIER=1\r\n", UInt32.MaxValue);
+			CTab products = CTab.GetTab("Produits");
+			Ctrl(true);
+			try { products.Button.PerformClick(); } finally { Ctrl(false); }
+			Form window = products.MotherControl.FindForm();
+			Assert.NotSame(m_Form, window);
+			window.Close();
+			Application.DoEvents();
+			products.Button.PerformClick();
+			Assert.False(products.MotherControl.IsDisposed);
+			Assert.Same(m_Form, products.MotherControl.FindForm());
+		}
+
+		[Fact]
+		public void DailyAlarms_MailTheirFileOnceAndReleaseIt()
+		{
+			ZentaLin.LibSQL db = Base();
+			db.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite, Mini) VALUES ('GSM08-T', 'Alarme', 1, 5)");
+			try
+			{
+				// another half-day than the last backup: the start runs its daily work
+				Start("ALARME=1\r\n[ALARME]\r\nMAIL=alarm@localhost\r\n[ORDERS]\r\nSMTP=127.0.0.1\r\nPort=25\r\nEmetteur=gsm@localhost\r\n", UInt32.MaxValue, "1");
+				string file = Path.Combine(m_Work, "DOC", "Alarmes_" + DateTime.Now.ToString("yyyyMMdd") + ".csv");
+				Assert.Contains("GSM08-T", File.ReadAllText(file));
+				using (File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+			}
+			finally { db.NonQuery("DELETE FROM t_produits WHERE Reference = 'GSM08-T'"); db.Close(); }
+		}
+
+		[Fact]
+		public void RemoteSettings_WriteEveryLineOfTParamsInOrder()
+		{
+			ZentaLin.LibSQL db = Base();
+			string[] lines = { "[T13A]", "K13=1", "[T13B]", "K13=1" };
+			foreach (string l in lines) db.NonQuery("INSERT INTO t_params (data) VALUES ('" + l + "')");
+			Directory.CreateDirectory(m_Work);
+			File.WriteAllText(Path.Combine(m_Work, "REMOTE.ini"), CConfig.GetValue("DIVERS", "CONNECTION"));
+			Environment.CurrentDirectory = m_Work;
+			try
+			{
+				Assert.Equal(0, MainTools.RemoteSettings(new LibGSM()));
+				string[] written = File.ReadAllLines("GSM.ini").Where(l => l.Contains("13")).ToArray();
+				Assert.Equal(lines, written);
+			}
+			finally { db.NonQuery("DELETE FROM t_params WHERE data IN ('[T13A]', 'K13=1', '[T13B]')"); db.Close(); }
+		}
+
+		[Fact]
+		public void SubstockTable_IsFilledForAUserWithoutTheToolsPage()
+		{
+			// rights: inventory only (no bit 4, the Tools page)
+			Start("SUBSTOCK=2\r\n[SUBSTOCKS]\r\nTABLE=1\r\nsst1=Atelier\r\nsst2=Camion\r\n", 1u << 3);
+			Assert.Null(CTab.GetTab("Outils"));
+			ZentaLin.LibSQL db = Base();
+			Assert.Equal("Camion", db.GetValue("SELECT Nom FROM t_sousstocks WHERE Numero = 2"));
+			db.Close();
+		}
+
+		[Fact]
+		public void EverWinImport_ReadsTheCsvFilesOfItsFolder()
+		{
+			ZentaLin.LibSQL db = Base();
+			string dir = Path.Combine(m_Work, "EW");
+			Directory.CreateDirectory(dir);
+			File.WriteAllText(Path.Combine(dir, "ew1.csv"), "ACHAT;T19-BR;E1;18/12/2026;;;T19-REF;T19-FOURN;Cable;2,5;4;C1;ELEC;0;AFF\r\n");
+			File.WriteAllText(Path.Combine(m_Work, "GSM.ini"), "[DIVERS]\r\nCONNECTION=" + CConfig.GetValue("DIVERS", "CONNECTION") + "\r\n[EVERWIN]\r\nPATH=" + dir + "\r\n");
+			Assert.Equal(0, CConfig.Open(Path.Combine(m_Work, "GSM.ini")));
+			try
+			{
+				Closing(() => Specifique_EVRAVIA.ImportEverWinEvravia(new LibGSM()));
+				Assert.Equal(4.0, Convert.ToDouble(db.GetValue("SELECT Quantite FROM t_produits WHERE Fournisseur = 'T19-FOURN'")));
+				Assert.True(File.Exists(Path.Combine(dir, "ew1.csv_DONE.csv")));
+			}
+			finally
+			{
+				object reference = db.GetValue("SELECT Reference FROM t_produits WHERE Fournisseur = 'T19-FOURN'");
+				foreach (string t in new[] { "t_produits", "t_journal", "t_places" })
+					db.NonQuery("DELETE FROM " + t + " WHERE Reference = '" + reference + "'");
+				db.NonQuery("DELETE FROM t_br WHERE noBr = 'T19-BR'");
+				db.Close();
+			}
+		}
+
+		[Fact]
+		public void UserLanguage_GivesTheTextsOfItsFile()
+		{
+			Directory.CreateDirectory(m_Work);
+			Environment.CurrentDirectory = m_Work;
+			File.WriteAllText("Common.dll", "[PassWords]\r\nBOB=pw\r\n[Rights]\r\nBOB=15\r\n[LANGUAGE]\r\nBOB=english.txt\r\n");
+			File.WriteAllText("english.txt", "4\r\nStock\r\nEnd\r\n");
+			CManager m = new CManager();
+			m.SetUser("BOB");
+			m.SetPassword("pw");
+			try
+			{
+				Assert.True(m.CheckPassword());
+				Assert.Equal("Stock", FendatraText.Get(2));
+			}
+			finally { FendatraText.ResetTexts(); }
+		}
+
+		[Fact]
+		public void EbpExportOfTheProductsList_WritesItsFileInANewFolder()
+		{
+			ZentaLin.LibSQL db = Base();
+			db.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite) VALUES ('T18-EBP', 'Export EBP', 3)");
+			CConfig.ERP = "EBP";
+			Form host = new Form();
+			try
+			{
+				UC_Products uc = LocalBase.Show(host, new UC_Products());
+				uc.RefreshFromDB("SELECT * FROM t_produits WHERE Reference = 'T18-EBP'");
+				Directory.CreateDirectory(m_Work);
+				Environment.CurrentDirectory = m_Work;
+				Timer t = new Timer { Interval = 200 };
+				t.Tick += (s, e) =>
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x != host).ToList())
+					{
+						RadioButton ebp = f.Controls.OfType<RadioButton>().FirstOrDefault(r => r.Text.StartsWith("EBP"));
+						if (ebp != null) ebp.Checked = true;
+						Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Ok");
+						if (ok != null) ok.PerformClick(); else f.Close();
+					}
+				};
+				t.Start();
+				try { ((Button)uc.Controls.Find("buttonExport", true)[0]).PerformClick(); } finally { t.Stop(); }
+				Assert.Contains("T18-EBP", File.ReadAllText(Path.Combine(m_Work, "GSM_EBP", "GSM_EBP_STOCK.csv")));
+			}
+			finally
+			{
+				CConfig.ERP = null;
+				host.Close();
+				db.NonQuery("DELETE FROM t_produits WHERE Reference = 'T18-EBP'");
+				db.Close();
+			}
 		}
 	}
 }
