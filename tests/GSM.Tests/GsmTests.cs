@@ -24,7 +24,7 @@ namespace GSM.Tests
 			string ini = LocalBase.Ini();
 			string connection = File.ReadAllLines(ini).First(l => l.StartsWith("CONNECTION="));
 			Directory.CreateDirectory(m_Work);
-			File.WriteAllText(Path.Combine(m_Work, "GSM.ini"), "[DIVERS]\r\n" + connection + "\r\nLOGIN=0\r\nOUTILS=0\r\n" + modules);
+			File.WriteAllText(Path.Combine(m_Work, "GSM.ini"), "[DIVERS]\r\n" + connection + "\r\n" + (modules.Contains("LOGIN=") ? "" : "LOGIN=0\r\n") + "OUTILS=0\r\n" + modules);
 			Environment.CurrentDirectory = m_Work;
 			// This half-day's backup is done: the start runs no daily work.
 			Persistant2.Set("LastBackup.txt", lastBackup ?? (DateTime.Now.DayOfYear * 2 + (DateTime.Now.Hour > 12 ? 1 : 0)).ToString());
@@ -187,21 +187,27 @@ namespace GSM.Tests
 		}
 
 		[Fact]
-		public void UserLanguage_GivesTheTextsOfItsFile()
+		public void UserLanguage_IsTheOneTheWindowStartsIn()
 		{
 			Directory.CreateDirectory(m_Work);
-			Environment.CurrentDirectory = m_Work;
-			File.WriteAllText("Common.dll", "[PassWords]\r\nBOB=pw\r\n[Rights]\r\nBOB=15\r\n[LANGUAGE]\r\nBOB=english.txt\r\n");
-			File.WriteAllText("english.txt", "4\r\nStock\r\nEnd\r\n");
-			CManager m = new CManager();
-			m.SetUser("BOB");
-			m.SetPassword("pw");
+			File.WriteAllText(Path.Combine(m_Work, "Common.dll"), "[PassWords]\r\nBOB=pw\r\n[Rights]\r\nBOB=15\r\n[LANGUAGE]\r\nBOB=english.txt\r\n");
+			File.WriteAllText(Path.Combine(m_Work, "english.txt"), "4\r\nStock\r\nEnd\r\n");
+			Timer t = new Timer { Interval = 200 };
+			t.Tick += (s, e) =>
+			{
+				Form login = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is ManagerForm1);
+				if (login == null) return;
+				login.Controls["comboBoxUser"].Text = "BOB";
+				login.Controls["textBoxPassword"].Text = "pw";
+				((Button)login.Controls["button1"]).PerformClick();
+			};
+			t.Start();
 			try
 			{
-				Assert.True(m.CheckPassword());
-				Assert.Equal("Stock", FendatraText.Get(2));
+				Start("LOGIN=1\r\n", UInt32.MaxValue);
+				Assert.StartsWith("SIM", m_Form.Text);
 			}
-			finally { FendatraText.ResetTexts(); }
+			finally { t.Stop(); Local.SetLocal(0); FendatraText.ResetTexts(); }
 		}
 
 		[Fact]
