@@ -78,7 +78,7 @@ namespace GSM.Tests
 		}
 
 		// Ctrl held as Mono's keyboard state tells it to Control.ModifierKeys.
-		static void Ctrl(bool Down)
+		internal static void Ctrl(bool Down)
 		{
 			object kb = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 			((byte[])kb.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(kb))[(int)Keys.ControlKey] = (byte)(Down ? 0x80 : 0);

@@ -62,5 +62,35 @@ namespace GSM.Tests
 			}
 			Assert.Equal("3700839500012", Read(B));
 		}
+
+		[Fact]
+		public void LabelList_PrintsEachTextOnItsOwnLabel()
+		{
+			// Etiquettes page, list from Etiquette.csv (Ctrl: no file dialog), simulation into the page's image
+			string work = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lab" + System.Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(System.IO.Path.Combine(work, "Temp"));
+			System.IO.File.WriteAllText(System.IO.Path.Combine(work, "GSM.ini"), "[ETIQUETTE]\r\nCode128=2\r\nY2=20\r\nY3=45\r\nHauteur=40\r\nLargeur=250\r\nNB_VERTICAL=4\r\nPAS_VERTICAL=140\r\n");
+			System.IO.File.WriteAllText(System.IO.Path.Combine(work, "Etiquette.csv"), "Vis;Inox;AB-1\r\nEcrou;Acier;AB-2\r\n");
+			string old = System.Environment.CurrentDirectory;
+			System.Environment.CurrentDirectory = work;
+			System.Windows.Forms.Form host = new System.Windows.Forms.Form();
+			try
+			{
+				IxroZa.UC_BarCode2 page = LocalBase.Show(host, new IxroZa.UC_BarCode2());
+				page.checkBoxSimul.Checked = true;
+				GsmTests.Ctrl(true);
+				try { ((System.Windows.Forms.Button)page.Controls.Find("buttonPrintList", true)[0]).PerformClick(); } finally { GsmTests.Ctrl(false); }
+				Bitmap B = (Bitmap)((System.Windows.Forms.PictureBox)page.Controls.Find("pictureBox1", true)[0]).Image;
+				float s;
+				using (Graphics G = Graphics.FromImage(B)) s = G.DpiX / 25.4f / 2;
+				// the text of the second label lies on that label, above its bar code (140 to 185 half-mm)
+				Assert.True(Ink(B, 0, (int)(142 * s), 200, (int)(40 * s)));
+			}
+			finally
+			{
+				host.Close();
+				System.Environment.CurrentDirectory = old;
+			}
+		}
 	}
 }
