@@ -246,5 +246,44 @@ namespace GSM.Tests
 				db.Close();
 			}
 		}
+
+		static void Ftp(string Url, string Method, byte[] Data = null)
+		{
+			System.Net.FtpWebRequest r = (System.Net.FtpWebRequest)System.Net.WebRequest.Create(Url);
+			r.Credentials = new System.Net.NetworkCredential("gsm", "gsm");
+			r.Method = Method;
+			try
+			{
+				if (Data != null) using (Stream s = r.GetRequestStream()) s.Write(Data, 0, Data.Length);
+				r.GetResponse().Close();
+			}
+			catch (System.Net.WebException) { }   // folder already there
+		}
+
+		[Fact]
+		public void EbpCartImport_ReadsTheFileOfTheServerFolder()
+		{
+			ZentaLin.LibSQL db = Base();
+			string ftp = CConfig.GetValue("EBP_FTP", "FTP");
+			Ftp(ftp + "/www", System.Net.WebRequestMethods.Ftp.MakeDirectory);
+			Ftp(ftp + "/www/EBP_GSM", System.Net.WebRequestMethods.Ftp.MakeDirectory);
+			Ftp(ftp + "/www/EBP_GSM/EBP_GSM_T18.csv", System.Net.WebRequestMethods.Ftp.UploadFile, System.Text.Encoding.UTF8.GetBytes("Date;Famille;Libelle;Taille;Qty;Code_EAN\r\n18/12/2026;F;Basket;42;3;T18-EAN\r\n"));
+			Directory.CreateDirectory(m_Work);
+			Environment.CurrentDirectory = m_Work;
+			try
+			{
+				Closing(() => new CEBP().ImportEBP_FTP(new LibGSM()));
+				Assert.Equal(3.0, Convert.ToDouble(db.GetValue("SELECT m.Quantite FROM t_mouvements m JOIN t_paniers p ON p.ID = m.id_cart WHERE p.Nom = 'T18' AND m.Reference = 'T18-EAN'")));
+			}
+			finally
+			{
+				db.NonQuery("DELETE FROM t_mouvements WHERE Reference = 'T18-EAN'");
+				db.NonQuery("DELETE FROM t_paniers WHERE Nom = 'T18'");
+				db.NonQuery("DELETE FROM t_produits WHERE Reference = 'T18-EAN'");
+				db.Close();
+				Ftp(ftp + "/www/EBP_GSM/EBP_GSM_T18.txt", System.Net.WebRequestMethods.Ftp.DeleteFile);
+				Ftp(ftp + "/www/EBP_GSM/EBP_GSM_T18.csv", System.Net.WebRequestMethods.Ftp.DeleteFile);
+			}
+		}
 	}
 }
