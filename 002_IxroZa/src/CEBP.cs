@@ -32,6 +32,7 @@ namespace IxroZa
 
 		private void MakeExport(System.Windows.Forms.DataGridView DGVMoves, string FileName, string Order, int Num)
 		{
+			Directory.CreateDirectory("GSM_EBP");
 			StreamWriter sw = new StreamWriter("GSM_EBP\\" + FileName);
 
 			sw.WriteLine("DATE;Libelle Complet Article;Code article;Quantite;Code client;Code Commande;Numero preparation FENDATRA");
@@ -132,7 +133,7 @@ namespace IxroZa
 		{
 			string FileName = "";
 			Init();
-			m_URL += "/www/EBP_GSM";
+			m_URL += "/www/EBP_GSM/";
 			CFtp.SetParams(m_URL, m_User, m_Password);
 
 			List<string> Files = CFtp.GetFileList();
@@ -145,6 +146,7 @@ namespace IxroZa
 				}
 			}
 
+			Directory.CreateDirectory("EBP_GSM");
 			int Ret = CFtp.GetFile(m_Http + FileName, "EBP_GSM");
 			if (Ret != 0) MessageBox.Show("Erreur: " + Ret.ToString());
 			
