@@ -144,7 +144,7 @@ namespace IxroZa
 									if (StatusOfGSM == 0)
 									{
 										string Operation = "Sortie";
-										if (!IsNew && Quantity > 0) Operation = "Entree";
+										if (Quantity > 0) Operation = "Entree";
 										StatusOfGSM = m_GSM.InsertLogbook(Operation, Prod, Quantity);
 										MyLog.WriteLine(Operation + ":\t" + Quantity.ToString("00.00") + "\t" + Ref);
 									}

@@ -336,7 +336,8 @@ namespace IxroZa
             if (CConfig.MultipleSuppliers != 0)
             {
                 FendatraSelectForm fs = new FendatraSelectForm();
-                fs.SetAllTexts(new string[] { "Code-barre " + Ref + " inconnu!", "Créer la référence", "Ajouter à une référence", "Ignorer" });
+                fs.SetText("Code-barre " + Ref + " inconnu!");
+                fs.SetAllTexts(new string[] { "Créer la référence", "Ajouter à une référence", "Ignorer" });
                 fs.SetColors(BackColor);
                 fs.ShowDialog();
                 int result = fs.GetResult();
@@ -690,6 +691,7 @@ namespace IxroZa
                         if(r != 4)
                             m_Prod  = m_GSM.GetProductByReference(prod);
                         else m_Prod = null;
+                        if (m_Prod == null && r == 2) m_Prod = m_GSM.GetProductByRef2(prod);
                     }
                     m_GSM.Close();
                 }

@@ -2712,7 +2712,7 @@ namespace IxroZa
             if (dataGridView1.SelectedRows.Count != 0)
             {
                 foreach (DataGridViewRow row in dataGridView1.SelectedRows)
-                    SetRowDirection(row, sVal);
+                    if (Always) SetRowDirectionAlways(row, sVal); else SetRowDirection(row, sVal);
             }
             else
             {
@@ -2723,12 +2723,12 @@ namespace IxroZa
 
         private void buttonOutputs_Click_1(object sender, EventArgs e)
         {
-            SetRowsDirection("Sortie", false);
+            SetRowsDirection("Sortie", true);
         }
 
         private void buttonInputs_Click(object sender, EventArgs e)
         {
-            SetRowsDirection("Entree", false);
+            SetRowsDirection("Entree", true);
         }
 
         private void comboBoxClient_KeyPress(object sender, KeyPressEventArgs e)

@@ -31,6 +31,9 @@ namespace IxroZa
 			}
 			List<string> customers = new List<string>(m_LstCustom);
 			m_LstCustom.Clear();
+			// The client stands in each line where ExpeditionForm.ValidProduct puts it
+			int col = !CConfig.Client ? -1 : 2 + (CConfig.Unit != CConfig.Units.No ? 1 : 0) + (CConfig.SousStock != 0 ? 1 : 0)
+				+ (CConfig.Placement == CConfig.Placements.RowCol2 || CConfig.Placement == CConfig.Placements.Simple1 ? 1 : 0);
 			foreach (string id in customers)
 			{
 				m_GSM.Open();
@@ -38,6 +41,12 @@ namespace IxroZa
 				m_GSM.Close();
 				if (customer == null) continue;
 				userControlProperties1.SetClient(customer.Societe);
+				for (int i = 0; col >= 0 && i < listBox1.Items.Count; i++)
+				{
+					string[] fields = listBox1.Items[i].ToString().Split('\t');
+					fields[col] = customer.Societe;
+					listBox1.Items[i] = string.Join("\t", fields);
+				}
 				base.buttonSaveClick();
 			}
 		}

@@ -539,15 +539,6 @@ namespace IxroZa
 			if(CConfig.Placement==CConfig.Placements.Lorvivel_12) //force placement selected
 			{
 				data.location = userControlProperties1.GetPlacement();
-				m_GSM.Open();
-				err = m_GSM.UpdatePlacements(data.reference, data.location, 
-				                             userControlProperties1.GetQty());
-				m_GSM.Close();
-				if(err!=0)
-				{
-					MessageBox.Show("Impossible de mettre à jour les emplacements pour l'opération.");
-					return;
-				}
 			}
 			if(CConfig.Lot==CConfig.TypLot.Calverel_4)
 			{
@@ -1190,28 +1181,6 @@ namespace IxroZa
 					{
 						err = m_GSM.SpecialProductUpdateDraredor(refprod);
 						m_GSM.Error(err);
-					}
-				}
-
-
-				//maj mouvement Boxes
-				if(CConfig.Placement==CConfig.Placements.Lorvivel_12)//force placement selected
-				{
-					CBox box = m_GSM.GetBoxByLocation(location, refprod);
-					if(box == null)
-					{
-						box = new CBox();
-						box.reference = refprod;
-						box.emplacement = location;
-						box.quantite = newqty;
-						box._date = DateTime.Now.Date;
-						m_GSM.InsertBox(box);
-					}
-					else
-					{
-						err = m_GSM.UpdateBoxQtyByLocation(refprod, location, box.quantite + newqty);
-						if(err!=0)
-							m_GSM.Error();
 					}
 				}
 			}

@@ -26,6 +26,12 @@ namespace IxroZa {
 
         private void InitLabel()
         {
+            if (m_EtiquetteSelected == "Affaires" || m_EtiquetteSelected == "Fournisseurs")
+            {
+                uC_EditLabel2.Visible = true;
+                uC_EditLabel2.LoadCombos3();
+                return;
+            }
             if (CConfig.SousFamille)
             {
                 uc_EditLabel1.Visible = true;

@@ -943,9 +943,11 @@ namespace IxroZa
             F_Batch FB = new F_Batch();
             FB.SetBase(m_GSM);
             FB.SetInventory();
+            FB.SetOPN(CConfig.GetValue("BATCH_OPN2001_01", "COMPORT") != null);
             if (CConfig.InventorySubstock && (CConfig.SousStock > 0)) FB.SetSST(m_SST);
 
             FB.ShowDialog();
+            FB.Dispose();
             RefreshAll();
         }
 

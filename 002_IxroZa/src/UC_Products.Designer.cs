@@ -405,6 +405,7 @@ namespace IxroZa
                 return;
             }
             F_Reception dlg = new F_Reception();
+            dlg.SetData(GetSelectedProductID(false));
             dlg.ShowDialog(this);
             RefreshAll();
         }
@@ -429,6 +430,7 @@ namespace IxroZa
         void ButtonOutputExpedition()
         {
             F_Expedition dlg = new F_Expedition();
+            dlg.SetData(GetSelectedProductID(false));
             dlg.ShowDialog(this);
             RefreshAll();
         }
@@ -472,6 +474,7 @@ namespace IxroZa
             frmcb.StartPosition = FormStartPosition.Manual;
             frmcb.Location = new Point(200, 150);
             frmcb.ShowDialog(this);
+            frmcb.Dispose();
             RefreshAll();
         }
 

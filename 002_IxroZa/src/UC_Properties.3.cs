@@ -430,6 +430,7 @@ namespace IxroZa
 
                             case CConfig.Placements.RowCol2:
                                 uc_PlacementRowCol.SetOutput((m_Mode == EditMode.InputSingle || m_Mode == EditMode.InputList));
+                                uc_PlacementRowCol.Visible = true;
                                 break;
 
                             case CConfig.Placements.Lorvivel_12:

@@ -90,6 +90,8 @@ namespace IxroZa
             SpecificProductDisplay(m_Product);
             AlignLeftControls();
             AlignRightControls();
+            RightControl(comboBoxLocation, uc_PlacementRowCol);
+            RightControl(comboBoxLocation, uc_PlacementLorviVel);
             AlignTabIndex();
         }
 

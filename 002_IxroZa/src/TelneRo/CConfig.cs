@@ -1690,8 +1690,8 @@ namespace TelneRo
             PUA = GetBoolDivers("PUA", 1);
             PUV = GetBoolDivers("PUV", 1);
             PUA_TVA_PUV = GetBoolDivers("PUA_TVA_PUV", 0);
-            if (PUA_TVA_PUV && !System.IO.File.Exists("tva.txt"))
-                System.Windows.Forms.MessageBox.Show("Fichier tva.txt introuvable");
+            if (PUA_TVA_PUV && !System.IO.File.Exists("TVA.txt"))
+                System.Windows.Forms.MessageBox.Show("Fichier TVA.txt introuvable");
             Ref1_Ref2 = GetBoolDivers("Ref1_Ref2", 0);
             Ref2_Ref3 = GetBoolDivers("Ref2_Ref3", 0);
             Ref12345 = GetBoolDivers("Ref12345", 0);
