@@ -6,7 +6,7 @@ namespace IxroZa
 	/// <summary>
 	/// Shipping screen opened from the products tab and the Lorvivel places: ExpeditionForm, plus
 	/// the references added by Ctrl-click in the products tab (m_CallBack) and the customers chosen
-	/// in the clients tab for a multiple output (m_LstCustom, ids of t_clients).
+	/// in the clients tab for a multiple output (m_LstCustom, their names: UC_Contacts.AddCustomersToList).
 	/// </summary>
 	public class F_Expedition : ExpeditionForm
 	{
@@ -34,17 +34,13 @@ namespace IxroZa
 			// The client stands in each line where ExpeditionForm.ValidProduct puts it
 			int col = !CConfig.Client ? -1 : 2 + (CConfig.Unit != CConfig.Units.No ? 1 : 0) + (CConfig.SousStock != 0 ? 1 : 0)
 				+ (CConfig.Placement == CConfig.Placements.RowCol2 || CConfig.Placement == CConfig.Placements.Simple1 ? 1 : 0);
-			foreach (string id in customers)
+			foreach (string customer in customers)
 			{
-				m_GSM.Open();
-				CContactGSM customer = m_GSM.GetCustomerById(Tools.ConvToInt(id));
-				m_GSM.Close();
-				if (customer == null) continue;
-				userControlProperties1.SetClient(customer.Societe);
+				userControlProperties1.SetClient(customer);
 				for (int i = 0; col >= 0 && i < listBox1.Items.Count; i++)
 				{
 					string[] fields = listBox1.Items[i].ToString().Split('\t');
-					fields[col] = customer.Societe;
+					fields[col] = customer;
 					listBox1.Items[i] = string.Join("\t", fields);
 				}
 				base.buttonSaveClick();

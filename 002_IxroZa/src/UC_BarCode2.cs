@@ -26,12 +26,6 @@ namespace IxroZa {
 
         private void InitLabel()
         {
-            if (m_EtiquetteSelected == "Affaires" || m_EtiquetteSelected == "Fournisseurs")
-            {
-                uC_EditLabel2.Visible = true;
-                uC_EditLabel2.LoadCombos3();
-                return;
-            }
             if (CConfig.SousFamille)
             {
                 uc_EditLabel1.Visible = true;
@@ -343,6 +337,15 @@ namespace IxroZa {
                 m_Lot = uc_EditLabel0.comboBoxLot.Text;
              if ((ModifierKeys & Keys.Control) == Keys.Control)
              {
+                // First Ctrl+click: the project to number is chosen in UC_EditLabel2
+                if (!uC_EditLabel2.Visible)
+                {
+                    m_EtiquetteSelected = "Affaires";
+                    uc_EditLabel0.Visible = uc_EditLabel1.Visible = false;
+                    uC_EditLabel2.Visible = true;
+                    uC_EditLabel2.LoadCombos3();
+                    return;
+                }
                 GenerateProjectsList();
                  return;
             }

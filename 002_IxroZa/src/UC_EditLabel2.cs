@@ -419,6 +419,7 @@ namespace IxroZa
             this.comboBoxAffaire.Name = "comboBoxAffaire";
             this.comboBoxAffaire.Size = new System.Drawing.Size(349, 24);
             this.comboBoxAffaire.TabIndex = 118;
+            this.comboBoxAffaire.SelectedIndexChanged += new System.EventHandler(this.comboBoxFamille_SelectedIndexChanged);
             // 
             // labelSigle
             // 

@@ -429,7 +429,7 @@ namespace IxroZa
                                 break;
 
                             case CConfig.Placements.RowCol2:
-                                uc_PlacementRowCol.SetOutput((m_Mode == EditMode.InputSingle || m_Mode == EditMode.InputList));
+                                uc_PlacementRowCol.SetOutput(!(m_Mode == EditMode.InputSingle || m_Mode == EditMode.InputList));
                                 uc_PlacementRowCol.Visible = true;
                                 break;
 
