@@ -315,5 +315,300 @@ namespace GSM.Tests
 				CConfig.Open(LocalBase.Ini());
 			}
 		}
+			// While a modal step runs, Act sees each other open window; message boxes and print previews are closed.
+		static Timer Answer(Action<Form> Act)
+		{
+			Timer t = new Timer { Interval = 200 };
+			t.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+					if (f.GetType().Name == "MessageBoxForm" || f is PrintPreviewDialog) f.Close();
+					else Act(f);
+			};
+			t.Start();
+			return t;
+		}
+
+		// A product named Tag in the base of GSM.ini; Clean removes it with its movements and places.
+		static int Product(LibGSM gsm, string Tag)
+		{
+			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+			CConfig.Nogo = false;
+			gsm.SetDefaultConnection();
+			Assert.Equal(0, gsm.InsertProduct(new CProduct { Reference = Tag, Famille = "F" + Tag, Designation = Tag, Quantite = 10 }));
+			gsm.Open();
+			int id = gsm.GetProductByReference(Tag).Id;
+			gsm.Close();
+			return id;
+		}
+
+		static void Clean(LibGSM gsm, string Tag)
+		{
+			gsm.Open();
+			foreach (string table in new[] { "t_produits", "t_journal", "t_places" })
+				gsm.NonQuery("DELETE FROM " + table + " WHERE Reference = '" + Tag + "'");
+			gsm.Close();
+			CConfig.Open(LocalBase.Ini());
+		}
+
+		[Fact]
+		public void Batch_SortiesMakesTheSelectedReadRowAnOutput()
+		{
+			// IXA-03: every read row says "Entree"; Sorties on the selected row turns it into "Sortie"
+			string tag = "DLB" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			Product(gsm, tag);
+			Timer t = Answer(f => { });
+			try
+			{
+				F_Batch f = ShowBatch(tag, false);
+				DataGridView grid = f.Controls.OfType<DataGridView>().First();
+				grid.ClearSelection();
+				grid.Rows[0].Selected = true;
+				((Button)f.Controls.Find("buttonOut2001", true)[0]).PerformClick();
+				object op = grid.Rows[0].Cells[0].Value;
+				f.Close();
+				Assert.Equal("Sortie", op);
+			}
+			finally
+			{
+				t.Dispose();
+				Opticon.csp2.Packets.Clear();
+				Clean(gsm, tag);
+			}
+		}
+
+		[Fact]
+		public void BarCodeUnknown_AddedToAReferenceIsBookedOnIt()
+		{
+			// IXA-13: an unknown code offers Créer / Ajouter / Ignorer; "Ajouter" makes it the Ref2 of a product and books the scan there
+			string tag = "DLG" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = BeginScan(tag, "CodeBarre=2", "FOURNISSEURS_MULTIPLES=1");
+			Timer t = Answer(f =>
+			{
+				if (f is FendatraSelectForm && f.Visible)
+				{
+					foreach (CheckBox c in f.Controls.OfType<CheckBox>()) c.Checked = c.Text == "Ajouter à une référence";
+					((Button)f.Controls.Find("buttonOK", true)[0]).PerformClick();
+				}
+				if (f is FendatraMessageForm && f.Visible)
+				{
+					f.Controls.Find("textBox1", true)[0].Text = tag;
+					((Button)f.Controls.Find("buttonYes", true)[0]).PerformClick();
+				}
+			});
+			try
+			{
+				ScanForm f = new ScanForm();
+				f.Init(gsm);
+				f.Show();
+				f.Scan(tag + "B");
+				f.Close();
+				gsm.Open();
+				CProduct p = gsm.GetProductByReference(tag);
+				Assert.Equal(tag + "B", p.Ref[0]);
+				Assert.Equal(11, p.Quantite);
+			}
+			finally
+			{
+				t.Dispose();
+				EndScan(gsm, tag);
+			}
+		}
+
+		[Fact]
+		public void ReceptionLorvivel_PutsTheQuantityOnceInTheChosenDrawer()
+		{
+			// IXB-50: Ajouter then Enregistrer add the received quantity once to t_places, at the drawer chosen
+			string tag = "DLR" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			int id = Product(gsm, tag);
+			CConfig.Placement = CConfig.Placements.Lorvivel_12;
+			Timer t = Answer(f => { });
+			try
+			{
+				F_Reception r = new F_Reception();
+				r.SetData(id);
+				r.Show();
+				Control drawer = r.userControlProperties1.Controls.Find("uc_PlacementLorviVel", true)[0];
+				drawer.Controls.Find("comboBox0", true)[0].Text = "Tiroir_02";
+				drawer.Controls.Find("comboBox1", true)[0].Text = "05";
+				r.userControlProperties1.SetQty("5");
+				r.userControlProperties1.SetClient(tag);
+				r.userControlProperties1.SetProject(tag);
+				r.buttonAddClick();
+				r.buttonSaveClick();
+				r.Close();
+				gsm.Open();
+				Assert.Equal("Tiroir_02_05;5", string.Join("|", gsm.ExecuteReader("SELECT CONCAT(Emplacement, ';', Quantite) FROM t_places WHERE Reference = '" + tag + "'")));
+				Assert.Equal(15, gsm.GetProductQuantity(tag));
+				gsm.Close();
+			}
+			finally
+			{
+				t.Dispose();
+				Clean(gsm, tag);
+			}
+		}
+
+		[Fact]
+		public void MultipleOutput_BooksOneOutputForEachCustomerListed()
+		{
+			// IXC-17: customers added with S on the clients page each get the listed lines, not the client typed
+			string tag = "DLE" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			int id = Product(gsm, tag);
+			Timer t = Answer(f => { });
+			try
+			{
+				// Shown as the Produits page shows it (modal: each pass's Close only hides it)
+				F_Expedition e = new F_Expedition();
+				e.SetData(id);
+				e.Shown += (s, a) =>
+				{
+					e.userControlProperties1.SetQty("1");
+					e.userControlProperties1.SetClient("typed");
+					e.userControlProperties1.SetProject(tag);
+					e.buttonAddClick();
+					F_Expedition.m_LstCustom.AddRange(new[] { tag + "A", tag + "B" });
+					e.buttonSaveClick();
+				};
+				e.ShowDialog();
+				e.Dispose();
+				gsm.Open();
+				Assert.Equal(tag + "A|" + tag + "B", string.Join("|", gsm.ExecuteReader("SELECT Client FROM t_journal WHERE Reference = '" + tag + "' AND Type = 'Sortie' ORDER BY ID")));
+				Assert.Equal(8, gsm.GetProductQuantity(tag));
+				gsm.Close();
+			}
+			finally
+			{
+				t.Dispose();
+				F_Expedition.m_LstCustom.Clear();
+				Clean(gsm, tag);
+			}
+		}
+
+		[Fact]
+		public void ProductsEntry_OpensTheReceptionWithItsChoiceLists()
+		{
+			// IXD-03/23: "Entrée" of the Produits page opens the reception on the selected product, its lists filled
+			string tag = "DLP" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			Product(gsm, tag);
+			Form window = new Form();
+			string families = null;
+			Timer t = Answer(f =>
+			{
+				if (!(f is F_Reception) || !f.Visible) return;
+				families = string.Join("|", ((ComboBox)((F_Reception)f).userControlProperties1.Controls.Find("comboBoxFamily", true)[0].Controls.Find("comboBox", true)[0]).Items.Cast<object>());
+				f.Close();
+			});
+			try
+			{
+				UC_Products uc = LocalBase.Show(window, new UC_Products());
+				uc.RefreshFromDB("SELECT * FROM t_produits WHERE reference = '" + tag + "'");
+				((DataGridView)uc.Controls.Find("DGV1", true)[0]).Rows[0].Selected = true;
+				typeof(UC_Products).GetMethod("ButtonInput", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(uc, new object[] { false });
+				Assert.Contains("F" + tag, families);
+			}
+			finally
+			{
+				t.Dispose();
+				window.Close();
+				Clean(gsm, tag);
+			}
+		}
+
+		[Fact]
+		public void ReceptionRowCol_ShowsTheRowAndLetterPicker()
+		{
+			// IXD-78: with Emplacement=2 the row/letter picker read by GetPlacement is shown, in input mode
+			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+			CConfig.Nogo = false;
+			CConfig.Placement = CConfig.Placements.RowCol2;
+			try
+			{
+				F_Reception r = new F_Reception();
+				r.Show();
+				Application.DoEvents();
+				Control picker = r.userControlProperties1.Controls.Find("uc_PlacementRowCol", true)[0];
+				ComboBox row = (ComboBox)picker.Controls.Find("comboBoxRow", true)[0];
+				bool shown = picker.Visible && row.Visible;
+				int rows = row.Items.Count;
+				r.Close();
+				Assert.True(shown);
+				Assert.Equal(7, rows);
+			}
+			finally { CConfig.Open(LocalBase.Ini()); }
+		}
+
+		[Fact]
+		public void InventoryBatch_ReadsTheOpnReaderOfGsmIni()
+		{
+			// IXD-32: the inventory page's "Batch" uses the OPN2001 reader set in GSM.ini
+			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+			Assert.NotNull(CConfig.GetValue("BATCH_OPN2001_01", "COMPORT"));
+			Opticon.csp2.Packets.Clear();
+			Opticon.csp2.Packets.Add("IXDT-32");
+			Form window = new Form();
+			object code = null;
+			Timer t = Answer(f =>
+			{
+				if (!(f is F_Batch) || !f.Visible) return;
+				code = f.Controls.OfType<DataGridView>().First().Rows[0].Cells[1].Value;
+				f.Close();
+			});
+			try
+			{
+				UC_Inventory uc = LocalBase.Show(window, new UC_Inventory());
+				typeof(UC_Inventory).GetMethod("buttonBatch_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(uc, new object[] { null, EventArgs.Empty });
+				Assert.Equal("IXDT-32", code);
+			}
+			finally
+			{
+				t.Dispose();
+				window.Close();
+				Opticon.csp2.Packets.Clear();
+			}
+		}
+
+		[Fact]
+		public void ProjectLabels_ListNumbersThePickedProject()
+		{
+			// IXC-20: the project picker of Ctrl+"Générer liste" fills Web and Sigle from the project; the list numbers its labels
+			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+			string tag = "DLL" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			gsm.SetDefaultConnection();
+			gsm.Open();
+			gsm.NonQuery("INSERT INTO t_affaires (Societe, Web, Sigle) VALUES ('" + tag + "', 'w" + tag + "', 's" + tag + "')");
+			gsm.Close();
+			Form window = new Form();
+			Timer t = Answer(f => { });
+			try
+			{
+				UC_BarCode2 uc = LocalBase.Show(window, new UC_BarCode2());
+				UC_BarCode.m_EtiquetteSelected = "Affaires";
+				UC_EditLabel2 picker = (UC_EditLabel2)uc.Controls.Find("uC_EditLabel2", true)[0];
+				picker.Visible = true;
+				picker.LoadCombos3();
+				ComboBox project = (ComboBox)picker.Controls.Find("comboBoxAffaire", true)[0];
+				project.SelectedIndex = project.Items.IndexOf(tag);
+				ComboBox sigle = (ComboBox)picker.Controls.Find("comboBoxSigle", true)[0];
+				sigle.SelectedIndex = 0;
+				uc.Controls.Find("textBoxQty", true)[0].Text = "2";
+				typeof(UC_BarCode2).GetMethod("GenerateProjectsList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(uc, null);
+				Assert.Equal(new[] { "s" + tag + ";w" + tag + ";" + tag + "0;", "s" + tag + ";w" + tag + ";" + tag + "1;" }, File.ReadAllLines("SpecialLabels.csv"));
+			}
+			finally
+			{
+				t.Dispose();
+				window.Close();
+				File.Delete("SpecialLabels.csv");
+				gsm.Open();
+				gsm.NonQuery("DELETE FROM t_affaires WHERE Societe = '" + tag + "'");
+				gsm.Close();
+			}
+		}
 	}
 }

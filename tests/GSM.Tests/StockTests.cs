@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using IxroZa;
 using TelneRo;
 using Xunit;
@@ -129,6 +130,71 @@ namespace GSM.Tests
                 File.Delete(file);
                 CConfig.Zero = 0;
                 CConfig.Custom = CConfig.OEM.None;
+            }
+        }
+            // Closes the message boxes a step opens (here the import log that the program opens when it ends).
+        static System.Windows.Forms.Timer CloseMessages()
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+                    if (f.GetType().Name == "MessageBoxForm") f.Close();
+            };
+            t.Start();
+            return t;
+        }
+
+        [Fact]
+        public void VellarixImport_LogsAnAddedQuantityAsAnInput()
+        {
+            // IXA-34: a "Reference;Quantite" reader file adds the quantity and logs an "Entree"
+            string file = Path.Combine(Path.GetTempPath(), m_Ref + ".csv");
+            File.WriteAllLines(file, new[] { "Reference;Quantite", m_Ref + ";3" });
+            System.Windows.Forms.Timer t = CloseMessages();
+            try
+            {
+                CImportVellarix.Set(m_GSM);
+                Assert.Equal(0, CImportVellarix.InputVellarix(file));
+                Assert.Equal(3, m_GSM.GetProductQuantity(m_Ref));
+                Assert.Equal(1, LogCount(LibGSM.LOG_INPUT));
+                Assert.Equal(0, LogCount(LibGSM.LOG_OUTPUT));
+            }
+            finally
+            {
+                t.Dispose();
+                File.Delete(file);
+                File.Delete(file.Replace(".csv", "_LOG.txt"));
+            }
+        }
+
+        [Fact]
+        public void ConfigFindsTheVatFileThePriceFieldsRead()
+        {
+            // The VAT list file is looked for under the name UC_Properties.FillComboTVA reads (TVA.txt)
+            string file = Path.Combine(Path.GetTempPath(), "tva_" + m_Ref + ".ini");
+            File.WriteAllLines(file, new[] { "[DIVERS]", "PUA_TVA_PUV=1" });
+            bool had = File.Exists("TVA.txt");
+            if (!had) File.WriteAllText("TVA.txt", "20\r\n");
+            int messages = 0;
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+                    if (f.GetType().Name == "MessageBoxForm") { messages++; f.Close(); }
+            };
+            t.Start();
+            try
+            {
+                Assert.Equal(0, CConfig.Open(file));
+                Assert.Equal(0, messages);
+            }
+            finally
+            {
+                t.Dispose();
+                File.Delete(file);
+                if (!had) File.Delete("TVA.txt");
+                CConfig.PUA_TVA_PUV = false;
             }
         }
     }
