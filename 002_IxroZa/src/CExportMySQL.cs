@@ -529,7 +529,7 @@ namespace IxroZa
             m_Source.Close();
             m_Dest.Close();
             Cursor.Current = Cursors.Default;
-            TelneRo.Tools.Launcher("TEMP\\Log.txt", true);
+            TelneRo.Tools.Launcher(TelneRo.CLog.FileName, true);
             return ret;
         }
 

@@ -38,7 +38,7 @@ namespace IxroZa
 			Controls.AddRange(new Control[] { labelProduct, l, textBoxQty, ok, cancel });
 		}
 
-		/// <summary>Custom: the reserve (client) the stock must belong to, "TOUS" or empty for any.</summary>
+		/// <summary>Custom: the reserve (client) the stock must belong to, "TOUS", "*" or empty for any.</summary>
 		public void Set(string Reference, string Custom, string Designation)
 		{
 			m_Reference = Reference;
@@ -53,7 +53,7 @@ namespace IxroZa
 			if (m_GSM.Open() != 0) { m_GSM.Error(); return; }
 			List<CBox> boxes = m_GSM.GetBoxesByReference(m_Reference) ?? new List<CBox>();
 			m_GSM.Close();
-			boxes.RemoveAll(b => b.quantite <= 0 || (Tools.IsValidString(m_Custom) && m_Custom != "TOUS" && b.reserve != m_Custom));
+			boxes.RemoveAll(b => b.quantite <= 0 || (Tools.IsValidString(m_Custom) && m_Custom != "TOUS" && m_Custom != "*" && b.reserve != m_Custom));
 			boxes.Sort((a, b) => a._date.CompareTo(b._date));
 			List<decimal> taken = F_LotOutput.Distribute(boxes.ConvertAll(b => b.quantite), qty);
 			decimal total = 0;

@@ -914,7 +914,7 @@ namespace IxroZa
                                 // the location list coming back in the same order as the
                                 // generation, which the ORDER BY provides.
                                 int Index = Liste.IndexOf(Lo4, start);
-                                if (Index > 0)
+                                if (Index >= 0)
                                     start = Index;
                                 else
                                     ListFree.Add(Lo4);

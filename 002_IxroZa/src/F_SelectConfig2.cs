@@ -1,5 +1,5 @@
 /*
- * Hosts the FTP browsing control, points it at a fixed examples folder, applies the shared
+ * Hosts the FTP browsing control, points it at the examples folder of GSM.ini [FTP] EXEMPLES, applies the shared
  * appearance, and closes when Quitter is clicked.
  */
 using TelneRo;
@@ -14,7 +14,7 @@ namespace IxroZa
         {
             InitializeComponent();
             // Must follow InitializeComponent, which creates uC_FtpClient1.
-            this.uC_FtpClient1.SetFTP("ftp://ftp.files-host.example/www/EXEMPLES");
+            this.uC_FtpClient1.SetFTP(CConfig.GetValue("FTP", "EXEMPLES", "ftp://ftp.files-host.example/www/EXEMPLES"));
             CConfig.ChangeAppearance(this);
         }
 

@@ -854,7 +854,8 @@ namespace IxroZa
             if (FX.m_Choice == F_Export.Format.server)
             {
                 CExportMySQL Exp = new CExportMySQL();
-                Exp.ExportContactToServer("t_jobs");
+                if (Exp.SetSqlConnection(CConfig.Connection, CConfig.Connection2) == 0)
+                    Exp.ExportContactToServer(m_TableName);
             }
             else
             {

@@ -43,7 +43,7 @@ namespace IxroZa
                 FtpWebRequest reqFTP;
                 reqFTP = (FtpWebRequest)FtpWebRequest.Create(new Uri(m_RemoteFolderFTP));
                 reqFTP.UseBinary = true;
-                reqFTP.Credentials = new NetworkCredential("FTP_USER", "FTP_PASSWORD");
+                reqFTP.Credentials = new NetworkCredential(CConfig.FTP_USER, CConfig.FTP_PASSWORD);
                 reqFTP.Method = WebRequestMethods.Ftp.ListDirectory;
                 reqFTP.Proxy = null;
                 reqFTP.KeepAlive = false;
@@ -97,7 +97,7 @@ namespace IxroZa
                 string DataFile = RemoteFTP + "/" + file;
                 using (WebClient ftp = new WebClient())
                 {
-                    ftp.Credentials = new NetworkCredential("FTP_USER", "FTP_PASSWORD");
+                    ftp.Credentials = new NetworkCredential(CConfig.FTP_USER, CConfig.FTP_PASSWORD);
                     byte[] bFile = ftp.DownloadData(DataFile);
                     using (FileStream fs = File.Create(TargetFile))
                     {
@@ -120,7 +120,7 @@ namespace IxroZa
             }
 
             File.Move("GSM.ini", "GSM_OLD.ini");
-            File.Move("GSM.mdb", "GSM_OLD.mdb");
+            if (File.Exists("GSM.mdb")) File.Move("GSM.mdb", "GSM_OLD.mdb");
             File.Move(Filename + ".ini", "GSM.ini");
             File.Move(Filename + ".mdb", "GSM.mdb");
         }

@@ -2678,8 +2678,8 @@ namespace IxroZa
                 string Line = m_Map.GetAlleyFlexible3(iC) + m_Map.GetLevelFlexible3(iC) + ";";
                 for (int c = 0; c < NbCols; c++)
                 {
-                    string emp = m_Map.GetLocationStringFlexible3(iC, c);
-                    CBox Box = m_GSM.GetBoxByLocation(emp, "");
+                    string emp = GetPlaceFromCell(iC, c);
+                    CBox Box = m_GSM.GetBoxByLocationOnly(emp);
                     if (Box != null)
                         Line = Line + Box.reference + ";" + Box.quantite.ToString() + ";";
                     else
@@ -3164,6 +3164,7 @@ namespace IxroZa
             {
                 if (CConfig.PLACEMENT(CConfig.Placements.MELMENIX_13)) return;
                 ShowPlaceContent(e.RowIndex, e.ColumnIndex);
+                return;
             }
             string Ref = comboBoxReference.Text;
             if (Ref == "TOUT") return;

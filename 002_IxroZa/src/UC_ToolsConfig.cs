@@ -155,7 +155,7 @@ namespace IxroZa
             string s = "GSM_" + DateToFileName(DateTime.Now);
             Local.MsgBox("Vos données sont sauvées sous ", "Your data are saved in the files ",s);
             // save mdb
-            File.Copy("GSM.mdb",s+".mdb",true);
+            if (File.Exists("GSM.mdb")) File.Copy("GSM.mdb",s+".mdb",true);
             // sauvegares
             File.Copy("GSM.ini", s + ".ini", true);
             // loads new

@@ -182,6 +182,8 @@ namespace IxroZa
             int err = m_GSM.Open();
 
             CJSON_Pennylane pennyLane = new CJSON_Pennylane();
+            pennyLane.Init(null, CConfig.GetValue("PENNYLANE", "TOKEN"));
+            pennyLane.GetPennylaneProducts();
             if (pennyLane.m_Products == null || pennyLane.m_Products.Count == 0)
             {
                 MessageBox.Show("Aucun produits");
@@ -567,10 +569,12 @@ namespace IxroZa
             {
                 case 0:
                     DataGridView Gview = new DataGridView();
+                    Gview.BindingContext = new BindingContext();
                     Gview.DataSource = bindingSource1;
                     DataTable dttest2 = new DataTable();
                     bindingSource1.DataSource = dttest2;
                     m_GSM.Open();
+                    m_GSM.FifoCreateTable();
                     int err = m_GSM.LoadTable1("SELECT * from t_fifo", dttest2);
                     m_GSM.Close();
                     DGV.DGV_CopyToCSV2("Fifo.csv", Gview, true, ";");
@@ -855,6 +859,7 @@ namespace IxroZa
             string filename = openFileDialog1.FileName;
             if (!Tools.IsValidString(filename)) return;
             m_GSM.Open();
+            m_GSM.FifoCreateTable();
             int count = m_GSM.ImportFifo(filename);
             m_GSM.Close();
             MessageBox.Show("Importé " + count + " lignes");

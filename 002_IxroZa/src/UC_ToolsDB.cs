@@ -1123,8 +1123,8 @@ namespace IxroZa
             int error = m_GSM.NonQuery(query);
             if (error != 0)
             {
-                error = m_GSM.CreateTable(table);
-                if (error != 0) MessageBox.Show("La table " + table + " a été crée");
+                error = m_GSM.CreateTableCustomBox();
+                if (error == 0) MessageBox.Show("La table " + table + " a été crée");
             }
             return;
         }
