@@ -70,23 +70,6 @@ namespace IxroZa
 		}
 	}
 
-	/// <summary>What the selected places of the map hold (t_places rows).</summary>
-	public class F_PlacePallets : F_TableView
-	{
-		public F_PlacePallets()
-		{
-			Text = Local.Text("Contenu des emplacements", "Places content");
-		}
-
-		public void SetGSM(LibGSM GSM) { Set(GSM); }
-
-		public void SetPlaces(List<string> Places)
-		{
-			List<string> quoted = Places.ConvertAll(p => "'" + (p ?? "").Replace("'", "''") + "'");
-			m_Sql = "SELECT * FROM t_places WHERE emplacement IN (" + (quoted.Count == 0 ? "''" : string.Join(",", quoted)) + ") ORDER BY emplacement, reference";
-		}
-	}
-
 	/// <summary>Planning of the tasks (t_jobs) by status.</summary>
 	public class F_Planning : F_TableView
 	{

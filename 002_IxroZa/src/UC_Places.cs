@@ -2842,7 +2842,7 @@ namespace IxroZa
                     this.RefreshAll(true);
                     break;
                 case CConfig.Placements.Flexible_19:
-                    if (CConfig.CUSTOM(CConfig.OEM.GALVEZA_106) || CConfig.Placements_FromMap) InputPalletsFromMap();
+                    if (CConfig.CUSTOM(CConfig.OEM.GALVEZA_106) || CConfig.Placements_FromMap) InputPalletsFromMap(); else ButtonInput3();
                     this.RefreshAll(true);
                     return;
             }
@@ -2876,10 +2876,15 @@ namespace IxroZa
                     + "\r\n" + CountRemovedPlaces.ToString() + " emplacements retirés car déjà occupés");
             }
 
-            var FPP = new F_PlacePallets();
-            FPP.SetPlaces(Places);
-            FPP.SetGSM(m_GSM);
-            FPP.ShowDialog(this);
+            CProduct Prod = GetSelectedProduct();
+            if (Prod == null) return;
+            foreach (string place in Places)
+            {
+                F_MoveIn F = new F_MoveIn();
+                Prod.Emplacement = place;
+                F.ProductToForm(Prod);
+                if (F.ShowDialog() != DialogResult.OK) break;
+            }
         }
 
         private List<string> GetSelectedPlaces()

@@ -568,15 +568,15 @@ namespace IxroZa
             switch (sel.GetResult())
             {
                 case 0:
-                    DataGridView Gview = new DataGridView();
-                    Gview.BindingContext = new BindingContext();
-                    Gview.DataSource = bindingSource1;
+                    DataGridView Gview = new DataGridView { AllowUserToAddRows = false, BindingContext = new BindingContext() };
                     DataTable dttest2 = new DataTable();
                     bindingSource1.DataSource = dttest2;
                     m_GSM.Open();
                     m_GSM.FifoCreateTable();
                     int err = m_GSM.LoadTable1("SELECT * from t_fifo", dttest2);
                     m_GSM.Close();
+                    // bound once filled: a grid on no form takes no later changes of its source
+                    Gview.DataSource = bindingSource1;
                     DGV.DGV_CopyToCSV2("Fifo.csv", Gview, true, ";");
                     Tools.Launcher("Fifo.csv", true);
                     break;

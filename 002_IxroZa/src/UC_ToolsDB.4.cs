@@ -148,7 +148,9 @@ namespace IxroZa
 
         private void buttonPlacesImport_Click(object sender, EventArgs e)
         {
-            if (CConfig.CUSTOM(CConfig.OEM.SUNGLASS_118))
+            if (CConfig.CUSTOM(CConfig.OEM.BRAROVAN_72))
+                ImportPlaceCustom();
+            else if (CConfig.CUSTOM(CConfig.OEM.SUNGLASS_118))
                 ImportPlaceSUNGLASS();
             else
                 ImportPlace(';');
