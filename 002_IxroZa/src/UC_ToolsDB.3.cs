@@ -182,7 +182,7 @@ namespace IxroZa
             int err = m_GSM.Open();
 
             CJSON_Pennylane pennyLane = new CJSON_Pennylane();
-            pennyLane.Init(null, CConfig.GetValue("PENNYLANE", "TOKEN"));
+            pennyLane.Init(CConfig.GetValue("PENNYLANE", "URL"), CConfig.GetValue("PENNYLANE", "TOKEN"));
             pennyLane.GetPennylaneProducts();
             if (pennyLane.m_Products == null || pennyLane.m_Products.Count == 0)
             {

@@ -145,6 +145,34 @@ namespace GSM.Tests
             Assert.True(Lists(uc.Grid, "Societe", m_Tag + "C"));
         }
 
+        // "Export" > "Export Serveur" of the Clients page: the clients are copied into the base of GSM.ini Connection2.
+        [Fact]
+        public void Customers_ServerExport_CopiesTheClientsToTheSecondBase()
+        {
+            m_DB.NonQuery("INSERT INTO t_clients (Societe, Ville) VALUES ('" + m_Tag + "S', 'Nantes')");
+            Customers uc = Show(new Customers());
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
+                    if (f is F_Export)
+                    {
+                        ((RadioButton)f.Controls.Find("radioButtonServer", true)[0]).Checked = true;
+                        ((Button)f.Controls.Find("buttonOK", true)[0]).PerformClick();
+                    }
+                    else f.Close();
+            };
+            t.Start();
+            try { typeof(UC_Contacts).GetMethod("buttonExport_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(uc, new object[] { null, EventArgs.Empty }); }
+            finally { t.Stop(); }
+            LibSQL dest = new LibSQL();
+            dest.SetConnexionString(CConfig.Connection2);
+            Assert.Equal(0, dest.Open());
+            Assert.Equal("Nantes", Convert.ToString(dest.GetValue("SELECT Ville FROM t_clients WHERE Societe = '" + m_Tag + "S'")));
+            dest.NonQuery("DELETE FROM t_clients WHERE Societe = '" + m_Tag + "S'");
+            dest.Close();
+        }
+
         [Fact]
         public void Planning_ShowsTheJobsOfTheCurrentWeekOnly()
         {

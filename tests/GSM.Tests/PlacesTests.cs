@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -131,5 +132,168 @@ namespace GSM.Tests
                 gsm.Close();
             }
         }
+            #region Map jobs on a base with rows of the test's own
+        const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        // The dialogs a job opens are answered by Act (which returns true when it took the form) or closed.
+        static Timer Answer(Func<Form, bool> Act)
+        {
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
+                    if (!Act(f)) f.Close();
+            };
+            t.Start();
+            return t;
+        }
+
+        LibGSM Base(string Tag, params string[] Places)
+        {
+            LibGSM gsm = new LibGSM();
+            gsm.SetDefaultConnection();
+            Assert.Equal(0, gsm.Open());
+            gsm.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite) VALUES ('" + Tag + "', 'Test', 15)");
+            foreach (string p in Places)
+                gsm.NonQuery("INSERT INTO t_places (Jour, Reference, Emplacement, Quantite, Reserve) VALUES (NOW(), '" + Tag + "', '" + p.Split('=')[0] + "', " + p.Split('=')[1] + ", '')");
+            return gsm;
+        }
+
+        static void Clean(LibGSM Gsm, string Tag)
+        {
+            foreach (string t in new[] { "t_places", "t_journal", "t_produits" })
+                Gsm.NonQuery("DELETE FROM " + t + " WHERE Reference = '" + Tag + "'");
+            Gsm.Close();
+        }
+
+        UC_Places Map19(string Tag, params string[] More)
+        {
+            string ini = File.ReadAllText(LocalBase.Ini()).Replace("Emplacement=1\n", "Emplacement=19\n");
+            if (More.Length > 0) ini = ini.Replace("[EMPLACEMENTS]\n", "[EMPLACEMENTS]\n" + string.Join("\n", More) + "\n");
+            File.WriteAllText(m_Ini, ini);
+            Assert.Equal(0, CConfig.Open(m_Ini));
+            CConfig.Nogo = false;
+            UC_Places page = new UC_Places();
+            typeof(UC_Places).GetMethod("LoadPlacesXX", F).Invoke(page, null);
+            page.Controls.Find("comboBoxReference", true)[0].Text = Tag;
+            return page;
+        }
+
+        // "Libres" of the places table: the occupied first place of the list is not reported free.
+        [Fact]
+        public void FreePlaces_OccupiedFirstPlaceIsNotListedFree()
+        {
+            Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+            string tag = "PF" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            LibGSM gsm = Base(tag, "A0101A00=2");
+            Timer t = Answer(f => false);
+            try
+            {
+                typeof(F_PlacesTable).GetMethod("buttonFree_Click", F).Invoke(new F_PlacesTable(), new object[] { null, EventArgs.Empty });
+                string[] free = File.ReadAllLines("Emplacements-Libres.txt");
+                Assert.DoesNotContain("A0101A00", free);
+                Assert.Contains("A0101A01", free);
+            }
+            finally { t.Stop(); File.Delete("Emplacements-Libres.txt"); Clean(gsm, tag); }
+        }
+
+        // "Entrée" with INPUT_FROM_MAP: the stock input form opens for the selected place and stores it.
+        [Fact]
+        public void MapInput_SelectedPlaceIsStoredThroughTheInputForm()
+        {
+            string tag = "PI" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            LibGSM gsm = Base(tag);
+            UC_Places page = Map19(tag, "INPUT_FROM_MAP=1");
+            DataGridView dgv = (DataGridView)typeof(UC_Places).GetField("DGV1", F).GetValue(page);
+            dgv.ClearSelection();
+            dgv[3, 0].Selected = true;
+            string place = (string)typeof(UC_Places).GetMethod("GetPlaceFromCell", F).Invoke(page, new object[] { 0, 3 });
+            int inputs = 0;
+            Timer t = Answer(f =>
+            {
+                if (!(f is F_MoveIn) || inputs++ > 0) return false;
+                f.Controls.Find("comboBoxLocation", true)[0].Text = place;
+                f.Controls.Find("textBoxQty", true)[0].Text = "4";
+                foreach (string c in new[] { "comboBoxClient", "comboBoxProject" })
+                    f.Controls.Find(c, true)[0].Controls.Find("comboBox", true)[0].Text = tag;
+                ((Button)f.Controls.Find("buttonSave", true)[0]).PerformClick();
+                return true;
+            });
+            try
+            {
+                typeof(UC_Places).GetMethod("buttonInput_Click", F).Invoke(page, new object[] { null, EventArgs.Empty });
+                Assert.Equal(1, inputs);
+                Assert.Equal(4m, gsm.GetBoxByLocation(place, tag).quantite);
+            }
+            finally { t.Stop(); Clean(gsm, tag); }
+        }
+
+        // "Sortie" with the supplier combo at "*": the output is planned on the places holding the stock, oldest first.
+        [Fact]
+        public void MapOutput_AnySupplierTakesTheStockOfThePlaces()
+        {
+            Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+            string tag = "PO" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            LibGSM gsm = Base(tag, "A-01-0=5");
+            Timer t = Answer(f => false);
+            try
+            {
+                F_MoveOutNewPlace f = new F_MoveOutNewPlace();
+                f.Set(tag, "*", null);
+                f.Controls.OfType<TextBox>().First().Text = "3";
+                typeof(F_MoveOutNewPlace).GetMethod("Plan", F).Invoke(f, null);
+                Assert.Contains("A-01-0;" + tag + ";3", File.ReadAllLines(UC_Places.WORKFILE));
+            }
+            finally
+            {
+                t.Stop();
+                if (File.Exists(UC_Places.WORKFILE))
+                    File.WriteAllLines(UC_Places.WORKFILE, File.ReadAllLines(UC_Places.WORKFILE).Where(l => !l.Contains(tag)));
+                Clean(gsm, tag);
+            }
+        }
+
+        // Right-click on a cell holding the chosen reference: its content is shown and nothing more.
+        [Fact]
+        public void MapRightClick_ShowsTheContentWithoutError()
+        {
+            string tag = "PR" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            UC_Places page = Map19(tag);
+            string place = (string)typeof(UC_Places).GetMethod("GetPlaceFromCell", F).Invoke(page, new object[] { 1, 2 });
+            LibGSM gsm = Base(tag, place + "=6");
+            DataGridView dgv = (DataGridView)typeof(UC_Places).GetField("DGV1", F).GetValue(page);
+            dgv[2, 1].Value = tag;
+            int shown = 0;
+            Timer t = Answer(f => { if (f is FendatraMessageForm) shown++; return false; });
+            try
+            {
+                typeof(UC_Places).GetMethod("dataGridView1_CellMouseClick", F).Invoke(page, new object[] { dgv,
+                    new DataGridViewCellMouseEventArgs(2, 1, 5, 5, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0)) });
+                Assert.Equal(1, shown);
+            }
+            finally { t.Stop(); Clean(gsm, tag); }
+        }
+
+        // "Export" of the map: each place is written with what it holds.
+        [Fact]
+        public void MapExport_WritesTheContentOfEachPlace()
+        {
+            string tag = "PE" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            UC_Places page = Map19(tag);
+            string place = (string)typeof(UC_Places).GetMethod("GetPlaceFromCell", F).Invoke(page, new object[] { 2, 3 });
+            LibGSM gsm = Base(tag, place + "=7");
+            LibGSM map = (LibGSM)typeof(UC_Places).GetField("m_GSM", F).GetValue(page);
+            string file = Path.Combine(Path.GetTempPath(), tag + ".csv");
+            try
+            {
+                map.Open();
+                using (StreamWriter sw = new StreamWriter(file))
+                    typeof(UC_Places).GetMethod("Export2", F).Invoke(page, new object[] { sw, 4, 4 });
+                map.Close();
+                Assert.EndsWith(";;;;;;" + tag + ";7;", File.ReadAllLines(file)[2]);
+            }
+            finally { File.Delete(file); Clean(gsm, tag); }
+        }
+        #endregion
     }
 }

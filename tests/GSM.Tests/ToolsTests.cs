@@ -1,5 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using IxroZa;
+using LibJson;
 using TelneRo;
 using Xunit;
 
@@ -103,6 +114,169 @@ namespace GSM.Tests
 			Assert.Equal(new DateTime(2024, 3, 4), w.Item1);
 			Assert.Equal(new DateTime(2024, 3, 11), w.Item2);
 			Assert.Equal(1, CPeriod.GetWeekNumber(new DateTime(2024, 12, 30)));
+		}
+	}
+	/// <summary>
+	/// Jobs of the Outils page (UC_ToolsConfig, UC_ToolsDB) run through their own buttons on rows
+	/// and files of the test's own; the dialogs they open are answered or closed by a timer.
+	/// </summary>
+	[Collection("CConfig")]
+	public class ToolsPagesTests : IDisposable
+	{
+		const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Instance;
+		readonly string m_Tag = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		readonly LibGSM m_GSM = new LibGSM();
+		readonly List<string> m_Files = new List<string>();
+
+		public ToolsPagesTests()
+		{
+			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+			CConfig.Nogo = false;
+			m_GSM.SetDefaultConnection();
+			Assert.Equal(0, m_GSM.Open());
+		}
+
+		public void Dispose()
+		{
+			m_GSM.NonQuery("DELETE FROM t_produits WHERE Reference LIKE '" + m_Tag + "%'");
+			m_GSM.Close();
+			foreach (string f in m_Files) File.Delete(f);
+			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+		}
+
+		string TempFile(string Name, params string[] Lines)
+		{
+			string f = Path.Combine(Path.GetTempPath(), m_Tag + Name);
+			File.WriteAllLines(f, Lines);
+			m_Files.Add(f);
+			return f;
+		}
+
+		// Runs a button handler; the dialogs it opens are answered by Act (true when it took the form) or closed.
+		static void Click(object Page, string Handler, Func<Form, bool> Act)
+		{
+			Timer t = new Timer { Interval = 200 };
+			t.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
+					if (!Act(f)) f.Close();
+			};
+			t.Start();
+			try { Page.GetType().GetMethod(Handler, F).Invoke(Page, new object[] { null, EventArgs.Empty }); }
+			finally { t.Stop(); }
+		}
+
+		// The file dialog of Mono: the name typed, then "Open".
+		static bool OpenFile(Form f, string File)
+		{
+			if (f.GetType().Name != "DialogForm") return false;
+			f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = File;
+			f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+			return true;
+		}
+
+		static FtpWebRequest Ftp(string Url, string Method)
+		{
+			FtpWebRequest r = (FtpWebRequest)WebRequest.Create(Url);
+			r.Credentials = new NetworkCredential(CConfig.FTP_USER, CConfig.FTP_PASSWORD);
+			r.Method = Method;
+			r.UsePassive = false;
+			return r;
+		}
+
+		// "Exemples": on a MariaDB install the sample configurations of GSM.ini [FTP] EXEMPLES are listed.
+		[Fact]
+		public void Samples_ListTheConfigurationsOfTheFtpFolder()
+		{
+			string dir = CConfig.GetValue("FTP", "EXEMPLES");
+			try { Ftp(dir, WebRequestMethods.Ftp.MakeDirectory).GetResponse().Close(); } catch (WebException) { }
+			FtpWebRequest up = Ftp(dir + m_Tag + ".ini", WebRequestMethods.Ftp.UploadFile);
+			using (Stream s = up.GetRequestStream()) s.Write(Encoding.ASCII.GetBytes("[DIVERS]"), 0, 8);
+			up.GetResponse().Close();
+			DateTime start = DateTime.Now.AddSeconds(-1);
+			List<string> listed = null;
+			try
+			{
+				Click(new UC_ToolsConfig(), "buttonSamples_Click", f =>
+				{
+					if (!(f is F_SelectConfig2)) return false;
+					listed = ((ListBox)f.Controls.Find("listBoxRemote", true)[0]).Items.Cast<string>().ToList();
+					return false;
+				});
+				Assert.Contains(m_Tag, listed);
+			}
+			finally
+			{
+				Ftp(dir + m_Tag + ".ini", WebRequestMethods.Ftp.DeleteFile).GetResponse().Close();
+				foreach (string f in Directory.GetFiles(".", "GSM_*.ini").Where(f => File.GetLastWriteTime(f) >= start)) File.Delete(f);
+			}
+		}
+
+		// Places "Importer" of the BRAROVAN custom: the custom places table takes one row per line of the file.
+		[Fact]
+		public void CustomPlacesImport_StoresEachLineOfTheFile()
+		{
+			CConfig.Custom = CConfig.OEM.BRAROVAN_72;
+			string file = TempFile("places.csv", m_Tag + ";A;1;4;2;PAL", m_Tag + ";B;2;0;6;CART");
+			try
+			{
+				Click(new UC_ToolsDB(), "buttonPlacesImport_Click", f => OpenFile(f, file));
+				Assert.Equal("4,2|0,6", string.Join("|", m_GSM.ExecuteReader("SELECT CONCAT(p80, ',', p100) FROM t_custom_places WHERE salle = '" + m_Tag + "' ORDER BY ID")));
+			}
+			finally { m_GSM.NonQuery("DELETE FROM t_custom_places WHERE salle = '" + m_Tag + "'"); }
+		}
+
+		// "Fifo" import on a base without t_fifo, then "Fifo" > "Exporter": the lines come back in Fifo.csv.
+		[Fact]
+		public void Fifo_ImportThenExport_OnABaseWithoutTheTable()
+		{
+			if (Tools.ConvToInt(m_GSM.GetValue("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = DATABASE() AND table_name = 't_fifo'")) == 1
+				&& Tools.ConvToInt(m_GSM.GetValue("SELECT COUNT(*) FROM t_fifo")) == 0)
+				m_GSM.NonQuery("DROP TABLE t_fifo");
+			string file = TempFile("fifo.csv", m_Tag + ";10;1.5", m_Tag + ";4;0.5");
+			UC_ToolsDB page = new UC_ToolsDB();
+			try
+			{
+				Click(page, "buttonImportFifo_Click", f => OpenFile(f, file));
+				Assert.Equal(2, Tools.ConvToInt(m_GSM.GetValue("SELECT COUNT(*) FROM t_fifo WHERE Reference = '" + m_Tag + "'")));
+				Click(page, "buttonFifo_Click_1", f =>
+				{
+					if (!(f is FendatraSelectForm)) return false;
+					f.Controls.Find("1", true).OfType<CheckBox>().First().Checked = true;
+					((Button)f.Controls.Find("buttonOK", true)[0]).PerformClick();
+					return true;
+				});
+				Assert.Equal(2, File.ReadAllLines("Fifo.csv").Count(l => l.Contains(";" + m_Tag + ";")));
+			}
+			finally
+			{
+				m_GSM.NonQuery("DELETE FROM t_fifo WHERE Reference = '" + m_Tag + "'");
+				File.Delete("Fifo.csv");
+			}
+		}
+
+		// "Produits Pennylane" (ERP=PENNYLANE): the products of the accounting API are created in t_produits.
+		[Fact]
+		public void Pennylane_Import_CreatesTheProductsOfTheApi()
+		{
+			RuntimeHelpers.RunClassConstructor(typeof(LibJsonTests).TypeHandle);
+			string url = CAPIClient.client.BaseAddress.AbsoluteUri;
+			string ini = TempFile(".ini", File.ReadAllText(LocalBase.Ini()).Replace("http://127.0.0.1:8090/", url).Replace("[DIVERS]\n", "[DIVERS]\nERP=PENNYLANE\n"));
+			Assert.Equal(0, CConfig.Open(ini));
+			HttpClient http = new HttpClient();
+			http.DefaultRequestHeaders.Add("authorization", "Bearer t");
+			Assert.True(http.PostAsync(url + "pennylane/products", new StringContent("{\"product\":{\"label\":\"L\",\"description\":\"Vis " + m_Tag + "\",\"price_before_tax\":1.5,\"price\":1.8,\"reference\":\"" + m_Tag + "\",\"substance\":\"QUINC\"}}", Encoding.UTF8, "application/json")).Result.IsSuccessStatusCode);
+			// the other products of the shared server are created too: the test removes those it made
+			List<string> others = Regex.Matches(http.GetStringAsync(url + "pennylane/products").Result, "\"reference\":\"([^\"]*)\"").Cast<Match>()
+				.Select(m => m.Groups[1].Value).Where(r => r != m_Tag && m_GSM.GetProductByReference(r) == null).ToList();
+			try
+			{
+				Click(new UC_ToolsDB(), "buttonCustomImport_Click", f => false);
+				CProduct p = m_GSM.GetProductByReference(m_Tag);
+				Assert.Equal(1.5m, p.PUA);
+				Assert.Equal("Vis " + m_Tag, p.Designation);
+			}
+			finally { foreach (string r in others) m_GSM.NonQuery("DELETE FROM t_produits WHERE Reference = '" + r.Replace("'", "''") + "'"); }
 		}
 	}
 }
