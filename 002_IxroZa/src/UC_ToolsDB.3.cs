@@ -182,6 +182,8 @@ namespace IxroZa
             int err = m_GSM.Open();
 
             CJSON_Pennylane pennyLane = new CJSON_Pennylane();
+            pennyLane.Init(CConfig.GetValue("PENNYLANE", "URL"), CConfig.GetValue("PENNYLANE", "TOKEN"));
+            pennyLane.GetPennylaneProducts();
             if (pennyLane.m_Products == null || pennyLane.m_Products.Count == 0)
             {
                 MessageBox.Show("Aucun produits");
@@ -566,13 +568,15 @@ namespace IxroZa
             switch (sel.GetResult())
             {
                 case 0:
-                    DataGridView Gview = new DataGridView();
-                    Gview.DataSource = bindingSource1;
+                    DataGridView Gview = new DataGridView { AllowUserToAddRows = false, BindingContext = new BindingContext() };
                     DataTable dttest2 = new DataTable();
                     bindingSource1.DataSource = dttest2;
                     m_GSM.Open();
+                    m_GSM.FifoCreateTable();
                     int err = m_GSM.LoadTable1("SELECT * from t_fifo", dttest2);
                     m_GSM.Close();
+                    // bound once filled: a grid on no form takes no later changes of its source
+                    Gview.DataSource = bindingSource1;
                     DGV.DGV_CopyToCSV2("Fifo.csv", Gview, true, ";");
                     Tools.Launcher("Fifo.csv", true);
                     break;
@@ -855,6 +859,7 @@ namespace IxroZa
             string filename = openFileDialog1.FileName;
             if (!Tools.IsValidString(filename)) return;
             m_GSM.Open();
+            m_GSM.FifoCreateTable();
             int count = m_GSM.ImportFifo(filename);
             m_GSM.Close();
             MessageBox.Show("Importé " + count + " lignes");
