@@ -1,6 +1,6 @@
 /*
- * Hosts the FTP browsing control, points it at the examples folder of GSM.ini [FTP] EXEMPLES, applies the shared
- * appearance, and closes when Quitter is clicked.
+ * Hosts the FTP browsing control, points it at the examples folder of GSM.ini [FTP] EXEMPLES,
+ * applies the shared appearance, and closes when Quitter is clicked.
  */
 using TelneRo;
 using System;

@@ -247,8 +247,8 @@ namespace GSM.Tests
             finally
             {
                 t.Stop();
-                if (File.Exists(UC_Places.WORKFILE))
-                    File.WriteAllLines(UC_Places.WORKFILE, File.ReadAllLines(UC_Places.WORKFILE).Where(l => !l.Contains(tag)));
+                string[] rest = File.Exists(UC_Places.WORKFILE) ? File.ReadAllLines(UC_Places.WORKFILE).Where(l => !l.Contains(tag)).ToArray() : new string[0];
+                if (rest.Length > 0) File.WriteAllLines(UC_Places.WORKFILE, rest); else File.Delete(UC_Places.WORKFILE);
                 Clean(gsm, tag);
             }
         }

@@ -193,7 +193,7 @@ namespace GSM.Tests
 			FtpWebRequest up = Ftp(dir + m_Tag + ".ini", WebRequestMethods.Ftp.UploadFile);
 			using (Stream s = up.GetRequestStream()) s.Write(Encoding.ASCII.GetBytes("[DIVERS]"), 0, 8);
 			up.GetResponse().Close();
-			DateTime start = DateTime.Now.AddSeconds(-1);
+			string[] before = Directory.GetFiles(".", "GSM_*.ini");
 			List<string> listed = null;
 			try
 			{
@@ -208,7 +208,7 @@ namespace GSM.Tests
 			finally
 			{
 				Ftp(dir + m_Tag + ".ini", WebRequestMethods.Ftp.DeleteFile).GetResponse().Close();
-				foreach (string f in Directory.GetFiles(".", "GSM_*.ini").Where(f => File.GetLastWriteTime(f) >= start)) File.Delete(f);
+				foreach (string f in Directory.GetFiles(".", "GSM_*.ini").Except(before)) File.Delete(f);
 			}
 		}
 
