@@ -5,9 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using IxroZa;
 using LibJson;
@@ -259,24 +257,21 @@ namespace GSM.Tests
 		[Fact]
 		public void Pennylane_Import_CreatesTheProductsOfTheApi()
 		{
-			RuntimeHelpers.RunClassConstructor(typeof(LibJsonTests).TypeHandle);
-			string url = CAPIClient.client.BaseAddress.AbsoluteUri;
+			// a server of its own: the products it holds are the test's only
+			System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+			l.Start();
+			string url = $"http://127.0.0.1:{((IPEndPoint)l.LocalEndpoint).Port}/";
+			l.Stop();
+			new WebApis.Server().Start(url);
 			string ini = TempFile(".ini", File.ReadAllText(LocalBase.Ini()).Replace("http://127.0.0.1:8090/", url).Replace("[DIVERS]\n", "[DIVERS]\nERP=PENNYLANE\n"));
 			Assert.Equal(0, CConfig.Open(ini));
 			HttpClient http = new HttpClient();
 			http.DefaultRequestHeaders.Add("authorization", "Bearer t");
 			Assert.True(http.PostAsync(url + "pennylane/products", new StringContent("{\"product\":{\"label\":\"L\",\"description\":\"Vis " + m_Tag + "\",\"price_before_tax\":1.5,\"price\":1.8,\"reference\":\"" + m_Tag + "\",\"substance\":\"QUINC\"}}", Encoding.UTF8, "application/json")).Result.IsSuccessStatusCode);
-			// the other products of the shared server are created too: the test removes those it made
-			List<string> others = Regex.Matches(http.GetStringAsync(url + "pennylane/products").Result, "\"reference\":\"([^\"]*)\"").Cast<Match>()
-				.Select(m => m.Groups[1].Value).Where(r => r != m_Tag && m_GSM.GetProductByReference(r) == null).ToList();
-			try
-			{
-				Click(new UC_ToolsDB(), "buttonCustomImport_Click", f => false);
-				CProduct p = m_GSM.GetProductByReference(m_Tag);
-				Assert.Equal(1.5m, p.PUA);
-				Assert.Equal("Vis " + m_Tag, p.Designation);
-			}
-			finally { foreach (string r in others) m_GSM.NonQuery("DELETE FROM t_produits WHERE Reference = '" + r.Replace("'", "''") + "'"); }
+			Click(new UC_ToolsDB(), "buttonCustomImport_Click", f => false);
+			CProduct p = m_GSM.GetProductByReference(m_Tag);
+			Assert.Equal(1.5m, p.PUA);
+			Assert.Equal("Vis " + m_Tag, p.Designation);
 		}
 	}
 }
