@@ -69,7 +69,7 @@ namespace IxroZa
             {
                 case CConfig.SynthesysLogbook.VERGERS_11:
                     LogbookSynthesis_VERGERS V = new LogbookSynthesis_VERGERS();
-                    V.Set(start, end, m_GSM, BackColor, CConfig.DesignColorButton, ForeColor);
+                    V.Set(start, end.AddDays(1), m_GSM, BackColor, CConfig.DesignColorButton, ForeColor);
                     V.Synthesis_VERGERS();
                     break;
                 case CConfig.SynthesysLogbook.QUANEDOR_14:

@@ -134,7 +134,8 @@ namespace GSM.Tests
         public void Logbook_OrchardSynthesis_NamesThePickersOfTheirCrates()
         {
             Assert.Equal(0, m_DB.NonQuery("INSERT INTO t_clients (Societe, Nom, Prenom, Sigle) VALUES ('" + m_Tag + "', 'Dupont', NULL, '" + m_Tag + "')"));
-            Journal("Entree", m_Tag + "001", 1, "NOW() - INTERVAL 1 DAY");
+            // a crate of the period's last day counts too
+            Journal("Entree", m_Tag + "001", 1, "NOW()");
             CConfig.Synthese = CConfig.SynthesysLogbook.VERGERS_11;
             UC_Logbook uc = LocalBase.Show(m_Window, new UC_Logbook());
             List<string> pickers = new List<string>();
