@@ -52,9 +52,8 @@ namespace SODA
 
          int err = 0;
          this.m_SODA.Open();
-         // Splits on carriage return only; the leftover newline of each CRLF pair is removed
-         // before lookup, so a blank line still becomes one lookup.
-         string[] arr = this.textBox1.Text.Split('\r');
+         // One code a line, whether lines end in CRLF or LF (Mono); blank lines are skipped.
+         string[] arr = this.textBox1.Text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
          foreach (string s in arr)
          {
             // Starts each line as failed, so a line with no matching item is listed even though no

@@ -722,7 +722,7 @@ namespace SODA
 
                 if (CConfig.CUSTOM(CConfig.OEM.LANRARIX_JEU))
                 {
-                    int lastcode = m_Lib.GetLastCode();
+                    int lastcode = m_Lib.GetLastCode("CAST(" + Format.Barcode + " AS UNSIGNED)");
                     lastcode++;
                     barcode = lastcode.ToString();
                 }

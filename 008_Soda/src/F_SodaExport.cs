@@ -337,7 +337,7 @@ namespace SODA
         {
             // The source connection is opened only long enough to list the IDs and then closed.
             // ExportDataToMySQL reopens it for each row.
-            m_GSM.SetConnexionString(ZentaLin.LibSQL.GetConnectionOledb4("GSM.mdb"));
+            m_GSM.SetConnexionString(CConfig.GetValue("DIVERS", "Connection", ZentaLin.LibSQL.GetConnectionOledb4("GSM.mdb")));
             m_GSM.Open();
             string req = "SELECT ID FROM t_data";
             List<object> eData = m_GSM.ExecuteReader(req);
@@ -350,7 +350,7 @@ namespace SODA
         /// </summary>
         public static List<object> RecupLogbook()
         {
-            m_GSM.SetConnexionString(ZentaLin.LibSQL.GetConnectionOledb4("GSM.mdb"));
+            m_GSM.SetConnexionString(CConfig.GetValue("DIVERS", "Connection", ZentaLin.LibSQL.GetConnectionOledb4("GSM.mdb")));
             m_GSM.Open();
             string req = "SELECT LID FROM t_logbook";
             List<object> eData = m_GSM.ExecuteReader(req);

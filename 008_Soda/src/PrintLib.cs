@@ -641,7 +641,7 @@ namespace SODA
             LP.SetSize(8);
             LP.SetYPos(70);
             CConfBC.m_Code128 = 2;
-            Bitmap MyBit = PrepareBarcode(Palette[1], 50, 50);
+            Bitmap MyBit = PrepareBarcode(Palette[1], 200, 50);
             LP.AddImageX(250, MyBit);
             LP.SetSize(12);
             LP.AddTextXY(655, 50+50, "Date Entrée", true);
@@ -652,7 +652,7 @@ namespace SODA
 
             LP.AddTextXY(40, 170, "SSCC", true);
             LP.AddTextXY(40, 275, "UM", true);
-            LP.SetSize(64);
+            LP.SetSize(40);
             LP.AddTextXY(70, 230, Palette[1], true);
             LP.SetSize(8);
             LP.SetSize(12);

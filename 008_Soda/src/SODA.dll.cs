@@ -49,7 +49,8 @@ namespace SODA
                 return;
             }
 
-            if (TelneRo.CConfig.Custom == TelneRo.CConfig.OEM.OEM_SOLRODEX)
+            // The lot combo: SOLRODEX lots, GALRIDOR lot of the EANs made by Batch
+            if (TelneRo.CConfig.Custom == TelneRo.CConfig.OEM.OEM_SOLRODEX || TelneRo.CConfig.Custom == TelneRo.CConfig.OEM.GALRIDOR)
             {
                 m_SODA.FillComboBox(comboBoxCustom, "SELECT DISTINCT Lot FROM t_data order by lot desc");
                 int lot0 = TelneRo.Persistant.GetInt("NumeroLot.txt");
@@ -365,8 +366,6 @@ namespace SODA
 
                     if (m_AutoStartRequest != null)
                         RefreshFromDB(m_AutoStartRequest);
-                    // The request is cleared once it has run so it is not executed again.
-                    m_AutoStartRequest = null;
                     break;
 
 
@@ -671,16 +670,15 @@ namespace SODA
 
             if (TelneRo.CConfig.GetIntValue("DIVERS", "AUTOSTART", 0) == 0) return;
 
-            // The command line is split on spaces and colons, so "prog field:value" gives the
-            // column name at index 2 and the value at index 3. A value that contains a space or
-            // colon is cut short.
-            string[] args = Environment.CommandLine.Split(new char[] { ' ', ':' });
-            if (args.Length > 3)
+            // The last argument of the program, "field:value", gives the column name and the value.
+            string[] cmd = Environment.GetCommandLineArgs();
+            string[] args = cmd[cmd.Length - 1].Split(new char[] { ':' }, 2);
+            if (cmd.Length > 1 && args.Length > 1)
             {
                 m_ModeData = true;
                 // Only the value is quoted; the column name is taken from the command line as
                 // given.
-                m_AutoStartRequest = "SELECT * from t_data WHERE " + args[2] + "='" + SqlText(args[3]) + "'";
+                m_AutoStartRequest = "SELECT * from t_data WHERE " + args[0] + "='" + SqlText(args[1]) + "'";
             }
 
 

@@ -75,7 +75,7 @@ namespace SODA
 
         public override void SetTextBox(string Text)
         {
-            if (comboBox1.DropDownStyle == ComboBoxStyle.DropDownList && !comboBox1.Items.Contains(Text)) comboBox1.Items.Add(Text);
+            if (comboBox1.DropDownStyle == ComboBoxStyle.DropDownList && Text != null && !comboBox1.Items.Contains(Text)) comboBox1.Items.Add(Text);
             comboBox1.Text = Text;
         }
 

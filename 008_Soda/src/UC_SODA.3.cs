@@ -453,15 +453,13 @@ namespace SODA
 
             string text = comboBoxCustom.Text;
             // "TOUS" stands for all lots, and it cannot produce a single lot prefix, so the user
-            // must pick one lot.
-            if (text == "TOUS")
+            // must pick one lot (a plain lot number).
+            short lot;
+            if (text == "TOUS" || !short.TryParse(text, out lot))
             {
                 System.Windows.Forms.MessageBox.Show("Selectionnez un lot");
                 return;
             }
-            // Convert.ToInt16 throws on any text that is not a number or that falls outside the
-            // short range, so the combo box must hold a plain lot number here.
-            int lot = Convert.ToInt16(text);
 
             m_SODA.Open();
 

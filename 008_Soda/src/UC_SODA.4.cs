@@ -338,7 +338,7 @@ namespace SODA
             {
                 case CConfig.OEM.None:
                     break;
-                case CConfig.OEM.DrataTro:
+                case CConfig.OEM.DRATATRO_3:
                     if (m_ModeLogbook)
                     {
                         PrintLib.PrintExcelDratatro(m_SODA, DGV2, "BLT", null, null, true);
@@ -406,7 +406,7 @@ namespace SODA
 
                     break;
 
-                case CConfig.OEM.SolnofenLanrolio:
+                case CConfig.OEM.SOLNOFEN_74:
                     m_SODA.CustomSolnofenSyntheseStock();
                     break;
                 case CConfig.OEM.BelvaVia:
@@ -422,7 +422,7 @@ namespace SODA
                 case CConfig.OEM.ZALVIRIO_119:
                     ResetInventoryZalvirio();
                     break;
-                case CConfig.OEM.JalveZo:
+                case CConfig.OEM.JALVEZO:
                     CustomOutputJalveZo();
                     RefreshAll();
                     break;
@@ -600,7 +600,7 @@ namespace SODA
                     break;
                 case CConfig.OEM.AlreDor:
                     break;
-                case CConfig.OEM.DrataTro:
+                case CConfig.OEM.DRATATRO_3:
                     BarCodePalletCreation();
                     break;
                 case CConfig.OEM.CalsaRen:
@@ -613,14 +613,14 @@ namespace SODA
                     break;
                 case CConfig.OEM.GARDATRO_67:
                 case CConfig.OEM.SolnofenDesign:
-                case CConfig.OEM.JalveZo:
+                case CConfig.OEM.JALVEZO:
                 case CConfig.OEM.PELOUSES_VERTES_115:
                 case CConfig.OEM.ChampagneGalrotra:
                     if (row == null) return;
                     // The cast assumes column 0 holds a boxed int.
                     DecoupageGARDATRO((int)DGV1.SelectedRows[0].Cells[0].Value);
                     break;
-                case CConfig.OEM.SolnofenLanrolio:
+                case CConfig.OEM.SOLNOFEN_74:
                     ImportSolnofenDesign();
                     break;
                 case CConfig.OEM.DGRenvedor:
@@ -904,7 +904,7 @@ namespace SODA
             if (CConfig.CUSTOM(CConfig.OEM.BelvaVia))
                 buttonCustom1.Visible = m_ModeData;
 
-            if (CConfig.CUSTOM(CConfig.OEM.SolnofenLanrolio))
+            if (CConfig.CUSTOM(CConfig.OEM.SOLNOFEN_74))
             {
                 buttonNew.Visible = m_ModeData || m_ModeCustom;
             }
@@ -985,7 +985,7 @@ namespace SODA
             if (e.RowIndex < 0) return;
             if (e.ColumnIndex < 0) return;
 
-            if (CConfig.CUSTOM(CConfig.OEM.SolnofenLanrolio))
+            if (CConfig.CUSTOM(CConfig.OEM.SOLNOFEN_74))
             {
                 if (DGV1.SelectedRows.Count < 1) return;
                 List<int> ids = new List<int>();

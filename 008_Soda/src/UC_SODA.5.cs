@@ -26,7 +26,7 @@ namespace SODA
 
         void dataGridView1_KeyDown(object sender, KeyEventArgs e)
         {
-            if(e.KeyValue == (int)Keys.Delete)
+            if(e.KeyCode == Keys.Delete)
             {
                 if(Tools.ControlKeyPressed())
                 {
@@ -170,7 +170,7 @@ namespace SODA
 
         void DGV2_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == (int)Keys.Delete)
+            if (e.KeyCode == Keys.Delete)
             {
                 // Zero turns log deletion off entirely.
                 if(CConfig.LogbookModif == 0)

@@ -25,10 +25,15 @@ namespace SODA
             // A right click on a row outside the selection selects it, so the right-click
             // helpers work on the row under the mouse.
             if (e.Button != MouseButtons.Right || e.RowIndex < 0 || e.ColumnIndex < 0) return;
-            if (DGV1.Rows[e.RowIndex].Cells[e.ColumnIndex].Selected) return;
-            DGV1.ClearSelection();
-            DGV1.CurrentCell = DGV1.Rows[e.RowIndex].Cells[e.ColumnIndex];
-            DGV1.Rows[e.RowIndex].Selected = true;
+            if (!DGV1.Rows[e.RowIndex].Cells[e.ColumnIndex].Selected)
+            {
+                DGV1.ClearSelection();
+                DGV1.CurrentCell = DGV1.Rows[e.RowIndex].Cells[e.ColumnIndex];
+                DGV1.Rows[e.RowIndex].Selected = true;
+            }
+            // Mono's grid scrolls on a right click and then raises CellMouseClick on another cell
+            // or none: the right-click helpers run from here.
+            dataGridView1_CellMouseClick(sender, e);
         }
 
         private void buttonTotal_Click(object sender, EventArgs e)

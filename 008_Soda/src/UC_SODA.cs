@@ -324,6 +324,8 @@ namespace SODA
                         // This client's column subset is paired with a row limit of 100.
                         m_Limit = 100;
                     }
+                    // A start filtered from the command line (AUTOSTART) stays the data request
+                    if (m_AutoStartRequest != null) request = m_AutoStartRequest;
                     RefreshFromDB(request);
                     if (CConfig.CUSTOM(OEM.DORBELIX_96))
                     {
@@ -433,11 +435,11 @@ namespace SODA
                 case OEM.AUTO_VSC: CustomVisible("Entrée", "Sortie", true); break;
                 case OEM.AUTO_MAIN: CustomVisible("Facture", null, true); break;
                 case OEM.CYROZA_GAMME: CustomVisible("Export GAMME SMEE", null, true); break;
-                case OEM.EVLALOR_71: CustomVisible("Print Excel", null, true); break;
+                case OEM.EVLALOR_71: CustomVisible("Entrée", "Sortie", true); break;
                 case OEM.AUTO_ONE: CustomVisible(null, null, true); break;
-                case OEM.BARBIER_2020: CustomVisible("Importer", "Couper", true); break;
-                case OEM.ENTR_DRANOLIX: CustomVisible("Livraison", "Création par code barre", true); break;
-                case OEM.MELRALIO: CustomVisible("Import", "Synthèse", true); break;
+                case OEM.GARDATRO_67: CustomVisible("Importer", "Couper", true); break;
+                case OEM.DRATATRO_3: CustomVisible("Livraison", "Création par code barre", true); break;
+                case OEM.Evlalor2: CustomVisible("Import", "Synthèse", true); break;
                 case OEM.SOLNOFEN_74: CustomVisible("SOLNOFEN Synthèse", "SOLNOFEN Import", true);
                     tabPage2.Text = "Anomalies";
                     buttonCustom1.Image = null; buttonCustom2.Image = null; break;
@@ -453,6 +455,13 @@ namespace SODA
                     break;
                 case OEM.DRAMEVEX: CustomVisible("Sortie", "Découpe", true);
                     break;                                                         
+                case OEM.CalsaRen: CustomVisible("Nouvelle base", null, false); break;
+                case OEM.FENVODOR: CustomVisible("Import SAGE", null, false); break;
+                case OEM.BelvaVia: CustomVisible("Sortie", null, false); break;
+                case OEM.OBMEVIO_114: CustomVisible("Meilleurs prix", null, false); break;
+                case OEM.ZALVIRIO_119: CustomVisible("Inventaire à zéro", null, false); break;
+                case OEM.JALVEZO: case OEM.PELOUSES_VERTES_115: CustomVisible("Sortie", "Couper", false); break;
+                case OEM.SolnofenDesign: case OEM.ChampagneGalrotra: CustomVisible(null, "Couper", false); break;
                 default: CustomVisible(null, null, false); break;
             }
             // The ARMOR setting is applied after the client switch and overrides whatever buttons

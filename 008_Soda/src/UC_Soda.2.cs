@@ -280,12 +280,12 @@ namespace SODA
         }
 
         /// <summary>
-        /// Offers Standard, Amazon or Wallmart export. The check requires at least
-        /// MAX_PRODUCTS_FREE columns, so a narrowed column selection is refused.
+        /// Offers Standard, Amazon or Wallmart export. The check requires the 44 columns the Amazon
+        /// export reads (up to column 43), so a narrowed column selection is refused.
         /// </summary>
         void ExportIxnolor()
         {
-             if (DGV1.Columns.Count<MAX_PRODUCTS_FREE)
+             if (DGV1.Columns.Count < 44)
             {
                 MessageBox.Show("Requires a selection with all columns");
                 return;                
@@ -751,9 +751,8 @@ namespace SODA
                 {
                     req += " ORDER by ID DESC";
                 }
-                // Deletes the last "AND " in the query to drop a trailing connector. This can hit
-                // an AND inside a search term or a LIKE pattern.
-                if (m_DrataTroettes != 1 || m_MultiSearch) req = RemoveLastCondition(req, "AND ");
+                // Deletes the last "AND " in the query: the trailing connector of the multi-criteria request.
+                if (m_MultiSearch) req = RemoveLastCondition(req, "AND ");
             }
 
             // Mise en place d'une limite pour gérer les performances
