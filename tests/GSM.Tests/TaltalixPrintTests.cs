@@ -1,7 +1,10 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ELMERIA;
+using TelneRo;
 using TALTALIX;
 using Xunit;
 
@@ -9,7 +12,7 @@ namespace GSM.Tests
 {
     /// <summary>
     /// TALTALIX print jobs: the workflow list of the agenda (WORKFLOW=1), whose "action" column
-    /// ("Print Facture", "Mail X") is what "Action Auto" runs (TAL-55/56).
+    /// ("Print Facture", "Mail X", from GSM.ini [WORKFLOW]) is what "Action Auto" runs (TAL-55/56).
     /// </summary>
     public class TaltalixPrintTests
     {
@@ -18,16 +21,39 @@ namespace GSM.Tests
         {
             LibSQL_TALTALIX gp = new LibSQL_TALTALIX();
             LocalBase.Open(gp);
-            if (gp.GetCount("t_societes") == -1 || gp.GetCount("t_custom") == -1)
-                Assert.Equal(0, gp.CreateTables());
+            string name = "wf" + Guid.NewGuid().ToString("N").Substring(0, 6);   // document names keep 8 letters of it
+            // A company without custom data, whose status GSM.ini [WORKFLOW] gives "Mail Relance"
+            Assert.Equal(0, gp.NonQuery("INSERT INTO t_societes (nom, adresse, ville, documents, status, pays) VALUES ('" + name + "', '', '', '', '2.Relancer', '1')"));
+            int id = gp.GetMaxID("t_societes");
+            Assert.Equal(0, gp.NonQuery("INSERT INTO t_contacts (nom, prenom, poste, mail, id_societe) VALUES ('" + name + "', 'A', '', '" + name + "@h.test', " + id + ")"));
             gp.Close();
-            F_Alarms f = new F_Alarms();
-            f.Set(gp);
-            // "Rafraîchir" of the workflow tab
-            typeof(F_Alarms).GetMethod("buttonAlarms_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-            DataGridView g = (DataGridView)typeof(F_Alarms).GetField("dataGridView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-            Assert.True(g.Columns.Contains("action"));
-            Assert.Equal("secteur", g.Columns["pays"].HeaderText);
+            try
+            {
+                // The CRM page creates the tables of the workflow on a fresh base
+                new UC_Company().LoadCompanies();
+                F_Alarms f = new F_Alarms();
+                f.Set(gp);
+                // "Rafraîchir" of the workflow tab
+                typeof(F_Alarms).GetMethod("buttonAlarms_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+                DataGridView g = (DataGridView)typeof(F_Alarms).GetField("dataGridView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                Assert.Equal("secteur", g.Columns["pays"].HeaderText);
+                DataGridViewRow row = g.Rows.Cast<DataGridViewRow>().First(r => name.Equals(r.Cells["nom"].Value));
+                Assert.Equal("Mail Relance", row.Cells["action"].Value);
+                // "Action Auto" on that row (no question): the mail of MODELE\Relance.msg, recorded as a document
+                typeof(F_Alarms).GetMethod("ActionAuto", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(DataGridViewRow), typeof(bool) }, null).Invoke(f, new object[] { row, false });
+                LocalBase.Open(gp);
+                Assert.Equal(1, Tools.ConvToInt(gp.GetValue("SELECT COUNT(*) FROM t_documents WHERE nom LIKE '%_Relance_" + name + ".msg'")));
+            }
+            finally
+            {
+                LocalBase.Open(gp);
+                gp.NonQuery("DELETE FROM t_documents WHERE nom LIKE '%_Relance_" + name + ".msg'");
+                gp.NonQuery("DELETE FROM t_contacts WHERE id_societe = " + id);
+                gp.NonQuery("DELETE FROM t_societes WHERE ID = " + id);
+                gp.Close();
+                foreach (string file in Directory.GetFiles("DOC", "*_Relance_" + name + ".msg"))
+                    File.Delete(file);
+            }
         }
     }
 }

@@ -1,0 +1,142 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ELMERIA;
+using TALTALIX;
+using TaltalixLib;
+using TelneRo;
+using Xunit;
+
+namespace GSM.Tests
+{
+    /// <summary>
+    /// TALTALIX accounting page (UC_Compta: bank reconciliation TAL-35, reminder TAL-39/LIB-31, grid
+    /// widths LIB-12) and the tariff lines of the company sheet (TAL-69), on a company of the test.
+    /// </summary>
+    public class TaltalixComptaTests : IDisposable
+    {
+        readonly LibSQL_TALTALIX m_GP = new LibSQL_TALTALIX();
+        readonly string m_Name = "cpt" + Guid.NewGuid().ToString("N").Substring(0, 5);   // document names keep 8 letters of it
+        readonly int m_ID;
+
+        public TaltalixComptaTests()
+        {
+            LocalBase.Open(m_GP);
+            Assert.Equal(0, m_GP.NonQuery("INSERT INTO t_societes (nom, adresse, ville, documents) VALUES ('" + m_Name + "', '', '', '')"));
+            m_ID = m_GP.GetMaxID("t_societes");
+        }
+
+        public void Dispose()
+        {
+            LocalBase.Open(m_GP);
+            m_GP.NonQuery("DELETE FROM t_bank WHERE societe = '" + m_Name + "'");
+            m_GP.NonQuery("DELETE FROM t_ventes WHERE id_societe = " + m_ID);
+            m_GP.NonQuery("DELETE FROM t_contacts WHERE id_societe = " + m_ID);
+            m_GP.NonQuery("DELETE FROM t_custom WHERE ID = " + m_ID);
+            m_GP.NonQuery("DELETE FROM t_societes WHERE ID = " + m_ID);
+            m_GP.Close();
+            foreach (string file in Directory.GetFiles("DOC", "*" + m_Name + "*"))
+                File.Delete(file);
+        }
+
+        static object Call(object o, string Method, params object[] Args)
+        {
+            return o.GetType().GetMethod(Method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, Args);
+        }
+
+        static T Field<T>(object o, string Name)
+        {
+            return (T)o.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        [Fact]
+        public void BankReconciliation_KeepsTheDateOfTheCredit()
+        {
+            Assert.Equal(0, m_GP.NonQuery("INSERT INTO t_bank (jour, montant, societe, vente, payzen) VALUES ('2026-12-05', 500, '" + m_Name + "', '0', '')"));
+            // As ExecuteSale: the bank row read again, its sale set, written back
+            CBank bank = m_GP.GetSaleBankByID(m_GP.GetMaxID("t_bank"));
+            bank.vente = "7";
+            Assert.Equal(0, m_GP.UpdateSaleBank(bank));
+            Assert.Equal(new DateTime(2026, 12, 5), Tools.ConvToDate(m_GP.GetValue("SELECT jour FROM t_bank WHERE ID = " + bank.id)));
+        }
+
+        [Fact]
+        public void Reminder_OfASaleWithoutEstimateConvertsTheChosenInvoiceAndMailsTheContact()
+        {
+            Assert.Equal(0, m_GP.NonQuery("INSERT INTO t_ventes (id_societe, type, montant, reel, commentaire) VALUES (" + m_ID + ", 'Licence', 300, 0, '" + m_Name + "')"));
+            int sale = m_GP.GetMaxID("t_ventes");
+            Assert.Equal(0, m_GP.NonQuery("INSERT INTO t_contacts (nom, prenom, poste, mail, id_societe) VALUES ('" + m_Name + "', '', '', '" + m_Name + "@h.test', " + m_ID + ")"));
+            string doc = "DOC" + Path.DirectorySeparatorChar + "0_" + m_ID.ToString("0000") + "_GSM_Facture_" + m_Name;
+            foreach (string n in new[] { "1", "2" })
+                using (var wb = new ClosedXML.Excel.XLWorkbook()) { wb.AddWorksheet("F").Cell(1, 1).Value = n; wb.SaveAs(doc + n + ".xlsx"); }
+            Form w = new Form();
+            UC_Compta page = LocalBase.Show(w, new UC_Compta());
+            DataGridView sales = Field<DataGridView>(page, "dataGridViewSales");
+            DataGridViewRow row = sales.Rows.Cast<DataGridViewRow>().First(r => sale.Equals(r.Cells["ID"].Value));
+            sales.CurrentCell = row.Cells[0];
+            sales.ClearSelection();
+            row.Selected = true;
+            // The invoice chosen in the list of the company's invoices: the second one
+            EventHandler pick = null;
+            pick = (s, e) =>
+            {
+                Form f = Application.OpenForms.OfType<FendatraSelectForm>().FirstOrDefault();
+                if (f == null) return;
+                Application.Idle -= pick;
+                new[] { "1", "2" }.Select(n => (CheckBox)f.Controls.Find(n, true)[0]).First(c => c.Text.EndsWith("2.xlsx")).Checked = true;
+                ((Button)f.Controls.Find("buttonOK", true)[0]).PerformClick();
+            };
+            Application.Idle += pick;
+            Call(page, "rButtonRelance_Click", null, EventArgs.Empty);
+            w.Close();
+            Assert.True(File.Exists(doc + "2.pdf"));
+            // The mail shown (the Outlook stand-in's draft, written again once idle) goes to the first contact
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            File.Delete(Directory.GetFiles(Path.Combine("Outlook", "Drafts")).Single(f => File.ReadAllText(f).Contains("To: " + m_Name + "@h.test")));
+        }
+
+        [Fact]
+        public void SalesGrid_OpensWithTheColumnWidthsSavedBefore()
+        {
+            Assert.Equal(0, m_GP.NonQuery("INSERT INTO t_ventes (id_societe, type, montant, reel, commentaire) VALUES (" + m_ID + ", 'Licence', 300, 0, '" + m_Name + "')"));
+            string grids = Path.Combine("TEMP", "grids5.txt");
+            string saved = File.Exists(grids) ? File.ReadAllText(grids) : null;
+            try
+            {
+                Form w = new Form();
+                DataGridView sales = Field<DataGridView>(LocalBase.Show(w, new UC_Compta()), "dataGridViewSales");
+                sales.Columns["nom"].Width = 263;
+                w.Close();
+                w = new Form();
+                sales = Field<DataGridView>(LocalBase.Show(w, new UC_Compta()), "dataGridViewSales");
+                Assert.Equal(263, sales.Columns["nom"].Width);
+                w.Close();
+            }
+            finally
+            {
+                if (saved != null) File.WriteAllText(grids, saved); else File.Delete(grids);
+            }
+        }
+
+        [Fact]
+        public void TariffLines_AreSavedWithTheCompanySheet()
+        {
+            CCompany comp = m_GP.GetCompany(m_ID);
+            Form w = new Form();
+            UC_CustomData5 uc = new UC_CustomData5();
+            Assert.Equal(0, uc.SetData(m_GP, comp));
+            LocalBase.Show(w, uc);
+            DataGridView tarif = Field<DataGridView>(uc, "DataGridTarif");
+            tarif.Rows.Add("A", "2", "10.5");
+            tarif.Rows.Add("B", "1", "4");
+            // "Enregistrer" of the company sheet (FormContact.Save)
+            Assert.Equal(0, uc.SaveData(comp));
+            w.Close();
+            LocalBase.Open(m_GP);
+            Assert.Equal("A;2;10.5", m_GP.GetCustom(m_ID).GetChamp(0));
+            Assert.Equal("B;1;4", m_GP.GetCustom(m_ID).GetChamp(1));
+        }
+    }
+}
