@@ -862,7 +862,7 @@ namespace ELMERIA
 
         private void SearchDocuments(string sCompanyID)
         {
-            // Invoices are searched as "*<company id>_GSM_Facture_*.xlsx" in Doc under the working
+            // Invoices are searched as "*<company id>_GSM_Facture_*.xlsx" in DOC under the working
             // directory. A single match is opened as is; with several, the chosen one is converted
             // to PDF first.
             string strPath = Environment.CurrentDirectory + @"\DOC\";

@@ -126,7 +126,7 @@ namespace TALTALIX
                 string nom = row.Cells[4].Value.ToString();
                 status = row.Cells["pays"].Value;
                 // The action of a status is read from GSM.ini [WORKFLOW] (status=action, e.g.
-                // "2.Relance=Mail Relance"); rows with none are the ones "Actions!" removes.
+                // "2.Relancer=Mail Relance"); rows with none are the ones "Actions!" removes.
                 row.Cells["action"].Value = CConfigTALTALIX.GetValue("WORKFLOW", statut, "");
                 if (row.Cells["action"].Value.ToString() == "") m_AlarmsList.Add(i);
             };
