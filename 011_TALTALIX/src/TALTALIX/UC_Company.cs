@@ -148,9 +148,9 @@ namespace TALTALIX
         #region Companies
         /// <summary>
         /// Loads t_societes (all columns, so the agenda finds prochainRV in column 8); the list shows
-        /// the names containing the text of the search box. t_custom (workflow list, custom data) is
-        /// created on first use; t_societes and the other tables read before any CRM page come
-        /// with db/schema.sql.
+        /// the names containing the text of the search box. The tables of the CRM windows (t_custom
+        /// of the workflow list and custom data, t_licences, t_kanban) are created on first use;
+        /// t_societes and the other tables read before any CRM page come with db/schema.sql.
         /// </summary>
         public void LoadCompanies()
         {
@@ -159,6 +159,10 @@ namespace TALTALIX
             int err = m_GP.Open("UC_Company");
             if (err == 0 && m_GP.GetCount("t_custom") == -1)
                 err = m_GP.CreateTableCustom();
+            if (err == 0 && m_GP.GetCount("t_licences") == -1)
+                err = m_GP.CreateTableLicences();
+            if (err == 0 && m_GP.GetCount("t_kanban") == -1)
+                m_GP.CreateTableKanban();
             if (err == 0)
                 m_GP.LoadTable1(RQ, m_Table);
             m_GP.Close();
