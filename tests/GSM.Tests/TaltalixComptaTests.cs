@@ -85,7 +85,8 @@ namespace GSM.Tests
                 Form f = Application.OpenForms.OfType<FendatraSelectForm>().FirstOrDefault();
                 if (f == null) return;
                 Application.Idle -= pick;
-                new[] { "1", "2" }.Select(n => (CheckBox)f.Controls.Find(n, true)[0]).First(c => c.Text.EndsWith("2.xlsx")).Checked = true;
+                foreach (CheckBox c in new[] { "1", "2" }.Select(n => (CheckBox)f.Controls.Find(n, true)[0]))
+                    c.Checked = c.Text.EndsWith("2.xlsx");
                 ((Button)f.Controls.Find("buttonOK", true)[0]).PerformClick();
             };
             Application.Idle += pick;
