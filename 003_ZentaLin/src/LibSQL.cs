@@ -547,6 +547,12 @@ namespace ZentaLin
             }, null);
         }
 
+        // A slot as the caller set it: its named field champ00..champ29 (set directly by some callers), else SetChamp's value
+        static string Champ(CCustom Cust, int i)
+        {
+            return (string)typeof(CCustom).GetField("champ" + i.ToString("00")).GetValue(Cust) ?? Cust.GetChamp(i);
+        }
+
         // Inserts the fields (and the ID when set)
         public int InsertCustom(CCustom Cust, string Table = "t_custom")
         {
@@ -557,7 +563,7 @@ namespace ZentaLin
             {
                 Cols += (i > 0 ? ", " : "") + "champ" + i;
                 Pars += (i > 0 ? ", " : "") + "@p" + V.Count;
-                V.Add(Cust.GetChamp(i));
+                V.Add(Champ(Cust, i));
             }
             return Run('A', c => { Command(c, "INSERT INTO " + Table + " (" + Cols + ") VALUES (" + Pars + ")", V.ToArray()).ExecuteNonQuery(); return 0; }, 1);
         }
@@ -569,7 +575,7 @@ namespace ZentaLin
             for (int i = 0; i < CUSTOM_FIELDS; i++)
             {
                 Sql += (i > 0 ? ", " : "") + "champ" + i + " = @p" + i;
-                V.Add(Cust.GetChamp(i));
+                V.Add(Champ(Cust, i));
             }
             Sql += " WHERE ID = @p" + CUSTOM_FIELDS;
             V.Add(Cust.ID);

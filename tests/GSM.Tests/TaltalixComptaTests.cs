@@ -134,10 +134,14 @@ namespace GSM.Tests
             tarif.Rows.Add("B", "1", "4");
             // "Enregistrer" of the company sheet (FormContact.Save)
             Assert.Equal(0, uc.SaveData(comp));
+            // the grid's own "Enregistrer" sets the named slots champ00.. of the record it writes
+            tarif.Rows.Add("C", "3", "7");
+            uc.GetType().GetMethod("buttonEnregistrer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(uc, new object[] { null, EventArgs.Empty });
             w.Close();
             LocalBase.Open(m_GP);
             Assert.Equal("A;2;10.5", m_GP.GetCustom(m_ID).GetChamp(0));
             Assert.Equal("B;1;4", m_GP.GetCustom(m_ID).GetChamp(1));
+            Assert.Equal("C;3;7", m_GP.GetCustom(m_ID).GetChamp(2));
         }
     }
 }
