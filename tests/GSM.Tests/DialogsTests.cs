@@ -472,6 +472,7 @@ namespace GSM.Tests
 					e.buttonAddClick();
 					F_Expedition.m_LstCustom.AddRange(new[] { tag + "A", tag + "B" });
 					e.buttonSaveClick();
+					e.Close();
 				};
 				e.ShowDialog();
 				e.Dispose();
