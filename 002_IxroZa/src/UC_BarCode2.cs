@@ -337,7 +337,7 @@ namespace IxroZa {
                 m_Lot = uc_EditLabel0.comboBoxLot.Text;
              if ((ModifierKeys & Keys.Control) == Keys.Control)
              {
-                // First Ctrl+click: the project to number is chosen in UC_EditLabel2
+                // First Ctrl+click: the project to number is chosen in UC_EditLabel2; the second writes the list and goes back to the page's labels
                 if (!uC_EditLabel2.Visible)
                 {
                     m_EtiquetteSelected = "Affaires";
@@ -347,6 +347,7 @@ namespace IxroZa {
                     return;
                 }
                 GenerateProjectsList();
+                InitParams();
                  return;
             }
             else
