@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Cash;
@@ -45,6 +46,7 @@ namespace GSM.Tests
         static void Config(string cash)
         {
             File.WriteAllText("GSM.ini", "[CASH]\r\n" + cash);
+            File.WriteAllText("cash_TVA.txt", "20%\r\n");   // the VAT list the basket's Load makes
             Assert.Equal(0, CCashConfig.Open("GSM.ini"));
         }
 
@@ -211,6 +213,306 @@ namespace GSM.Tests
             {
                 m_Sql.NonQuery("DELETE FROM t_journal WHERE Reference = '" + reference + "'");
                 m_Sql.NonQuery("DELETE FROM t_produits WHERE Reference = '" + reference + "'");
+            }
+        }
+
+        // The till as Cash.exe starts it in the test folder: the DLLs it looks for, GSM.ini with the
+        // test base and the [CASH] settings given, then its Load.
+        AA_MainCashForm Till(string cash)
+        {
+            File.WriteAllText("IxroZa.dll", "");
+            File.WriteAllText("TelneRo.dll", "");
+            File.WriteAllText("GSM.ini", "[DIVERS]\r\nCONNECTION=" + Conn + "\r\n[CASH]\r\nFASTEXIT=1\r\nMAXIMIZED=0\r\n" + cash);
+            AA_MainCashForm f = new AA_MainCashForm();
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        // Runs Act while a timer hands each new visible window that Is picks to Answer.
+        static void Answering(Func<Form, bool> Is, Action<Form> Answer, Action Act)
+        {
+            var done = new System.Collections.Generic.List<Form>();
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.Visible && Is(f) && !done.Contains(f)) { done.Add(f); Answer(f); return; }
+            };
+            t.Start();
+            try { Act(); } finally { t.Dispose(); }
+        }
+
+        static bool IsMessage(Form f) { return f.GetType().Name == "MessageBoxForm"; }
+
+        static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        // The texts of a line printer (CLinePrinter2), joined by "|".
+        static string Printed(object printer)
+        {
+            var lines = (System.Collections.Generic.List<CPrintLine2>)typeof(CLinePrinter2).GetField("m_Lines", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(printer);
+            FieldInfo text = typeof(CPrintLine2).GetField("Text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return "|" + string.Join("|", lines.ConvertAll(l => (string)text.GetValue(l))) + "|";
+        }
+
+        // The texts of a print preview's document, then the preview is closed.
+        static string PreviewText(Form f)
+        {
+            f.Close();
+            return Printed(((PrintPreviewDialog)f).Document);
+        }
+
+        string Product(string reference, decimal puv)
+        {
+            Assert.Equal(0, m_Sql.NonQuery("INSERT INTO t_produits (Reference, Designation, Famille, PUV, Quantite) VALUES ('" + reference + "', 'Art " + reference + "', 'F', " + puv.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", 100)"));
+            return reference;
+        }
+
+        void DropProducts(string like)
+        {
+            m_Sql.NonQuery("DELETE FROM t_journal WHERE Reference LIKE '" + like + "'");
+            m_Sql.NonQuery("DELETE FROM t_produits WHERE Reference LIKE '" + like + "'");
+        }
+
+        [Fact]
+        public void ReducedRightsKeepPayDisabledWhenArticlesAreAdded()
+        {
+            AA_MainCashForm f = Till("COL_TTC=PUV\r\n");
+            try
+            {
+                Button pay = Ctl<Button>(f, "buttonPayment");
+                CCashConfig.Login = true;
+                CCashConfig.LoginRights = 0;   // a wrong password
+                f.userControlPanier.ApendToDataGrid(new CProduct { Reference = "R1", Designation = "D1", PUV = 12 }, 1);
+                f.PanierChangedEvent();
+                Assert.False(pay.Enabled);
+                CCashConfig.LoginRights = 2;   // rights bit 1
+                f.PanierChangedEvent();
+                Assert.True(pay.Enabled);
+            }
+            finally
+            {
+                CCashConfig.Login = false;
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void ProductCreatedFromTheTillIsSavedUnderTheScannedCodeAndComesBackOk()
+        {
+            string reference = "CN" + m_Sale;
+            LibGSM gsm = new LibGSM();
+            gsm.SetConnexionString(Conn);
+            F_ProductModif2 f = new F_ProductModif2();
+            try
+            {
+                // as AA_MainCashForm.CreateNewProduct: the unknown code scanned, then Enregistrer
+                f.Set(gsm, -1);
+                f.SetCreate(true);
+                f.SetBarCode(reference);
+                Answering(w => w is F_ProductModif2 || IsMessage(w), w => { if (IsMessage(w)) w.Close(); else Call(w, "buttonSave_Click", null, EventArgs.Empty); }, () => f.ShowDialog());
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+                gsm.Open();
+                Assert.NotNull(gsm.GetProductByReference(reference));
+                gsm.Close();
+            }
+            finally
+            {
+                DropProducts(reference);
+            }
+        }
+
+        [Fact]
+        public void HeaderPickAndEnglishEditsRecomputeTheBasket()
+        {
+            Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\nFRENCH=0\r\n");
+            File.WriteAllText("cash_remise.txt", "0%\r\n10%\r\n");
+            UC_DataGrid grid = new UC_DataGrid();
+            grid.Init(new LibGSM(), null);
+            grid.ApendToDataGrid(new CProduct { Reference = "R1", Designation = "D1", PUV = 10 }, 1);
+            // Mono raises only ColumnHeaderMouseClick for a click on the Remise header
+            Answering(w => w is FendatraSelectForm, w =>
+            {
+                foreach (Control c in w.Controls) if (c is RadioButton && c.Text == "10%") ((RadioButton)c).Checked = true;
+                foreach (Control c in w.Controls) if (c.Name == "buttonOK") ((Button)c).PerformClick();
+            }, () => Call(grid.DGV1, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(grid.DGV1.Columns["Remise"].Index, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0))));
+            Assert.Equal(9m, grid.GetTotalFromGrid("Final"));
+            // a quantity typed with English headers ("Quantity")
+            grid.DGV1.Rows[0].Cells["Quantité"].Value = "3";
+            Call(grid, "dataGridView1_CellEndEdit", grid.DGV1, new DataGridViewCellEventArgs(grid.DGV1.Columns["Quantité"].Index, 0));
+            Assert.Equal(27m, grid.GetTotalFromGrid("Final"));
+        }
+
+        [Fact]
+        public void SavedBasketIsOfferedAndLoadsBack()
+        {
+            Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\nLIST=1\r\n");
+            UC_DataGrid grid = new UC_DataGrid();
+            grid.Init(new LibGSM(), null);
+            grid.ApendToDataGrid(new CProduct { Reference = "R1", Designation = "D1", PUV = 12 }, 2);
+            Call(grid, "buttonListSave_Click", null, EventArgs.Empty);
+            grid.Clear();
+            grid.ChangeWidth(900, 300);   // the list of saved baskets is read again
+            ComboBox lists = (ComboBox)typeof(UC_DataGrid).GetField("comboBox1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid);
+            Assert.Contains("0001", lists.Items.Cast<object>().Select(o => o.ToString()));
+            lists.Text = "0001";
+            Answering(IsMessage, w => w.Close(), () => Call(grid, "buttonLoad_Click", null, EventArgs.Empty));
+            Assert.Equal(1, grid.DGV1.RowCount);
+            Assert.Equal(24m, grid.GetTotalFromGrid("Final"));
+        }
+
+        [Fact]
+        public void PaymentWithNoRememberedModeCannotBeSaved()
+        {
+            F_Payment f = new F_Payment();
+            f.Set(new LibGSM(), null, new CashTools.CTicketData { Total = 6.5m, TTC = 6.5m });
+            f.Show();
+            Assert.False(Ctl<Button>(f, "buttonSave").Enabled);
+            f.Close();
+        }
+
+        [Fact]
+        public void AccountPaymentIsDebitedOncePerSale()
+        {
+            string client = "CLT" + m_Sale;
+            Assert.Equal(0, m_Sql.NonQuery("INSERT INTO t_clients (Societe, Fax) VALUES ('" + client + "', '100')"));
+            AA_MainCashForm f = Till("COL_TTC=PUV\r\nPRINT_TVA=20\r\nCLIENT=1\r\nCLIENTACCOUNT=1\r\n");
+            try
+            {
+                LibGSM gsm = new LibGSM();
+                gsm.SetConnexionString(Conn);
+                gsm.Open();
+                f.userControlPanier.ApendToDataGrid(gsm.GetProductByReference(Product("CA" + m_Sale, 10)), 1);
+                f.userControlPanier.ApendToDataGrid(gsm.GetProductByReference(Product("CB" + m_Sale, 5)), 2);
+                gsm.Close();
+                CashTools.CTicketData ticket = (CashTools.CTicketData)typeof(AA_MainCashForm).GetField("m_Ticket", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                ticket.ID = m_Sale;
+                ticket.Client = client;
+                ticket.Account = 20;
+                // the sale is closed, then "Sans ticket"
+                Answering(w => w is F_PrintTicket, w => Ctl<Button>(w, "buttonCancel").PerformClick(), () => Call(f, "CloseSale2"));
+                Assert.Equal(80m, Tools.ConvToDecimal(m_Sql.GetValue("SELECT Fax FROM t_clients WHERE Societe = '" + client + "'")));
+            }
+            finally
+            {
+                f.Close();
+                m_Sql.NonQuery("DELETE FROM t_clients WHERE Societe = '" + client + "'");
+                DropProducts("C_" + m_Sale);
+            }
+        }
+
+        [Fact]
+        public void TicketFormatsPrintTheBasketLinesAndTotal()
+        {
+            Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\nPRINT_A4_MODEL=FACTURE\r\n");
+            File.Copy(Path.Combine(m_OldDir, "FACTURE.xlsx"), "FACTURE.xlsx");
+            string reference = Product("CP" + m_Sale, 15);
+            try
+            {
+                UC_DataGrid grid = new UC_DataGrid();
+                grid.Init(new LibGSM(), null);
+                grid.ApendToDataGrid(new CProduct { Reference = reference, Designation = "Marteau", PUV = 15 }, 2);
+                CashTools.CTicketData ticket = new CashTools.CTicketData { ID = m_Sale, Total = 30, TTC = 30, HT = 25, CCB = 30 };
+                F_PrintTicket f = new F_PrintTicket();
+                f.Set(grid.DGV1, ticket);
+                f.Show();
+                Ctl<CheckBox>(f, "checkBoxPreview").Checked = true;
+                Ctl<RadioButton>(f, "radioButtonTwoTickets").Checked = true;
+                var shown = new System.Collections.Generic.List<string>();
+                foreach (int format in new[] { 2, 3, 15 })
+                {
+                    CCashConfig.Print_Format = format;
+                    Answering(w => w is PrintPreviewDialog, w => shown.Add(PreviewText(w)), () => Call(f, "PrintTicket"));
+                }
+                Assert.Equal(4, shown.Count);
+                Assert.Contains("15 EUR", shown[0]);      // format 2: unit price and total
+                Assert.Contains("30 EUR", shown[0]);
+                Assert.Contains("25.0 EUR", shown[1]);    // format 3: the line amount
+                Assert.Equal(shown[2], shown[3]);         // format 15: two same tickets
+                // format 10: the A4 ticket from FACTURE.xlsx holds the line
+                CCashConfig.Print_Format = 10;
+                Ctl<CheckBox>(f, "checkBoxPreview").Checked = false;
+                Call(f, "PrintTicket");
+                f.Close();
+                Directory.CreateDirectory("Temp");
+                Assert.Equal(0, CExcelDoc.ConvertExcelToCSV(Path.Combine("DOC", "FACTURE_" + m_Sale.ToString("00000") + ".xlsx"), ';'));
+                string sheet = File.ReadAllText(CExcelDoc.m_CSV_FILE);
+                Assert.Contains(reference, sheet);
+                Assert.Matches(@"TOTAL TTC;30(\.0+)? EUR", sheet);
+            }
+            finally
+            {
+                DropProducts(reference);
+            }
+        }
+
+        [Fact]
+        public void A4ReceiptShowsTheLineDiscountNotTheVat()
+        {
+            Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\n");
+            File.WriteAllText("cash_remise.txt", "0%\r\n10%\r\n");
+            string reference = Product("CR" + m_Sale, 10);
+            try
+            {
+                UC_DataGrid grid = new UC_DataGrid();
+                grid.Init(new LibGSM(), null);
+                grid.ApendToDataGrid(new CProduct { Reference = reference, Designation = "Vis", PUV = 10 }, 3);
+                CPrintRemi pr = new CPrintRemi();
+                pr.Set(grid.DGV1, new CashTools.CTicketData { ID = m_Sale, Total = 30, TTC = 30, CCB = 30 }, false, false);
+                pr.PrintTalvivik(false);
+                // no discount on the line: no "Remise" although HT (25) is below 3 x 10
+                Assert.DoesNotContain("|Remise", Printed(typeof(CPrintRemi).GetField("LP", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pr)));
+            }
+            finally
+            {
+                DropProducts(reference);
+            }
+        }
+
+        [Fact]
+        public void DayJournalOfAnEmptyRangeShowsZero()
+        {
+            DataTable t = new DataTable();
+            t.Columns.Add("Famille");
+            t.Columns.Add("prix", typeof(double));
+            t.Rows.Add("CB", 10.0);
+            F_Fdc2 f = new F_Fdc2();
+            Ctl<DataGridView>(f, "DGV1").DataSource = t;
+            typeof(F_Fdc2).GetMethod("CalculateSum", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { 0m });
+            t.Rows.Clear();
+            typeof(F_Fdc2).GetMethod("CalculateSum", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { 0m });
+            Assert.Equal(CashTools.DV(0m), Ctl<Label>(f, "labelValSold").Text);
+            Assert.Equal(CashTools.DV(0m), Ctl<Label>(f, "labelValCB").Text);
+        }
+
+        [Fact]
+        public void SaleDetailKeepsTheVatChangedInTheBasket()
+        {
+            Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\n");
+            string reference = Product("CS" + m_Sale, 3.5m);
+            try
+            {
+                CashLog log = new CashLog();
+                Assert.Equal(0, log.Open());
+                // 3 sold at 3.15 with the VAT set to 0% in the basket: logged 9.45 at 0
+                Assert.Equal(0, log.Insert(m_Sale, "CASH_" + m_Sale, reference, -3, 9.45m, 0));
+                log.Close();
+                LibGSM gsm = new LibGSM();
+                gsm.SetConnexionString(Conn);
+                F_SaleDetail f = new F_SaleDetail();
+                f.Set(gsm, m_Sale);
+                f.Show();
+                UC_DataGrid grid = Ctl<UC_DataGrid>(f, "userControlPanier");
+                Assert.Equal(9.45m, grid.GetTotalFromGrid("TTC"));
+                Assert.Equal(9.45m, grid.GetTotalFromGrid("HT"));
+                f.Close();
+            }
+            finally
+            {
+                DropProducts(reference);
             }
         }
 
