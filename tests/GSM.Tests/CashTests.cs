@@ -313,7 +313,7 @@ namespace GSM.Tests
                 f.Set(gsm, -1);
                 f.SetCreate(true);
                 f.SetBarCode(reference);
-                Answering(w => w is F_ProductModif2 || IsMessage(w), w => { if (IsMessage(w)) w.Close(); else Call(w, "buttonSave_Click", null, EventArgs.Empty); }, () => f.ShowDialog());
+                Answering(w => w is F_ProductModif2 || IsMessage(w), w => { if (IsMessage(w)) w.Close(); else w.BeginInvoke(new Action(() => Call(w, "buttonSave_Click", null, EventArgs.Empty))); }, () => f.ShowDialog());
                 Assert.Equal(DialogResult.OK, f.DialogResult);
                 gsm.Open();
                 Assert.NotNull(gsm.GetProductByReference(reference));

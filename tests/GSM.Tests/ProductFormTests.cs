@@ -31,9 +31,14 @@ namespace GSM.Tests
             m_DB.Close();
         }
 
+        // Clicks a button of the form; a message or question it opens is closed.
         static void Invoke(Form f, string method)
         {
-            typeof(F_ProductModif2).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) => { foreach (Form w in Application.OpenForms) if (w.GetType().Name == "MessageBoxForm" || w is FendatraMessageForm) { w.Close(); return; } };
+            t.Start();
+            try { typeof(F_ProductModif2).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty }); }
+            finally { t.Dispose(); }
         }
 
         static UC_MyCombo Combo(F_ProductModif2 f, string name)
@@ -51,12 +56,7 @@ namespace GSM.Tests
             f.Show();
             Combo(f, "comboBoxReference").SetText("");
             Combo(f, "comboBoxDesignation").SetText(m_Mark);
-            // "Référence incorrecte" is answered
-            Timer t = new Timer { Interval = 200 };
-            t.Tick += (s, e) => { foreach (Form w in Application.OpenForms) if (w.GetType().Name == "MessageBoxForm") { t.Stop(); w.Close(); return; } };
-            t.Start();
-            Invoke(f, "buttonSave_Click");
-            t.Dispose();
+            Invoke(f, "buttonSave_Click");   // "Référence incorrecte"
             Assert.True(f.Visible);
             Assert.Equal(0L, Convert.ToInt64(m_DB.GetValue("SELECT COUNT(*) FROM t_produits WHERE Designation = '" + m_Mark + "'")));
             f.Close();
@@ -77,6 +77,7 @@ namespace GSM.Tests
                 f.Set(m_GSM, id);
                 Invoke(f, "buttonPrint_Click");
                 Directory.CreateDirectory("Temp");
+                Assert.True(File.Exists(Path.Combine("DOC", "FP_" + reference + ".xls")));
                 Assert.Equal(0, CExcelDoc.ConvertExcelToCSV(Path.Combine("DOC", "FP_" + reference + ".xls"), ';'));
                 string text = File.ReadAllText(CExcelDoc.m_CSV_FILE);
                 Assert.DoesNotContain("§", text);
