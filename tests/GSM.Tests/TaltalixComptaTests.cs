@@ -46,6 +46,15 @@ namespace GSM.Tests
             return o.GetType().GetMethod(Method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, Args);
         }
 
+        // The page in a panel, as in the main window's content panel: its Resize takes its parent's size
+        static UC_Compta ShowCompta(Form w)
+        {
+            UC_Compta page = new UC_Compta { Dock = DockStyle.Fill };
+            LocalBase.Show(w, new Panel()).Controls.Add(page);
+            Application.DoEvents();
+            return page;
+        }
+
         static T Field<T>(object o, string Name)
         {
             return (T)o.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
@@ -72,7 +81,7 @@ namespace GSM.Tests
             foreach (string n in new[] { "1", "2" })
                 using (var wb = new ClosedXML.Excel.XLWorkbook()) { wb.AddWorksheet("F").Cell(1, 1).Value = n; wb.SaveAs(doc + n + ".xlsx"); }
             Form w = new Form();
-            UC_Compta page = LocalBase.Show(w, new UC_Compta());
+            UC_Compta page = ShowCompta(w);
             DataGridView sales = Field<DataGridView>(page, "dataGridViewSales");
             DataGridViewRow row = sales.Rows.Cast<DataGridViewRow>().First(r => sale.Equals(r.Cells["ID"].Value));
             sales.CurrentCell = row.Cells[0];
@@ -107,11 +116,11 @@ namespace GSM.Tests
             try
             {
                 Form w = new Form();
-                DataGridView sales = Field<DataGridView>(LocalBase.Show(w, new UC_Compta()), "dataGridViewSales");
+                DataGridView sales = Field<DataGridView>(ShowCompta(w), "dataGridViewSales");
                 sales.Columns["nom"].Width = 263;
                 w.Close();
                 w = new Form();
-                sales = Field<DataGridView>(LocalBase.Show(w, new UC_Compta()), "dataGridViewSales");
+                sales = Field<DataGridView>(ShowCompta(w), "dataGridViewSales");
                 Assert.Equal(263, sales.Columns["nom"].Width);
                 w.Close();
             }
