@@ -130,8 +130,7 @@ namespace IxroZa
 		/// <summary>Opens the screen on the product with this id (none when Id &lt;= 0).</summary>
 		public void SetData(int Id)
 		{
-			if (Id > 0)
-				userControlProperties1.Set(Id);
+			userControlProperties1.Set(Id);
 		}
 
 		public abstract void buttonAddClick();

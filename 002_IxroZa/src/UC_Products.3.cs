@@ -148,6 +148,7 @@ namespace IxroZa
             frmBatch.SetBase(m_GSM);
             frmBatch.SetOPN(OPN);
             frmBatch.ShowDialog();
+            frmBatch.Dispose();
         }
         private void buttonBatch_Click(object sender, EventArgs e)
         {
