@@ -2,7 +2,7 @@
 # Local mail, FTP and SFTP servers for the settings of GSM.ini ([MAIL], [ORDERS], [FTP], [HTML], [EBP_FTP], [SFTP]),
 # from Debian's packages, started in the background on 127.0.0.1 (no systemd here). Run as root: bash db/services.sh
 #   SMTP  127.0.0.1:25  python3-aiosmtpd, no login; every mail is kept as a file in the Maildir /var/mail/gsm (new/)
-#   FTP   127.0.0.1:21  vsftpd, user gsm / gsm, root of the account = /srv/gsm (EBP_GSM/, www/EBP_GSM/ and www/GSM_EBP/ of the EBP exchange, and web3/, the SODA web export, inside)
+#   FTP   127.0.0.1:21  vsftpd, user gsm / gsm, root of the account = /srv/gsm (EBP_GSM/, www/EBP_GSM/ and www/GSM_EBP/ of the EBP exchange, EXEMPLES/ of the sample configurations, and web3/, the SODA web export, inside)
 #   SFTP  127.0.0.1:22  openssh-server, user gsm / gsm, sftp only, root = /srv/sftp (Dratatro/ inside)
 #   HTTP  127.0.0.1:80  python3's http.server: the files sent by FTP read back over HTTP ([HTML] URL, [EBP_FTP] HTTP)
 set -uo pipefail
@@ -16,7 +16,7 @@ services_install() {
 services_user() {
 	id gsm >/dev/null 2>&1 || useradd -d /srv/gsm -s /bin/bash gsm || return 1
 	echo "gsm:gsm" | chpasswd || return 1
-	mkdir -p /srv/gsm/EBP_GSM /srv/gsm/www/EBP_GSM /srv/gsm/www/GSM_EBP /srv/gsm/web3 /srv/sftp/Dratatro /var/mail/gsm/new /var/mail/gsm/cur /var/mail/gsm/tmp
+	mkdir -p /srv/gsm/EBP_GSM /srv/gsm/www/EBP_GSM /srv/gsm/www/GSM_EBP /srv/gsm/EXEMPLES /srv/gsm/web3 /srv/sftp/Dratatro /var/mail/gsm/new /var/mail/gsm/cur /var/mail/gsm/tmp
 	chown -R gsm:gsm /srv/gsm /srv/sftp/Dratatro
 	chown root:root /srv/sftp && chmod 755 /srv/sftp
 }
