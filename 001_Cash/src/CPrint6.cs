@@ -30,7 +30,7 @@ namespace Cash
 
 		private decimal m_OriginalValue = -1m;
 
-		private string m_Total = "";
+		public string m_Total = "";
 
 		private IxroZa.LibGSM m_GSM = new IxroZa.LibGSM();
 

@@ -87,6 +87,7 @@ namespace Cash
 				case 3:
 					CPrint6 p3 = new CPrint6();
 					p3.Set( m_Data );
+					p3.m_Total = DV( m_Ticket.Total, true );
 					p3.PrintWithGraphics6();
 					break;
 				case 10:

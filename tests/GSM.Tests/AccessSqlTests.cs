@@ -47,7 +47,7 @@ namespace GSM.Tests
         public void Dispose()
         {
             m_Boxes.Dispose();
-            m_Window.Close();
+            m_Window.Dispose();
             CConfig.Synthese = m_Synthese;
             foreach (string t in new[] { "t_produits", "t_journal" })
                 m_DB.NonQuery("DELETE FROM " + t + " WHERE reference LIKE '" + m_Tag + "%' OR famille LIKE '" + m_Tag + "%'");

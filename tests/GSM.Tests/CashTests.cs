@@ -430,7 +430,8 @@ namespace GSM.Tests
                 Assert.Equal(4, shown.Count);
                 Assert.Contains("15 EUR", shown[0]);      // format 2: unit price and total
                 Assert.Contains("30 EUR", shown[0]);
-                Assert.Contains("25.0 EUR", shown[1]);    // format 3: the line amount
+                Assert.Contains("25.0 EUR", shown[1]);    // format 3: the line amount and the total
+                Assert.Contains("|Net à payer|30 EUR|", shown[1]);
                 Assert.Equal(shown[2], shown[3]);         // format 15: two same tickets
                 // format 10: the A4 ticket from FACTURE.xlsx holds the line
                 CCashConfig.Print_Format = 10;

@@ -26,7 +26,7 @@ namespace GSM.Tests
 
         public void Dispose()
         {
-            m_Window.Close();
+            m_Window.Dispose();
             m_DB.NonQuery("DELETE FROM t_produits WHERE reference LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_affaires WHERE societe LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_documents WHERE nom LIKE '" + m_Tag + "%'");

@@ -27,7 +27,7 @@ namespace GSM.Tests
 
         public void Dispose()
         {
-            m_Window.Close();
+            m_Window.Dispose();
             foreach (string t in new[] { "t_produits", "t_journal", "t_colis", "t_locations" })
                 m_DB.NonQuery("DELETE FROM " + t + " WHERE reference LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_compos WHERE composition LIKE '" + m_Tag + "%'");

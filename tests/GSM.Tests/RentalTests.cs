@@ -29,7 +29,7 @@ namespace GSM.Tests
 
         public void Dispose()
         {
-            m_Window.Close();
+            m_Window.Dispose();
             foreach (string t in new[] { "t_produits", "t_journal", "t_locations" })
                 m_DB.NonQuery("DELETE FROM " + t + " WHERE reference = '" + m_Ref + "'");
             m_DB.Close();

@@ -24,7 +24,8 @@ namespace GSM.Tests
 		}
 
 		/// <summary>
-		/// Runs action on a UI thread; every 200 ms each open form not seen yet is handed to drive.
+		/// Runs action on a UI thread; every 200 ms each open form of that thread not seen yet is handed to drive
+		/// (a window another test left open belongs to another thread).
 		/// </summary>
 		static void RunUI(Action action, Action<Form> drive)
 		{
@@ -34,7 +35,7 @@ namespace GSM.Tests
 				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
 				timer.Tick += (s, e) => {
 					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-						if (f.Visible && seen.Add(f)) drive(f);
+						if (f.Visible && !f.InvokeRequired && seen.Add(f)) drive(f);
 				};
 				timer.Start();
 				try { action(); } catch (Exception ex) { err = ex; }
