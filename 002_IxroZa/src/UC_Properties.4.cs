@@ -165,6 +165,12 @@ namespace IxroZa
                 case CConfig.Placements.ANGEL_17:
                     comboBoxLocation.Text = Prod.Emplacement;
                     break;
+
+                case CConfig.Placements.Flexible_19:
+                    // the place chosen on the map; the Load shows the control's empty product again
+                    if (Tools.IsValidString(Prod.Emplacement))
+                        comboBoxLocation.Text = Prod.Emplacement;
+                    break;
                 default:
                     break;
             }

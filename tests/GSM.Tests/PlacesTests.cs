@@ -197,7 +197,7 @@ namespace GSM.Tests
             finally { t.Stop(); File.Delete("Emplacements-Libres.txt"); Clean(gsm, tag); }
         }
 
-        // "Entrée" with INPUT_FROM_MAP: the stock input form opens for the selected place and stores it.
+        // "Entrée" with INPUT_FROM_MAP: the stock input form opens on the selected place and stores it there.
         [Fact]
         public void MapInput_SelectedPlaceIsStoredThroughTheInputForm()
         {
@@ -209,10 +209,12 @@ namespace GSM.Tests
             dgv[3, 0].Selected = true;
             string place = (string)typeof(UC_Places).GetMethod("GetPlaceFromCell", F).Invoke(page, new object[] { 0, 3 });
             int inputs = 0;
+            string shown = null;
             Timer t = Answer(f =>
             {
                 if (!(f is F_MoveIn) || inputs++ > 0) return false;
-                f.Controls.Find("comboBoxLocation", true)[0].Text = place;
+                shown = f.Controls.Find("comboBoxLocation", true)[0].Text;
+                if (shown != place) return false;
                 f.Controls.Find("textBoxQty", true)[0].Text = "4";
                 foreach (string c in new[] { "comboBoxClient", "comboBoxProject" })
                     f.Controls.Find(c, true)[0].Controls.Find("comboBox", true)[0].Text = tag;
@@ -223,6 +225,7 @@ namespace GSM.Tests
             {
                 typeof(UC_Places).GetMethod("buttonInput_Click", F).Invoke(page, new object[] { null, EventArgs.Empty });
                 Assert.Equal(1, inputs);
+                Assert.Equal(place, shown);
                 Assert.Equal(4m, gsm.GetBoxByLocation(place, tag).quantite);
             }
             finally { t.Stop(); Clean(gsm, tag); }
