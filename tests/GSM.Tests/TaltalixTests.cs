@@ -16,7 +16,7 @@ namespace GSM.Tests
     /// TALTALIX CRM jobs: text formats of the imports/exports and the special import (TAL-02..04)
     /// and, against the local MariaDB (GSM_TEST_DB as in LibSQLTests), company sheet records (TAL-64), sales closing
     /// (TAL-35), bank import look-up (TAL-33), kanban tasks (TAL-62); the mailing (TAL-49) against a
-    /// local mail server of the test.
+    /// local mail server of the test, and the message prepared on the Emailing page (TAL-50).
     /// </summary>
     public class TaltalixTests : IDisposable
     {
@@ -239,8 +239,7 @@ namespace GSM.Tests
         [Fact]
         public void Mailing_SendsTheHtmlMessageWithFooterAndLogsEachAddress()
         {
-            File.WriteAllText("Mailing.html", "<p>Bonjour</p>");
-            File.WriteAllText(".\\Mailing.html", "<p>Bonjour</p>");
+            Assert.True(File.Exists("Mailing.html")); // shipped: without it F_Mailing stops on a message box
             FakeSmtp smtp = new FakeSmtp();
             TALTALIX.F_Mailing f = new TALTALIX.F_Mailing();
             Func<string, Control> ctl = n => (Control)typeof(TALTALIX.F_Mailing).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
@@ -258,9 +257,24 @@ namespace GSM.Tests
             Assert.Contains("Subject: Offre", smtp.Data);
             Assert.Contains("text/html", smtp.Data);
             Assert.Contains("TALTALIX", smtp.Data);
+        }
 
-            File.Delete("Mailing.html");
-            File.Delete(".\\Mailing.html");
+        [Fact]
+        public void MailingPage_OpensOnTheShippedMessageAndSavesTheEditedOne()
+        {
+            // Préparer reads .\Mailing.html as it loads: without it a message box stops the page
+            Assert.True(File.Exists("Mailing.html"));
+            string shipped = File.ReadAllText("Mailing.html");
+            using (Form w = new Form())
+            {
+                UC_MailPrepare p = Field<UC_MailPrepare>(LocalBase.Show(w, new TALTALIX.UC_Mailing()), "uC_MailPrepare1");
+                MethodInfo modif = typeof(UC_MailPrepare).GetMethod("buttonModifMail_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                modif.Invoke(p, new object[] { null, EventArgs.Empty });
+                p.richTextBoxContent.Text = "<p>Offre</p>";
+                modif.Invoke(p, new object[] { null, EventArgs.Empty });
+            }
+            Assert.Equal("<p>Offre</p>", File.ReadAllText("Mailing.html").Trim());
+            File.WriteAllText("Mailing.html", shipped);
         }
 
         [Fact]
@@ -323,7 +337,7 @@ namespace GSM.Tests
         [Fact]
         public void Mailing_ListFileWithUnixLineEndsGivesOneAddressPerLine()
         {
-            File.WriteAllText(".\\Mailing.html", "<p>Bonjour</p>");
+            Assert.True(File.Exists("Mailing.html"));
             string file = Path.GetTempFileName();
             File.WriteAllText(file, "mail\na@client.example\nb@client.example\n");
             TALTALIX.F_Mailing f = new TALTALIX.F_Mailing();
@@ -331,7 +345,6 @@ namespace GSM.Tests
             ListBox l = Field<ListBox>(f, "listBoxDestination");
             Assert.Equal(new object[] { "a@client.example", "b@client.example" }, l.Items.Cast<object>().ToArray());
             File.Delete(file);
-            File.Delete(".\\Mailing.html");
         }
 
         [Fact]
