@@ -496,14 +496,12 @@ namespace IxroZa {
         public string GetPlacement() {
             if (CConfig.Placement == CConfig.Placements.Lorvivel_12)
                 return uc_PlacementLorviVel.GetPlacementLorvivel();
-            else if (CConfig.Placement == CConfig.Placements.RowCol2)
-                return uc_PlacementRowCol.GetPlacement();
             else if (CConfig.Placement == CConfig.Placements.MELMENIX_13) {
                 if (m_Mode == EditMode.InputSingle)
                     return comboBoxLocation.Text;
                 return m_Product.Emplacement;
             } else {
-                string Txt = comboBoxLocation.Text;
+                string Txt = CConfig.Placement == CConfig.Placements.RowCol2 ? uc_PlacementRowCol.GetPlacement() : comboBoxLocation.Text;
                 if (Txt.Contains("(")) {
                     string[] Split = Txt.Split('(');
                     Txt = Split[0];

@@ -2,7 +2,8 @@
  * Lets staff pick a slot as a number in comboBoxRow plus a letter in comboBoxCol, or pick an entry
  * from a list of output places, and returns the choice as one string. The caller first calls
  * SetOutput to choose the mode. With false it loads the seven letters and seven numbers; with true
- * it only resizes the boxes. GetPlacement then joins whatever text the two boxes show.
+ * it hides the letter box and widens the row box, which then lists the output places. GetPlacement
+ * then joins whatever text the two boxes show.
  */
 using TelneRo;
 using System;
@@ -57,7 +58,7 @@ namespace IxroZa
         }
         public void SetOutput(bool outp)
         {
-            comboBoxRow.Visible = !outp;
+            comboBoxCol.Visible = !outp;
             if (outp)
                 comboBoxRow.Width = 400;           
             else

@@ -145,6 +145,35 @@ namespace GSM.Tests
             return t;
         }
 
+        class MoveOut : F_MoveOut { public UC_Properties Props { get { return userControlProperties1; } } }
+
+        [Fact]
+        public void RowColExit_LowersThePlacePickedInTheList()
+        {
+            // IXD-78: with Emplacement=2 an exit picks "03_B (4)" in the row/letter picker and takes from place 03_B
+            Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+            CConfig.Nogo = false;
+            CConfig.Placement = CConfig.Placements.RowCol2;
+            Assert.Equal(0, m_GSM.Operation(m_Prod, 4));
+            Assert.Equal(0, m_GSM.UpdatePlacements(m_Ref, "03_B", 4));
+            MoveOut o = new MoveOut();
+            try
+            {
+                o.SetOutput();
+                o.SetCurrentProduct(m_Prod.Id);
+                o.Show();
+                System.Windows.Forms.Application.DoEvents();
+                System.Windows.Forms.ComboBox row = (System.Windows.Forms.ComboBox)o.Props.Controls.Find("comboBoxRow", true)[0];
+                Assert.True(row.Visible);
+                row.SelectedIndex = row.Items.IndexOf("03_B (4)");
+                o.Props.SetClient(m_Ref);
+                o.Props.SetProject("AFF");
+                Assert.Equal(0, o.MySave(1));
+                Assert.Equal(3, m_GSM.GetBoxByLocation("03_B", m_Ref).quantite);
+            }
+            finally { o.Dispose(); CConfig.Open(LocalBase.Ini()); }
+        }
+
         [Fact]
         public void VellarixImport_LogsAnAddedQuantityAsAnInput()
         {
