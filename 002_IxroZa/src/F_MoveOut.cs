@@ -62,6 +62,7 @@ namespace IxroZa
 				return 3;
 			}
 			prod.Client = userControlProperties1.GetClient();
+			if (CConfig.Placement > CConfig.Placements.Standard) prod.Emplacement = userControlProperties1.GetPlacement();
 			string project = userControlProperties1.GetProject(), comment = userControlProperties1.GetComment();
 			if (CConfig.Facturation) prod.Facture = dateTimePickerFacturation.Value;
 			List<CLot> lots = new List<CLot> { null };

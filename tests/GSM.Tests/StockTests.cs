@@ -170,6 +170,7 @@ namespace GSM.Tests
                 o.Props.SetProject("AFF");
                 Assert.Equal(0, o.MySave(1));
                 Assert.Equal(3, m_GSM.GetBoxByLocation("03_B", m_Ref).quantite);
+                Assert.Equal("03_B", m_GSM.GetValue("SELECT Emplacement FROM t_journal WHERE Reference = '" + m_Ref + "' AND Type = '" + LibGSM.LOG_OUTPUT + "'"));
             }
             finally { o.Dispose(); CConfig.Open(LocalBase.Ini()); }
         }
