@@ -219,14 +219,6 @@ PAS_VERTICAL=100";
                 return;
             }
             Graphics G = FendatraImage.PrepareGraphics(ev, Image1, pictureBox1, !(CConfBC.m_Rotation == 0));
-            // Mono places text in the unit of the target (image pixels, printer points) whatever the page unit: the whole
-            // label is drawn in that unit, the world transform turning the half-millimetres into it.
-            if (Type.GetType("Mono.Runtime") != null)
-            {
-                G.PageUnit = ev == null ? GraphicsUnit.Pixel : GraphicsUnit.Point;
-                float k = (ev == null ? G.DpiX : 72f) / 25.4f;
-                G.ScaleTransform(k, k, System.Drawing.Drawing2D.MatrixOrder.Append);
-            }
             m_NbLabels = 0;
             int NLc = 0;
             Point Coord = new Point(CConfBC.m_OffsetX, CConfBC.m_OffsetY);

@@ -9,6 +9,11 @@ namespace TelneRo
 {
 	public class FendatraImage {
 		/// <summary>
+		/// Under Mono a font is as many world units high as pixels at 96 dpi: on the half-millimetre graphics of
+		/// PrepareGraphics a font made this many times its size in points prints at its size.
+		/// </summary>
+		public static readonly float MonoFont = System.Type.GetType("Mono.Runtime") != null ? 25.4f * 2 / 96 : 1;
+		/// <summary>
 		/// Without print arguments it draws into the given image and shows it in the picture box
 		/// when one is given.
 		/// </summary>
@@ -29,7 +34,13 @@ namespace TelneRo
 			g.PageUnit = GraphicsUnit.Millimeter;
 			// Half-millimetre units: a coordinate of 200 lands 100 mm from the origin.
 			g.PageScale = (float)0.5;
-			CLinePrinter2.PageScaleMono(g);
+			// Mono places text in the unit of the target (image pixels, printer points) whatever the page unit: the
+			// page unit goes into the world transform, and the fonts drawn here are scaled by MonoFont.
+			if (MonoFont != 1) {
+				g.PageUnit = ev == null ? GraphicsUnit.Pixel : GraphicsUnit.Point;
+				float k = (ev == null ? g.DpiX : 72f) / 25.4f / 2;
+				g.ScaleTransform(k, k, MatrixOrder.Append);
+			}
 			return g;
 		}
 

@@ -83,8 +83,12 @@ namespace GSM.Tests
 				Bitmap B = (Bitmap)((System.Windows.Forms.PictureBox)page.Controls.Find("pictureBox1", true)[0]).Image;
 				float s;
 				using (Graphics G = Graphics.FromImage(B)) s = G.DpiX / 25.4f / 2;
-				// the text of the second label lies on that label, above its bar code (140 to 185 half-mm)
-				Assert.True(Ink(B, 0, (int)(142 * s), 200, (int)(40 * s)));
+				// line 2 of the second label ("Acier", 8 pt bold: capitals 2 mm high) lies at Y2 on that label, above its bar code
+				int top = -1, bottom = -1;
+				for (int y = (int)(150 * s); y < (int)(185 * s); y++)
+					if (Ink(B, 0, y, (int)(100 * s), 1)) { if (top < 0) top = y; bottom = y; }
+				Assert.InRange(top / s, 160, 163);
+				Assert.InRange((bottom - top) / s, 3, 5.5);
 			}
 			finally
 			{

@@ -11,13 +11,13 @@ public static class CLabel2
 
 	#region Param
 
-		private static Font F_Light0 = new Font("Verdana", 7F);
-		private static Font F_Light1 = new Font("Verdana", 8F);
-		private static Font F_Light2 = new Font("Verdana", 16F);
+		private static Font F_Light0 = new Font("Verdana", 7F * FendatraImage.MonoFont);
+		private static Font F_Light1 = new Font("Verdana", 8F * FendatraImage.MonoFont);
+		private static Font F_Light2 = new Font("Verdana", 16F * FendatraImage.MonoFont);
 
-		private static Font F_Bold0 = new Font("Verdana", 8F, FontStyle.Bold);
-		private static Font F_Bold1 = new Font("Verdana", 10F, FontStyle.Bold);
-		private static Font F_Bold2 = new Font("Verdana", 20F, FontStyle.Bold);
+		private static Font F_Bold0 = new Font("Verdana", 8F * FendatraImage.MonoFont, FontStyle.Bold);
+		private static Font F_Bold1 = new Font("Verdana", 10F * FendatraImage.MonoFont, FontStyle.Bold);
+		private static Font F_Bold2 = new Font("Verdana", 20F * FendatraImage.MonoFont, FontStyle.Bold);
 
 		private static Font F_LINE1 = null;
 		private static Font F_LINE2 = null;
@@ -66,9 +66,9 @@ public static class CLabel2
 			nSize = 7;
 
 		if(bBold)
-			return new Font("Verdana", nSize, FontStyle.Bold);
+			return new Font("Verdana", nSize * FendatraImage.MonoFont, FontStyle.Bold);
 		else
-			return new Font("Verdana", nSize);
+			return new Font("Verdana", nSize * FendatraImage.MonoFont);
 	}
 
 	public static int GetMyFontSize(string sSize)
@@ -125,7 +125,7 @@ public static class CLabel2
 
 	public static void SetTextFont(int val)
 	{
-		F_Current = new Font("Microsoft Sans Serif",val,FontStyle.Regular);
+		F_Current = new Font("Microsoft Sans Serif",val * FendatraImage.MonoFont,FontStyle.Regular);
 	}
 
 	public static void DrawText(Graphics g, string Text, int x, int y)
@@ -144,7 +144,7 @@ public static class CLabel2
 	}
 	#endregion
 	#region LineEngine
-	private static Font F_Current = new Font("Verdana",8F);
+	private static Font F_Current = new Font("Verdana",8F * FendatraImage.MonoFont);
 
 	/// <summary>
 	/// The Line helpers read m_Graphics and m_Position, so the caller must set both first. Because
