@@ -36,7 +36,7 @@ namespace TelneRo
 			g.PageScale = (float)0.5;
 			// Mono places text in the unit of the target (image pixels, printer points) whatever the page unit: the
 			// page unit goes into the world transform, and the fonts drawn here are scaled by MonoFont.
-			if (MonoFont != 1) {
+			if (System.Type.GetType("Mono.Runtime") != null) {
 				g.PageUnit = ev == null ? GraphicsUnit.Pixel : GraphicsUnit.Point;
 				float k = (ev == null ? g.DpiX : 72f) / 25.4f / 2;
 				g.ScaleTransform(k, k, MatrixOrder.Append);
