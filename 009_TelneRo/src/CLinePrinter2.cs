@@ -100,13 +100,16 @@ namespace TelneRo
             m_DefaultPrinter = null;
         }
         /// <summary>
-        /// libgdiplus (Mono) draws as if Graphics.PageScale were 1: there the world transform takes the page
-        /// scale, applied after the world transform as GDI+ does. Nothing changes on Windows.
+        /// libgdiplus (Mono) draws as if Graphics.PageScale were 1 and places text in the image's pixels whatever
+        /// the page unit: there the world transform takes the millimetre page unit and its scale, applied after the
+        /// world transform as GDI+ does (as FendatraImage.PrepareGraphics2). Nothing changes on Windows.
         /// </summary>
         public static void PageScaleMono(Graphics g)
         {
-            if (Type.GetType("Mono.Runtime") != null)
-                g.ScaleTransform(g.PageScale, g.PageScale, System.Drawing.Drawing2D.MatrixOrder.Append);
+            if (Type.GetType("Mono.Runtime") == null) return;
+            float k = g.PageScale * g.DpiX / 25.4f;
+            g.PageUnit = GraphicsUnit.Pixel;
+            g.ScaleTransform(k, k, System.Drawing.Drawing2D.MatrixOrder.Append);
         }
         public void SetLandscape(bool Landscape)
         {
