@@ -9,10 +9,15 @@ namespace TelneRo
 {
 	public class FendatraImage {
 		/// <summary>
-		/// Under Mono a font is as many world units high as pixels at 96 dpi: on the half-millimetre graphics of
-		/// PrepareGraphics a font made this many times its size in points prints at its size.
+		/// Under Mono a font is as many world units high as pixels at 96 dpi in the target's unit (image pixels, printer
+		/// points), whatever the page unit and scale: the font made to print at F's size on g (F itself elsewhere).
 		/// </summary>
-		public static readonly float MonoFont = System.Type.GetType("Mono.Runtime") != null ? 25.4f * 2 / 96 : 1;
+		public static Font MonoFont(Graphics g, Font F) {
+			if (System.Type.GetType("Mono.Runtime") == null) return F;
+			float[] m = g.Transform.Elements;
+			float k = (g.PageUnit == GraphicsUnit.Point ? 0.75f : 1) / (float)System.Math.Sqrt(m[0] * m[0] + m[1] * m[1]);
+			return k == 1 ? F : new Font(F.FontFamily, F.Size * k, F.Style);
+		}
 		/// <summary>
 		/// Without print arguments it draws into the given image and shows it in the picture box
 		/// when one is given.
@@ -35,7 +40,7 @@ namespace TelneRo
 			// Half-millimetre units: a coordinate of 200 lands 100 mm from the origin.
 			g.PageScale = (float)0.5;
 			// Mono places text in the unit of the target (image pixels, printer points) whatever the page unit: the
-			// page unit goes into the world transform, and the fonts drawn here are scaled by MonoFont.
+			// page unit goes into the world transform, and the fonts drawn here are made by MonoFont.
 			if (System.Type.GetType("Mono.Runtime") != null) {
 				g.PageUnit = ev == null ? GraphicsUnit.Pixel : GraphicsUnit.Point;
 				float k = (ev == null ? g.DpiX : 72f) / 25.4f / 2;

@@ -171,6 +171,26 @@ namespace GSM.Tests
 			Assert.Equal(tag, R == null ? null : R.Text);
 		}
 
+		// SODA record print (PrintLib.Print): the bar code drawn on the plain bitmap keeps its text at the set size
+		// under the bars (F3 = 9 pt: capitals 8.7 pixels at 96 dpi)
+		[Fact]
+		public void PlainBitmapBarcode_TextUnderTheBars_AtItsSize()
+		{
+			Bitmap B = new Bitmap(400, 200);
+			using (Graphics G = Graphics.FromImage(B))
+			{
+				G.Clear(Color.White);
+				FenviRia.CConfBC.m_Code128 = 2; FenviRia.CConfBC.F3 = "9"; FenviRia.CConfBC.X3 = 0; FenviRia.CConfBC.Y3 = 0; FenviRia.CConfBC.m_Zoom = 0;
+				FenviRia.CLabel2.SetDimensions(250, 40);
+				Assert.Equal(0, FenviRia.CLabel2.Draw128_SODA(G, new FenviRia.CLabel4("", "", "HX4711", "", "", ""), new PointF(0, 0)));
+			}
+			int top = -1, bottom = -1;
+			for (int y = 41; y < 100; y++)
+				for (int x = 0; x < 250; x++)
+					if (B.GetPixel(x, y).R < 128) { if (top < 0) top = y; bottom = y; break; }
+			Assert.InRange(bottom - top + 1, 8, 10);
+		}
+
 		// Bordereau: the slip shows the number its counter holds; the caller advances it once the slip is made
 		[Fact]
 		public void SlipNumber_IsTheCounter_WhichThePrintLeavesToItsCaller()

@@ -11,13 +11,13 @@ public static class CLabel2
 
 	#region Param
 
-		private static Font F_Light0 = new Font("Verdana", 7F * FendatraImage.MonoFont);
-		private static Font F_Light1 = new Font("Verdana", 8F * FendatraImage.MonoFont);
-		private static Font F_Light2 = new Font("Verdana", 16F * FendatraImage.MonoFont);
+		private static Font F_Light0 = new Font("Verdana", 7F);
+		private static Font F_Light1 = new Font("Verdana", 8F);
+		private static Font F_Light2 = new Font("Verdana", 16F);
 
-		private static Font F_Bold0 = new Font("Verdana", 8F * FendatraImage.MonoFont, FontStyle.Bold);
-		private static Font F_Bold1 = new Font("Verdana", 10F * FendatraImage.MonoFont, FontStyle.Bold);
-		private static Font F_Bold2 = new Font("Verdana", 20F * FendatraImage.MonoFont, FontStyle.Bold);
+		private static Font F_Bold0 = new Font("Verdana", 8F, FontStyle.Bold);
+		private static Font F_Bold1 = new Font("Verdana", 10F, FontStyle.Bold);
+		private static Font F_Bold2 = new Font("Verdana", 20F, FontStyle.Bold);
 
 		private static Font F_LINE1 = null;
 		private static Font F_LINE2 = null;
@@ -66,9 +66,9 @@ public static class CLabel2
 			nSize = 7;
 
 		if(bBold)
-			return new Font("Verdana", nSize * FendatraImage.MonoFont, FontStyle.Bold);
+			return new Font("Verdana", nSize, FontStyle.Bold);
 		else
-			return new Font("Verdana", nSize * FendatraImage.MonoFont);
+			return new Font("Verdana", nSize);
 	}
 
 	public static int GetMyFontSize(string sSize)
@@ -111,12 +111,12 @@ public static class CLabel2
 
 	public static void DrawText8(Graphics g, string Text, int x, int y)
 	{
-		g.DrawString(Text, F_Bold0, brush, x, y);
+		g.DrawString(Text, FendatraImage.MonoFont(g, F_Bold0), brush, x, y);
 	}
 
 	public static void DrawText10(Graphics g, string Text, int x, int y)
 	{
-		g.DrawString(Text, F_Bold1, brush, x, y);
+		g.DrawString(Text, FendatraImage.MonoFont(g, F_Bold1), brush, x, y);
 	}
 	#endregion
 
@@ -125,12 +125,12 @@ public static class CLabel2
 
 	public static void SetTextFont(int val)
 	{
-		F_Current = new Font("Microsoft Sans Serif",val * FendatraImage.MonoFont,FontStyle.Regular);
+		F_Current = new Font("Microsoft Sans Serif",val,FontStyle.Regular);
 	}
 
 	public static void DrawText(Graphics g, string Text, int x, int y)
 	{
-		g.DrawString(Text, F_Current, brush, x, y);
+		g.DrawString(Text, FendatraImage.MonoFont(g, F_Current), brush, x, y);
 	}
 
 	public static void DrawLine(Graphics g, int x, int y, int x2, int y2)
@@ -140,11 +140,11 @@ public static class CLabel2
 
 	public static void DrawText20(Graphics g, string Text, int x, int y)
 	{
-		g.DrawString(Text, F_Bold2, brush, x, y);
+		g.DrawString(Text, FendatraImage.MonoFont(g, F_Bold2), brush, x, y);
 	}
 	#endregion
 	#region LineEngine
-	private static Font F_Current = new Font("Verdana",8F * FendatraImage.MonoFont);
+	private static Font F_Current = new Font("Verdana",8F);
 
 	/// <summary>
 	/// The Line helpers read m_Graphics and m_Position, so the caller must set both first. Because
@@ -155,12 +155,12 @@ public static class CLabel2
 		float y = CConfBC.Y1 + m_Position.Y;
 		y += DY;
 
-		m_Graphics.DrawString(Text, fonte, brush, CConfBC.X1 + m_Position.X, y);
+		m_Graphics.DrawString(Text, FendatraImage.MonoFont(m_Graphics, fonte), brush, CConfBC.X1 + m_Position.X, y);
 	}
 
 	private static void Line2(string Text, Font fonte)
 	{
-		m_Graphics.DrawString(Text, fonte, brush, CConfBC.X2 + m_Position.X, CConfBC.Y2 + m_Position.Y);
+		m_Graphics.DrawString(Text, FendatraImage.MonoFont(m_Graphics, fonte), brush, CConfBC.X2 + m_Position.X, CConfBC.Y2 + m_Position.Y);
 	}
 
 	private static void Line3(string Text, Font fonte)
@@ -170,12 +170,12 @@ public static class CLabel2
 		// m_Hauteur = 30 it is drawn at 80 plus the position offset.
 		y += CConfBC.m_Hauteur + 10;
 
-		m_Graphics.DrawString(Text, fonte, brush, CConfBC.X3 + m_Position.X, y);
+		m_Graphics.DrawString(Text, FendatraImage.MonoFont(m_Graphics, fonte), brush, CConfBC.X3 + m_Position.X, y);
 	}
 
 	private static void Line4(string Text, Font fonte)
 	{
-		m_Graphics.DrawString(Text, fonte, brush, CConfBC.X4 + m_Position.X, CConfBC.Y4 + m_Position.Y);
+		m_Graphics.DrawString(Text, FendatraImage.MonoFont(m_Graphics, fonte), brush, CConfBC.X4 + m_Position.X, CConfBC.Y4 + m_Position.Y);
 	}
 
 	private static void Line5(Image img)
@@ -243,7 +243,7 @@ public static class CLabel2
 		// This local shadows the static F_LINE3 and is used only to set the barcode font.
 		Font F_LINE3 = GetMyFont(CConfBC.F3);
 
-		Barcode128.SetFont2(F_LINE3);
+		Barcode128.SetFont2(FendatraImage.MonoFont(g, F_LINE3));
 
 		float x3 = CConfBC.X3 + Position.X;
 		float y3 = CConfBC.Y3 + Position.Y;
@@ -327,7 +327,7 @@ public static class CLabel2
 
 			Font F_LINE3 = GetMyFont(CConfBC.F3);
 
-			Barcode128.SetFont2(F_LINE3);
+			Barcode128.SetFont2(FendatraImage.MonoFont(g, F_LINE3));
 			iError = BC.Encode128(g, l3);
 		}
 
@@ -644,10 +644,10 @@ public static class CLabel2
 
 			case 11:
 			Text1 = m_Title + " " + Tools.CutString(Text1, 32);
-			g.DrawString(Text1, F_Light1, brush, x1, y1);
+			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Light1), brush, x1, y1);
 
 			Text2 = Tools.CutString(Text2, 64);
-			g.DrawString(Text2, F_Light0, brush, x2, y2);
+			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Light0), brush, x2, y2);
 			break;
 				
 			// This error replaces the Encode39 result; the barcode itself is already drawn at that
@@ -706,16 +706,16 @@ public static class CLabel2
 			case 2:
 			case 3:
 			Barcode = Tools.CutString(Text2, 32);
-			g.DrawString(Text2, F_Light1, brush, Position);
+			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Light1), brush, Position);
 			break;
 
 			case 4:
 			Text1 = Tools.CutString(Text1, 32);
 			Text2 = Tools.CutString(Text2, 32);
 
-			g.DrawString(Text1, F_Bold2, brush, Position);
+			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Bold2), brush, Position);
 			Position.Y += 50;
-			g.DrawString(Text2, F_Light1, brush, Position);
+			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Light1), brush, Position);
 			break;
 
 			case 5:
@@ -729,9 +729,9 @@ public static class CLabel2
 
 			// Layouts 5, 6, 7, 8 and 11 use the configured coordinates without adding Position,
 			// unlike the 39, 128 and 2D drawers.
-			g.DrawString(Text1, F_LINE1, brush, CConfBC.X1, CConfBC.Y1);
+			g.DrawString(Text1, FendatraImage.MonoFont(g, F_LINE1), brush, CConfBC.X1, CConfBC.Y1);
 
-			g.DrawString(Text2, F_LINE2, brush, CConfBC.X2, CConfBC.Y2);
+			g.DrawString(Text2, FendatraImage.MonoFont(g, F_LINE2), brush, CConfBC.X2, CConfBC.Y2);
 
 			BC.XPos = CConfBC.X3;
 			BC.YPos = CConfBC.Y3;
@@ -749,9 +749,9 @@ public static class CLabel2
 			if(Barcode.Length == 12)
 				Barcode += CEan13.ChecksumDigit2(Barcode);
 
-			g.DrawString(Text1, F_Bold1, brush, CConfBC.X1, CConfBC.Y1);
+			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Bold1), brush, CConfBC.X1, CConfBC.Y1);
 
-			g.DrawString(Text2, F_Light1, brush, CConfBC.X2, CConfBC.Y2);
+			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Light1), brush, CConfBC.X2, CConfBC.Y2);
 
 			BC.XPos = CConfBC.X3;
 			BC.YPos = CConfBC.Y3;
@@ -768,9 +768,9 @@ public static class CLabel2
 			if(Barcode.Length == 12)
 				Barcode += CEan13.ChecksumDigit2(Barcode);
 
-			g.DrawString(Text1, F_Light1, brush, CConfBC.X1, CConfBC.Y1);
+			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Light1), brush, CConfBC.X1, CConfBC.Y1);
 
-			g.DrawString(Text2, F_Light1, brush, CConfBC.X2, CConfBC.Y2);
+			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Light1), brush, CConfBC.X2, CConfBC.Y2);
 
 			BC.XPos = CConfBC.X3;
 			BC.YPos = CConfBC.Y3;
@@ -787,9 +787,9 @@ public static class CLabel2
 			if(Barcode.Length == 12)
 				Barcode += CEan13.ChecksumDigit2(Barcode);
 
-			g.DrawString(Text1, F_Bold1, brush, CConfBC.X1, CConfBC.Y1);
+			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Bold1), brush, CConfBC.X1, CConfBC.Y1);
 
-			g.DrawString(Text2, F_Light1, brush, CConfBC.X2, CConfBC.Y2);
+			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Light1), brush, CConfBC.X2, CConfBC.Y2);
 
 			BC.XPos = CConfBC.X3;
 			BC.YPos = CConfBC.Y3;
@@ -804,12 +804,12 @@ public static class CLabel2
 			Text2 = Tools.CutString(Text2, 32);
 			Barcode = Tools.CutString(Barcode, 32);
 
-			g.DrawString(Text1, F_Bold2, brush, Position);
+			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Bold2), brush, Position);
 			Position.Y += 50;
-			g.DrawString(Text2, F_Light1, brush, Position);
+			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Light1), brush, Position);
 
 			Position.Y += 50;
-			g.DrawString(Barcode, F_Light1, brush, Position);
+			g.DrawString(Barcode, FendatraImage.MonoFont(g, F_Light1), brush, Position);
 			break;
 
 			case 11:
@@ -819,9 +819,9 @@ public static class CLabel2
 			if(Barcode.Length == 12)
 				Barcode += CEan13.ChecksumDigit2(Barcode);
 
-			g.DrawString(Text1, F_Bold1, brush, CConfBC.X1, CConfBC.Y1);
+			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Bold1), brush, CConfBC.X1, CConfBC.Y1);
 
-			g.DrawString(Text2, F_Bold2, brush, CConfBC.X2, CConfBC.Y2);
+			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Bold2), brush, CConfBC.X2, CConfBC.Y2);
 
 			BC.XPos = CConfBC.X3;
 			BC.YPos = CConfBC.Y3;

@@ -31,7 +31,7 @@ public static class LabelManager
 			return;
 
 		using(Font F = CLabel2.GetMyFont(FontSize))
-			G.DrawString(Tools.CutString(Text, Length), F, Brushes.Black, X, Y);
+			G.DrawString(Tools.CutString(Text, Length), FendatraImage.MonoFont(G, F), Brushes.Black, X, Y);
 	}
 }
 }
