@@ -148,7 +148,6 @@ namespace IxroZa
             switch (CConfig.Placement)
             {
                 case CConfig.Placements.Simple1:
-                case CConfig.Placements.Flexible3:
                     comboBoxLocation.Text = Prod.Emplacement;
                     break;
 
@@ -162,10 +161,13 @@ namespace IxroZa
                         + "' AND reserve = '" + Quote(comboBoxProject.Text) + "'", false);
                     break;
 
+                case CConfig.Placements.Flexible3:
+                case CConfig.Placements.Flexible7:
+                case CConfig.Placements.Flexible8:
+                case CConfig.Placements.Flexible9:
+                case CConfig.Placements.BRARETEC_14:
+                case CConfig.Placements.OBRITIA_15:
                 case CConfig.Placements.ANGEL_17:
-                    comboBoxLocation.Text = Prod.Emplacement;
-                    break;
-
                 case CConfig.Placements.Flexible_19:
                     // the place chosen on the map; the Load shows the control's empty product again
                     if (Tools.IsValidString(Prod.Emplacement))

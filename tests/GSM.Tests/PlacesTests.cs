@@ -231,6 +231,38 @@ namespace GSM.Tests
             finally { t.Stop(); Clean(gsm, tag); }
         }
 
+        // "Entrée" on a Flexible3 map: the stock input form opens on the place picked on the map and stores it there.
+        [Fact]
+        public void MapInputFlexible3_PickedPlaceIsStoredThroughTheInputForm()
+        {
+            string tag = "PJ" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            File.WriteAllText(m_Ini, File.ReadAllText(LocalBase.Ini()).Replace("Emplacement=1\n", "Emplacement=3\n").Replace("POSITIONS=1\n", "POSITIONS=2\n"));
+            Assert.Equal(0, CConfig.Open(m_Ini));
+            LibGSM gsm = Base(tag);
+            UC_Places page = new UC_Places();
+            page.Controls.Find("comboBoxReference", true)[0].Text = tag;
+            typeof(UC_Places).GetMethod("LoadCombox3", F).Invoke(page, new object[] { 7, 3 });
+            string shown = null;
+            Timer t = Answer(f =>
+            {
+                if (!(f is F_MoveIn) || shown != null) return false;
+                shown = f.Controls.Find("comboBoxLocation", true)[0].Text;
+                if (shown != "B4B0") return false;
+                f.Controls.Find("textBoxQty", true)[0].Text = "4";
+                foreach (string c in new[] { "comboBoxClient", "comboBoxProject" })
+                    f.Controls.Find(c, true)[0].Controls.Find("comboBox", true)[0].Text = tag;
+                ((Button)f.Controls.Find("buttonSave", true)[0]).PerformClick();
+                return true;
+            });
+            try
+            {
+                typeof(UC_Places).GetMethod("buttonInput_Click", F).Invoke(page, new object[] { null, EventArgs.Empty });
+                Assert.Equal("B4B0", shown);
+                Assert.Equal(4m, gsm.GetBoxByLocation("B4B0", tag).quantite);
+            }
+            finally { t.Stop(); Clean(gsm, tag); }
+        }
+
         // "Sortie" with the supplier combo at "*": the output is planned on the places holding the stock, oldest first.
         [Fact]
         public void MapOutput_AnySupplierTakesTheStockOfThePlaces()
