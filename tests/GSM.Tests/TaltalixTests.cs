@@ -431,7 +431,7 @@ namespace GSM.Tests
             string file = Path.GetTempFileName();
             File.WriteAllText(file, "5;" + m_Name + ";;;;;;;;;;Lyon\n5;" + m_Name + ";Léa\nappel Lyon\n6;" + m_Name + ";;;;;;;;;;Metz\n");
             System.Windows.Forms.Timer t = Answer(file);
-            TALTALIX.CImportCsv.InputCsv2023(new OpenFileDialog());
+            TALTALIX.CImportCsv.InputCsv2023(new OpenFileDialog { InitialDirectory = Path.GetTempPath() });
             t.Stop();
             int lyon = TelneRo.Tools.ConvToInt(m_GP.GetValue("SELECT ID FROM t_societes WHERE ville = 'Lyon' AND nom = '" + m_Name + "'"));
             Assert.Equal("appel Lyon\r\n", m_GP.GetValue("SELECT texte FROM t_actions WHERE id_societe = " + lyon));
