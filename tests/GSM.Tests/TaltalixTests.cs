@@ -428,17 +428,18 @@ namespace GSM.Tests
         [Fact]
         public void ImportCsv2023_EachActionGoesToTheCompanyItFollows()
         {
-            string file = Path.GetTempFileName();
+            // the dialog starts in a folder of its own (Mono's would start in the last folder it remembers, which may be gone)
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), m_Name)).FullName, file = Path.Combine(dir, "import.csv");
             File.WriteAllText(file, "5;" + m_Name + ";;;;;;;;;;Lyon\n5;" + m_Name + ";Léa\nappel Lyon\n6;" + m_Name + ";;;;;;;;;;Metz\n");
             System.Windows.Forms.Timer t = Answer(file);
-            TALTALIX.CImportCsv.InputCsv2023(new OpenFileDialog { InitialDirectory = Path.GetTempPath() });
+            TALTALIX.CImportCsv.InputCsv2023(new OpenFileDialog { InitialDirectory = dir });
             t.Stop();
             int lyon = TelneRo.Tools.ConvToInt(m_GP.GetValue("SELECT ID FROM t_societes WHERE ville = 'Lyon' AND nom = '" + m_Name + "'"));
             Assert.Equal("appel Lyon\r\n", m_GP.GetValue("SELECT texte FROM t_actions WHERE id_societe = " + lyon));
             Assert.Equal(lyon, TelneRo.Tools.ConvToInt(m_GP.GetValue("SELECT id_societe FROM t_contacts WHERE nom = '" + m_Name + "'")));
             Assert.Null(m_GP.GetValue("SELECT texte FROM t_actions WHERE id_societe = " + (lyon + 1)));
             m_GP.NonQuery("DELETE FROM t_actions WHERE id_societe = " + lyon);
-            File.Delete(file);
+            Directory.Delete(dir, true);
         }
 
         [Fact]
