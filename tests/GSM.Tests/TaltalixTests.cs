@@ -363,6 +363,7 @@ namespace GSM.Tests
         // Answers what the CRM tools open (Yes to a question, the file to an open dialog, closes the
         // other boxes) and keeps the titles of the windows closed
         readonly System.Collections.Generic.List<string> m_Closed = new System.Collections.Generic.List<string>();
+        // The file dialogs are given a folder that stays: Mono's starts in the last folder it remembers, which may be gone.
         System.Windows.Forms.Timer Answer(string FileName = null)
         {
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
@@ -411,9 +412,10 @@ namespace GSM.Tests
         [Fact]
         public void ImportCompaniesCsv_ActionGoesToTheCreatedCompanyWithItsAccents()
         {
-            string file = Path.GetTempFileName();
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GSM.Tests")).FullName, file = Path.Combine(dir, m_Name + ".csv");
             File.WriteAllText(file, "id;nom\n1;" + m_Name + ";;;;;;05/03/2024;06/04/2024;rue;73000;Chambéry;FRANCE;;;;;Appel été§§suite\n");
             FormTools ft = new FormTools();
+            Field<OpenFileDialog>(ft, "openFileDialog1").InitialDirectory = dir;
             ft.Show();
             System.Windows.Forms.Timer t = Answer(file);
             Call(ft, "buttonImportSociete_Click_1", ft, EventArgs.Empty);
@@ -428,8 +430,7 @@ namespace GSM.Tests
         [Fact]
         public void ImportCsv2023_EachActionGoesToTheCompanyItFollows()
         {
-            // the dialog starts in a folder of its own (Mono's would start in the last folder it remembers, which may be gone)
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), m_Name)).FullName, file = Path.Combine(dir, "import.csv");
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GSM.Tests")).FullName, file = Path.Combine(dir, m_Name + ".csv");
             File.WriteAllText(file, "5;" + m_Name + ";;;;;;;;;;Lyon\n5;" + m_Name + ";Léa\nappel Lyon\n6;" + m_Name + ";;;;;;;;;;Metz\n");
             System.Windows.Forms.Timer t = Answer(file);
             TALTALIX.CImportCsv.InputCsv2023(new OpenFileDialog { InitialDirectory = dir });
@@ -439,7 +440,7 @@ namespace GSM.Tests
             Assert.Equal(lyon, TelneRo.Tools.ConvToInt(m_GP.GetValue("SELECT id_societe FROM t_contacts WHERE nom = '" + m_Name + "'")));
             Assert.Null(m_GP.GetValue("SELECT texte FROM t_actions WHERE id_societe = " + (lyon + 1)));
             m_GP.NonQuery("DELETE FROM t_actions WHERE id_societe = " + lyon);
-            Directory.Delete(dir, true);
+            File.Delete(file);
         }
 
         [Fact]
