@@ -148,6 +148,22 @@ namespace GSM.Tests
             return t;
         }
 
+        // F_MoveIn as the map opens it: the place each one shows is kept; the first, if it shows Place, saves 4 of Tag there.
+        static Func<Form, bool> SaveInput(string Place, string Tag, List<string> Shown)
+        {
+            return f =>
+            {
+                if (!(f is F_MoveIn)) return false;
+                Shown.Add(f.Controls.Find("comboBoxLocation", true)[0].Text);
+                if (Shown.Count > 1 || Shown[0] != Place) return false;
+                f.Controls.Find("textBoxQty", true)[0].Text = "4";
+                foreach (string c in new[] { "comboBoxClient", "comboBoxProject" })
+                    f.Controls.Find(c, true)[0].Controls.Find("comboBox", true)[0].Text = Tag;
+                ((Button)f.Controls.Find("buttonSave", true)[0]).PerformClick();
+                return true;
+            };
+        }
+
         LibGSM Base(string Tag, params string[] Places)
         {
             LibGSM gsm = new LibGSM();
@@ -208,24 +224,12 @@ namespace GSM.Tests
             dgv.ClearSelection();
             dgv[3, 0].Selected = true;
             string place = (string)typeof(UC_Places).GetMethod("GetPlaceFromCell", F).Invoke(page, new object[] { 0, 3 });
-            int inputs = 0;
-            string shown = null;
-            Timer t = Answer(f =>
-            {
-                if (!(f is F_MoveIn) || inputs++ > 0) return false;
-                shown = f.Controls.Find("comboBoxLocation", true)[0].Text;
-                if (shown != place) return false;
-                f.Controls.Find("textBoxQty", true)[0].Text = "4";
-                foreach (string c in new[] { "comboBoxClient", "comboBoxProject" })
-                    f.Controls.Find(c, true)[0].Controls.Find("comboBox", true)[0].Text = tag;
-                ((Button)f.Controls.Find("buttonSave", true)[0]).PerformClick();
-                return true;
-            });
+            List<string> shown = new List<string>();
+            Timer t = Answer(SaveInput(place, tag, shown));
             try
             {
                 typeof(UC_Places).GetMethod("buttonInput_Click", F).Invoke(page, new object[] { null, EventArgs.Empty });
-                Assert.Equal(1, inputs);
-                Assert.Equal(place, shown);
+                Assert.Equal(new[] { place }, shown);
                 Assert.Equal(4m, gsm.GetBoxByLocation(place, tag).quantite);
             }
             finally { t.Stop(); Clean(gsm, tag); }
@@ -242,22 +246,12 @@ namespace GSM.Tests
             UC_Places page = new UC_Places();
             page.Controls.Find("comboBoxReference", true)[0].Text = tag;
             typeof(UC_Places).GetMethod("LoadCombox3", F).Invoke(page, new object[] { 7, 3 });
-            string shown = null;
-            Timer t = Answer(f =>
-            {
-                if (!(f is F_MoveIn) || shown != null) return false;
-                shown = f.Controls.Find("comboBoxLocation", true)[0].Text;
-                if (shown != "B4B0") return false;
-                f.Controls.Find("textBoxQty", true)[0].Text = "4";
-                foreach (string c in new[] { "comboBoxClient", "comboBoxProject" })
-                    f.Controls.Find(c, true)[0].Controls.Find("comboBox", true)[0].Text = tag;
-                ((Button)f.Controls.Find("buttonSave", true)[0]).PerformClick();
-                return true;
-            });
+            List<string> shown = new List<string>();
+            Timer t = Answer(SaveInput("B4B0", tag, shown));
             try
             {
                 typeof(UC_Places).GetMethod("buttonInput_Click", F).Invoke(page, new object[] { null, EventArgs.Empty });
-                Assert.Equal("B4B0", shown);
+                Assert.Equal("B4B0", shown.FirstOrDefault());
                 Assert.Equal(4m, gsm.GetBoxByLocation("B4B0", tag).quantite);
             }
             finally { t.Stop(); Clean(gsm, tag); }
