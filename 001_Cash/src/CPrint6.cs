@@ -133,6 +133,8 @@ namespace Cash
 			printPreviewDialog.Document = cLinePrinter;
 			// Printing happens after the preview closes, whatever the user did in the dialog.
 			printPreviewDialog.ShowDialog();
+			// Mono's preview leaves its own print controller on the document
+			cLinePrinter.PrintController = new StandardPrintController();
 			cLinePrinter.Print();
 			cLinePrinter.Dispose();
 		}

@@ -582,15 +582,14 @@ namespace Cash
 
 			string Path_File = Path.Combine(FILEDIR, comboBox1.Text + ".csv");
 
-			// ListOK stays false if the file is missing, and becomes true only after a full
-			// import.
-			ListOK = false;
-
 			if (!File.Exists(Path_File))
 			{
 				MessageBox.Show("Pas de liste " + Path_File);
 				return;
 			}
+
+			// ListOK is false during the import and becomes true only after a full import.
+			ListOK = false;
 
 			DGV1.Rows.Clear();
 			DGV1.Columns.Clear();

@@ -365,6 +365,24 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void TillTotalFollowsTheBasketAfterAMissingList()
+        {
+            AA_MainCashForm f = Till("COL_TTC=PUV\r\nPRINT_TVA=20\r\nLIST=1\r\n");
+            try
+            {
+                ((ComboBox)typeof(UC_DataGrid).GetField("comboBox1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f.userControlPanier)).Text = "absente";
+                Answering(IsMessage, w => w.Close(), () => Call(f.userControlPanier, "buttonLoad_Click", null, EventArgs.Empty));
+                f.userControlPanier.ApendToDataGrid(new CProduct { Reference = "R1", Designation = "D1", PUV = 19.5m }, 1);
+                f.PanierChangedEvent();
+                Assert.Equal("19.50 EUR", Ctl<Label>(f, "labelTotal").Text);
+            }
+            finally
+            {
+                f.Dispose();
+            }
+        }
+
+        [Fact]
         public void PaymentWithNoRememberedModeCannotBeSaved()
         {
             F_Payment f = new F_Payment();
@@ -448,6 +466,29 @@ namespace GSM.Tests
             {
                 DropProducts(reference);
             }
+        }
+
+        [Fact]
+        public void Format3TicketGoesToThePrinterAfterItsPreview()
+        {
+            Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\nPRINT_FORMAT=3\r\n");
+            UC_DataGrid grid = new UC_DataGrid();
+            grid.Init(new LibGSM(), null);
+            grid.ApendToDataGrid(new CProduct { Reference = "R1", Designation = "Marteau", PUV = 15 }, 2);
+            F_PrintTicket f = new F_PrintTicket();
+            f.Set(grid.DGV1, new CashTools.CTicketData { ID = m_Sale, Total = 30, TTC = 30 });
+            f.Show();
+            Ctl<CheckBox>(f, "checkBoxPreview").Checked = true;
+            var previews = new System.Collections.Generic.List<bool>();
+            Answering(w => w is PrintPreviewDialog, w =>
+            {
+                ((PrintPreviewDialog)w).Document.PrintPage += (s, e) => previews.Add(((System.Drawing.Printing.PrintDocument)s).PrintController.IsPreview);
+                using (var b = new System.Drawing.Bitmap(100, 100))   // the preview is drawn (if not yet)
+                    Call(w.Controls.OfType<PrintPreviewControl>().First(), "OnPaint", new PaintEventArgs(System.Drawing.Graphics.FromImage(b), new System.Drawing.Rectangle(0, 0, 100, 100)));
+                w.Close();
+            }, () => Call(f, "PrintTicket"));
+            f.Dispose();
+            Assert.False(previews.Last());   // the page printed after the preview went to the printer
         }
 
         [Fact]
