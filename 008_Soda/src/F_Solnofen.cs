@@ -25,7 +25,7 @@ namespace SODA
 
         private void buttonSave_Click(object sender, EventArgs e)
         {
-            string[] list = textBox1.Text.Split('\r');
+            string[] list = textBox1.Text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             int erreur = m_SODA.Open();
             string gamme = comboBoxGamme.Text.Replace("'", "''");
             string model = comboBoxModel.Text.Replace("'", "''");

@@ -379,5 +379,37 @@ namespace GSM.Tests
             f.Show();
             f.Close();
         }
+
+        [Fact]
+        public void SolnofenImeisTypedOneALineMakeOneRowEach()
+        {
+            // SODA-45: IMEIs typed one a line (Mono's box holds "\n") each get their row
+            Assert.Equal(0, new F_ToolBox2().CreateBase(new[] { "GAMME;PRODUIT;N_IMEI;N_SERIE" }, true));
+            using (F_Solnofen f = new F_Solnofen())
+            {
+                f.Set(m_Lib, Color.White);
+                ((TextBox)Member(f, "textBox1")).Text = "111\n222\n";
+                Dialogs(() => Call(f, "buttonSave_Click", null, EventArgs.Empty));
+            }
+            Assert.Equal(new List<object> { "111", "222" }, m_Lib.ExecuteReader("SELECT N_IMEI FROM t_data ORDER BY ID"));
+        }
+
+        [Fact]
+        public void PelousesOutputOffersTheShippedReasons()
+        {
+            // SODA-39 (Pelouses): "Sortie" reads its reasons beside GSM.exe; "Chantier" keeps the item
+            Assert.Equal(1, new F_ToolBox2().CreateBase(new[] { "Code Barres;statut;commentaire;numero_bl", "A1;x;x;x" }, true));
+            UC_SODA p = Page();
+            p.RefreshAll(null);
+            p.CreateControl();
+            ((DataGridView)Member(p, "DGV1")).Rows[0].Selected = true;
+            Dialogs(() => Call(p, "CustomOutputPelouses"), f =>
+            {
+                ComboBox c = All(f).OfType<ComboBox>().FirstOrDefault();
+                if (c != null) c.SelectedItem = "Chantier";
+                return Click(f, "Valider") || Click(f, "Validate") || Click(f, "OK");
+            });
+            Assert.Equal("Chantier", Value("SELECT statut FROM t_data WHERE Code_Barres='A1'"));
+        }
     }
 }
