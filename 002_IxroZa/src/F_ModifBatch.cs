@@ -159,7 +159,7 @@ namespace IxroZa
                             state++;
                             break;
                         case 1:
-                            colum = colum + " / " + o?.ToString();
+                            colum = colum + " | " + o?.ToString();
                             state++;
                             break;
                         case 2:

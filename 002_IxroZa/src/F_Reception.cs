@@ -1172,7 +1172,7 @@ namespace IxroZa
 				if(!checkboxProForma.Checked && !checkBoxCart.Checked)
 				{
 					err = SaveProduct4(refprod, newqty,
-						userControlProperties1.GetClient(), Lot, affaire, location, sst, price, price2);
+						(string)row.Cells["client"].Value, Lot, affaire, location, sst, price, price2);
 
 					if(err!=0)
 						Local.MsgBox("Erreur pour le produit "+refprod, 254, m_GSM.ErrorMsg);

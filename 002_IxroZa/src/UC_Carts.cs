@@ -325,7 +325,6 @@ namespace IxroZa
                     return;
                 case CConfig.ImportCartFormat.BRARETEC18:
                 case CConfig.ImportCartFormat.OBLAFEN_25:
-                case CConfig.ImportCartFormat.ANGEL_26:
                     file = CImportCarts.OpenPDF();
                     break;
                 case CConfig.ImportCartFormat.EBP_FTP_28:

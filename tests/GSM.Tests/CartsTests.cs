@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -28,6 +29,7 @@ namespace GSM.Tests
             m_DB.NonQuery("DELETE FROM t_mouvements WHERE reference LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_paniers WHERE nom LIKE '%" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_produits WHERE reference LIKE '" + m_Tag + "%'");
+            m_DB.NonQuery("DELETE FROM t_places WHERE reference LIKE '" + m_Tag + "%'");
             m_DB.Close();
         }
 
@@ -59,6 +61,53 @@ namespace GSM.Tests
             int split = Convert.ToInt32(m_DB.GetValue("SELECT ID FROM t_paniers WHERE Nom = '2" + m_Tag + "'"));
             Assert.Equal(-4, Convert.ToDouble(m_DB.GetValue("SELECT Quantite FROM t_mouvements WHERE id_cart = " + split + " AND Reference = '" + m_Tag + "B'")));
             Assert.Equal(1, Convert.ToInt32(m_DB.GetValue("SELECT COUNT(*) FROM t_mouvements WHERE id_cart = " + cart)));
+        }
+
+        [Fact]
+        public void AngelImport_MakesACartFromTheChosenOrderPdf()
+        {
+            // IXA-30: Paniers > Importer ([DIVERS] ImportCart=26) reads the order PDF chosen; each family is picked from its pallet
+            string pdf = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GSM.Tests")).FullName, m_Tag + ".pdf");
+            iTextSharp.text.Document d = new iTextSharp.text.Document();
+            iTextSharp.text.pdf.PdfWriter.GetInstance(d, new FileStream(pdf, FileMode.Create));
+            d.Open();
+            foreach (string line in new[] { "Bon de commande", "Client", "Epicerie " + m_Tag + " LYON", "Client # C1", "CMD1", "Date 19/12/2026", "Livraison lundi", "1 rue du Port",
+                "69000 LYON", "Article Designation Unite Quantite", m_Tag + "F Farine de ble CTN 5", m_Tag + "S Sucre en poudre PCE 3", "Total Quantité 8", "Merci", "Page 1" })
+                d.Add(new iTextSharp.text.Paragraph(line));
+            d.Close();
+            foreach (string s in new[] { "F", "S" })
+            {
+                m_DB.NonQuery("INSERT INTO t_produits (Reference, Famille, Designation, Quantite) VALUES ('" + m_Tag + s + "1', '" + m_Tag + s + "', 'Test', 10)");
+                m_DB.NonQuery("INSERT INTO t_places (Reference, Emplacement, Quantite) VALUES ('" + m_Tag + s + "1', 'A" + s + "', 10)");
+            }
+            CConfig.ImportCart = CConfig.ImportCartFormat.ANGEL_26;
+            Form window = new Form();
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
+                {
+                    Button open = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open");
+                    if (open == null) { f.Close(); continue; }
+                    f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = pdf;
+                    open.PerformClick();
+                }
+            };
+            try
+            {
+                UC_Carts uc = LocalBase.Show(window, new UC_Carts());
+                t.Start();
+                uc.Controls.Find("groupBox2", true)[0].Controls.OfType<Button>().First(b => b.Text == "Importer").PerformClick();
+                int cart = Convert.ToInt32(m_DB.GetValue("SELECT ID FROM t_paniers WHERE Nom = 'Epicerie " + m_Tag + "_CMD1'"));
+                Assert.Equal("-5|-3", string.Join("|", m_DB.ExecuteReader("SELECT Quantite FROM t_mouvements WHERE id_cart = " + cart + " ORDER BY Reference").Select(Convert.ToInt32)));
+            }
+            finally
+            {
+                t.Dispose();
+                window.Dispose();
+                File.Delete(pdf);
+                CConfig.Open(LocalBase.Ini());
+            }
         }
     }
 }

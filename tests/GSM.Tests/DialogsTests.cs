@@ -452,6 +452,78 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void Reception_EachLineKeepsItsOwnClient()
+		{
+			// IXB-50: two lines added for two clients are booked each with its own client
+			string tag = "DLC" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			int id = Product(gsm, tag);
+			Timer t = Answer(f => { });
+			try
+			{
+				F_Reception r = new F_Reception();
+				r.Show();
+				foreach (string c in new[] { "A", "B" })
+				{
+					r.SetData(id);
+					r.userControlProperties1.SetQty("1");
+					r.userControlProperties1.SetClient(tag + c);
+					r.userControlProperties1.SetProject(tag);
+					r.buttonAddClick();
+				}
+				r.buttonSaveClick();
+				r.Dispose();
+				gsm.Open();
+				Assert.Equal(tag + "A|" + tag + "B", string.Join("|", gsm.ExecuteReader("SELECT Client FROM t_journal WHERE Reference = '" + tag + "' ORDER BY ID")));
+				gsm.Close();
+			}
+			finally
+			{
+				t.Dispose();
+				Clean(gsm, tag);
+			}
+		}
+
+		[Fact]
+		public void BatchCorrection_TheReferenceChosenInTheListCorrectsTheLine()
+		{
+			// F_ModifBatch (EVRAVIA): Enter in Référence lists the products like the text typed; the one chosen replaces the unknown reference
+			string tag = "DLM" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			Product(gsm, tag);
+			gsm.Open();
+			gsm.NonQuery("UPDATE t_produits SET Ref2 = 'R" + tag + "', Fournisseur = 'S" + tag + "' WHERE Reference = '" + tag + "'");
+			gsm.Close();
+			CConfig.Custom = CConfig.OEM.EVRAVIA_109;
+			DataGridView grid = new DataGridView { ColumnCount = 9 };
+			grid.Rows.Add("Entree", "X" + tag, "???", 2, "", "", "", "P1", "Le produit n'existe pas");
+			Timer t = Answer(f =>
+			{
+				if (!(f is F_CustomSelect) || !f.Visible) return;
+				f.Controls.Find("panel1", true)[0].Controls.OfType<RadioButton>().First().Checked = true;
+				f.Controls.OfType<Button>().First().PerformClick();
+			});
+			try
+			{
+				F_ModifBatch m = new F_ModifBatch();
+				m.Set(gsm);
+				m.SetDGVRow(grid.Rows[0]);
+				m.Show();
+				ComboBox reference = (ComboBox)m.Controls.Find("comboBoxReference", true)[0];
+				reference.Text = "R" + tag;
+				typeof(F_ModifBatch).GetMethod("comboBoxReference_KeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(m, new object[] { reference, new KeyPressEventArgs('\r') });
+				string chosen = reference.Text;
+				m.Dispose();
+				Assert.Equal(tag, chosen);
+			}
+			finally
+			{
+				t.Dispose();
+				Clean(gsm, tag);
+			}
+		}
+
+		[Fact]
 		public void MultipleOutput_BooksOneOutputForEachCustomerListed()
 		{
 			// IXC-17: customers added with S on the clients page each get the listed lines, not the client typed
