@@ -1,6 +1,6 @@
 -- GSM database: the tables the code reads and writes but does not create itself.
 -- Plain CREATE TABLE IF NOT EXISTS (names and types from the SQL in the code and the record classes).
--- Tables the code creates itself (t_custom, t_custom_places, t_data, t_logbook, t_kanban, t_todo, t_cash,
+-- Tables the code creates itself (t_custom, t_data, t_logbook, t_kanban, t_todo, t_cash,
 -- t_licences, t_codezone, t_webcounters, t_obdero, t_alertes, t_budgets, t_messages, t_OFenCours,
 -- t_encours, t_fifo, t_edi, t_sousstocks, t_outputs ...) are left to its own methods.
 
@@ -423,6 +423,21 @@ CREATE TABLE IF NOT EXISTS t_emplacements (
   Magasin VARCHAR(255),
   Emplacement VARCHAR(255),
   Statut VARCHAR(255)
+) DEFAULT CHARSET=utf8mb4;
+
+-- custom places: LABSA names (emplacement: F_PlacesTable, F_MoveIn, F_Reception), EVRAVIA places and
+-- their barcodes (place, reference: Specifique_EVRAVIA, F_Batch, F_EVRAVIA), BRAROVAN boxes (LibGSM.InsertBoxCustom)
+CREATE TABLE IF NOT EXISTS t_custom_places (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  emplacement VARCHAR(255),
+  place VARCHAR(255),
+  reference VARCHAR(255),
+  salle VARCHAR(64),
+  allee VARCHAR(64),
+  niveau VARCHAR(64),
+  p80 INT,
+  p100 INT,
+  type VARCHAR(64)
 ) DEFAULT CHARSET=utf8mb4;
 
 -- rentals (CRental)

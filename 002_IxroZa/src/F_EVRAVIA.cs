@@ -26,7 +26,7 @@ namespace IxroZa
 		public F_PlaceEvravia()
 		{
 			Text = "Gestion des emplacements";
-			m_Sql = "SELECT * FROM t_custom_places ORDER BY emplacement";
+			m_Sql = "SELECT ID, place, reference FROM t_custom_places ORDER BY place";
 			m_Editable = true;
 		}
 	}
@@ -87,7 +87,7 @@ namespace IxroZa
 			labelTo.Text = "Emplacement destination";
 			m_GSM.Open();
 			m_GSM.FillComboBox2(comboBoxFrom, "SELECT DISTINCT emplacement FROM t_places ORDER BY emplacement");
-			m_GSM.FillComboBox2(comboBoxTo, "SELECT emplacement FROM t_custom_places ORDER BY emplacement");
+			m_GSM.FillComboBox2(comboBoxTo, "SELECT place FROM t_custom_places ORDER BY place");
 			m_GSM.Close();
 		}
 

@@ -303,6 +303,36 @@ namespace GSM.Tests
             finally { t.Stop(); Clean(gsm, tag); }
         }
 
+        // EVRAVIA "Transfert emplacement" offers its places (place) and the LABSA places table its names (emplacement), both from t_custom_places.
+        [Fact]
+        public void CustomPlaces_EvraviaTransferAndLabsaTableListTheirPlaces()
+        {
+            Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+            string tag = "PC" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            LibGSM gsm = Base(tag);
+            Assert.Equal(0, gsm.NonQuery("INSERT INTO t_custom_places (place, reference) VALUES ('" + tag + "', 'R" + tag + "')"));
+            Assert.Equal(0, gsm.NonQuery("INSERT INTO t_custom_places (emplacement) VALUES ('L" + tag + "')"));
+            List<object> to = new List<object>();
+            Timer t = Answer(f => { if (f is F_TransfertEVRAVIA) to.AddRange(f.Controls.OfType<ComboBox>().Last().Items.Cast<object>()); return false; });
+            CConfig.Custom = CConfig.OEM.TALDATRO_73;
+            F_PlacesTable table = new F_PlacesTable();
+            try
+            {
+                Specifique_EVRAVIA.TransfertPlace(gsm);
+                Assert.Contains(tag, to);
+                table.Show();
+                Assert.Contains("L" + tag, ((ComboBox)typeof(F_PlacesTable).GetField("comboBoxEmplacement", F).GetValue(table)).Items.Cast<object>());
+            }
+            finally
+            {
+                t.Stop();
+                table.Dispose();
+                CConfig.Open(LocalBase.Ini());
+                gsm.NonQuery("DELETE FROM t_custom_places WHERE place = '" + tag + "' OR emplacement = 'L" + tag + "'");
+                Clean(gsm, tag);
+            }
+        }
+
         // "Export" of the map: each place is written with what it holds.
         [Fact]
         public void MapExport_WritesTheContentOfEachPlace()
