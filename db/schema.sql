@@ -249,6 +249,12 @@ CREATE TABLE IF NOT EXISTS t_mouvements (
   initialqty DOUBLE
 ) DEFAULT CHARSET=utf8mb4;
 
+-- sale price of a cart line (LogbookSynthesis_Specific.SyntheseCyledex)
+CREATE TABLE IF NOT EXISTS t_mouvementprix (
+  id_mouvement INT,
+  prix DOUBLE
+) DEFAULT CHARSET=utf8mb4;
+
 -- cart picking by location
 CREATE TABLE IF NOT EXISTS t_pickings (
   ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
