@@ -81,6 +81,7 @@ namespace IxroZa
             comboBoxClient.Visible = buttonClientPlus.Visible = CConfig.Client;
             comboBoxProject.Visible = buttonProjectPlus.Visible = CConfig.Affaire;
             comboBoxSubStock.Visible = CConfig.SousStock != 0;
+            comboBoxSubStock.comboBox.Items.AddRange(CConfig.GetSousStockNames().ToArray());
             Control[][] reff = { new Control[] { labelReff0, textBoxReff0, comboBoxReff0 }, new Control[] { labelReff2, textBoxReff1, comboBoxReff1 },
                 new Control[] { labelReff4, textBoxReff2, comboBoxReff2 }, new Control[] { labelReff6, textBoxReff3, comboBoxReff3 } };
             for (int i = 0; i < reff.Length; i++) foreach (Control C in reff[i]) C.Visible = CConfig.MultipleSuppliers > i;

@@ -146,6 +146,67 @@ namespace GSM.Tests
         }
 
         class MoveOut : F_MoveOut { public UC_Properties Props { get { return userControlProperties1; } } }
+        class MoveIn : F_MoveIn { public UC_Properties Props { get { return userControlProperties1; } } }
+
+        // "Entrée" with [DIVERS] Sous_Stock=2: the sub-stocks are listed and the one picked takes the quantity.
+        [Fact]
+        public void InputForm_ListsTheSubStocksAndStoresThePickedOne()
+        {
+            Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+            CConfig.Nogo = false;
+            CConfig.SousStock = 2;
+            MoveIn i = new MoveIn();
+            try
+            {
+                i.SetCurrentProduct(m_Prod.Id);
+                i.Show();
+                System.Windows.Forms.ComboBox sst = i.Props.comboBoxSubStock.comboBox;
+                Assert.Equal(new[] { CConfig.SousStockNames[0], CConfig.SousStockNames[1] }, sst.Items.Cast<string>());
+                sst.SelectedIndex = 1;
+                i.Props.SetClient(m_Ref);
+                i.Props.SetProject("AFF");
+                i.Props.SetQty("3");
+                Assert.Equal(0, i.MySave(3));
+                Assert.Equal(3, m_GSM.GetSST(m_Prod.Id, "sst2"));
+            }
+            finally { i.Dispose(); CConfig.Open(LocalBase.Ini()); }
+        }
+
+        // "Synthèse prix de vente" (SYNTHESE=36): each cart line is written with its sale price.
+        [Fact]
+        public void SalePriceSynthesis_WritesThePriceOfTheCartLines()
+        {
+            m_GSM.NonQuery("INSERT INTO t_paniers (Nom) VALUES ('" + m_Ref + "')");
+            m_GSM.NonQuery("INSERT INTO t_mouvements (id_cart, Reference, Quantite) VALUES (" + m_GSM.GetMaxID("t_paniers") + ", '" + m_Ref + "', 1)");
+            m_GSM.NonQuery("INSERT INTO t_mouvementprix (id_mouvement, prix) VALUES (" + m_GSM.GetMaxID("t_mouvements") + ", 7)");
+            LogbookSynthesis_Specific s = new LogbookSynthesis_Specific();
+            s.SetLibGSM(m_GSM);
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            t.Tick += (o, e) =>
+            {
+                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(x => x.Modal).ToList())
+                {
+                    if (!(f is FendatraSelectForm)) { f.Close(); continue; }
+                    f.Controls.Find("2", true).OfType<System.Windows.Forms.RadioButton>().First().Checked = true;
+                    ((System.Windows.Forms.Button)f.Controls.Find("buttonOK", true)[0]).PerformClick();
+                }
+            };
+            t.Start();
+            try
+            {
+                s.SyntheseCyledex();
+                Assert.Contains(File.ReadAllLines("SynthesePrixVente.csv"), l => l.StartsWith(m_Ref + ";") && Tools.ConvToDecimal2(l.Split(';')[4]) == 7);
+            }
+            finally
+            {
+                t.Dispose();
+                File.Delete("SynthesePrixVente.csv");
+                m_GSM.NonQuery("DELETE FROM t_mouvementprix WHERE id_mouvement IN (SELECT ID FROM t_mouvements WHERE Reference = '" + m_Ref + "')");
+                m_GSM.NonQuery("DELETE FROM t_mouvements WHERE Reference = '" + m_Ref + "'");
+                m_GSM.NonQuery("DELETE FROM t_paniers WHERE Nom = '" + m_Ref + "'");
+            }
+        }
+
 
         [Fact]
         public void RowColExit_LowersThePlacePickedInTheList()
