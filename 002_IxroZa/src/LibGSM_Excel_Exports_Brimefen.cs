@@ -225,14 +225,18 @@ namespace IxroZa
 
                     Tmp += "TOTAL" + Car.ToString();
 
+                    // chaque total sous sa colonne (PUV et PTV ne sont pas écrites)
+                    List<string> Cols = new List<string>();
+                    foreach (DataColumn c in m_dt.Columns) if (c.ColumnName != "PUV" && c.ColumnName != "PTV") Cols.Add(c.ColumnName);
+                    string[] Names = TableSource == "t_produits" ? new[] { "Quantite", "PUA", "PTA" } : new[] { "Quantite", "Reel", "Difference", "PUA", "PTA" };
+
                     if (Result.Count>=1)
                             Tmp += Result[0]+ Car.ToString();
-
-                    if (TableSource == "t_produits") Tmp += new string(Car, 5);
 
                     for (int i = 1; i < Result.Count; i++)
                     {
                         object oField = Result[i];
+                        while (Tmp.Split(Car).Length - 1 < Cols.IndexOf(Names[i])) Tmp += Car.ToString();
                         if (oField.ToString()== "" || oField.ToString()== "0") Tmp += Car.ToString();
                         else
                         {

@@ -56,7 +56,7 @@ namespace IxroZa
             bsql += " from t_journal ";
             bsql += " WHERE Type = 'Sortie'";
             bsql += " AND (Dates >= #" + StartPeriod.ToString("yyyy-MM-dd") + "#) ";
-            bsql += " AND (Dates <= #" + EndPeriod.ToString("yyyy-MM-dd") + "#)";
+            bsql += " AND (Dates < #" + EndPeriod.AddDays(1).ToString("yyyy-MM-dd") + "#)";
 
 
             List<int> L2 = GSM.GetMyIntList(bsql);
@@ -114,7 +114,7 @@ namespace IxroZa
             bsql += " from t_journal ";
             bsql += " WHERE Type = 'Sortie'";
             bsql += " AND (Dates >= #" + StartPeriod.ToString("yyyy-MM-dd") + "#) ";
-            bsql += " AND (Dates <= #" + EndPeriod.ToString("yyyy-MM-dd") + "#)";
+            bsql += " AND (Dates < #" + EndPeriod.AddDays(1).ToString("yyyy-MM-dd") + "#)";
 
 
             List<int> L2 = GSM.GetMyIntList(bsql);

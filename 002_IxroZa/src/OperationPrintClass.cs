@@ -22,6 +22,7 @@ namespace IxroZa
 			string str = CConfig.GetValue("COMPOSITIONS", "Connexion", null);
 			if(str == null) str = m_GSM_PF.GetConnexionString();
 			m_GSM_CP.SetConnexionStringB(str);
+			m_GSM_PF.SetConnexionStringB(str);	// ChangeConfig(m_GSM_PF) revient au GSM.ini principal si les compositions sont ailleurs
     }
 
     void Repl(CExcelDoc Ex, string Key, string val)

@@ -403,7 +403,7 @@ namespace IxroZa
                 if (Test >= DateTime.Now)
                     Y = Stock + EnCours(reference, Test);
                 else
-                    Y = Stock + Journal(reference, Test);
+                    Y = Journal(reference, Test);
 
                 dataGridViewForecast.Rows[row].Cells["reference"].Value = reference;
                 dataGridViewForecast.Rows[row].Cells[i + 1].Value = Y;
@@ -1081,9 +1081,9 @@ namespace IxroZa
 
             foreach (string itr in data)
             {
-                decimal Qty = m_GSM.GetStock(itr);
+                decimal Final = m_GSM.GetStock(itr);
                 decimal Move = m_GSM.LogBookGetMoves(itr, dateTimePicker1.Value);
-                decimal Final = Qty + Move;
+                decimal Qty = Final - Move;
 
                 if (TelneRo.CConfig.PrintInventory == 1)
                 {

@@ -49,7 +49,7 @@ namespace GSM.Tests
             m_Boxes.Dispose();
             m_Window.Dispose();
             CConfig.Synthese = m_Synthese;
-            foreach (string t in new[] { "t_produits", "t_journal" })
+            foreach (string t in new[] { "t_produits", "t_journal", "t_inventaire" })
                 m_DB.NonQuery("DELETE FROM " + t + " WHERE reference LIKE '" + m_Tag + "%' OR famille LIKE '" + m_Tag + "%'");
             foreach (string t in new[] { "t_affaires", "t_clients" })
                 m_DB.NonQuery("DELETE FROM " + t + " WHERE societe LIKE '" + m_Tag + "%'");
@@ -118,9 +118,9 @@ namespace GSM.Tests
         }
 
         [Fact]
-        public void Logbook_ValritixSynthesis_WritesTheOutputsOfThePeriod()
+        public void Logbook_ValritixSynthesis_WritesTheOutputsOfThePeriod_ItsLastDayToo()
         {
-            Journal("Sortie", m_Tag + "V", -6, "NOW() - INTERVAL 2 DAY");
+            Journal("Sortie", m_Tag + "V", -6, "NOW()");
             CConfig.Synthese = CConfig.SynthesysLogbook.VALRITIX_SMV_16;
             UC_Logbook uc = LocalBase.Show(m_Window, new UC_Logbook());
             string file = DateTime.Now.ToShortDateString().Replace("/", "_") + ".csv";
@@ -193,6 +193,7 @@ namespace GSM.Tests
             Assert.Equal("6", xl.ReadCell(22, 2));
             Assert.Equal(m_Tag + "C1", xl.ReadCell(22, 5));
             xl.CloseExcelDocument(false);
+            Assert.NotNull(CConfig.GetValue("DIVERS", "CONNECTION", null));    // the settings are still read
         }
 
         [Fact]
@@ -221,18 +222,22 @@ namespace GSM.Tests
         }
 
         [Fact]
-        public void Products_CsvWithTotals_PutsTheTotalUnderTheQuantity()
+        public void ProductsAndInventory_CsvWithTotals_PutEachTotalUnderItsColumn()
         {
             m_DB.NonQuery("INSERT INTO t_produits (Reference, Famille, Quantite, PUA, PTA) VALUES ('" + m_Tag + "X', 'F', 7, 2, 14)");
+            m_DB.NonQuery("INSERT INTO t_inventaire (Reference, Quantite, Reel, Difference, Jour) VALUES ('" + m_Tag + "X', 7, 5, -2, NOW())");
             LibGSM GSM = new LibGSM();
             GSM.SetDefaultConnection();
-            LibGSM_Excel_Exports_Brimefen.m_Inventory = false;
-            Assert.Equal(0, LibGSM_Excel_Exports_Brimefen.ExportInventoryBrimefen(GSM, "t_produits", "Reference = '" + m_Tag + "X'"));
-            string[] lines = File.ReadAllLines(Document("Products"));
-            string sep = CConfig.SeparatorCSV.ToString();
-            int col = lines[0].Split(CConfig.SeparatorCSV).ToList().IndexOf("Quantite");
-            Assert.Equal(new[] { "TOTAL", "7" }, lines.Last().Split(CConfig.SeparatorCSV).Skip(col - 1).Take(2));
-            Assert.EndsWith("7" + sep + sep + sep + sep + sep + sep + sep + "14.00" + sep, lines.Last());
+            foreach (string t in new[] { "t_produits", "t_inventaire" })
+            {
+                LibGSM_Excel_Exports_Brimefen.m_Inventory = t == "t_inventaire";
+                Assert.Equal(0, LibGSM_Excel_Exports_Brimefen.ExportInventoryBrimefen(GSM, t, t + ".Reference = '" + m_Tag + "X'"));
+                string[] lines = File.ReadAllLines(Document(t == "t_produits" ? "Products" : "Inventory"));
+                List<string> head = lines[0].Split(CConfig.SeparatorCSV).ToList();
+                string[] total = lines.Last().Split(CConfig.SeparatorCSV);
+                int col = head.IndexOf("Quantite");
+                Assert.Equal(new[] { "TOTAL", "7", t == "t_produits" ? "14.00" : "10.00" }, new[] { col - 1, col, head.IndexOf("PTA") }.Select(i => total[i]));
+            }
         }
 
         [Fact]

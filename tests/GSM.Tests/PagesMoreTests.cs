@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using IxroZa;
@@ -31,6 +32,7 @@ namespace GSM.Tests
             m_DB.NonQuery("DELETE FROM t_affaires WHERE societe LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_documents WHERE nom LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_inventaire WHERE reference LIKE '" + m_Tag + "%'");
+            m_DB.NonQuery("DELETE FROM t_journal WHERE reference LIKE '" + m_Tag + "%'");
             m_DB.Close();
         }
 
@@ -81,6 +83,27 @@ namespace GSM.Tests
             Find<Button>(uc, "buttonRefresh").PerformClick();
             Chart chart = Find<Chart>(uc, "chartStockBar");
             Assert.Equal(7, chart.Series["Entrees"].Points[0].YValues[0]);
+        }
+
+        // 7 moved in yesterday, 22 in stock: 15 before the period, 22 on each day since.
+        [Fact]
+        public void Chart_HistoryAndForecastTabs_ShowTheStockOfEachDay()
+        {
+            m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite) VALUES ('" + m_Tag + "H', 'Chart', 22)");
+            m_DB.NonQuery("INSERT INTO t_journal (Type, Reference, Mouvement, Quantite, Dates) VALUES ('Entree', '" + m_Tag + "H', 7, 22, NOW() - INTERVAL 1 DAY)");
+            CConfig.Graphics = "ABCDEFG";
+            UC_Chart uc = Show(new UC_Chart());
+            uc.RefreshAll();
+            Application.DoEvents();
+            Find<DateTimePicker>(uc, "dateTimePicker1").Value = DateTime.Now.AddDays(-3);
+            Find<TabControl>(uc, "tabControl1").SelectedTab = Find<TabPage>(uc, "tabPageStockHist");
+            Find<Button>(uc, "buttonRefresh").PerformClick();
+            DataGridViewRow row = Find<DataGridView>(uc, "dataGridViewHisto").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == m_Tag + "H");
+            Assert.Equal(new[] { "15", "7", "22" }, new[] { 1, 2, 3 }.Select(i => row.Cells[i].Value.ToString()));
+            Find<TabControl>(uc, "tabControl1").SelectedTab = Find<TabPage>(uc, "tabPageForecast");
+            Find<Button>(uc, "buttonRefresh").PerformClick();
+            row = Find<DataGridView>(uc, "dataGridViewForecast").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == m_Tag + "H");
+            Assert.Equal(22, Convert.ToDouble(row.Cells[1].Value));
         }
 
         [Fact]
