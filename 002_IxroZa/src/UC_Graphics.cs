@@ -334,9 +334,9 @@ namespace IxroZa
             {
                 if (itr.Dt < jour1)
                     return itr.Qty;
-                result = itr;
             }
-            return result.Qty;
+            // aucun mouvement chargé avant ce jour : le stock d'aujourd'hui moins les mouvements depuis ce jour
+            return result.Qty - m_GSM.LogBookGetMoves(reference, jour1);
         }
 
         decimal History(string reference, DateTime jour, DateTime jour2)

@@ -85,7 +85,7 @@ namespace GSM.Tests
             Assert.Equal(7, chart.Series["Entrees"].Points[0].YValues[0]);
         }
 
-        // 7 moved in yesterday, 22 in stock: 15 before the period, 22 on each day since.
+        // 7 moved in yesterday, 22 in stock: 15 before, 22 after.
         [Fact]
         public void Chart_HistoryAndForecastTabs_ShowTheStockOfEachDay()
         {
@@ -103,7 +103,7 @@ namespace GSM.Tests
             Find<TabControl>(uc, "tabControl1").SelectedTab = Find<TabPage>(uc, "tabPageForecast");
             Find<Button>(uc, "buttonRefresh").PerformClick();
             row = Find<DataGridView>(uc, "dataGridViewForecast").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == m_Tag + "H");
-            Assert.Equal(22, Convert.ToDouble(row.Cells[1].Value));
+            Assert.Equal(new[] { 15.0, 22.0 }, new[] { 1, 4 }.Select(i => Convert.ToDouble(row.Cells[i].Value)));
         }
 
         [Fact]
