@@ -334,9 +334,9 @@ namespace IxroZa
             {
                 if (itr.Dt < jour1)
                     return itr.Qty;
-                result = itr;
             }
-            return result.Qty;
+            // aucun mouvement chargé avant ce jour : le stock d'aujourd'hui moins les mouvements depuis ce jour
+            return result.Qty - m_GSM.LogBookGetMoves(reference, jour1);
         }
 
         decimal History(string reference, DateTime jour, DateTime jour2)
@@ -403,7 +403,7 @@ namespace IxroZa
                 if (Test >= DateTime.Now)
                     Y = Stock + EnCours(reference, Test);
                 else
-                    Y = Stock + Journal(reference, Test);
+                    Y = Journal(reference, Test);
 
                 dataGridViewForecast.Rows[row].Cells["reference"].Value = reference;
                 dataGridViewForecast.Rows[row].Cells[i + 1].Value = Y;
@@ -1081,9 +1081,9 @@ namespace IxroZa
 
             foreach (string itr in data)
             {
-                decimal Qty = m_GSM.GetStock(itr);
+                decimal Final = m_GSM.GetStock(itr);
                 decimal Move = m_GSM.LogBookGetMoves(itr, dateTimePicker1.Value);
-                decimal Final = Qty + Move;
+                decimal Qty = Final - Move;
 
                 if (TelneRo.CConfig.PrintInventory == 1)
                 {
