@@ -141,7 +141,8 @@ namespace IxroZa
         #endregion
 
         #region FIFO (t_fifo : entrées restantes au prix d'achat)
-        public int FifoCreateTable() { return CreateTableIfNotExists("t_fifo"); }
+        // Table vide : l'ancienne est supprimée (RAZ, remise à zéro des quantités ou des produits)
+        public int FifoCreateTable() { if (CheckTableExistance("t_fifo")) DropTable("t_fifo"); return CreateTable("t_fifo"); }
         public int FifoWrite(string Reference, decimal Qty, decimal PUA) { return Insert("t_fifo", new Dictionary<string, object> { { "Reference", Reference }, { "Jour", DateTime.Now }, { "Quantite", Qty }, { "PUA", PUA } }); }
 
         // Sortie de Qty prise sur les entrées les plus anciennes : rend le prix moyen payé

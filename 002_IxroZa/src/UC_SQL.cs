@@ -429,8 +429,7 @@ namespace IxroZa
             else
             {
                 buttonConnexion.Text = "Batigest";
-                string CS = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source = 'GSM.mdb'";
-                m_GSM.SetConnexionString(CS);
+                m_GSM.SetConnexionString(CConfig.Connection);
                 textBoxRequest.Text = "SELECT * FROM t_produits";
                 m_GSM.Close();
             }

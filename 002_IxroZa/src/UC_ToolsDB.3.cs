@@ -41,7 +41,8 @@ namespace IxroZa
                     int err = m_GSM.Open();
                     if (err != 0) MessageBox.Show("La connexion à échoué !");
                     string data = FendatraFile.FileToString(Environment.CurrentDirectory + "\\GSM.ini");
-                    m_GSM.ExecuteReader("UPDATE t_params SET data = '" + EscapeSqlText(data) + "'");
+                    if (m_GSM.GetCount("t_params") == 0) m_GSM.NonQuery("INSERT INTO t_params (data) VALUES ('')");
+                    m_GSM.ExecuteReader("UPDATE t_params SET data = '" + (m_GSM.GetConnexionMySQL() ? Tools.FilterSQL(data) : EscapeSqlText(data)) + "'");
                     m_GSM.Close();
 
                 }
@@ -65,7 +66,7 @@ namespace IxroZa
                     {
                         MessageBox.Show("Aucun paramètre dans la base de données !!");
                     }
-                    if (ret.Count == 0) MessageBox.Show("Aucun paramètre dans la base de données !!");
+                    if (ret.Count == 0) { MessageBox.Show("Aucun paramètre dans la base de données !!"); m_GSM.Close(); return; }
 
                     if (!File.Exists(Environment.CurrentDirectory + "\\GSM.ini"))
                     {
@@ -193,20 +194,21 @@ namespace IxroZa
             foreach (CJSON_Pennylane.CPennyLaneProduct prod in pennyLane.m_Products)
             {
                 CProduct prod2 = m_GSM.GetProductByReference(prod.reference);
-                if (prod2 != null)
+                bool exists = prod2 != null;
+                if (!exists) prod2 = new CProduct();
+                prod2.Designation = prod.description;
+                prod2.Reference = prod.reference;
+                prod2.Famille = prod.substance;
+                prod2.PUA = prod.price_before_tax;
+                prod2.PUV = prod.price;
+                prod2.Ref[0] = prod.source_id;
+                if (exists)
                 {
                     err = m_GSM.UpdateProduct(prod2);
                     count++;
                 }
                 else
                 {
-                    prod2 = new CProduct();
-                    prod2.Designation = prod.description;
-                    prod2.Reference = prod.reference;
-                    prod2.Famille = prod.substance;
-                    prod2.PUA = prod.price_before_tax;
-                    prod2.PUV = prod.price;
-                    prod2.Ref[0] = prod.source_id;
                     err = m_GSM.InsertProduct(prod2);
                     count2++;
                 }
@@ -572,7 +574,7 @@ namespace IxroZa
                     DataTable dttest2 = new DataTable();
                     bindingSource1.DataSource = dttest2;
                     m_GSM.Open();
-                    m_GSM.FifoCreateTable();
+                    m_GSM.CreateTableIfNotExists("t_fifo");
                     int err = m_GSM.LoadTable1("SELECT * from t_fifo", dttest2);
                     m_GSM.Close();
                     // bound once filled: a grid on no form takes no later changes of its source
@@ -859,7 +861,7 @@ namespace IxroZa
             string filename = openFileDialog1.FileName;
             if (!Tools.IsValidString(filename)) return;
             m_GSM.Open();
-            m_GSM.FifoCreateTable();
+            m_GSM.CreateTableIfNotExists("t_fifo");
             int count = m_GSM.ImportFifo(filename);
             m_GSM.Close();
             MessageBox.Show("Importé " + count + " lignes");

@@ -62,6 +62,7 @@ namespace LibJson
         }
         protected static void AddCustomHeader(string name, string value)
         {       
+            client.DefaultRequestHeaders.Remove(name);
             client.DefaultRequestHeaders.Add(name, value);
 
         }

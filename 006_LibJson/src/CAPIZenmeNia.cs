@@ -122,6 +122,7 @@ namespace LibJson
         {
             SetURL(GetURL("ZENMENIA", "https://api.toptex.io"));
             SetHeaderZenmeNia();
+            m_LstIncoming.Clear();
 
             var res = await GetAccessToken();
             m_ZenmeNiaAccessToken = res;
@@ -178,6 +179,7 @@ namespace LibJson
 
         public static async Task<string> GetIncoming(string sku)
         {
+            m_CurrentStock = -1;
             string path = client.BaseAddress.AbsoluteUri + "v3/products" + $"/{sku}/inventory";
 
             string res = await GETRequest(path);

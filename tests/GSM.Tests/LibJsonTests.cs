@@ -132,5 +132,19 @@ namespace GSM.Tests
 			Assert.Equal("3.20", await CAPIZenmeNia.GetPUABySku("TX-1"));
 			Assert.Null(await CAPIZenmeNia.GetPUABySku("TX-2"));
 		}
+
+		// Stock import run twice in one session (Init again: one token sent); a SKU unknown to the supplier gets no stock (-1).
+		[Fact]
+		public async Task ZenmeNia_SecondInit_AndUnknownSkuHasNoStock()
+		{
+			string token = System.Text.Json.JsonDocument.Parse(Send(HttpMethod.Post, "v3/authenticate", "{\"username\":\"u\",\"password\":\"p\"}")).RootElement.GetProperty("token").GetString();
+			Send(HttpMethod.Put, "v3/products/TX-3/inventory", "[{\"sku\":\"TX-3\",\"warehouses\":[{\"id\":\"1\",\"stock\":12,\"incoming\":[]}]}]", token: token);
+			await CAPIZenmeNia.Init();
+			await CAPIZenmeNia.Init();
+			await CAPIZenmeNia.GetIncomingBySku("TX-3");
+			Assert.Equal(12, CAPIZenmeNia.m_CurrentStock);
+			await CAPIZenmeNia.GetIncomingBySku("TX-4");
+			Assert.Equal(-1, CAPIZenmeNia.m_CurrentStock);
+		}
 	}
 }

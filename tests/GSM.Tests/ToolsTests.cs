@@ -153,6 +153,11 @@ namespace GSM.Tests
 		// Runs a button handler; the dialogs it opens are answered by Act (true when it took the form) or closed.
 		static void Click(object Page, string Handler, Func<Form, bool> Act)
 		{
+			Answer(Act, () => Page.GetType().GetMethod(Handler, F).Invoke(Page, new object[] { null, EventArgs.Empty }));
+		}
+
+		static void Answer(Func<Form, bool> Act, Action Run)
+		{
 			Timer t = new Timer { Interval = 200 };
 			t.Tick += (s, e) =>
 			{
@@ -160,7 +165,7 @@ namespace GSM.Tests
 					if (!Act(f)) f.Close();
 			};
 			t.Start();
-			try { Page.GetType().GetMethod(Handler, F).Invoke(Page, new object[] { null, EventArgs.Empty }); }
+			try { Run(); }
 			finally { t.Stop(); }
 		}
 
@@ -170,6 +175,16 @@ namespace GSM.Tests
 			if (f.GetType().Name != "DialogForm") return false;
 			f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = File;
 			f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+			return true;
+		}
+
+		// The choice list (FendatraSelectForm): only the Nth box ticked (a saved pick unticked), then OK; a message box: Yes.
+		static bool Choose(Form f, int N)
+		{
+			if (f.GetType().Name == "MessageBoxForm") { f.DialogResult = DialogResult.Yes; return true; }
+			if (!(f is FendatraSelectForm)) return false;
+			foreach (CheckBox c in f.Controls.OfType<CheckBox>()) c.Checked = c.Name == N.ToString();
+			((Button)f.Controls.Find("buttonOK", true)[0]).PerformClick();
 			return true;
 		}
 
@@ -237,13 +252,7 @@ namespace GSM.Tests
 			{
 				Click(page, "buttonImportFifo_Click", f => OpenFile(f, file));
 				Assert.Equal(2, Tools.ConvToInt(m_GSM.GetValue("SELECT COUNT(*) FROM t_fifo WHERE Reference = '" + m_Tag + "'")));
-				Click(page, "buttonFifo_Click_1", f =>
-				{
-					if (!(f is FendatraSelectForm)) return false;
-					f.Controls.Find("1", true).OfType<CheckBox>().First().Checked = true;
-					((Button)f.Controls.Find("buttonOK", true)[0]).PerformClick();
-					return true;
-				});
+				Click(page, "buttonFifo_Click_1", f => Choose(f, 1));
 				Assert.Equal(2, File.ReadAllLines("Fifo.csv").Count(l => l.Contains(";" + m_Tag + ";")));
 			}
 			finally
@@ -253,7 +262,59 @@ namespace GSM.Tests
 			}
 		}
 
-		// "Produits Pennylane" (ERP=PENNYLANE): the products of the accounting API are created in t_produits.
+		// "Fifo" > "RAZ" answered Yes: t_fifo is left empty.
+		[Fact]
+		public void Fifo_Raz_EmptiesTheTable()
+		{
+			m_GSM.CreateTableIfNotExists("t_fifo");
+			Assert.Equal(0, m_GSM.FifoWrite(m_Tag, 3, 1.5m));
+			Click(new UC_ToolsDB(), "buttonFifo_Click_1", f => Choose(f, 2));
+			Assert.Equal(0, Tools.ConvToInt(m_GSM.GetValue("SELECT COUNT(*) FROM t_fifo")));
+		}
+
+		// "Paramètres serveur" (REMOTE.ini) > Yes on an empty t_params, then GSM's start (MainTools.RemoteSettings): GSM.ini
+		// comes back whole, backslashes too; an empty t_params at start leaves GSM.ini as it is. Run in a folder of the test's own.
+		[Fact]
+		public void ServerParameters_SentToAnEmptyServer_ComeBackAtStart()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), m_Tag), cwd = Environment.CurrentDirectory, ini = Path.Combine(dir, "GSM.ini");
+			string text = "[DIVERS]\nCONNECTION=" + CConfig.Connection + "\n[BACKUP]\nDESTINATION=C:\\GSM\\Sauvegarde\n";
+			Directory.CreateDirectory(dir);
+			File.WriteAllText(ini, text);
+			File.WriteAllText(Path.Combine(dir, "REMOTE.ini"), CConfig.Connection);
+			m_GSM.NonQuery("DELETE FROM t_params");
+			try
+			{
+				Environment.CurrentDirectory = dir;
+				Click(new UC_ToolsDB(), "buttonServer_Click_1", f => Choose(f, 0));
+				File.WriteAllText(ini, "[DIVERS]\n");
+				Answer(f => false, () => GSM.MainTools.RemoteSettings(new LibGSM()));
+				Assert.Equal(text + "\n", File.ReadAllText(ini));
+				m_GSM.NonQuery("DELETE FROM t_params");
+				Answer(f => false, () => GSM.MainTools.RemoteSettings(new LibGSM()));
+				Assert.Equal(text + "\n", File.ReadAllText(ini));
+			}
+			finally
+			{
+				Environment.CurrentDirectory = cwd;
+				m_GSM.NonQuery("DELETE FROM t_params");
+				Directory.Delete(dir, true);
+			}
+		}
+
+		// Outils > SQL: "Batigest" then "GSM" gives the page the base of GSM.ini again.
+		[Fact]
+		public void Sql_BatigestThenGsm_GoesBackToTheConfiguredBase()
+		{
+			CConfig.Batigest = "Batigest.mdb";
+			UC_SQL page = new UC_SQL();
+			page.SetGSM(m_GSM);
+			Click(page, "buttonConnexion_Click", f => false);
+			Click(page, "buttonConnexion_Click", f => false);
+			Assert.Equal(CConfig.Connection, m_GSM.GetConnexionString());
+		}
+
+		// "Produits Pennylane" (ERP=PENNYLANE): the products of the accounting API are created in t_produits, an existing one takes their values.
 		[Fact]
 		public void Pennylane_Import_CreatesTheProductsOfTheApi()
 		{
@@ -268,10 +329,15 @@ namespace GSM.Tests
 			HttpClient http = new HttpClient();
 			http.DefaultRequestHeaders.Add("authorization", "Bearer t");
 			Assert.True(http.PostAsync(url + "pennylane/products", new StringContent("{\"product\":{\"label\":\"L\",\"description\":\"Vis " + m_Tag + "\",\"price_before_tax\":1.5,\"price\":1.8,\"reference\":\"" + m_Tag + "\",\"substance\":\"QUINC\"}}", Encoding.UTF8, "application/json")).Result.IsSuccessStatusCode);
+			Assert.True(http.PostAsync(url + "pennylane/products", new StringContent("{\"product\":{\"label\":\"E\",\"description\":\"Ecrou\",\"price_before_tax\":0.4,\"price\":0.5,\"reference\":\"" + m_Tag + "E\",\"substance\":\"QUINC\"}}", Encoding.UTF8, "application/json")).Result.IsSuccessStatusCode);
+			Assert.Equal(0, m_GSM.InsertProduct(new CProduct { Reference = m_Tag + "E", Designation = "old", PUA = 9 }));
 			Click(new UC_ToolsDB(), "buttonCustomImport_Click", f => false);
 			CProduct p = m_GSM.GetProductByReference(m_Tag);
 			Assert.Equal(1.5m, p.PUA);
 			Assert.Equal("Vis " + m_Tag, p.Designation);
+			p = m_GSM.GetProductByReference(m_Tag + "E");
+			Assert.Equal(0.4m, p.PUA);
+			Assert.Equal("Ecrou", p.Designation);
 		}
 	}
 }

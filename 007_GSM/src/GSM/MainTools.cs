@@ -57,17 +57,17 @@ namespace GSM
                     if (params_list == null)
                     {
                         MessageBox.Show("Aucun paramètre dans la base de données !!");
-                        // Returning 1 here is the only non-zero result; every other path,
-                        // including a missing REMOTE.ini or a caught exception, returns 0.
+                        // 1 here and on an empty t_params (GSM.ini left as it is) are the only non-zero results;
+                        // every other path, including a missing REMOTE.ini or a caught exception, returns 0.
                         return 1;
                     }
-                    if (params_list.Count == 0) MessageBox.Show("Aucun paramètre dans la base de données !!");
+                    if (params_list.Count == 0) { MessageBox.Show("Aucun paramètre dans la base de données !!"); GSM.Close(); return 1; }
                     if (!File.Exists(Environment.CurrentDirectory + "\\GSM.ini"))
                     {
                         File.Create(Environment.CurrentDirectory + "\\GSM.ini").Close();
                     }
 
-                    // The writer overwrites GSM.ini with one line per row of t_params, in order; an empty result set leaves the file empty.
+                    // The writer overwrites GSM.ini with one line per row of t_params, in order.
                     StreamWriter SW = new StreamWriter(Environment.CurrentDirectory + "\\GSM.ini");
 
                     foreach (object p in params_list)
