@@ -1085,7 +1085,7 @@ namespace IxroZa
                 decimal Move = m_GSM.LogBookGetMoves(itr, dateTimePicker1.Value);
                 decimal Qty = Final - Move;
 
-                if (TelneRo.CConfig.PrintInventory == 1)
+                if (TelneRo.CConfig.PrintInventory == 1 && !TelneRo.Local.IsFrench())
                 {
                     if (Move > 0)
                         dataGridViewHisto.Rows.Add(new object[] { itr, Qty.ToString(), Move.ToString(), 0, Final.ToString() });

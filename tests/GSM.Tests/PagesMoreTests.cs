@@ -100,6 +100,11 @@ namespace GSM.Tests
             Find<Button>(uc, "buttonRefresh").PerformClick();
             DataGridViewRow row = Find<DataGridView>(uc, "dataGridViewHisto").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == m_Tag + "H");
             Assert.Equal(new[] { "15", "7", "22" }, new[] { 1, 2, 3 }.Select(i => row.Cells[i].Value.ToString()));
+            // the inventory layout's rows (five values) go with its columns only: French keeps its four
+            CConfig.PrintInventory = 1;
+            try { Find<Button>(uc, "buttonRefresh").PerformClick(); } finally { CConfig.PrintInventory = 0; }
+            row = Find<DataGridView>(uc, "dataGridViewHisto").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == m_Tag + "H");
+            Assert.Equal("22", row.Cells[3].Value.ToString());
             Find<TabControl>(uc, "tabControl1").SelectedTab = Find<TabPage>(uc, "tabPageForecast");
             Find<Button>(uc, "buttonRefresh").PerformClick();
             row = Find<DataGridView>(uc, "dataGridViewForecast").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == m_Tag + "H");
