@@ -133,6 +133,21 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void MonthlyAlarms_AreMailedForAUserWithoutTheToolsPage()
+		{
+			ZentaLin.LibSQL db = Base();
+			db.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite, Mini) VALUES ('GSM08-M', 'Alarme', 1, 5)");
+			try
+			{
+				// SYNTHESE=38: alarms at the first start of a month; rights: inventory only (no bit 4)
+				Start("ALARME=1\r\nSYNTHESE=38\r\n[ALARME]\r\nMAIL=alarm@localhost\r\n[ORDERS]\r\nSMTP=127.0.0.1\r\nPort=25\r\nEmetteur=gsm@localhost\r\n", 1u << 3);
+				Assert.Contains("GSM08-M", File.ReadAllText(Path.Combine(m_Work, "DOC", "Alarmes_" + DateTime.Now.ToString("yyyyMMdd") + ".csv")));
+				Assert.Equal(DateTime.Now.Month, Persistant2.GetInt("DernierMois.txt"));
+			}
+			finally { db.NonQuery("DELETE FROM t_produits WHERE Reference = 'GSM08-M'"); db.Close(); }
+		}
+
+		[Fact]
 		public void RemoteSettings_WriteEveryLineOfTParamsInOrder()
 		{
 			ZentaLin.LibSQL db = Base();

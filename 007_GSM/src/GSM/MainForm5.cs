@@ -756,6 +756,7 @@ namespace GSM
 			int LastPers = Persistant2.GetInt("DernierMois.txt");
 			if (DateTime.Now.Month != LastPers)
 			{
+				if (uc_Tools == null) uc_Tools = new UC_Tools();
 				uc_Tools.MakeAlarms();
 				Persistant2.Set("DernierMois.txt", DateTime.Now.Month.ToString());
 			}
@@ -773,6 +774,9 @@ namespace GSM
 			// in the other mode only this block raises them.
 			if (CConfig.Alarms != 0)
 			{
+				// Created on demand so alarms can run even when the Tools tab was not built
+				// for this user.
+				if (uc_Tools == null) uc_Tools = new UC_Tools();
 				if (CConfig.Synthese == CConfig.SynthesysLogbook.SYNTHESYS_INSERTION)
 				{
 					// The stored month is compared for inequality only, so alarms fire once per
@@ -780,17 +784,12 @@ namespace GSM
 					int LastPers = Persistant2.GetInt("DernierMois.txt");
 					if (DateTime.Now.Month != LastPers)
 					{
-						// In insertion mode uc_Tools is used without the null check done in the
-						// else branch, so this needs rights bit 4 set.
 						uc_Tools.MakeAlarms();
 						Persistant2.Set("DernierMois.txt", DateTime.Now.Month.ToString());
 					}
 				}
 				else
 				{
-					// Created on demand so alarms can run even when the Tools tab was not built
-					// for this user.
-					if (uc_Tools == null) uc_Tools = new UC_Tools();
 					uc_Tools.MakeAlarms();
 				}
 			}
