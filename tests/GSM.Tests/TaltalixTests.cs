@@ -569,5 +569,23 @@ namespace GSM.Tests
             Assert.Single(list, mail);
             Assert.DoesNotContain("x" + mail, list);
         }
+
+        [Fact]
+        public void WorkflowActionsOnly_KeepsTheCompaniesWhoseStatusHasAnAction()
+        {
+            new TALTALIX.UC_Company().LoadCompanies();
+            // GSM.ini [WORKFLOW]: 1.Facturer=Print Facture, 2.Relancer=Mail Relance; 1.Prospect has none
+            foreach (string status in new[] { "1.Prospect", "2.Relancer", "1.Prospect", "1.Facturer" })
+                Assert.Equal(0, m_GP.NonQuery("INSERT INTO t_societes (nom, adresse, ville, documents, status, pays) VALUES ('" + m_Name + "', '', '', '', '" + status + "', '1')"));
+            TALTALIX.F_Alarms f = new TALTALIX.F_Alarms();
+            f.Set(m_GP);
+            // "Rafraîchir", then "Actions!" twice
+            foreach (string click in new[] { "buttonAlarms_Click", "button3_Click", "button3_Click" })
+                typeof(TALTALIX.F_Alarms).GetMethod(click, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+            DataGridView g = Field<DataGridView>(f, "dataGridView1");
+            Assert.Equal(new[] { "2.Relancer=Mail Relance", "1.Facturer=Print Facture" },
+                g.Rows.Cast<DataGridViewRow>().Where(r => m_Name.Equals(r.Cells["nom"].Value)).Select(r => r.Cells["status"].Value + "=" + r.Cells["action"].Value));
+            f.Dispose();
+        }
     }
 }

@@ -525,8 +525,9 @@ namespace TALTALIX
             {
                 int k = m_AlarmsList[i];
                 if (dataGridView1.Rows[k] != null)
-                    dataGridView1.Rows.RemoveAt(k);
+                    bindingSource1.RemoveAt(k);
             }
+            PrepareActions();
         }
 
        
