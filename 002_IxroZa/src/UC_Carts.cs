@@ -324,7 +324,6 @@ namespace IxroZa
                     RefreshCarts(null);
                     return;
                 case CConfig.ImportCartFormat.BRARETEC18:
-                case CConfig.ImportCartFormat.OBLAFEN_25:
                     file = CImportCarts.OpenPDF();
                     break;
                 case CConfig.ImportCartFormat.EBP_FTP_28:

@@ -63,24 +63,23 @@ namespace GSM.Tests
             Assert.Equal(1, Convert.ToInt32(m_DB.GetValue("SELECT COUNT(*) FROM t_mouvements WHERE id_cart = " + cart)));
         }
 
-        [Fact]
-        public void AngelImport_MakesACartFromTheChosenOrderPdf()
+        // An order PDF of these text lines, in the temporary folder where the file dialogs open
+        string OrderPdf(params string[] Lines)
         {
-            // IXA-30: Paniers > Importer ([DIVERS] ImportCart=26) reads the order PDF chosen; each family is picked from its pallet
             string pdf = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GSM.Tests")).FullName, m_Tag + ".pdf");
             iTextSharp.text.Document d = new iTextSharp.text.Document();
             iTextSharp.text.pdf.PdfWriter.GetInstance(d, new FileStream(pdf, FileMode.Create));
             d.Open();
-            foreach (string line in new[] { "Bon de commande", "Client", "Epicerie " + m_Tag + " LYON", "Client # C1", "CMD1", "Date 19/12/2026", "Livraison lundi", "1 rue du Port",
-                "69000 LYON", "Article Designation Unite Quantite", m_Tag + "F Farine de ble CTN 5", m_Tag + "S Sucre en poudre PCE 3", "Total Quantité 8", "Merci", "Page 1" })
+            foreach (string line in Lines)
                 d.Add(new iTextSharp.text.Paragraph(line));
             d.Close();
-            foreach (string s in new[] { "F", "S" })
-            {
-                m_DB.NonQuery("INSERT INTO t_produits (Reference, Famille, Designation, Quantite) VALUES ('" + m_Tag + s + "1', '" + m_Tag + s + "', 'Test', 10)");
-                m_DB.NonQuery("INSERT INTO t_places (Reference, Emplacement, Quantite) VALUES ('" + m_Tag + s + "1', 'A" + s + "', 10)");
-            }
-            CConfig.ImportCart = CConfig.ImportCartFormat.ANGEL_26;
+            return pdf;
+        }
+
+        // Paniers > Importer in the given [DIVERS] ImportCart format; the file dialog gets Pdf, any other dialog is closed
+        static void Import(CConfig.ImportCartFormat Format, string Pdf)
+        {
+            CConfig.ImportCart = Format;
             Form window = new Form();
             Timer t = new Timer { Interval = 200 };
             t.Tick += (s, e) =>
@@ -89,7 +88,7 @@ namespace GSM.Tests
                 {
                     Button open = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open");
                     if (open == null) { f.Close(); continue; }
-                    f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = pdf;
+                    f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Pdf;
                     open.PerformClick();
                 }
             };
@@ -98,16 +97,42 @@ namespace GSM.Tests
                 UC_Carts uc = LocalBase.Show(window, new UC_Carts());
                 t.Start();
                 uc.Controls.Find("groupBox2", true)[0].Controls.OfType<Button>().First(b => b.Text == "Importer").PerformClick();
-                int cart = Convert.ToInt32(m_DB.GetValue("SELECT ID FROM t_paniers WHERE Nom = 'Epicerie " + m_Tag + "_CMD1'"));
-                Assert.Equal("-5|-3", string.Join("|", m_DB.ExecuteReader("SELECT Quantite FROM t_mouvements WHERE id_cart = " + cart + " ORDER BY Reference").Select(Convert.ToInt32)));
             }
             finally
             {
                 t.Dispose();
                 window.Dispose();
-                File.Delete(pdf);
+                File.Delete(Pdf);
                 CConfig.Open(LocalBase.Ini());
             }
+        }
+
+        [Fact]
+        public void AngelImport_MakesACartFromTheChosenOrderPdf()
+        {
+            // IXA-30: Paniers > Importer ([DIVERS] ImportCart=26) reads the order PDF chosen; each family is picked from its pallet
+            string pdf = OrderPdf("Bon de commande", "Client", "Epicerie " + m_Tag + " LYON", "Client # C1", "CMD1", "Date 19/12/2026", "Livraison lundi", "1 rue du Port",
+                "69000 LYON", "Article Designation Unite Quantite", m_Tag + "F Farine de ble CTN 5", m_Tag + "S Sucre en poudre PCE 3", "Total Quantité 8", "Merci", "Page 1");
+            foreach (string s in new[] { "F", "S" })
+            {
+                m_DB.NonQuery("INSERT INTO t_produits (Reference, Famille, Designation, Quantite) VALUES ('" + m_Tag + s + "1', '" + m_Tag + s + "', 'Test', 10)");
+                m_DB.NonQuery("INSERT INTO t_places (Reference, Emplacement, Quantite) VALUES ('" + m_Tag + s + "1', 'A" + s + "', 10)");
+            }
+            Import(CConfig.ImportCartFormat.ANGEL_26, pdf);
+            int cart = Convert.ToInt32(m_DB.GetValue("SELECT ID FROM t_paniers WHERE Nom = 'Epicerie " + m_Tag + "_CMD1'"));
+            Assert.Equal("-5|-3", string.Join("|", m_DB.ExecuteReader("SELECT Quantite FROM t_mouvements WHERE id_cart = " + cart + " ORDER BY Reference").Select(Convert.ToInt32)));
+        }
+
+        [Fact]
+        public void OblafenImport_MakesACartFromTheChosenOrderPdf()
+        {
+            // Paniers > Importer ([DIVERS] ImportCart=25) reads the order PDF chosen (here the PLG layout)
+            foreach (string s in new[] { "A", "B" })
+                m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite) VALUES ('" + m_Tag + s + "', 'Test', 10)");
+            Import(CConfig.ImportCartFormat.OBLAFEN_25, OrderPdf("PLG - Bon de commande", "N° DE COMMANDE: " + m_Tag + " du 19/12/2026",
+                "1 " + m_Tag + "A Savon liquide 4 PCE 12,50 50,00 20 60,00", "2 " + m_Tag + "B Gants nitrile 6 BTE 3,00 18,00 20 21,60", "TOTAL TTC 81,60"));
+            int cart = Convert.ToInt32(m_DB.GetValue("SELECT ID FROM t_paniers WHERE Nom = 'PLG_" + m_Tag + "'"));
+            Assert.Equal("4|6", string.Join("|", m_DB.ExecuteReader("SELECT Quantite FROM t_mouvements WHERE id_cart = " + cart + " ORDER BY Reference").Select(Convert.ToInt32)));
         }
     }
 }
