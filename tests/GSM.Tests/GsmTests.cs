@@ -18,6 +18,7 @@ namespace GSM.Tests
 		readonly string m_OldDir = Environment.CurrentDirectory;
 		readonly string m_Work = Path.Combine(Path.GetTempPath(), "gsm" + Guid.NewGuid().ToString("N"));
 		MainForm5 m_Form;
+		MainForm m_Form2;
 
 		MainForm5 Start(string modules, uint rights, string lastBackup = null)
 		{
@@ -38,6 +39,7 @@ namespace GSM.Tests
 		public void Dispose()
 		{
 			if (m_Form != null) m_Form.Dispose();
+			if (m_Form2 != null) m_Form2.Dispose();
 			F_Mother.m_Rights = UInt32.MaxValue;
 			Environment.CurrentDirectory = m_OldDir;
 		}
@@ -98,6 +100,27 @@ namespace GSM.Tests
 			ZentaLin.LibSQL db = new ZentaLin.LibSQL();
 			LocalBase.Open(db);
 			return db;
+		}
+
+		// The v4 window's daily start on the MySQL base has no Access base to copy: no "GSM.mdb" message.
+		[Fact]
+		public void V4DailyStart_OnMySql_CopiesNoAccessBase()
+		{
+			Start("", UInt32.MaxValue).Dispose();
+			Persistant2.Set("DernierJour.txt", (DateTime.Now.DayOfYear % 365 + 1).ToString());
+			var shown = new System.Collections.Generic.List<string>();
+			Timer t = new Timer { Interval = 200 };
+			t.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name == "MessageBoxForm").ToList())
+				{
+					shown.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+					f.Close();
+				}
+			};
+			t.Start();
+			try { m_Form2 = new MainForm(); } finally { t.Stop(); }
+			Assert.DoesNotContain(shown, m => m.Contains("GSM.mdb"));
 		}
 
 		[Fact]

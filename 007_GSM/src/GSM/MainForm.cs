@@ -479,7 +479,7 @@ namespace GSM
 					}
 				}
 			}
-			FendatraFile.Sauvegarde("GSM.mdb");
+			if (m_GSM.IsACCESS()) FendatraFile.Sauvegarde("GSM.mdb");
 
 
 			if (CConfig.Alarms != 0)
