@@ -86,11 +86,18 @@ namespace GSM.Tests
 			((byte[])kb.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(kb))[(int)Keys.ControlKey] = (byte)(Down ? 0x80 : 0);
 		}
 
-		// Closes the message boxes the action opens.
-		static void Closing(Action Act)
+		// Closes the message boxes the action opens (their texts go into Shown when given).
+		static void Closing(Action Act, System.Collections.Generic.List<string> Shown = null)
 		{
 			Timer t = new Timer { Interval = 200 };
-			t.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name == "MessageBoxForm").ToList()) f.Close(); };
+			t.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name == "MessageBoxForm").ToList())
+				{
+					if (Shown != null) Shown.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+					f.Close();
+				}
+			};
 			t.Start();
 			try { Act(); } finally { t.Stop(); }
 		}
@@ -109,17 +116,7 @@ namespace GSM.Tests
 			Start("", UInt32.MaxValue).Dispose();
 			Persistant2.Set("DernierJour.txt", (DateTime.Now.DayOfYear % 365 + 1).ToString());
 			var shown = new System.Collections.Generic.List<string>();
-			Timer t = new Timer { Interval = 200 };
-			t.Tick += (s, e) =>
-			{
-				foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name == "MessageBoxForm").ToList())
-				{
-					shown.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
-					f.Close();
-				}
-			};
-			t.Start();
-			try { m_Form2 = new MainForm(); } finally { t.Stop(); }
+			Closing(() => m_Form2 = new MainForm(), shown);
 			Assert.DoesNotContain(shown, m => m.Contains("GSM.mdb"));
 		}
 
