@@ -174,12 +174,17 @@ namespace GSM.Tests
             Assert.Contains(m_Tag + "T  900000", labels);
         }
 
-        [Fact]
-        public void Operations_Print_WritesTheOrderSheetFromItsModel()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]    // [COMPOSITIONS] Connexion: the components are read in another base
+        public void Operations_Print_WritesTheOrderSheetFromItsModel(bool SecondBase)
         {
             string numero = new Random().Next(90000, 99999).ToString();
-            foreach (string p in new[] { "K", "C1" })
-                m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Famille, Quantite, PUA) VALUES ('" + m_Tag + p + "', 'Test', 'F', 10, 1)");
+            m_DB.SetConnexionStringB(SecondBase ? CConfig.Connection2 : CConfig.Connection);
+            if (SecondBase) CConfig.m_Session.Set("COMPOSITIONS", "Connexion", CConfig.Connection2);
+            m_DB.NonQueryB("CREATE TABLE IF NOT EXISTS t_produits LIKE " + m_DB.GetValue("SELECT DATABASE()") + ".t_produits");
+            m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Famille, Quantite, PUA) VALUES ('" + m_Tag + "K', 'Test', 'F', 10, 1)");
+            m_DB.NonQueryB("INSERT INTO t_produits (Reference, Designation, Famille, Quantite, PUA) VALUES ('" + m_Tag + "C1', 'Test', 'F', 10, 1)");
             m_DB.NonQuery("INSERT INTO t_compos (Composition, Composant, Nombre) VALUES ('" + m_Tag + "K', '" + m_Tag + "C1', 2)");
             m_DB.NonQuery("INSERT INTO t_operations (Numero, Reference, Quantite, Statut, Debut, Fin) VALUES ('" + numero + "', '" + m_Tag + "K', 3, '" + COperation.ENCOURS + "', NOW(), NOW())");
             UC_Operations uc = LocalBase.Show(m_Window, new UC_Operations());
@@ -187,6 +192,7 @@ namespace GSM.Tests
             uc.DGV1.Rows[0].Selected = true;
             ButtonOf(uc, Local.Text("Imprimer", "Print")).PerformClick();
             Wait(1000);
+            m_DB.NonQueryB("DELETE FROM t_produits WHERE Reference = '" + m_Tag + "C1'");
             CExcelDoc xl = new CExcelDoc();
             Assert.Equal(0, xl.OpenExcelDocument(Document("OF" + numero)));
             Assert.Equal("OF" + numero, xl.ReadCell(3, 2));    // §NUMERO§ of the model
