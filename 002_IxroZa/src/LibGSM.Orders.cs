@@ -143,7 +143,7 @@ namespace IxroZa
         #region FIFO (t_fifo : entrées restantes au prix d'achat)
         // Table vide : l'ancienne est supprimée (RAZ, remise à zéro des quantités ou des produits)
         public int FifoCreateTable() { if (CheckTableExistance("t_fifo")) DropTable("t_fifo"); return CreateTable("t_fifo"); }
-        public int FifoWrite(string Reference, decimal Qty, decimal PUA) { return Insert("t_fifo", new Dictionary<string, object> { { "Reference", Reference }, { "Jour", DateTime.Now }, { "Quantite", Qty }, { "PUA", PUA } }); }
+        public int FifoWrite(string Reference, decimal Qty, decimal PUA) { CreateTableIfNotExists("t_fifo"); return Insert("t_fifo", new Dictionary<string, object> { { "Reference", Reference }, { "Jour", DateTime.Now }, { "Quantite", Qty }, { "PUA", PUA } }); }
 
         // Sortie de Qty prise sur les entrées les plus anciennes : rend le prix moyen payé
         public decimal FifoRead(string Reference, decimal Qty)
@@ -169,7 +169,7 @@ namespace IxroZa
             foreach (string line in File.ReadAllLines(FileName))
             {
                 string[] t = line.Split(';');
-                if (t.Length < 3 || !Tools.IsNum(t[1].Trim())) continue;
+                if (t.Length < 3 || !Tools.IsDecimal(t[1])) continue;
                 if (FifoWrite(t[0].Trim(), Tools.ConvToDecimal3(t[1]), Tools.ConvToDecimal3(t[2])) == 0) count++;
             }
             return count;

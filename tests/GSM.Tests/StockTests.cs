@@ -172,6 +172,29 @@ namespace GSM.Tests
             finally { i.Dispose(); CConfig.Open(LocalBase.Ini()); }
         }
 
+        // "Entrée" with [DIVERS] Fifo=1 on a base without t_fifo: the entry is written there with its PUA.
+        [Fact]
+        public void InputForm_WithFifo_WritesTheEntryOnABaseWithoutTheTable()
+        {
+            Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+            CConfig.Nogo = false;
+            CConfig.Fifo = 1;
+            m_GSM.DropTable("t_fifo");
+            MoveIn i = new MoveIn();
+            System.Windows.Forms.Timer t = CloseMessages();
+            try
+            {
+                i.SetCurrentProduct(m_Prod.Id);
+                i.Show();
+                i.Props.SetClient(m_Ref);
+                i.Props.SetProject("AFF");
+                i.Props.SetQty("3");
+                Assert.Equal(0, i.MySave(3));
+                Assert.Equal("3|2", string.Join("|", m_GSM.ExecuteReader("SELECT CONCAT(Quantite, '|', PUA) FROM t_fifo WHERE Reference = '" + m_Ref + "'")));
+            }
+            finally { t.Stop(); i.Dispose(); CConfig.Open(LocalBase.Ini()); m_GSM.NonQuery("DELETE FROM t_fifo WHERE Reference = '" + m_Ref + "'"); }
+        }
+
         // "Synthèse prix de vente" (SYNTHESE=36): each cart line is written with its sale price.
         [Fact]
         public void SalePriceSynthesis_WritesThePriceOfTheCartLines()

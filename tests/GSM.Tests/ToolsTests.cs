@@ -239,14 +239,14 @@ namespace GSM.Tests
 			finally { m_GSM.NonQuery("DELETE FROM t_custom_places WHERE salle = '" + m_Tag + "'"); }
 		}
 
-		// "Fifo" import on a base without t_fifo, then "Fifo" > "Exporter": the lines come back in Fifo.csv.
+		// "Fifo" import on a base without t_fifo (a decimal quantity is read, "abc" skipped), then "Fifo" > "Exporter": the lines come back in Fifo.csv.
 		[Fact]
 		public void Fifo_ImportThenExport_OnABaseWithoutTheTable()
 		{
 			if (Tools.ConvToInt(m_GSM.GetValue("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = DATABASE() AND table_name = 't_fifo'")) == 1
 				&& Tools.ConvToInt(m_GSM.GetValue("SELECT COUNT(*) FROM t_fifo")) == 0)
 				m_GSM.NonQuery("DROP TABLE t_fifo");
-			string file = TempFile("fifo.csv", m_Tag + ";10;1.5", m_Tag + ";4;0.5");
+			string file = TempFile("fifo.csv", m_Tag + ";10;1.5", m_Tag + ";2,5;0.5", m_Tag + ";abc;1");
 			UC_ToolsDB page = new UC_ToolsDB();
 			try
 			{
