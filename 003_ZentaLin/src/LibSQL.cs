@@ -67,8 +67,9 @@ namespace ZentaLin
         public bool GetConnexionMySQL() { return GetEngine(GetConnexionString()) == Engine.MYSQL; }
 
         // File of an Access base ("Data Source=" of the string); a base with no file (MySQL, SQL Server) has the settings file the program opened
-        public string GetFileName() { return GetEngine(GetConnexionString()) == Engine.ACCESS ? GetDataSource(GetConnexionString()) : ".\\GSM.ini"; }
-        public string GetFileNameB() { return GetEngine(m_ConnexionStringB) == Engine.ACCESS ? GetDataSource(m_ConnexionStringB) : ".\\GSM.ini"; }
+        public string GetFileName() { return FileOf(GetConnexionString()); }
+        public string GetFileNameB() { return FileOf(m_ConnexionStringB); }
+        static string FileOf(string cs) { return GetEngine(cs) == Engine.ACCESS ? GetDataSource(cs) : ".\\GSM.ini"; }
 
         public static Engine GetEngine(string cs)
         {
