@@ -145,13 +145,13 @@ namespace IxroZa
         public int FifoCreateTable() { if (CheckTableExistance("t_fifo")) DropTable("t_fifo"); return CreateTable("t_fifo"); }
         public int FifoWrite(string Reference, decimal Qty, decimal PUA) { CreateTableIfNotExists("t_fifo"); return Insert("t_fifo", new Dictionary<string, object> { { "Reference", Reference }, { "Jour", DateTime.Now }, { "Quantite", Qty }, { "PUA", PUA } }); }
 
-        // Sortie de Qty prise sur les entrées les plus anciennes : rend le prix moyen payé
+        // Sortie de Qty prise sur les entrées les plus anciennes, le reste au PUA du produit : rend le prix moyen payé
         public decimal FifoRead(string Reference, decimal Qty)
         {
             DataTable t = Query("SELECT * FROM t_fifo WHERE Reference = @p0 AND Quantite > 0 ORDER BY Jour, ID", Reference);
-            if (t == null || Qty <= 0) return 0;
+            if (Qty <= 0) return 0;
             decimal left = Qty, value = 0;
-            foreach (DataRow r in t.Rows)
+            if (t != null) foreach (DataRow r in t.Rows)
             {
                 if (left <= 0) break;
                 decimal q = Math.Min(left, D(r, "Quantite"));
@@ -159,7 +159,8 @@ namespace IxroZa
                 left -= q;
                 Exec("UPDATE t_fifo SET Quantite = Quantite - @p0 WHERE ID = @p1", q, I(r, "ID"));
             }
-            return Qty - left > 0 ? value / (Qty - left) : 0;
+            if (left > 0) value += left * GetProductByReference(Reference).PUA;
+            return value / Qty;
         }
 
         // Fichier référence;quantité;pua : rend le nombre de lignes importées

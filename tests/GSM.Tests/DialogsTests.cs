@@ -378,6 +378,52 @@ namespace GSM.Tests
 			}
 		}
 
+		// IXA-04 with [DIVERS] Fifo=1: an output of 5 takes a FIFO line of 2 at 3 and the other 3 at the product's PUA 1,75;
+		// on a base without t_fifo the whole output keeps that PUA.
+		[Theory]
+		[InlineData(true, 2.25)]
+		[InlineData(false, 1.75)]
+		public void Batch_FifoOutput_ValuesWhatNoFifoLineCoversAtTheProductPua(bool FifoLine, double Pua)
+		{
+			string tag = "DLF" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			Product(gsm, tag);
+			gsm.Open();
+			gsm.NonQuery("UPDATE t_produits SET PUA = 1.75 WHERE Reference = '" + tag + "'");
+			if (FifoLine) gsm.FifoWrite(tag, 2, 3); else gsm.DropTable("t_fifo");
+			gsm.Close();
+			CConfig.Fifo = 1;
+			Timer t = new Timer { Interval = 200 };
+			t.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name == "MessageBoxForm").ToList()) f.DialogResult = DialogResult.Yes; };
+			t.Start();
+			try
+			{
+				F_Batch f = ShowBatch(tag, false);
+				DataGridView grid = f.Controls.OfType<DataGridView>().First();
+				grid.ClearSelection();
+				grid.Rows[0].Selected = true;
+				((Button)f.Controls.Find("buttonOut2001", true)[0]).PerformClick();
+				grid.Rows[0].Cells["Quantité"].Value = "5";
+				grid.Rows[0].Cells["Affaire"].Value = "AFF";
+				((Button)f.Controls.Find("buttonSave", true)[0]).PerformClick();
+				f.Dispose();
+				gsm.Open();
+				CProduct p = gsm.GetProductByReference(tag);
+				gsm.Close();
+				Assert.Equal(5, p.Quantite);
+				Assert.Equal(Pua, (double)p.PUA);
+			}
+			finally
+			{
+				t.Dispose();
+				Opticon.csp2.Packets.Clear();
+				gsm.Open();
+				gsm.NonQuery("DELETE FROM t_fifo WHERE Reference = '" + tag + "'");
+				gsm.Close();
+				Clean(gsm, tag);
+			}
+		}
+
 		[Fact]
 		public void BarCodeUnknown_AddedToAReferenceIsBookedOnIt()
 		{
