@@ -87,13 +87,14 @@ namespace Cash
             TotalWithDiscountHT = c_TotalHT.Value.ToString().ConvToDecimal();
             // A quantity of 0 throws on division here and below.
             UnitPriceWithDiscountHT = TotalWithDiscountHT / Qty;
-            // Rebuilds the price before discount from the discounted one; a 100% discount divides
-            // by zero. Example: 90 HT at 10% gives 100.
-            UnitPriceBeforeDiscountHT = UnitPriceWithDiscountHT / (1 - DiscountRate);
+            // Rebuilds the price before discount from the discounted one; a 100% discount uses the
+            // grid price instead, less its VAT when the grid shows TTC prices. Example: 90 HT at
+            // 10% gives 100.
+            UnitPriceBeforeDiscountHT = DiscountRate == 1 ? (CCashConfig.Col_HT != null ? Price : Price / (1 + TVARate)) : UnitPriceWithDiscountHT / (1 - DiscountRate);
             TotalBeforeDiscountHT = UnitPriceBeforeDiscountHT * Qty;
 
             TotalWithDiscountTTC = c_TotalTTC.Value.ToString().ConvToDecimal();
-            TotalBeforeDiscountTTC = TotalWithDiscountTTC / (1 - DiscountRate);
+            TotalBeforeDiscountTTC = DiscountRate == 1 ? TotalBeforeDiscountHT * (1 + TVARate) : TotalWithDiscountTTC / (1 - DiscountRate);
             UnitPriceWithDiscountTTC = TotalWithDiscountTTC / Qty;
             UnitPriceBeforeDiscountTTC = TotalBeforeDiscountTTC / Qty;
             
