@@ -46,13 +46,16 @@ namespace Cash
             m_GSM.Open(null);
 
             CLinePrinter2 PD = new CLinePrinter2("Bon De Caisse");
+            try
+            {
+            try
+            {
             PD.SetSize(8);
             // L'entête du texte
             if (File.Exists(FILE_HEADER)) 
             {
-                // The header file is read as UTF-7 here, while CPrint reads its text files as
-                // UTF-8.
-                StreamReader SR = new StreamReader(FILE_HEADER, System.Text.Encoding.UTF7, false);
+                // The header file is read as UTF-8 here, like CPrint reads its text files.
+                StreamReader SR = new StreamReader(FILE_HEADER, System.Text.Encoding.UTF8, false);
                 while (!SR.EndOfStream) PD.AddLineX(10,SR.ReadLine(), true);
                 SR.Close();
             }
@@ -122,7 +125,11 @@ namespace Cash
                 PD.AddLine("", false);
             }
 
-            m_GSM.Close();
+            }
+            finally
+            {
+                m_GSM.Close();
+            }
 
             PD.RepeatLineX(10, "_", 25, true);
             PD.SetSize(12);
@@ -143,13 +150,19 @@ namespace Cash
 
             if (Preview)
             {
-                PrintPreviewDialog P = new PrintPreviewDialog();
-                P.Document = PD;
-                P.ShowDialog();
+                using (PrintPreviewDialog P = new PrintPreviewDialog())
+                {
+                    P.Document = PD;
+                    P.ShowDialog();
+                }
             }
             else PD.Print();
 
-            PD.Dispose();
+            }
+            finally
+            {
+                PD.Dispose();
+            }
         }
     } // End of class
 }
