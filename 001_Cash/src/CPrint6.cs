@@ -60,7 +60,7 @@ namespace Cash
 			// The header text file is optional; without it the receipt starts at the date line.
 			if (File.Exists(".\\bordereau.txt"))
 			{
-				StreamReader streamReader = new StreamReader(".\\bordereau.txt", Encoding.UTF7, false);
+				StreamReader streamReader = new StreamReader(".\\bordereau.txt", Encoding.UTF8, false);
 				while (!streamReader.EndOfStream)
 				{
 					cLinePrinter.AddLineX(10, streamReader.ReadLine(), true);
@@ -133,6 +133,7 @@ namespace Cash
 			printPreviewDialog.Document = cLinePrinter;
 			// Printing happens after the preview closes, whatever the user did in the dialog.
 			printPreviewDialog.ShowDialog();
+			printPreviewDialog.Dispose();
 			// Mono's preview leaves its own print controller on the document
 			cLinePrinter.PrintController = new StandardPrintController();
 			cLinePrinter.Print();
