@@ -585,6 +585,8 @@ namespace Cash
 
             string Name = ("Ticket No " + m_Ticket.ID.ToString("00000"));
             LP = new CLinePrinter2(Name);
+            try
+            {
 
             // Recupération de la connection par défaut
             m_GSM.SetDefaultConnection();
@@ -637,6 +639,8 @@ namespace Cash
             if (!m_NoPrice)
                 Total = PrintTotalTalvivik();
 
+            PrintComment(m_Comment);
+
             // Totals are pushed down to at least Y 550 so the footer position stays stable on
             // short tickets. Longer tickets just get four blank lines.
             if (LP.GetY() < 550)
@@ -663,8 +667,12 @@ namespace Cash
             }
 
             LP.Print();
-
-            LP.Dispose();
+            }
+            finally
+            {
+                m_GSM.Close();
+                LP.Dispose();
+            }
         }
 
         /// <summary>
