@@ -159,8 +159,6 @@ namespace Cash
                 switch (CCashConfig.Print_Format)
                 {
                     case 11: //TALVIVIK
-                        // A line whose product is not found returns 0, so the next line starts
-                        // again near the top of the sheet.
                         Y = PrintTableTalvivik(mySale, Excel, X, Y, m_NoPrice);
                         break;
                     case 12: //BIS : GCOM
@@ -248,14 +246,6 @@ namespace Cash
 
             #region "Prix de vente"
 
-            //Recherche dans la table produit les modifs
-            m_GSM.Open();
-            CProduct oP = m_GSM.GetProductByReference(myRef);
-            m_GSM.Close();
-
-            // Unknown products print nothing and return 0 as the next row.
-            if (oP == null) return 0;
-
             myExcel.WriteExcelString(X++, yStart, mySale.Qty.ToString());
             myExcel.WriteExcelString(X, indexY++, myRef);
             myExcel.WriteExcelString(X, indexY++, mySale.Designation);
@@ -306,7 +296,8 @@ namespace Cash
             CProduct oP = m_GSM.GetProductByReference(myRef);
             m_GSM.Close();
 
-            if (oP == null) return 0;
+            // An unknown product is printed from the grid, without the product's extra lines.
+            if (oP == null) oP = new CProduct();
 
             string SousFam = oP.SousFamille;
             // Needs at least two entries in oP.Ref.
