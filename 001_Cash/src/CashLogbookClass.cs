@@ -60,14 +60,20 @@ namespace Cash
             // One connection is opened for the whole loop and closed once after it.
             m_GSM.SetDefaultConnection();
             m_GSM.Open(null);
-            foreach (string r in refList)
+            try
             {
-                if (r == null || r == "") continue;
-                var prod = m_GSM.GetProductByReference(r);
-                if (prod == null || prod.Reference == "") continue;
-                resultList.Add(prod);
+                foreach (string r in refList)
+                {
+                    if (r == null || r == "") continue;
+                    var prod = m_GSM.GetProductByReference(r);
+                    if (prod == null || prod.Reference == "") continue;
+                    resultList.Add(prod);
+                }
             }
-            m_GSM.Close();
+            finally
+            {
+                m_GSM.Close();
+            }
             return resultList;
         }
         // ----------------------------------------------------------------------
