@@ -188,7 +188,7 @@ namespace Cash {
         public static string GetCustomerBySaleNumber(LibGSM GSM, int saleNumber)
         {
             //Ligne generant la requete SQL
-            string Request = "SELECT Client FROM t_journal WHERE Type LIKE 'CASH_"+saleNumber.ToString()+"%' ORDER BY Dates DESC";
+            string Request = "SELECT Client FROM t_journal WHERE Type = 'CASH_"+saleNumber.ToString()+"' ORDER BY Dates DESC";
             //Connexion a la base GSM
             GSM.Open();
             object objValue = GSM.GetValue(Request);
@@ -254,7 +254,7 @@ namespace Cash {
 
             // En mode CUMP over on ne maj pas le produit avant la mise a jourdu prix
             if( !bCumpOverMode) {
-                iErr = GSM.UpdateProduct(Vente.m_Prod);
+                iErr += GSM.UpdateProduct(Vente.m_Prod);
                 // On met a jour sans le CUMP pour ne pas le regresser
                 // voir pour le log plus bas
                 Vente.m_Prod.UpdateTotalPricesNoCUMP();
@@ -279,9 +279,10 @@ namespace Cash {
                 // DefaultSousStock is 1-based while SousStockNames is 0-based, so setting 3
                 // updates index 2. The warning above does not stop execution.
                 int nSousStock = CCashConfig.DefaultSousStock - 1;
-                iErr = GSM.IncrementSST0N(Vente.m_Prod.Id, nSousStock,- Vente.m_Qty);
-                if (iErr != 0) MessageBox.Show("Erreur dans la gestion du Sous stock");
+                int iErrSST = GSM.IncrementSST0N(Vente.m_Prod.Id, nSousStock,- Vente.m_Qty);
+                if (iErrSST != 0) MessageBox.Show("Erreur dans la gestion du Sous stock");
                 else substockName = CConfig.SousStockNames[nSousStock];
+                iErr += iErrSST;
             }
             
             // Prices are divided by the conversion rate to undo the multiplication done in
@@ -331,11 +332,11 @@ namespace Cash {
                 Vente.m_Prod.UpdateTotalPrices(-Vente.m_Qty);
                 // Si on est en mode cump over on maj le CUMP auparavant sur le prix final
                 
-                iErr = GSM.UpdateProduct(Vente.m_Prod);
+                iErr += GSM.UpdateProduct(Vente.m_Prod);
             }
             // The NF525 record gets the line total from the final unit price times the quantity,
             // e.g. 12.50 x 2 = 25.00, with the quantity negated like the stock movement.
-            iErr = NF525.Insert(ticket.ID, strMode, Vente.m_Prod.Reference, -Vente.m_Qty, Vente.m_FinalUnitPrice * Vente.m_Qty, Vente.m_TVA);
+            iErr += NF525.Insert(ticket.ID, strMode, Vente.m_Prod.Reference, -Vente.m_Qty, Vente.m_FinalUnitPrice * Vente.m_Qty, Vente.m_TVA);
             return iErr;
         }
 
