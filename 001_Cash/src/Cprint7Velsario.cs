@@ -52,9 +52,8 @@ namespace Cash
             //---Preview/Print -----
             if (File.Exists(FILE_HEADER))
             {
-                // The header file is read as UTF-7 with no byte-order detection, so it must be
-                // saved in that encoding.
-                StreamReader file = new StreamReader(FILE_HEADER, Encoding.UTF7, false);
+                // The header file is read as UTF-8, like the other text files.
+                StreamReader file = new StreamReader(FILE_HEADER, Encoding.UTF8, false);
                 while (!file.EndOfStream)
                     LP.AddLineX(page, file.ReadLine(), true);
                 file.Close();
@@ -92,6 +91,7 @@ namespace Cash
 
             LP.SetSize(8);
             //---Articles---
+            int nbArticles = 0;
             //----Item Reader----
             for (int i = 0; i < m_Data1.Rows.Count; i++)
             {
@@ -131,6 +131,7 @@ namespace Cash
                 CashTools.SaveTVA(aux2, aux3, aux4);
 
                 LP.AddTextX(coltotal, aux3);
+                nbArticles++;
                 LP.AddLine("");
             }
             m_GSM.Close();
@@ -197,9 +198,9 @@ namespace Cash
             }
             //--- Count Articles ---
             LP.AddTextX(page, "Nombre d'articles: ", true);
-            // The count is the grid's row count, so it also includes any trailing empty rows that
-            // the loop above skipped.
-            LP.AddTextX(right, m_Data1.Rows.Count.ToString());
+            // The count is the number of items read by the loop above, so trailing empty rows
+            // that it skipped are not included.
+            LP.AddTextX(right, nbArticles.ToString());
             LP.AddLine("");
 
             LP.AddLine("");
@@ -210,6 +211,7 @@ namespace Cash
                 ppres1.ClientSize = new Size(600, 800);
                 ppres1.Document = LP;
                 ppres1.ShowDialog();
+                ppres1.Dispose();
             }
             else
             {
