@@ -73,7 +73,7 @@ namespace Cash {
             this.labelFidelite.Name = "labelFidelite";
             this.labelFidelite.Size = new System.Drawing.Size(521, 13);
             this.labelFidelite.TabIndex = 4;
-            this.labelFidelite.Text = "Ce client peut bénéficier d'une remise de 15€\\r\\n selon son relevé de dépenses. Appliquer la remise de 15€ ?";
+            this.labelFidelite.Text = "Ce client peut bénéficier d'une remise de 15€\r\n selon son relevé de dépenses. Appliquer la remise de 15€ ?";
             this.labelFidelite.Visible = false;
             // 
             // checkBoxValidRemise
