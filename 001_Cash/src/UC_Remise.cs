@@ -15,6 +15,7 @@ namespace Cash {
         private Decimal m_FinalValue                = 0;
         private ChangeDelegate m_Delegate           = null;
         private Boolean m_Loading                   = true;
+        private String m_LastDiscount               = "";
 
         public UC_Remise() {
             InitializeComponent();
@@ -88,7 +89,13 @@ namespace Cash {
         /// </summary>
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e) {
             if (m_Loading) return;
-            if (!CashTools.PasswordRemiseOK())  return;
+            if (!CashTools.PasswordRemiseOK()) {
+                m_Loading = true;
+                comboBoxDiscount.Text = m_LastDiscount;
+                m_Loading = false;
+                return;
+            }
+            m_LastDiscount = comboBoxDiscount.Text;
             UpdateComboDiscount();
             if (m_Delegate != null) m_Delegate();
             TelneRo.Persistant2.Set(DISCOUNT_COMBO, comboBoxDiscount.Text);
@@ -137,7 +144,8 @@ namespace Cash {
                 labelFidelite.Visible = true;
                 checkBoxValidRemise.Visible = true;
             }
-            comboBoxDiscount.SelectedIndex = 0;
+            if (comboBoxDiscount.Text == "") comboBoxDiscount.SelectedIndex = 0;
+            m_LastDiscount = comboBoxDiscount.Text;
             m_Loading = false;
          }
     }
