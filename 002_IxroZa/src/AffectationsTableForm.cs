@@ -245,11 +245,11 @@ namespace IxroZa
                 if (All != null)
                     foreach (object o in All)    /* tous les prods */
                     {
-                        // Prod_id must come back as a boxed int for this cast. The loop stops at
-                        // the first id that has no product, so later ids are not checked.
+                        // Prod_id must come back as a boxed int for this cast. An id that has no
+                        // product is skipped, and later ids are still checked.
                         product = m_GSM.GetProductById((int)o);
                         if (product==null)
-                            break;
+                            continue;
                         CheckNegativeAffectation(product.Id);
                         msg = CheckProductQtyInAffectations(product);
                         if (msg != null) errs.Add(msg);
@@ -348,6 +348,7 @@ namespace IxroZa
         {
             // Wired to the Supprimer button. The first column of the selected row is taken as the
             // lot id, and the view is reloaded after removal.
+            if (m_Mode != DisplayMode.Lots) return;
             object o = DGV.DGV_GetSelectedObject(dataGridView1,0);
             if (o==null)
             {
