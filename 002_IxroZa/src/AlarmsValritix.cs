@@ -81,24 +81,30 @@ namespace IxroZa
 
             int ret = m_GSM.LoadTable1(Query, myTable1);
 
+            if (ret != 0)
+                if (!silentMode)
+                    m_GSM.Error();
+
             ret = m_GSM.LoadTable1(Query1, myTable2);
 
             if (ret != 0)
                 if (!silentMode)
                     m_GSM.Error();
 
-            if (myTable1 != null && myTable1.Rows.Count >= 1)
-                WriteValritixFiles(myTable1, m_FileValritix1);
+            bool ok1 = myTable1 != null && myTable1.Rows.Count >= 1
+                && WriteValritixFiles(myTable1, m_FileValritix1) == 0;
 
-            if (myTable2 != null && myTable2.Rows.Count >= 1)
-                WriteValritixFiles(myTable2, m_FileValritix2);
+            bool ok2 = myTable2 != null && myTable2.Rows.Count >= 1
+                && WriteValritixFiles(myTable2, m_FileValritix2) == 0;
 
             string subject = "test alarmes";
             string messageBody = "Bonjour, voici un test des alarmes pour le "+DateTime.Now.ToString();
             TelneRo.MAPI myMail = new MAPI();
             myMail.AddRecipientTo("contact@stock-alerts.example");
-            myMail.AddAttachment(m_FileValritix1);
-            myMail.AddAttachment(m_FileValritix2);
+            if (ok1)
+                myMail.AddAttachment(m_FileValritix1);
+            if (ok2)
+                myMail.AddAttachment(m_FileValritix2);
 
             
             if (silentMode)
