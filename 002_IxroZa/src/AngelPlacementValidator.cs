@@ -53,9 +53,9 @@ namespace IxroZa
 						{
 							res.Add(place);
 							count++;
-							// The test is "count > maxListLength", so with a limit the list holds
-							// one entry more than asked, e.g. 6 places for maxListLength = 5.
-							if (!infini && count > maxListLength)
+							// The test is "count >= maxListLength", so with a limit the list holds
+							// exactly the number asked, e.g. 5 places for maxListLength = 5.
+							if (!infini && count >= maxListLength)
 							{
 								break;
 							}
@@ -63,12 +63,12 @@ namespace IxroZa
 					}
 					// Break only leaves the inner loop, so the same check is repeated at each loop
 					// level.
-					if (!infini && count > maxListLength)
+					if (!infini && count >= maxListLength)
 					{
 						break;
 					}
 				}
-				if (!infini && count > maxListLength)
+				if (!infini && count >= maxListLength)
 				{
 					break;
 				}
@@ -358,8 +358,7 @@ namespace IxroZa
 
 		/// <summary>
 		/// Maps each configured depot to the alley list from the first EMPLACEMENTS key containing
-		/// "DEPOT_" and the depot name; a depot with an empty expanded list stops the filling for
-		/// the depots after it.
+		/// "DEPOT_" and the depot name; a depot with an empty expanded list is skipped.
 		/// </summary>
 		private void FillAngelAlleysPerDepot()
 		{
@@ -378,7 +377,7 @@ namespace IxroZa
 
 				var allowedAlleys = new List<string>();
 				FillAngelPlaceAuthorizationList(allowedAlleys, valeur, false);
-				if (!IsValidList(allowedAlleys)) return;
+				if (!IsValidList(allowedAlleys)) continue;
 				m_AngelAlleysPerDepot.Add(depot, allowedAlleys);
 			}
 		}
