@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System;
 using System.Drawing;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace IxroZa
 {
@@ -154,6 +155,19 @@ namespace IxroZa
             return R;
         }
 
+        private string GetOphSection(int n)
+        {
+            for (int i = 1; i <= 3; i++)
+            {
+                string S = "BATCH_OPH_0" + i;
+                if (CConfig.GetValue(S, "COMPORT", null) != null && n-- == 0)
+                {
+                    return S;
+                }
+            }
+            return "BATCH_OPH_01";
+        }
+
         /// <summary>
         /// Tries the configured devices in the order found at load time and keeps the first one
         /// that answers 0. Returns 1 when none does. m_CurrentDevice is set before each attempt
@@ -162,6 +176,7 @@ namespace IxroZa
         private int ReadStart()
         {
             int R = 0;  // 0 si lecteur OK
+            int oph = 0;
 
             foreach (CConfig.Devices D in m_Devices)
             {
@@ -182,7 +197,7 @@ namespace IxroZa
                     // The OPH read is asynchronous: success here only means the port opened. The
                     // data arrives later in timer1_Tick.
                     case CConfig.Devices.OPH2015:
-                        R = ReadFendatra("BATCH_OPH_01");
+                        R = ReadFendatra(GetOphSection(oph++));
                         if (R == 0)
                         {
                             buttonRead.Text = "Arrêter";
@@ -191,6 +206,7 @@ namespace IxroZa
                         break;
                     default:
                         MessageBox.Show("GSM ne gère pas le batch "+D.ToString());
+                        R = 1;
                         break;
                 }
                 if (R == 0)
@@ -432,6 +448,10 @@ namespace IxroZa
             if (CConfig.SousStock != 0)		// s'il y a des sous-sstocks
             {
                 // update t_sousstock
+                if (R != 0)
+                {
+                    m_GSM.Error();
+                }
                 R = m_GSM.IncrementSST(Prod.Id, comboBoxSST.SelectedIndex, Nb);
             }
             if (R != 0)
@@ -462,7 +482,7 @@ namespace IxroZa
             // stays unset.
             if (CConfig.NumeroSerie == 2 && !Output)
             {
-                XRef = Serial.Split('_');
+                XRef = (Serial ?? "").Split('_');
                 if (XRef.Length > 1)
                 {
                     //	Nom = ref._client
@@ -529,7 +549,7 @@ namespace IxroZa
                 {
                     if (CConfig.NumeroSerie == 2 && !Output)
                     {
-                        XRef = Serial.Split('_');
+                        XRef = (Serial ?? "").Split('_');
                         if (XRef.Length > 1)
                         {
                             Product.Emplacement = XRef[0];
@@ -626,6 +646,7 @@ namespace IxroZa
                 //	Select project from comboBoxProject
                 Prod.Project = comboBoxProject.Text;
             }
+            proj = Prod.Project;
 
             CContactGSM Assoc = null;
             // 22/01/2017 correction du sigle ou du nom en fonction du batch *.csv ou OPH/H32
@@ -808,6 +829,7 @@ namespace IxroZa
                             R = ManageLot(Prod, qte, (string)dataGridView1.Rows[i].Cells[COL_SERIE].Value, output);
                             if (R != 0)
                             {
+                                m_GridColors.Add(Color.White);
                                 continue;
                             }
                         }
@@ -1151,7 +1173,7 @@ namespace IxroZa
 
                     // ce traitement se passe avant la division des items puisque sur les items d'une ligne (";")
                     // ce test sert uniquement a éviter de reprendre une date déjà traité			
-                    if (line.Contains("/2017") || line.Contains("/2018"))
+                    if (Regex.IsMatch(line, @"/20\d\d"))
                     {
                         m_TimeStamp = true;
 
@@ -1216,7 +1238,7 @@ namespace IxroZa
                                 break;
                             case "O":
                                 sens = LOG_OUTPUT;
-                                if ((row[1].ToUpper() == "OUTPUT"))
+                                if ((row[decal + 1].ToUpper() == "OUTPUT"))
                                 {
                                     break;       // Contrôle de fin de fichier
                                 }
@@ -1252,7 +1274,7 @@ namespace IxroZa
                                 {
                                     //	Nom = ref_nom
                                     case 1:
-                                        FillAdditionalInfo(sens, row[decal + 1], row[decal + 2], client, badge, affaire, row[4], section);
+                                        FillAdditionalInfo(sens, row[decal + 1], row[decal + 2], client, badge, affaire, row[decal + 4], section);
                                         break;
                                     //	Nom = ref._client
                                     case 2:
@@ -1294,7 +1316,7 @@ namespace IxroZa
                                 // therefore returns None and these rows are never booked by
                                 // InputOutputOperation, while InputOutputInventory treats them as
                                 // outputs.
-                                dataGridView1.Rows.Add("Mouvement", row[decal + 1], row[decal + 2], client, badge, affaire, section);
+                                FillAdditionalInfo("Mouvement", row[decal + 1], row[decal + 2], client, badge, affaire, null, section);
                                 break;
                             // An N line sets the quantity of the row above. Rows.Count - 2 is used
                             // because the last grid row is the empty new-row placeholder. The
@@ -1311,14 +1333,25 @@ namespace IxroZa
                                     }
                                     else	// Subsequent N : add
                                     {
-                                        decimal dcCum = Convert.ToDecimal(dataGridView1.Rows[rc - 2].Cells[COL_QTY].Value);
-                                        decimal dcCur = Convert.ToDecimal(sSerie);
+                                        decimal dcCum;
+                                        decimal dcCur;
+                                        try
+                                        {
+                                            dcCum = Convert.ToDecimal(dataGridView1.Rows[rc - 2].Cells[COL_QTY].Value);
+                                            dcCur = Convert.ToDecimal(sSerie);
+                                        }
+                                        catch
+                                        {
+                                            m_GSM.Close();
+                                            throw;
+                                        }
                                         dataGridView1.Rows[rc - 2].Cells[COL_QTY].Value = (dcCum + dcCur).ToString();
                                     }
                                 }
                                 break;
                             default:
                                 MessageBox.Show("Commande inconnue : " + line);
+                                m_GSM.Close();
                                 return 3;
                         }
                     }
@@ -1327,6 +1360,7 @@ namespace IxroZa
                         if (row.Length < 2)
                         {
                             MessageBox.Show("Ligne incorrecte: \r\n" + line);
+                            m_GSM.Close();
                             return 4;
                         }
 
@@ -1336,7 +1370,7 @@ namespace IxroZa
 
                     // Records whether this line was an N so that the next N accumulates instead of
                     // replacing.
-                    repeat = (row[0] == "N") ? true : false;
+                    repeat = (row[decal] == "N") ? true : false;
                 }
             }
 
@@ -2009,9 +2043,9 @@ namespace IxroZa
         private void SetRowDirection(DataGridViewRow row, string sVal)
         {
             // Only an empty direction cell is filled, so directions read from the batch are kept.
-            if (!Tools.IsValidString((string)row.Cells[0].Value))
+            if (!Tools.IsValidString((string)row.Cells[COL_OPE].Value))
             {
-                row.Cells[0].Value = sVal;
+                row.Cells[COL_OPE].Value = sVal;
             }
         }
         private void SetRowsDirection(string sVal)
