@@ -122,10 +122,13 @@ namespace TelneRo
             if( OpenCom() != 0 )
             {
                 MessageBox.Show("Impossible d'ouvrir le port de communication " + _serialPort.PortName);
+                fp.Close();
                 m_Status = GStatus.DoneFAIL;
                 if( m_Beep ) Console.Beep(2000,400);
                 return;
             }
+            try
+            {
             // First phase: discard incoming bytes until an ESC (27) arrives, beeping every 100 ms
             // while waiting. Nothing read here is written to the file.
             while( true )
@@ -163,6 +166,15 @@ namespace TelneRo
                     fp.Write(Convert.ToString((char)c));
                     i++;
                 }
+            }
+            }
+            catch
+            {
+                fp.Close();
+                try { Close(); } catch { }
+                m_Status = GStatus.DoneFAIL;
+                if( m_Beep ) Console.Beep(2000,400);
+                return;
             }
             // A Stop request also reaches this point and is then reported as DoneOK, with the file
             // holding whatever arrived so far.
