@@ -164,6 +164,8 @@ namespace IxroZa
                     else
                         fn = paths.Item1.Replace(EXTENSION, "-" + supp + ".csv");
                     StreamWriter sw = new StreamWriter(fn, false, Encoding.UTF8);
+                    try
+                    {
 
                     if (supp == "RICAM")
                         sw.WriteLine(" ; ");
@@ -215,7 +217,11 @@ namespace IxroZa
                             }
                         }
                     }
-                    sw.Close();
+                    }
+                    finally
+                    {
+                        sw.Close();
+                    }
                     CExcelDoc.ConvertFromCsvToXls(fn, fn.Replace(".csv", EXTENSION), ";");
                     if (CConfig.OrdersMail == CConfig.ORDERSMAIL.MAPI)
                     {
@@ -241,6 +247,7 @@ namespace IxroZa
                     GSM.UpdateOrder(order);
                 }
             }
+            GSM.Close();
         }
         
         private static string ModeleTelviDex()
