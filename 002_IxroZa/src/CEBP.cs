@@ -34,6 +34,8 @@ namespace IxroZa
 		{
 			Directory.CreateDirectory("GSM_EBP");
 			StreamWriter sw = new StreamWriter("GSM_EBP\\" + FileName);
+			try
+			{
 
 			sw.WriteLine("DATE;Libelle Complet Article;Code article;Quantite;Code client;Code Commande;Numero preparation FENDATRA");
 
@@ -61,7 +63,11 @@ namespace IxroZa
 
 
 			}
-			sw.Close();
+			}
+			finally
+			{
+				sw.Close();
+			}
 		}
 
 		public void ExportEBP_FTP(DataGridView DGVMoves, int Num, string Cart)
@@ -147,8 +153,13 @@ namespace IxroZa
 			}
 
 			Directory.CreateDirectory("EBP_GSM");
+			if (FileName == "") return 3;
 			int Ret = CFtp.GetFile(m_Http + FileName, "EBP_GSM");
-			if (Ret != 0) MessageBox.Show("Erreur: " + Ret.ToString());
+			if (Ret != 0)
+			{
+				MessageBox.Show("Erreur: " + Ret.ToString());
+				return 3;
+			}
 			
 			string LocalPath = "EBP_GSM\\" + FileName;
 
@@ -174,6 +185,15 @@ namespace IxroZa
 				return 1;
 			}
 
+			string header = Sr.ReadLine();
+			if (header == null || header.Contains("Code_EAN") == false)
+			{
+				MessageBox.Show("La première ligne ne contient pas 'Code_EAN'");
+				Sr.Close();
+				GSM.Close();
+				return 2;
+			}
+
 			CPanier Panier = new CPanier();
 			Panier.name = cart_name;
 			Panier.name = Panier.name.Replace(".csv", "");
@@ -188,16 +208,6 @@ namespace IxroZa
 				return 1;
 			}
 			Panier.id = GSM.GetCartID(Panier.name);
-
-
-			string header = Sr.ReadLine();
-			if (header == null || header.Contains("Code_EAN") == false)
-			{
-				MessageBox.Show("La première ligne ne contient pas 'Code_EAN'");
-				Sr.Close();
-				GSM.Close();
-				return 2;
-			}
 
 			while(!Sr.EndOfStream)
 			{
