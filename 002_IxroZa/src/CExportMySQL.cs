@@ -85,6 +85,8 @@ namespace IxroZa
 
             m_Dest.SetConnexionStringB(destination);
             ret = m_Dest.OpenB();
+            if (ret != 0)
+                m_Source.Close();
             return ret;
         }
 
@@ -314,6 +316,8 @@ namespace IxroZa
             // Export clients table
             m_Dest.DropTableB(tableName);
             int ret = m_Dest.CreateTableContactsB(tableName);
+            if (ret != 0)
+                return -1;
 
             int count = 0;
             List<object> list = m_Source.RecupContactList(tableName);
@@ -448,6 +452,8 @@ namespace IxroZa
             DialogResult result = Select.ShowDialog();
             if (result == DialogResult.OK)
                 selection = Select.GetString();
+            else
+                return 0;
             if (CConfig.CUSTOM(CConfig.OEM.IXVOTIA_47))
                 destination += " SSLMODE=NONE";
             if (CConfig.CUSTOM(CConfig.OEM.TALDATRO_73))
