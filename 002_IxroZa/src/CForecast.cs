@@ -78,10 +78,10 @@ namespace IxroZa
             List<string> compos = m_GSM.GetComposUsingReference(reference);
             if (compos == null)
                 return 0;
+            decimal qte = 0;
             foreach (string compo in compos)
             {
                 // Get all the fabrication started befor the requested date
-                decimal qte = 0;
                 List<object> DataL = m_GSM.GetFabricationStartedBefore(compo, jour);
 
                 // Calc the total
@@ -90,7 +90,7 @@ namespace IxroZa
                 foreach (object Obj1 in DataL)
                     qte = qte + (decimal)(double)Obj1;
             }
-            return 0;
+            return qte;
         }
 
 
