@@ -61,13 +61,15 @@ namespace IxroZa
       int retVal = 0;
 
       string line = sr.ReadLine();
-      string[] tab = line.Split(';');
+      string[] tab = (line ?? "").Split(';');
       if (tab[0] != "Nr" || tab[1] != "Artikulas" || tab[6] != "Suma, EUR")
       {
         MessageBox.Show("Incorrect first line " + line);
+        sr.Close();
         return 1;
       }
 
+      int errVal = 0;
       m_GSM.Open(null);
       int i = tab.Length;
       for (int j = 0; j < i; j++)
@@ -77,7 +79,7 @@ namespace IxroZa
         panier.name = tab[j];
         panier.jour = DateTime.Now;
         retVal = m_GSM.InsertPanier(panier);
-        if (retVal != 0) break;
+        if (retVal != 0) { errVal = retVal; break; }
 
         int ID = m_GSM.GetLastPanierID();
         panier = m_GSM.GetPanier(ID);
@@ -113,6 +115,7 @@ namespace IxroZa
             }
             if (retVal != 0)
             {
+              errVal = retVal;
               m_GSM.Error();
               MessageBox.Show(line);
               break;
@@ -121,8 +124,9 @@ namespace IxroZa
         }
       }
 
+      m_GSM.Close();
       sr.Close();
-      return 0;
+      return errVal;
 
     }
 
@@ -135,10 +139,11 @@ namespace IxroZa
       int retVal = 0;
 
       string line = sr.ReadLine();
-      string[] tab = line.Split(';');
+      string[] tab = (line ?? "").Split(';');
       if (tab[0] != "orderId" || tab[1] != "customerId")
       {
         MessageBox.Show("Erreur de format: orderId;customerId  " + line);
+        sr.Close();
         return 1;
       }
 
@@ -165,6 +170,7 @@ namespace IxroZa
           panier.id = m_GSM.GetLastPanierID();
           olderid = cmdID;
         }
+        if (r == null) retVal = 1;
         if (retVal == 0)
         {
           CBac entree = new CBac();
@@ -187,7 +193,7 @@ namespace IxroZa
 
       m_GSM.Close();
       sr.Close();
-      return 0;
+      return retVal;
 
     }
     // ***********************************************************************
@@ -473,7 +479,7 @@ namespace IxroZa
         if (retry-- < 0) return null;
       }
 
-      FileName = FileName.Replace(".pdf", ".pdf.txt");
+      FileName = Path.ChangeExtension(FileName, ".pdf.txt");
       FendatraFile.StringToFile(Clipboard.GetText(), FileName);
       return FileName;
     }
