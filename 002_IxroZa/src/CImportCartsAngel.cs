@@ -116,7 +116,7 @@ namespace IxroZa
             bool correctFormat = false;
 
             int i = 0;
-            while (i < 20)
+            while (i < 20 && i < lines.Length)
             {
                 if (lines[i].Contains("FOOD LIFE"))
                 {
@@ -151,7 +151,7 @@ namespace IxroZa
             else
                 Articles = AngelPDFArticles(lines);
 
-            if (Articles.Count < 1)
+            if (Articles.Count < 2)
             {
                 MessageBox.Show("Aucun article trouvé dans ce document");
                 return 1;
@@ -463,6 +463,10 @@ namespace IxroZa
                     // Commas are stripped as thousands separators before the extracted sum is
                     // compared with the printed total; a mismatch is shown but parsing still ends.
                     totalS = totalS.Replace(",", "").Replace(" ", "").Trim();
+                    if (System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator.Equals(","))
+                    {
+                        totalS = totalS.Replace(".", ",");
+                    }
                     decimal total = Tools.ConvToDecimal(totalS);
                     if (total != totalQties)
                     {
@@ -506,8 +510,10 @@ namespace IxroZa
                 string qtyS = "";
                 if (articleOver1Line)
                     qtyS = Tab2[0];
-                else
+                else if (index + 1 < Tab.Length)
                     qtyS = Tab[index + 1];
+                else
+                    continue;
 
 
                 // "1,234.5" becomes "1234.5", and becomes "1234,5" where the current culture uses
@@ -616,7 +622,7 @@ namespace IxroZa
 
                 bool articleOnLow1Line = false;
 
-                string[] Tab2 = lines[i].Split(' ');
+                string[] Tab2 = i < lines.Length ? lines[i].Split(' ') : new string[0];
                 if ((cell == "CTN" || cell == "PCE") && (Tab2.Length > 1))
                 {
                     articleOnLow1Line = true;
@@ -643,8 +649,10 @@ namespace IxroZa
                 string qtyS = "";
                 if (articleOnLow1Line)
                     qtyS = Tab2[0];
-                else
+                else if (index + 1 < Tab.Length)
                     qtyS = Tab[index + 1];
+                else
+                    continue;
 
 
                 qtyS = qtyS.Replace(",", "");
@@ -900,7 +908,7 @@ namespace IxroZa
             }
 
             // subtract already taken products
-            sql = "SELECT SUM(quantite) FROM t_pickings WHERE reference LIKE '" + SqlValue(familly) + "_%'";
+            sql = "SELECT SUM(quantite) FROM t_pickings WHERE reference LIKE '" + SqlValue(familly).Replace("!", "!!").Replace("%", "!%").Replace("_", "!_") + "!_%' ESCAPE '!'";
             decimal alreadyTakenQty = Tools.ConvToDecimal3(GSM.GetValue(sql, true)) * -1;
 
             if (qty > (availableQty - alreadyTakenQty))
