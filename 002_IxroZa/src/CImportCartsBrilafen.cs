@@ -90,7 +90,7 @@ namespace IxroZa
             if (goods_issue != 0)
                 Tools.Launcher(ERROR_FILE);
 
-            return nb_error;
+            return goods_issue;
         }
 
         protected int InsertCartBrilafen(string Ref, string Qty, int ID, StreamWriter SW, int errorUnknown = 0)
