@@ -22,7 +22,7 @@ namespace IxroZa
             int nbKO = 0;
 
             StreamReader SR = new StreamReader(fileName);
-            IdentifyIndexes(SR.ReadLine());
+            IdentifyIndexes(SR.ReadLine() ?? "");
 
             if (columnsIndexes == null || columnsIndexes.Count == 0)
             {
@@ -60,12 +60,18 @@ namespace IxroZa
 
                 Dictionary<string, decimal> ArticlesQty = new Dictionary<string, decimal>();
 
-                while (!SR.EndOfStream)
+                while (true)
                 {
+                    if (SR.EndOfStream)
+                    {
+                        nbKO += CreateNewCart(clientCode, orderNumber, orderDate, ArticlesQty, SW);
+                        break;
+                    }
+
                     line = SR.ReadLine();
                     tokens = line.Split(';');
 
-                    if (IsNewOrder(tokens) || SR.EndOfStream)
+                    if (IsNewOrder(tokens))
                     {
                         // N° Panier ==> Client_Commande, il faut enlevé les 0 qui sont avant la commande
                         nbKO += CreateNewCart(clientCode, orderNumber, orderDate, ArticlesQty, SW);
@@ -145,6 +151,13 @@ namespace IxroZa
                 if (deleteIt)
                 {
                     ret += m_GSM.DeleteCartAndMoves(gsm_cart_check.id);
+                    if (ret != 0)
+                    {
+                        m_GSM.Close();
+                        SW.WriteLine("Erreur GSM");
+                        SW.WriteLine();
+                        return 1;
+                    }
                     SW.WriteLine("Panier réimporté");
                 }
                 else
