@@ -180,6 +180,7 @@ namespace IxroZa
             {
                 string line = sr.ReadLine();
                 string[] token = line.Split(';');
+                if (token.Length <= IDX_COL_DESIGNATION) continue;
                 
                 string refMeltavan = token[IDX_COL_REFERENCE];
                 string designMeltavan = token[IDX_COL_DESIGNATION];
@@ -256,14 +257,18 @@ namespace IxroZa
                     cart.id = newId;
                 }
                 else
+                {
                     err = m_GSM.UpdatePanier(cart);
+                    if (err != 0) { m_GSM.Error(err); continue; }
+                }
 
                 err = m_GSM.DeleteMoves(cart.id);
                 
                 foreach (var move in actualMoves)
                 {
                     move.id_cart = cart.id;
-                    err = m_GSM.InsertEntreeSortie(move);
+                    int moveErr = m_GSM.InsertEntreeSortie(move);
+                    if (err == 0) err = moveErr;
                 }
                 
                 m_GSM.Error(err);
@@ -322,8 +327,9 @@ namespace IxroZa
                     product.Project = cart.affaire;
 
                     decimal qty = moveInFile.bac.quantite;
-                    err = m_GSM.Operation(product, qty, product.Project);
-                    if (err == 0)
+                    int opErr = m_GSM.Operation(product, qty, product.Project);
+                    if (err == 0) err = opErr;
+                    if (opErr == 0)
                     {
                         if (found)
                         {
@@ -339,11 +345,14 @@ namespace IxroZa
                             else
                                 order.bac.quantite -= qty;
                             
-                            err = m_GSM.UpdateMove(order);
+                            int updErr = m_GSM.UpdateMove(order);
+                            if (err == 0) err = updErr;
                         }
                         else
                             comment = moveInFile.bac.reference + " : Not in original cart. Output made";
                     }
+                    else
+                        comment = moveInFile.bac.reference + " : Output failed";
 
 
                     if (Tools.IsValidString(comment)) globalComment += comment + "\r\n";
@@ -369,12 +378,14 @@ namespace IxroZa
         public int ImportMELTAVAN(string sourceFile)
         {
             StreamReader sr = new StreamReader(sourceFile);
+            try
+            {
             List<String> lines = new List<string>();
 
             var line = sr.ReadLine();
-            var token = line.Split(';');
+            var token = (line ?? "").Split(';');
                   
-            // The reader is left open when the header is rejected or the user declines.
+            // The reader is closed on every return, also when the header is rejected or the user declines.
             if (!FirstLineIsValid(token)) return 1;
 
             int unknownCarts = 0, existingCarts = 0, ignoredCarts = 0;
@@ -404,6 +415,11 @@ namespace IxroZa
             sr.Close();
 
             InsertCartsAndMoves(cartsWithMouvements);
+            }
+            finally
+            {
+                sr.Close();
+            }
             
             return 0;
         }
@@ -411,10 +427,12 @@ namespace IxroZa
         public int ExecuteMELTAVAN(string sourceFile)
         {
             StreamReader sr = new StreamReader(sourceFile);
+            try
+            {
             List<String> lines = new List<string>();
 
             var line = sr.ReadLine();
-            var token = line.Split(';');
+            var token = (line ?? "").Split(';');
 
             if (!FirstLineIsValid(token)) return 1;
 
@@ -442,8 +460,11 @@ namespace IxroZa
             var cartsWithMouvements = GetMouvementsFromFile(sr, cartsByColumnIndex);
 
             ExecuteCartsAndMoves(cartsWithMouvements);
-
-            sr.Close();
+            }
+            finally
+            {
+                sr.Close();
+            }
 
             return 0;
         }
