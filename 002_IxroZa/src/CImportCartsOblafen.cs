@@ -78,7 +78,7 @@ namespace IxroZa
             if (!plgFormat && !socoFormat)
             {
                 int y = 0;
-                while (y < 6)
+                while (y < 6 && y < Lines.Length)
                 {
                     if (Lines[y++].Contains("ORAPI"))
                     {
@@ -115,7 +115,7 @@ namespace IxroZa
                 format = "ORAPI";
             }
 
-            if (Articles.Count < 1)
+            if (Articles.Count < 2)
             {
                 MessageBox.Show("Aucun article trouvé dans ce document");
                 return 1;
@@ -174,7 +174,7 @@ namespace IxroZa
             Reference = Lines[2];
             ret.Add(Reference);
 
-            while (true)
+            while (i < Lines.Length)
             {
                 string line = Lines[i++];
                 if (line.Contains("Montant TTC") && !line.Contains("Référence"))
@@ -219,7 +219,7 @@ namespace IxroZa
             }
             ret.Add(reference);
 
-            while (true)
+            while (i < Lines.Length)
             {
                 string line = Lines[i++];
                 if (line.Contains("TOTAL T.T.C."))
@@ -267,7 +267,7 @@ namespace IxroZa
             ret.Add(reference);
 
             int expectedLigne = 1;
-            while (true)
+            while (i < Lines.Length)
             {
                 string line = Lines[i++];
                 if (line.Contains("TOTAL TTC"))
@@ -275,7 +275,7 @@ namespace IxroZa
                     break;
                 }
 
-                if (!Tools.IsNum(line[0].ToString()))
+                if (line.Length == 0 || !Tools.IsNum(line[0].ToString()))
                     continue;
 
                 // check if this is the right lign
@@ -284,6 +284,9 @@ namespace IxroZa
                 // the document makes every later row be ignored. The quantity is the sixth word
                 // from the end.
                 if (tab[0] != expectedLigne.ToString())
+                    continue;
+
+                if (tab.Length < 6)
                     continue;
 
                 string prod = tab[1];
