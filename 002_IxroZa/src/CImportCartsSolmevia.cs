@@ -85,6 +85,8 @@ namespace IxroZa
             }
 
             StreamWriter SW = new StreamWriter(ERROR_FILE);
+            try
+            {
             //On insert
             foreach (KeyValuePair<string, string> kv in Articles)
             {
@@ -92,8 +94,12 @@ namespace IxroZa
                 if (PatchCount != 0)
                     break;
             }
+            }
+            finally
+            {
             SW.Close();
             m_GSM.Close();
+            }
 
             if (PatchCount != 0)
                 TelneRo.Tools.Launcher(ERROR_FILE);
@@ -114,6 +120,8 @@ namespace IxroZa
 
             //on recheche les variables statiques
             StreamReader SR = new StreamReader(TempCSV);
+            try
+            {
             string sLine = "";
             while (SR.EndOfStream == false)
             {
@@ -126,13 +134,13 @@ namespace IxroZa
 
                 for(int j = 0; j < Lines.Length; j++)
                 {
-                    if (Lines[j].ToUpper().Contains("CLIENT"))
+                    if (j + 1 < Lines.Length && Lines[j].ToUpper().Contains("CLIENT"))
                     {
                         j++;
                         Client = Lines[j];
                     }
 
-                    if (Lines[j].ToUpper().Contains("COMMANDE"))
+                    if (j + 1 < Lines.Length && Lines[j].ToUpper().Contains("COMMANDE"))
                     {
                         j++;
                         Num = Lines[j];
@@ -186,7 +194,11 @@ namespace IxroZa
                     }
                 }
             }
+            }
+            finally
+            {
             SR.Close();
+            }
 
             //On créee notre panier
             m_GSM.Open();
@@ -198,6 +210,8 @@ namespace IxroZa
             }
 
             StreamWriter SW = new StreamWriter(ERROR_FILE);
+            try
+            {
             //On insert
             foreach (KeyValuePair<string, string> kv in Articles)
             {
@@ -205,8 +219,12 @@ namespace IxroZa
                 if (PatchCount != 0)
                     break;
             }
+            }
+            finally
+            {
             SW.Close();
             m_GSM.Close();
+            }
 
             if (PatchCount != 0)
                 TelneRo.Tools.Launcher(ERROR_FILE);
