@@ -163,6 +163,8 @@ namespace IxroZa
             int res = 0;
 
             m_GSM.Open();
+            try
+            {
 
             // MAJ client
             CContactGSM dbClient = m_GSM.GetContactByTableAndSigle("t_clients", client.Sigle);
@@ -216,13 +218,24 @@ namespace IxroZa
                 }
 
                 move.id_cart = cart.id;
-                res = m_GSM.InsertEntreeSortie(move);
+                int resMove = m_GSM.InsertEntreeSortie(move);
+                if (resMove != 0)
+                {
+                    res = resMove;
+                    continue;
+                }
                 cnt++;
             }
             m_GSM.Close();
 
             SW.WriteLine("TOTAL : " + cnt.ToString() + " articles ajoutés");
             return res;
+            }
+            catch
+            {
+                m_GSM.Close();
+                throw;
+            }
         }
 
 
@@ -237,13 +250,17 @@ namespace IxroZa
 
             System.IO.StreamReader StrMat = new System.IO.StreamReader(fileNameCsv);
 
-            System.IO.StreamWriter SW = new System.IO.StreamWriter(LOG_FILE);
+            System.IO.StreamWriter SW = null;
+            try
+            {
+            SW = new System.IO.StreamWriter(LOG_FILE);
 
             string line = "";
             int n = 1;
 
             CContactGSM client = new CContactGSM();
             bool isNewCart = true;
+            string numCommande = "";
 
             CPanier cart = new CPanier();
 
@@ -268,6 +285,7 @@ namespace IxroZa
 
                 if (tokens[IdxSigle] == "")
                     cntEmpty++;
+                else cntEmpty = 0;
 
                 if (cntEmpty > 5)
                 {
@@ -278,7 +296,7 @@ namespace IxroZa
                 // ligne
                 // commande ou panier
                 //*********************
-                if (tokens[IdxSigle] != client.Sigle)
+                if (tokens[IdxSigle] != client.Sigle || tokens[IdxNumCommande] != numCommande)
                     isNewCart = true;
                 else isNewCart = false;
 
@@ -295,6 +313,7 @@ namespace IxroZa
                 {
                     client = SetClient(line);
                     cart = SetNewCart(tokens, client);
+                    numCommande = tokens[IdxNumCommande];
                     movements = new List<CMouvement>();
                 }
                 
@@ -312,8 +331,12 @@ namespace IxroZa
             // dernier panier
             InsertCartAndMoves(client, cart, movements, SW);
 
-            StrMat.Close();
-            SW.Close();
+            }
+            finally
+            {
+                StrMat.Close();
+                if (SW != null) SW.Close();
+            }
 
             TelneRo.Tools.Launcher(LOG_FILE, true);
         }
