@@ -30,7 +30,7 @@ namespace IxroZa
             id++;
 
             string Date = DateTime.Now.ToString("dd-MM-yyyy");
-            string sRef = m_sNum.Replace(" ", "");
+            string sRef = (m_sNum ?? "").Replace(" ", "");
             string RefClientialeArticle = ID + "_" + id + "_" + sRef + "_" + Date;
 
             //Pour les entree sortie on construit la quantite - pas comme habituellement
@@ -107,6 +107,12 @@ namespace IxroZa
             TelneRo.FendatraFile.StringToFile(PDF, "talvotor.txt");
             TelneRo.CLog.Trace("TALVOTOR: Lines" + Lines.Length.ToString());
 
+            if (Lines.Length < 30)
+            {
+                System.Windows.Forms.MessageBox.Show("Seulement " + Lines.Length.ToString() + "lignes");
+                return 1;
+            }
+
             SomfyTag = Lines[1].Contains("ACCUSE");
             FlipTag = Lines[1].Contains("FLIP sas");
             AlseccoTag = Lines[0].Contains("ZPHU ALSECCO");
@@ -128,12 +134,6 @@ namespace IxroZa
             if (!FlipTag && !SomfyTag && !AlseccoTag && !AtulamTag && !CorrezeTag && !FiltersunTag && !KLineTag && !LakalTag && !MCFranceTag && !NicolasTag )
             {
                 System.Windows.Forms.MessageBox.Show("Ligne 1: format inconnu");
-                return 1;
-            }
-
-            if (Lines.Length < 30)
-            {
-                System.Windows.Forms.MessageBox.Show("Seulement " + Lines.Length.ToString() + "lignes");
                 return 1;
             }
 
@@ -205,7 +205,7 @@ namespace IxroZa
                 Num = m_sNum;
 
             //Detection de l'entite
-            for (int i = 0; i < 50; i++)
+            for (int i = 0; i < 50 && i < Lines.Length; i++)
             {
                 if (Lines[i].Contains("PORTAIL DU JARDIN"))
                 {
@@ -231,6 +231,8 @@ namespace IxroZa
 
             int a = 0;
             StreamWriter SW = new StreamWriter(ERROR_FILE);
+            try
+            {
             foreach (string Art in lCarts)
             {
                 TelneRo.CLog.Trace("TALVOTOR: article " + Art);
@@ -241,8 +243,12 @@ namespace IxroZa
                 	break;
 		}
             }
-            SW.Close();
-            m_GSM.Close();
+            }
+            finally
+            {
+                SW.Close();
+                m_GSM.Close();
+            }
 
             if( a != 0)
                 TelneRo.Tools.Launcher(ERROR_FILE);
@@ -578,7 +584,7 @@ namespace IxroZa
 			char[] chars = sLine.ToCharArray();
 
 
-                        if (TelneRo.Tools.IsNum(chars[0].ToString()) && chars[1] == '/')
+                        if (chars.Length > 1 && TelneRo.Tools.IsNum(chars[0].ToString()) && chars[1] == '/')
                         {
                             string def = sBon;
                             def = def + "-" + sLine.Substring(sLine.IndexOf('/')+1);
@@ -791,7 +797,7 @@ namespace IxroZa
 
  		sLine = FilterSpaces(sLine);
 
-		if(!TelneRo.Tools.IsNum(sLine.Split()[1]))
+		if(sLine.Split().Length < 2 || !TelneRo.Tools.IsNum(sLine.Split()[1]))
 			continue;
 		
 		sLine = sLine.Trim();
@@ -964,7 +970,7 @@ namespace IxroZa
 
             //on fout dec le trim pour analyser la def
             char[] _ch = sLine.ToCharArray();
-            if ((_ch[0] != ' ') || !TelneRo.Tools.IsNum(_ch[1].ToString() ) )
+            if ((_ch.Length < 2) || (_ch[0] != ' ') || !TelneRo.Tools.IsNum(_ch[1].ToString() ) )
                 continue;
 
             //Dans le cas d'un bon on doit passer aux tickets suivants
