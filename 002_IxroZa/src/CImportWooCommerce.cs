@@ -17,25 +17,27 @@ namespace IxroZa
 
         static bool WooFileFormat(string FN, string h1, string h2, string h3=null)
         {
-            StreamReader sr = new StreamReader(FN, Encoding.UTF7);
+            StreamReader sr = new StreamReader(FN, Encoding.UTF8);
             string Line = sr.ReadLine();
             sr.Close();
+            if (Line == null) Line = "";
 
             string[] entetes = Line.Split(',');
             int err = 0;
             string error = "Format attendu: "+ h1 + "," + h2;
             if (entetes.Length < 2) err++;
             if (entetes[0] != h1) err++;
-            if (entetes[1] != h2) err++;
+            if (entetes.Length >= 2 && entetes[1] != h2) err++;
             if (h3 != null)
             {
                 if (entetes.Length != 3) err++;
-                if (entetes[2] != h3) err++;
+                else if (entetes[2] != h3) err++;
                 error = error + "," + h3;
             }
             if (err != 0)
             {
                 error = error + "\r\nFormat lu: " + Line;
+                MessageBox.Show(error);
                 return false;
             }
 
@@ -109,9 +111,10 @@ namespace IxroZa
             string Line = "";
             string id = null;
             string ugs = null;
+            StreamReader sr = null;
             try
             {
-                StreamReader sr = new StreamReader(CsvFileName, Encoding.UTF7);
+                sr = new StreamReader(CsvFileName, Encoding.UTF8);
                 while (true)
                 {
                     Line = sr.ReadLine();
@@ -131,18 +134,18 @@ namespace IxroZa
                         if (prod.Ref[2] != id)
                         {
                             prod.Ref[2] = id;
-                            err = GSM.UpdateProduct(prod);
-                            MyLog.WriteLine("Mise à jour: " + id + "\t" + ugs);
-                            m_Diff++;
+                            int ret = GSM.UpdateProduct(prod);
+                            string s = "Mise à jour: " + id + "\t" + ugs;
+                            if (ret != 0) { s = "Erreur " + s; m_Err++; err = ret; } else m_Diff++;
+                            MyLog.WriteLine(s);
                         }
                     }
                 }
 
                 sr.Close();
-                err = 0;
             }
 
-            catch (Exception ex) { err = WooError(Line, m_Lines, ex); }
+            catch (Exception ex) { if (sr != null) sr.Close(); err = WooError(Line, m_Lines, ex); }
             return err;
         }
 
@@ -155,9 +158,10 @@ namespace IxroZa
             string nom = null;
 
             int err = 0;
+            StreamReader sr = null;
             try
             {
-                StreamReader sr = new StreamReader(CsvFileName, Encoding.UTF7);
+                sr = new StreamReader(CsvFileName, Encoding.UTF8);
                 while (true)
                 {
                     Line = sr.ReadLine();
@@ -185,14 +189,17 @@ namespace IxroZa
                         prod.Quantite = 0;
                         err = GSM.InsertProduct(prod);
                         if (err != 0) { MyLog.WriteLine("Erreur création: " + ugs + "\t" + nom); m_Err++; }
+                        else m_Create++;
                     }
                     else
                     {
                         if(nom != prod.Designation)
                         {
                             prod.Designation = nom;
-                            m_Diff++; err = GSM.UpdateProduct(prod);
-                            MyLog.WriteLine("Mise à jour: " + prod.Reference + "\t" + ugs + "\t" + nom);
+                            err = GSM.UpdateProduct(prod);
+                            string s = "Mise à jour: " + prod.Reference + "\t" + ugs + "\t" + nom;
+                            if (err != 0) { s = "Erreur " + s; m_Err++; } else m_Diff++;
+                            MyLog.WriteLine(s);
                         }
                     }
                 }
@@ -201,7 +208,7 @@ namespace IxroZa
                 err = 0;
             }
 
-            catch (Exception ex) { err = WooError(Line, m_Lines, ex); }
+            catch (Exception ex) { if (sr != null) sr.Close(); err = WooError(Line, m_Lines, ex); }
             return err;
         }
 
@@ -214,9 +221,10 @@ namespace IxroZa
             string ugs = null;
             string nom = null;
             int err = 0;
+            StreamReader sr = null;
             try
             {
-                StreamReader sr = new StreamReader(CsvFileName, Encoding.UTF7);
+                sr = new StreamReader(CsvFileName, Encoding.UTF8);
                 while (true)
                 {
                     Line = sr.ReadLine();
@@ -245,8 +253,10 @@ namespace IxroZa
                         if (nom != prod.Designation)
                         {
                             prod.Designation = nom;
-                            m_Diff++; err = GSM.UpdateProduct(prod);
-                            MyLog.WriteLine("Mise à jour: " + prod.Reference + "\t" + ugs + "\t" + nom);
+                            err = GSM.UpdateProduct(prod);
+                            string s = "Mise à jour: " + prod.Reference + "\t" + ugs + "\t" + nom;
+                            if (err != 0) { s = "Erreur " + s; m_Err++; } else m_Diff++;
+                            MyLog.WriteLine(s);
                         }
                     }
                 }
@@ -255,7 +265,7 @@ namespace IxroZa
                 err = 0;
             }
 
-            catch (Exception ex) { err = WooError(Line, m_Lines, ex); }
+            catch (Exception ex) { if (sr != null) sr.Close(); err = WooError(Line, m_Lines, ex); }
             return err;
         }
 
@@ -267,10 +277,11 @@ namespace IxroZa
             string ugs = null;
             string prix = null;
             int err = 0;
+            StreamReader sr = null;
 
             try
             {
-                StreamReader sr = new StreamReader(CsvFileName, Encoding.UTF7);
+                sr = new StreamReader(CsvFileName, Encoding.UTF8);
                 while (true)
                 {
                     Line = sr.ReadLine();
@@ -290,10 +301,12 @@ namespace IxroZa
                         decimal nume = Tools.ConvToDecimal3(prix);
                         if (prod.PUV != nume)
                         {
-                            prod.PUV = nume; m_Diff++;
+                            prod.PUV = nume;
                             prod.UpdateTotalPrices(0);
                             err = GSM.UpdateProduct(prod);
-                            MyLog.WriteLine("Mise à jour: " + prod.Reference + "\t" + ugs + "\t" + prix);
+                            string s = "Mise à jour: " + prod.Reference + "\t" + ugs + "\t" + prix;
+                            if (err != 0) { s = "Erreur " + s; m_Err++; } else m_Diff++;
+                            MyLog.WriteLine(s);
                         }
                     }
                 }
@@ -301,7 +314,7 @@ namespace IxroZa
                 err = 0;
             }
 
-            catch (Exception ex) { err = WooError(Line, m_Lines, ex); }
+            catch (Exception ex) { if (sr != null) sr.Close(); err = WooError(Line, m_Lines, ex); }
             return err;
         }
 
@@ -327,10 +340,11 @@ namespace IxroZa
             string id = null;
             string stck = null;
             int err = 0;
+            StreamReader sr = null;
 
             try
             {
-                StreamReader sr = new StreamReader(CsvFileName, Encoding.UTF7);
+                sr = new StreamReader(CsvFileName, Encoding.UTF8);
                 while (true)
                 {
                     Line = sr.ReadLine();
@@ -370,7 +384,7 @@ namespace IxroZa
                 err = 0;
             }
 
-            catch (Exception ex) { err = WooError(Line, m_Lines, ex); }
+            catch (Exception ex) { if (sr != null) sr.Close(); err = WooError(Line, m_Lines, ex); }
             return err;
         }
 
@@ -383,10 +397,11 @@ namespace IxroZa
             string ugs = null;
             string stck = null;
             int err = 0;
+            StreamReader sr = null;
 
             try
             {
-                StreamReader sr = new StreamReader(CsvFileName, Encoding.UTF7);
+                sr = new StreamReader(CsvFileName, Encoding.UTF8);
                 while (true)
                 {
                     Line = sr.ReadLine();
@@ -406,8 +421,9 @@ namespace IxroZa
                             prod.Ref[0] = ugs; prod.Reference = ugs;
                             prod.Quantite = Tools.ConvToDecimal(stck);
                             prod.Ref[1] = prod.Quantite.ToString();
-                            m_Err += GSM.InsertProduct(prod);
-                            MyLog.WriteLine("Creation produit nouveau: " + ugs + "\t" + stck);
+                            err = GSM.InsertProduct(prod);
+                            if (err != 0) { MyLog.WriteLine("Erreur création: " + ugs + "\t" + stck); m_Err++; }
+                            else { MyLog.WriteLine("Creation produit nouveau: " + ugs + "\t" + stck); m_Create++; }
                         }
                         else
                         {
@@ -440,7 +456,7 @@ namespace IxroZa
                 err = 0;
             }
 
-            catch (Exception ex) { err = WooError(Line, m_Lines, ex); }
+            catch (Exception ex) { if (sr != null) sr.Close(); err = WooError(Line, m_Lines, ex); }
             return err;
         }
 
@@ -456,20 +472,20 @@ namespace IxroZa
             if (err != 0) return 9;
 
             MyLog = new StreamWriter(".\\woo.txt");
-            if (typ == 1) InputWooUGS(GSM, FName);
-            if (typ == 2) InputWooPrices(GSM, FName);
-            if (typ == 3) InputWooNames(GSM, FName);
-            if (typ == 4) InputWooQuantities(GSM, FName);
-            if (typ == 5) InputWooIdUgsNames(GSM, FName);
-            if (typ == 6) InputWooUgsQuantities(GSM, FName, false);
-            if (typ == 7) InputWooUgsQuantities(GSM, FName, true);
+            if (typ == 1) err = InputWooUGS(GSM, FName);
+            if (typ == 2) err = InputWooPrices(GSM, FName);
+            if (typ == 3) err = InputWooNames(GSM, FName);
+            if (typ == 4) err = InputWooQuantities(GSM, FName);
+            if (typ == 5) err = InputWooIdUgsNames(GSM, FName);
+            if (typ == 6) err = InputWooUgsQuantities(GSM, FName, false);
+            if (typ == 7) err = InputWooUgsQuantities(GSM, FName, true);
             WriteResults(MyLog, m_Lines, m_Diff, m_Err, m_Create);
             MyLog.Close();
             GSM.Close();
 
             Cursor.Current = Cursors.Default;
             Tools.Launcher(".\\woo.txt", true);
-            return 0;
+            return err;
         }
 
         static string SelectFileToImport()
