@@ -76,6 +76,7 @@ namespace IxroZa
             job2.Machine = this.Machine;
             job2.Statut = this.Statut;
             job2.Todo = this.Todo;
+            job2.Done = this.Done;
             job2.Debut = this.Debut;
             job2.Fin = this.Fin;
             return job2;
