@@ -107,8 +107,8 @@ namespace IxroZa
 
             string emailbody = "mailto:" + Destination;
 
-            emailbody = emailbody + "?subject=" + esubject;
-            emailbody = emailbody + "&body=" + emessage;
+            emailbody = emailbody + "?subject=" + Uri.EscapeDataString(esubject);
+            emailbody = emailbody + "&body=" + Uri.EscapeDataString(emessage);
             System.Diagnostics.Process.Start(emailbody);
         }
 
@@ -223,7 +223,7 @@ namespace IxroZa
             SmtpServer.Credentials = new System.Net.NetworkCredential(Mail.USER, Mail.PASSWD);
             SmtpServer.EnableSsl = Mail.SSL;
 
-            string[] words = Destination.Split(delimiter, 4);
+            string[] words = Destination.Split(delimiter, StringSplitOptions.RemoveEmptyEntries);
 
             for (int i = 0; i < words.Length; i++)
             {
@@ -232,8 +232,9 @@ namespace IxroZa
 
                 try
                 {
-                    System.Net.Mail.MailMessage MO
-     = new System.Net.Mail.MailMessage(Mail.FROM, words[i], Mail.TITLE, MAIL_CONTENT);
+                    using (System.Net.Mail.MailMessage MO
+     = new System.Net.Mail.MailMessage(Mail.FROM, words[i], Mail.TITLE, MAIL_CONTENT))
+                    {
 
                     if (File.Exists(ATTACHED))
                     {
@@ -247,8 +248,7 @@ namespace IxroZa
                         MO.Attachments.Add(at);
                     }
                     SmtpServer.Send(MO);
-                    // Releases the attached file once sent.
-                    MO.Dispose();
+                    }
                 }
                 catch (System.Net.Mail.SmtpException e)
                 {
