@@ -42,7 +42,14 @@ namespace IxroZa
 
                 // Get all the lines of the invoice imported
                 List<string> ImportedArticles = GetArticlesFromFileMeltavan(FileName);
+                if (ImportedArticles.Count == 0)
+                {
+                    MessageBox.Show("No article found in the file \n" + FileName);
+                    continue;
+                }
                 m_SOLBENO.Open();
+                try
+                {
                 bool Restart = false;
                 
                 // Check if the invoice is already imported
@@ -50,7 +57,6 @@ namespace IxroZa
                 {
                     if (!Local.MyQuestion(new Form(), "This Invoice has already been imported. \nWould you like to re-import it ?", false))
                     {
-                        m_SOLBENO.Close();
                         continue;
                     }
                     Restart = true;
@@ -73,7 +79,11 @@ namespace IxroZa
 
                 // Save the changes
                 m_SOLBENO.UpdateOrder(Order);
-                m_SOLBENO.Close();
+                }
+                finally
+                {
+                    m_SOLBENO.Close();
+                }
                 
             }
         }
@@ -154,7 +164,7 @@ namespace IxroZa
 
 
                 // Comparaison with the current order
-                if (ImportedArticles.Count > 1 && curID != repereID && curID != 0)
+                if (ImportedArticles.Count > 1 && curID != repereID)
                     launchComparisonRehauMeltavan(repereID, ImportedArticles, File,repere - nbLineIgnored * 10);
                 nbLineIgnored = 0;
 
@@ -202,13 +212,14 @@ namespace IxroZa
 
             // Open connection
             m_SOLBENO.Open();
+            try
+            {
 
             // Check if the invoice is already imported
             if (Order.comment.Contains(importedArticles[0]))
             {
                 if (!Local.MyQuestion(new Form(), "This Invoice has already been imported. \nWould you like to re-import it ?", false))
                 {
-                    m_SOLBENO.Close();
                     return ;
                 }
                 Restart = true;
@@ -229,7 +240,11 @@ namespace IxroZa
 
             // Save the changes
             m_SOLBENO.UpdateOrder(Order);
-            m_SOLBENO.Close();
+            }
+            finally
+            {
+                m_SOLBENO.Close();
+            }
 
         }
 
