@@ -228,9 +228,9 @@ namespace IxroZa
                             {
                                 log += "\r\n";
                                 // Pads the second line so the price text lines up under the
-                                // quantity text. For id 12 and reference "AB-7", 2 leading spaces
-                                // plus 6 more give 8 columns, the width of "(12) AB-7".
-                                log += "  " + new string(' ', invoiceColis.id.ToString().Length + invoiceColis.reference.Length);
+                                // quantity text. For id 12 and reference "AB-7", 3 leading spaces
+                                // plus 6 more give 9 columns, the width of "(12) AB-7".
+                                log += "   " + new string(' ', invoiceColis.id.ToString().Length + invoiceColis.reference.Length);
                             } else
                             {
                                 log = "(" + invoiceColis.id.ToString() + ") " + invoiceColis.reference;
