@@ -68,7 +68,7 @@ namespace IxroZa
         public bool SHOW = true;
         public string PRINTER = null;
         public bool PDF = false;
-        public List<int> ColTab;
+        public List<int> ColTab = new List<int>();
         public int position;
         public int X_DATA;
         public int Y_DATA;
