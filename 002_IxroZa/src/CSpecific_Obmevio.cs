@@ -82,6 +82,7 @@ namespace IxroZa
             if(i == 6)
             {
                 MessageBox.Show("Aucun devis");
+                m_FormObmevio.Dispose();
                 return;
             }
             i = GetNextDevis(lstOut, i, refEan);
@@ -99,6 +100,7 @@ namespace IxroZa
             }
             m_FormObmevio.ShowDialog();
             string str = m_FormObmevio.GetString();
+            m_FormObmevio.Dispose();
             var param = str.Split('€');
             row.Cells[7].Value = param[0];
         }
