@@ -86,27 +86,26 @@ namespace IxroZa
         }
 
         /// <summary>
-        /// The GSM connection is opened if needed and closed again only when the checks succeed;
-        /// CancelExecution closes it on a failed Execute. The logbook type is set before anything
+        /// The GSM connection is opened if needed and closed again before returning if it was
+        /// opened here. The logbook type is set before anything
         /// else, so it is filled in even when validation fails.
         /// </summary>
         public bool AllWeNeedIsOk()
         {
             // First, check if GSM is open, open it if not and remember to close it at the end
-            bool isConnectedAtTheStart = m_GSM.IsOpen();
+            bool isConnectedAtTheStart = m_GSM != null && m_GSM.IsOpen();
             SetLogbookInfos();
 
-            // A null connection fails here, but m_GSM.IsOpen above is already called on it before
-            // this check.
+            // A null connection fails here; its open state above is read only when it is set.
             if (!CheckConnection()) return false;
 
             // Open database if closed
             if (!isConnectedAtTheStart) m_GSM.Open();
 
-            if (!CheckProduct()) return false;
-            if (!CheckLot()) return false;
-            if (!CheckLocation()) return false;
-            if (!CheckSST()) return false;
+            if (!CheckProduct()) return CloseAndFail(isConnectedAtTheStart);
+            if (!CheckLot()) return CloseAndFail(isConnectedAtTheStart);
+            if (!CheckLocation()) return CloseAndFail(isConnectedAtTheStart);
+            if (!CheckSST()) return CloseAndFail(isConnectedAtTheStart);
 
             // Close database if it was initially closed
             if (!isConnectedAtTheStart) m_GSM.Close();
@@ -115,6 +114,13 @@ namespace IxroZa
             m_ActionIsValid = true;
 
             return true;
+        }
+
+        private bool CloseAndFail(bool wasConnected)
+        {
+            if (!wasConnected) m_GSM.Close();
+
+            return false;
         }
 
         private void SetLogbookInfos()
@@ -242,6 +248,7 @@ namespace IxroZa
             f_SelectPlace.KeepDataBaseOpen();
             f_SelectPlace.ShowDialog();
             List<CSelectPlace> places = f_SelectPlace.GetResult();
+            f_SelectPlace.Dispose();
             if (!TelneRo.Tools.IsValidList(places)) return;
 
             foreach (CSelectPlace place in places)
@@ -255,9 +262,9 @@ namespace IxroZa
         {
             if (!ActionTypeNeedsQtyCheck()) return true;
 
-            // This sums the full stock of each selected box, not the quantity chosen from that
-            // box.
-            decimal sum = selectedBoxesAndQties.Sum(item => item.Key.quantite);
+            // This sums the quantity chosen from each selected box, capped by the stock that box
+            // holds.
+            decimal sum = selectedBoxesAndQties.Sum(item => Math.Min(item.Value, item.Key.quantite));
             if (sum < m_Qty) return false;
 
             return true;
@@ -307,14 +314,14 @@ namespace IxroZa
 
         public int Execute()
         {
+            bool isConnectedAtTheBeginning = m_GSM != null && m_GSM.IsOpen();
+
             if (!m_ActionIsValid)
             {
-                if (!AllWeNeedIsOk()) return CancelExecution();
+                if (!AllWeNeedIsOk()) return isConnectedAtTheBeginning ? 1 : CancelExecution();
             }
 
             int result = 0;
-
-            bool isConnectedAtTheBeginning = m_GSM.IsOpen();
 
             if (!isConnectedAtTheBeginning) m_GSM.Open();
 
@@ -406,18 +413,18 @@ namespace IxroZa
             int result = 0;
 
             // For a stock count, the quantity is the counted value, not a delta. The product takes
-            // that value, and m_Qty becomes old minus (old + counted), which is minus the counted
-            // value, or old minus 1 for unique products. The logbook and the price update both
-            // read this adjusted m_Qty. Example: old 10, counted 7 gives product 7 and m_Qty -7.
+            // that value, and m_Qty becomes counted minus old, or 1 minus old for unique
+            // products. The logbook and the price update both
+            // read this adjusted m_Qty. Example: old 10, counted 7 gives product 7 and m_Qty -3.
             if (m_ActionType == ActionType.INVENTORY)
             {
                 decimal oldProdQty = m_Product.Quantite;
-                decimal newProdQty = m_Product.Quantite + m_Qty;
+                decimal newProdQty = m_Qty;
 
                 if (m_Product.NeedsUniqueQty()) newProdQty = 1;
 
                 m_Product.Quantite = m_Qty;
-                m_Qty = oldProdQty - newProdQty;
+                m_Qty = newProdQty - oldProdQty;
             }
             else m_Product.Quantite += m_Qty;
 
@@ -518,10 +525,11 @@ namespace IxroZa
                     break;
 
                 case ActionType.MOVE_PLACE:
-                    // Only the first selected source place is debited, with the full quantity,
-                    // even if several places were selected.
+                    // Each selected source place is debited by its own selected quantity. The
+                    // product's source place is taken from the first selected place.
                     string sourcePlace = m_SourceLocationsAndQties.First().Key.emplacement;
-                    result = m_GSM.UpdateCreateRemoveBoxQty(m_Product.Reference, sourcePlace, m_Qty * -1, true);
+                    foreach (KeyValuePair<CBox, decimal> source in m_SourceLocationsAndQties)
+                        result = m_GSM.UpdateCreateRemoveBoxQty(m_Product.Reference, source.Key.emplacement, Math.Abs(source.Value) * -1, true);
                    
                     m_Product.Emplacement = sourcePlace;
 
@@ -550,6 +558,7 @@ namespace IxroZa
                 logbook.Commentaire = m_Logbook.Commentaire;
                 CStockAction stockAction = new CStockAction(m_GSM, product, logbook, ActionType.OUTPUT, box.quantite);
                 stockAction.AddSourceLocation(box, box.quantite);
+                stockAction.SetSST(m_SST);
                 stockAction.Execute();
                 if (!m_GSM.IsOpen()) m_GSM.Open();
             }
@@ -576,7 +585,7 @@ namespace IxroZa
 
         private int CancelExecution()
         {
-            if (m_GSM.IsOpen()) m_GSM.Close();
+            if (m_GSM != null && m_GSM.IsOpen()) m_GSM.Close();
 
             return 1;
         }
