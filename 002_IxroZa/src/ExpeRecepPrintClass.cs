@@ -250,7 +250,7 @@ namespace IxroZa
             //Lignes
             if (lstProdPrint != null && lstProdPrint.Count > 0)
             {
-                if (lstProdPrintLot != null && lstProdPrintLot.Count <= 0)
+                if (lstProdPrintLot != null && lstProdPrintLot.Count > 0)
                 {
                     foreach (CProduct prod in lstProdPrintLot)
                     {
@@ -285,7 +285,7 @@ namespace IxroZa
                     else
                         Excel.WriteExcelString(Row++, Col, "");
 
-                    CProduct productToGet = m_GSM.GetProductByReference(Lot.Reference);
+                    CProduct productToGet = Lot != null ? m_GSM.GetProductByReference(Lot.Reference) : null;
                     if (productToGet != null && productToGet.Designation != null)
                     {
                         Excel.WriteExcelString(Row++, Col, productToGet.Designation);
@@ -955,7 +955,7 @@ namespace IxroZa
                     else
                     {
                         List<decimal> aMemRef = new List<decimal>();
-                        aMemRef.Add(qty);
+                        aMemRef.Add(typeMove == "Entree" ? -qty : qty);
                         aMemRef.Add(1);
 
                         MemRefs.Add(ref_, aMemRef);
@@ -1699,6 +1699,7 @@ namespace IxroZa
                     break;
                 Line = null;
             }
+            fileRead.Close();
             return Line;
         }
 
@@ -2070,7 +2071,7 @@ namespace IxroZa
                 if (Error != 0)
                     System.Windows.Forms.MessageBox.Show("Le fichier BSDB n'a pas pu être sauvegardé dans " + m_ShenkerPath);
 
-                return 0;
+                return Error;
             }
             catch (Exception ex)
             {
@@ -2745,7 +2746,7 @@ namespace IxroZa
 
             m_Copies--;
             if (m_Copies > 0)
-                PrintWithParams(Preview, "BORDEREAU");
+                PrintWithParams(Preview, ParamsName);
         }
 
         public void PrintWithParamsRaw(bool Preview = true, String LastLine = null)
@@ -3065,8 +3066,8 @@ namespace IxroZa
             {
                 if (CConfig.PUV && !CConfig.PUA)
                     TotalPrice = TotalPrice + PrintPrice(LP, Qty, Product.PUV, PP);
-
-                TotalPrice = TotalPrice + PrintPrice(LP, Qty, Product.PUA, PP);
+                else
+                    TotalPrice = TotalPrice + PrintPrice(LP, Qty, Product.PUA, PP);
             }
             LP.AddLine();
         }
@@ -3125,7 +3126,7 @@ namespace IxroZa
                     if (CConfig.PUV && !CConfig.PUA)
                         TotalPrice += PrintPrice(LP, qty, Prod.PUV, PP);
 
-                    if (m_Direction == TypeIO.Recep)
+                    else if (m_Direction == TypeIO.Recep)
                     {
                         if (CConfig.PUA)
                             TotalPrice += PrintPrice(LP, qty, Prod.PUA, PP);
@@ -3265,8 +3266,10 @@ namespace IxroZa
 
             if (m_DGV != null)
             {
+                this.TotalPrice = 0;
                 foreach (DataGridViewRow row in m_DGV.Rows)
                     PrintProductGalrolor(myLP, myPP, row);
+                TotalPrice = this.TotalPrice;
             }
             else
             {
@@ -3366,7 +3369,7 @@ namespace IxroZa
                 if (CConfig.PUV && !CConfig.PUA)
                     TotalPrice = TotalPrice + PrintPrice(LP, qty, Product.PUV, PP);
 
-                if (m_Direction == TypeIO.Recep)
+                else if (m_Direction == TypeIO.Recep)
                 {
                     if (CConfig.PUA)
                         TotalPrice = TotalPrice + PrintPrice(LP, qty, Product.PUA, PP);
@@ -3595,7 +3598,7 @@ namespace IxroZa
                 //Impact 1 Solution d'origine
                 case 1:
                 case 6:
-                    PrintWithGraphicsImpactLegacy(true, 0);
+                    PrintWithGraphicsImpactLegacy(Preview, Option);
                     return;
 
                 case 15:
@@ -3683,7 +3686,11 @@ namespace IxroZa
 
             y = vTaltalixSQL.GetCompanyByName(sCompany);
             if (y == null)
+            {
                 System.Windows.Forms.MessageBox.Show("Client introuvable dans TALTALIX: " + sCompany);
+                vTaltalixSQL.Close();
+                return null;
+            }
 
             c = vTaltalixSQL.GetCompanyContact(y.id);
             if (c == null)
@@ -3906,10 +3913,10 @@ namespace IxroZa
             }
             m_GSM.Close();
 
-            if (insta.Id != 0)
+            if (insta != null && insta.Id != 0)
                 ReplaceContactInFile(Excel, "2", insta);            //ok insta spécial!!
 
-            if (Contact.Id != 0)
+            if (Contact != null && Contact.Id != 0)
                 ReplaceContactInFile(Excel, "3", Contact);
 
 
@@ -4389,7 +4396,6 @@ namespace IxroZa
                 {
                     if (ModelFile.Contains("FA") || ModelFile.Contains("PF"))
                     {
-                        myProd.PUV *= multiplier;
                         if ((int)CConfig.Photo > 0)
                         {
                             InsertPhotoKeepDefinition(Excel, ref_, Y_DATA, X_DATA, 70);
@@ -4593,7 +4599,7 @@ namespace IxroZa
                     break;
                 case TypeDoc.BonLivr:
                     Folder += "BS\\";
-                    newName = newName.Replace("BS", "") + "_" + fromClient.Societe;
+                    newName = newName.Replace("BS", "") + "_" + (fromClient != null ? fromClient.Societe : m_Client);
                     break;
                 case TypeDoc.ProFormat:
                     Folder += "DEVIS\\";
@@ -4683,6 +4689,11 @@ namespace IxroZa
                     num++;
                     numWritten = true;
                 }
+                else
+                {
+                    num = 1;
+                    numWritten = false;
+                }
 
                 //temporaire
                 if (num > 1)
@@ -4690,6 +4701,7 @@ namespace IxroZa
                     if (numWritten)
                         Y_DATA -= 1;
                     WriteMasterFile(Excel, Y_DATA, X_DATA, refs, myProd, num);
+                    Y_DATA++;
                 }
                 else
                 {
@@ -4929,6 +4941,7 @@ namespace IxroZa
             CConfBC.m_Hauteur = PrevY;
             CConfBC.m_Largeur = PrevX;
             CConfBC.m_Zoom = PrevZoom;
+            Gr.Dispose();
             return LeBitmap;
         }
 
@@ -5397,7 +5410,7 @@ namespace IxroZa
 
             if (File.Exists(FILE_HEADER))
             {
-                StreamReader stream = new StreamReader(FILE_HEADER, System.Text.Encoding.UTF7, false);
+                StreamReader stream = new StreamReader(FILE_HEADER, System.Text.Encoding.UTF8, false);
                 while (!stream.EndOfStream)
                     m_LP.AddLineX(250, stream.ReadLine(), true);
                 stream.Close();
