@@ -257,7 +257,7 @@ namespace IxroZa
         private void InventorySimple( CProduct Prod)
         {
             int err = m_GSM.Open();
-            decimal Saisie = 0;
+            decimal Saisie = 1m;
             decimal AtiQty = m_GSM.GetInventoryQty(Prod.Reference);
             if (AtiQty == -1) AtiQty = 0;
             Prod.Quantite = AtiQty + 1m;
@@ -478,6 +478,7 @@ namespace IxroZa
             if (prodOut == null)
             {
                 MessageBox.Show("Le produit n'existe pas dans la base de données");
+                m_GSM.Close();
                 return;
             }
             string sel = "SELECT ID FROM t_places WHERE Reference = '" + bout.Replace("'", "''") + "'";
@@ -485,6 +486,7 @@ namespace IxroZa
             if ( l.Count == 0)
             {
                 MessageBox.Show("Pas de stock pour ce produit");
+                m_GSM.Close();
                 return;
             }
             string id = "";
@@ -503,6 +505,7 @@ namespace IxroZa
             if (id == "")
             {
                 MessageBox.Show("Pas de stock pour ce produit");
+                m_GSM.Close();
                 return;
             }
             string sel3 = "SELECT emplacement FROM t_places WHERE ID = " + id;
@@ -627,9 +630,13 @@ namespace IxroZa
                         break;
                     }
                     m_Input = m_LicenceCode;
-                    timerSDT = new System.Windows.Forms.Timer();
-                    timerSDT.Interval = 4000;
-                    timerSDT.Tick += new EventHandler(TimerTick);
+                    if (timerSDT == null)
+                    {
+                        timerSDT = new System.Windows.Forms.Timer();
+                        timerSDT.Interval = 4000;
+                        timerSDT.Tick += new EventHandler(TimerTick);
+                    }
+                    timerSDT.Start();
                     foreach (String item in listBox1.Items)
                     {
                         if (item.Contains(m_LicenceCode))
@@ -876,12 +883,14 @@ namespace IxroZa
         public override void CameraOutput()
         {
             m_CameraOutput = true;
+            m_CameraInput = false;
             OpenCamera();
         }
         /// <summary>Camera en entree</summary>
         public override void CameraInput()
         {
             m_CameraInput = true;
+            m_CameraOutput = false;
             OpenCamera();
         }
         /// <summary>Démarrer la capture d'un autre programme</summary>
@@ -905,6 +914,8 @@ namespace IxroZa
                     break;
 
                 case "start":
+                    m_Timeout = 0;
+                    m_Delay = 0;
                     if (File.Exists("camera.txt")) File.Delete("camera.txt");
                     Tools.Launcher("CameraScan.exe",true);
                     m_Step = "wait";
@@ -952,6 +963,10 @@ namespace IxroZa
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing && timerSDT != null)
+            {
+                timerSDT.Dispose();
             }
             base.Dispose(disposing);
         }
