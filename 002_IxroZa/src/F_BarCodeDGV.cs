@@ -179,9 +179,9 @@ namespace IxroZa
             int Err = 0;
 
             // get fields values
-            string movementType = row.Cells["Type"].Value.ToString();
+            string movementType = Convert.ToString(row.Cells["Type"].Value);
 
-            string reference = row.Cells["Reference"].Value.ToString();
+            string reference = Convert.ToString(row.Cells["Reference"].Value);
 
             m_GSM.Open(null);
             CProduct prod = m_GSM.GetProductByReference(reference);
@@ -189,12 +189,12 @@ namespace IxroZa
             if (prod == null)
                 return 1;
 
-            decimal qty = Tools.ConvToDecimal2(row.Cells["Quantite"].Value.ToString());
+            decimal qty = Tools.ConvToDecimal2(Convert.ToString(row.Cells["Quantite"].Value));
 
-            string client = row.Cells["Client"].Value.ToString();
+            string client = Convert.ToString(row.Cells["Client"].Value);
             prod.Client = client;
 
-            string project = row.Cells["Affaire"].Value.ToString();
+            string project = Convert.ToString(row.Cells["Affaire"].Value);
             prod.Project = project;
 
 
@@ -252,7 +252,8 @@ namespace IxroZa
 
             err = m_GSM.UpdateProduct(prod);
 
-            err = m_GSM.InsertLogbook3(INPUT, prod, qty, "", null, null, null, null);
+            if (err == 0)
+                err = m_GSM.InsertLogbook3(INPUT, prod, qty, "", null, null, null, null);
 
             m_GSM.Close();
 
@@ -275,7 +276,8 @@ namespace IxroZa
 
             err = m_GSM.UpdateProduct(prod);
 
-            err = m_GSM.InsertLogbook3(OUTPUT, prod, qty, "", null, null, null, null);
+            if (err == 0)
+                err = m_GSM.InsertLogbook3(OUTPUT, prod, qty, "", null, null, null, null);
 
             m_GSM.Close();
 
