@@ -505,7 +505,7 @@ namespace IxroZa
                 {
                     string sql = "SELECT ID FROM t_journal WHERE Reference = '" + SqlText(P.Reference) + "' AND Type = 'Entree'";
                     List<object> rdr = m_GSM.ExecuteReader(sql);
-                    CLogbook log = m_GSM.GetLogbookById(Tools.ConvToInt(rdr[0]));
+                    CLogbook log = rdr.Count > 0 ? m_GSM.GetLogbookById(Tools.ConvToInt(rdr[0])) : null;
                     if (log != null) AddRow(new object[]
                     {
                     stype, P.Reference, designation, P.Quantite, log.Client, "", log.Project, log.Emplacement
@@ -615,6 +615,8 @@ namespace IxroZa
                 file = new System.IO.StreamReader(m_EPTP_FILE_NAME);
             else
                 file = new System.IO.StreamReader(BATCH_FILE);
+            try
+            {
             while (file.EndOfStream == false)
             {
                 string sStringDate = null;
@@ -867,9 +869,13 @@ namespace IxroZa
                     AdditionalInfo(sType, P, sBadge, "", null);
                 }
 
-                ligneP = (tmp[0] == "N");
+                ligneP = (tmp[idx] == "N");
             }
-            file.Close();
+            }
+            finally
+            {
+                file.Close();
+            }
             m_GSM.Close();
             try
             {
@@ -1128,6 +1134,7 @@ namespace IxroZa
                     bool ok = Local.MyQuestion(this, "OK avec l'attribution des affaires", "OK with project assignement");
                     return ok;
                 }
+                return true;
             }
             return !bAssignProjects;
         }
@@ -1438,7 +1445,7 @@ namespace IxroZa
                 if (err == 1)
                 {
                     BGColor = Color.Red;
-                    m_GSM.Close();
+                    m_GridColors.Add(BGColor);
                     return 1;
                 }
 
@@ -1960,6 +1967,7 @@ namespace IxroZa
                     // OnePOP OPH 2015 
                     err = ReadFendatra("BATCH_OPH_01");
                     if (err != 0) err = ReadFendatra("BATCH_OPH_02");
+                    if (err != 0) err = ReadFendatra("BATCH_OPH_03");
                     if (err == 0)
                     {
                         buttonRead.Text = Local.Text("Arrêter", 410);
@@ -2455,8 +2463,8 @@ namespace IxroZa
                     if (P != null) break;
                 }
 
-                if (CConfig.Ref1_Ref2) P = m_GSM.GetProductByRef2(BC);
-                if (CConfig.Ref12345) P = m_GSM.GetProductByRef2345(BC);
+                if (P == null && CConfig.Ref1_Ref2) P = m_GSM.GetProductByRef2(BC);
+                if (P == null && CConfig.Ref12345) P = m_GSM.GetProductByRef2345(BC);
             }
             if (P != null) return P.Reference;
             else return null;
@@ -2699,12 +2707,12 @@ namespace IxroZa
 
         private void SetRowDirection(DataGridViewRow row, string sVal)
         {
-            if (!Tools.IsValidString((string)row.Cells[0].Value)) row.Cells[0].Value = sVal;
+            if (!Tools.IsValidString((string)row.Cells[COL_OPE].Value)) row.Cells[COL_OPE].Value = sVal;
         }
 
         private void SetRowDirectionAlways(DataGridViewRow row, string sVal)
         {
-            row.Cells[0].Value = sVal;
+            row.Cells[COL_OPE].Value = sVal;
         }
 
         private void SetRowsDirection(string sVal, bool Always)
@@ -2928,7 +2936,7 @@ namespace IxroZa
                             {
                                 int id = idOrders[y];
                                 orderTest = m_GSM.GetOrder(id);
-                                if (orderTest.statut == "Création") CreateOrderAndColis(false, fournisseur, id, reference, prod, qte);
+                                if (orderTest.statut == "Création") { CreateOrderAndColis(false, fournisseur, id, reference, prod, qte); break; }
                             }
                             if (orderTest.statut == "Lancée" || orderTest.statut == "Soldée") CreateOrderAndColis(true, fournisseur, 0, reference, prod, qte);
                         }
@@ -3059,6 +3067,12 @@ namespace IxroZa
                     }
                     string sql = "SELECT id FROM t_colis WHERE reference = '" + SqlText(reference) + "' AND operation = " + Tools.ConvToInt(idOrder).ToString();
                     List<object> id = m_GSM.ExecuteReader(sql);
+                    if (id.Count == 0)
+                    {
+                        logErr.Add("La référence : " + reference + " n'est pas dans la commande " + idOrder);
+                        errCount++;
+                        continue;
+                    }
                     CColis colis = m_GSM.GetColis(Tools.ConvToInt(id[0]));
                     colis.reel = qty;
                     err = m_GSM.UpdateColis(colis);
@@ -3208,7 +3222,7 @@ namespace IxroZa
             object count = m_GSM.GetValue(sql2, true);
             if (count != null)
             {
-                string sql = "UPDATE t_mouvements SET quantite = quantite - " + qty.ToString() + " WHERE reference = '" + SqlText(reference) + "' AND id_cart = " + pan.id.ToString();
+                string sql = "UPDATE t_mouvements SET quantite = quantite - " + qty.ToString(CultureInfo.InvariantCulture) + " WHERE reference = '" + SqlText(reference) + "' AND id_cart = " + pan.id.ToString();
                 Logger.Trace(sql);
                 if (CConfig.ImportCart == CConfig.ImportCartFormat.BRALELOR17)
                 {
@@ -3793,6 +3807,7 @@ namespace IxroZa
                                 // Rechercher le produit dans la base de données
                                 string sql2 = "SELECT ID FROM t_produits WHERE Reference LIKE '" + SqlText(barcode) + "_%' ORDER BY ID DESC";
                                 List<object> id = m_GSM.ExecuteReader(sql2);
+                                id.RemoveAll(o => { CProduct pr = m_GSM.GetProductById(Tools.ConvToInt(o)); return pr == null || pr.Reference == null || !pr.Reference.StartsWith(barcode + "_", StringComparison.OrdinalIgnoreCase); });
 
                                 if (id.Count == 0)
                                 {
@@ -3928,6 +3943,7 @@ namespace IxroZa
                 }
                 else Local.MsgBox("Le produit '" + barcode + "' n'existe pas", "The product '" + barcode + "' doesn't exist");
             }
+            m_GSM.Close();
         }
 
         // EPTP
@@ -3948,7 +3964,7 @@ namespace IxroZa
                 string op = RowOperation(i);
                 string sens = "";
                 string add = "";
-                if (sBarCode == null) return;
+                if (sBarCode == null) { m_GSM.Close(); return; }
 
                 decimal Qty = RowQuantity(i);
                 if (op.Contains("Sort"))
@@ -3986,6 +4002,7 @@ namespace IxroZa
                         err = m_GSM.InsertLogbook3(sens, prod, Qty, m_SousStock, null, "", "", client);
                         m_Changes++;
                     }
+                    m_GSM.Close();
                 }
                 else
                 {
