@@ -182,7 +182,7 @@ namespace IxroZa
         private void listBox2_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             string s = (string)listBox2.SelectedItem;
-            if (s == null) return;
+            if (s == null || listBox2.SelectedIndex < 2) return;
             Tools.Launcher(m_DataPath + "\\" + s, true);
         }
 
