@@ -31,6 +31,8 @@ namespace IxroZa
         private string m_Contains2 = "";
         private List<string> m_Lst = new List<string>();
         private List<string> m_Lst2 = new List<string>();
+        private List<string> m_Lst3 = new List<string>();
+        private List<string> m_Lst4 = new List<string>();
 
         protected List<string> m_Choices = new List<string>();
         protected List<Control> m_Controls = new List<Control>();
@@ -125,30 +127,30 @@ namespace IxroZa
 
         public void SetColor5(string chaine)
         {
-            if (m_Lst2.Count != 0)
+            if (m_Lst3.Count != 0)
             {
-                foreach (string s in m_Lst2)
+                foreach (string s in m_Lst3)
                     if (chaine.Contains(s)) radBut.BackColor = m_Color5;
             }
         }
         public void InitColor5(string contains)
         {
             m_SelectColor5 = true;
-            m_Lst2.Add(contains);
+            m_Lst3.Add(contains);
         }
 
         public void SetColor6(string chaine)
         {
-            if (m_Lst2.Count != 0)
+            if (m_Lst4.Count != 0)
             {
-                foreach (string s in m_Lst2)
+                foreach (string s in m_Lst4)
                     if (chaine.Contains(s)) radBut.BackColor = m_Color6;
             }
         }
         public void InitColor6(string contains)
         {
             m_SelectColor6 = true;
-            m_Lst2.Add(contains);
+            m_Lst4.Add(contains);
         }
 
 
