@@ -171,12 +171,12 @@ namespace IxroZa
                     mvt.jour = dateTimePicker1.Value;
                     ret = m_GSM.InsertEntreeSortie(mvt);
 
-                    if (CConfig.CartPicking)
+                    if (CConfig.CartPicking && ret == 0)
                     {
                         mvt.place = DGV2.Rows[i].Cells["emplacement"].Value.ToString();
                         ret = m_GSM.InsertPicking(mvt);
                     }
-                    if (CConfig.CartWithPrice)
+                    if (CConfig.CartWithPrice && ret == 0)
                     {
                         ret = m_GSM.InsertMovementPrice(mvt);
                     }
@@ -185,6 +185,12 @@ namespace IxroZa
                 {
                     break;
                 }
+            }
+            if (ret != 0)
+            {
+                m_GSM.Close();
+                m_GSM.Error();
+                return;
             }
 
             string name = textBoxNom.Text;
@@ -240,8 +246,9 @@ namespace IxroZa
             {
                 File.Delete(writepath);
             }
-            StreamReader sr = new StreamReader(readpath);
-            StreamWriter sw = new StreamWriter(writepath);
+            using (StreamReader sr = new StreamReader(readpath))
+            using (StreamWriter sw = new StreamWriter(writepath))
+            {
             while (!sr.EndOfStream)
             {
                 string line = sr.ReadLine();
@@ -285,6 +292,7 @@ namespace IxroZa
                 }
             }
             sw.Close();
+            }
         }
         // interface
         void SetLocalTexts()
@@ -652,6 +660,7 @@ namespace IxroZa
 
             CProduct prod = F.GetProd();
             decimal qty = F.GetQuantity();
+            F.Dispose();
             if (prod == null || qty == 0)
                 return;
             if (!m_IsCartInput)
