@@ -109,6 +109,12 @@ namespace IxroZa
         {
             // Column 0 of the selected row must hold a boxed int, because the cast unboxes it as
             // the cart id.
+            if (dataGridViewCarts.SelectedRows.Count == 0)
+            {
+                DialogResult = DialogResult.Cancel;
+                Close();
+                return;
+            }
             m_Cart = (int)dataGridViewCarts.SelectedRows[0].Cells[0].Value;
             DialogResult = DialogResult.OK;
             Close();
