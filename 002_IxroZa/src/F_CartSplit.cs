@@ -257,16 +257,29 @@ namespace IxroZa
             }
             m_GSM.Open();
             if (NewCartNameExists())
+            {
+                m_GSM.Close();
                 return;
+            }
             int IsOk = 0;
-            //Save old cart (DGVSource)
-            IsOk = SaveOldCart();
             //Create New Cart (DGVDest)
             IsOk = SaveNewCart();
+            //Save old cart (DGVSource) only once the new cart is complete
+            if (IsOk == 0)
+                IsOk = SaveOldCart();
             m_GSM.Close();
             if (IsOk == 0)
+            {
                 m_Modif = false;
-            this.Close();
+                this.Close();
+            }
+            else
+                m_GSM.Error(IsOk);
+        }
+        //------------------------------------------------------------------------------------------------------
+        private static int KeepError(int current, int result)
+        {
+            return current != 0 ? current : result;
         }
         //------------------------------------------------------------------------------------------------------
         private int SaveOldCart()
@@ -288,12 +301,12 @@ namespace IxroZa
                 if (Dict.ContainsKey(id))
                 {
                     //Update row with the quantity in the Dictionary
-                    IsOk = m_GSM.UpdateMove(id, "quantite", Dict[id].ToString());
+                    IsOk = KeepError(IsOk, m_GSM.UpdateMove(id, "quantite", Dict[id].ToString()));
                     if (CConfig.CartWithInitialQty)
-                        IsOk = m_GSM.UpdateMove(id, "initialqty", Dict[id].ToString());
+                        IsOk = KeepError(IsOk, m_GSM.UpdateMove(id, "initialqty", Dict[id].ToString()));
                 }
                 else //Delete move in db
-                    IsOk = m_GSM.DeleteMove(id);
+                    IsOk = KeepError(IsOk, m_GSM.DeleteMove(id));
             }
             return IsOk;
         }
@@ -318,7 +331,7 @@ namespace IxroZa
                 CMouvement Move = new CMouvement();
                 Move.id_cart = idCart;
                 Move.bac = Bac;
-                IsOk = m_GSM.InsertEntreeSortie(Move);
+                IsOk = KeepError(IsOk, m_GSM.InsertEntreeSortie(Move));
 
             }
             return IsOk;
