@@ -159,10 +159,8 @@ namespace IxroZa
                     // address is the text after the second colon.
                     string[] A = str.Split(new char[] { ':' });
                     string S1 = A[1];
-                    // Pos1 is found in the whole line but used as an index into S1, which starts
-                    // after the first colon. The two offsets therefore differ by the length of the
-                    // leading part and its colon.
-                    int Pos1 = str.IndexOf("Destinazione");
+                    // Pos1 is found in S1, so it is a valid index into S1.
+                    int Pos1 = S1.IndexOf("Destinazione");
                     if (Pos1 < 0)
                         return 1;
                     m_Address1[0] = S1.Substring(0, Pos1);
@@ -442,10 +440,10 @@ namespace IxroZa
                 return "";
             string Retour = "";
             string[] field = Line.Split(new char[] { ' ', '\t' });
-            if (field.Length > 1)
+            if (field.Length > 2)
             {
-                // field.Length > 1 does not ensure that field[2] exists, so a line with only two
-                // tokens throws an exception here.
+                // field.Length > 2 ensures that field[2] exists, so a line with only two tokens
+                // is reported as empty.
                 CProduct prod = m_GSM.GetProductByRef2(field[2]);
                 if (prod == null)
                 {
@@ -494,12 +492,13 @@ namespace IxroZa
                 return;
             }
             int PageNo = 1;
+            try
+            {
             foreach (string line in Lines)
             {
                 string line2 = n.ToString() + " =  " + line;
                 // Offsets are measured from m_StartOfPage, so that after a "Page" line the header
-                // layout is matched again. m_StartOfPage is a field and is never reset, so a
-                // second analysis on the same form starts from the old offset.
+                // layout is matched again. m_StartOfPage is reset to 0 before each analysis.
                 switch (n - m_StartOfPage)
                 {
                     case 0: break;
@@ -579,8 +578,8 @@ namespace IxroZa
                     case 31:
                         // A line starting with 'E' here is taken to be the first keyword line, and
                         // n jumps by 1 so the next line lands on case 33. An empty line here
-                        // throws an exception, because line[0] does not exist.
-                        if (line[0] == 'E')
+                        // is read as Tel2.
+                        if (line.Length > 0 && line[0] == 'E')
                             n += 1;
                         else
                         {
@@ -631,7 +630,11 @@ namespace IxroZa
                     break;
                 }
             }
-            m_GSM.Close();
+            }
+            finally
+            {
+                m_GSM.Close();
+            }
             textBoxDate.Text = m_Data.Date;
             textBoxClient.Text = m_Data.Add1;
             textBoxAddress.Text = m_Data.Add2;
@@ -1093,9 +1096,8 @@ namespace IxroZa
             if (!Tools.IsValidString2(Line))
                 return Retour;
             string[] field = Line.Split(new char[] { ' ', '\t' });
-            // field[2] is read whenever there are at least two fields, so a line with only two
-            // tokens throws an exception.
-            if (field.Length > 1)
+            // field[2] is only read when there are at least three fields.
+            if (field.Length > 2)
             {
                 string sRefnum = field[2];
                 CProduct prod = m_GSM.GetProductByRef2(sRefnum);
@@ -1280,7 +1282,7 @@ namespace IxroZa
             if (CConfig.Custom == CConfig.OEM.Jalvirel)
             {
                 // Met le fichier dans la fiche au hasard pour les essais
-                if (textBox1.Text.Length == 0)
+                if (textBox1.Text.Length == 0 && System.IO.File.Exists("JALVIREL.txt"))
                     textBox1.Text = System.IO.File.ReadAllText("JALVIREL.txt");
                 string str = textBox1.Text.Replace("\n", "");
                 string[] lines = str.Split(new char[] { '\r' });
@@ -1321,7 +1323,11 @@ namespace IxroZa
                 if (lines[0].Contains("Préparateur"))
                     m_Client = ClientJalvirel.Nouveau_2018;
                 else
+                {
+                    m_Client = ClientJalvirel.None;
                     MessageBox.Show("Fournisseur inconnu: " + lines[21]);
+                }
+                m_StartOfPage = 0;
                 switch (m_Client)
                 {
                     case ClientJalvirel.Market: AnalyseMarket(lines); break;
@@ -1427,7 +1433,7 @@ namespace IxroZa
                         // The default case expects the order number to be the second word of
                         // NumPiece, which is why NumPiece is built with a leading word or space.
                         // With only one word, the label shows no number.
-                        string[] X = m_Data.NumPiece.Split(new char[] { ' ' });
+                        string[] X = (m_Data.NumPiece ?? "").Split(new char[] { ' ' });
                         if (X.Length > 1)
                             cmd = X[1];
                     }
@@ -1534,9 +1540,9 @@ namespace IxroZa
             m_Palet.reference = (string)DGV.DGV_GetSelectedObject(dataGridView1, 1);
             string str = (string)DGV.DGV_GetSelectedObject(dataGridView1, 4);
             // The quantity is only converted when the cell holds a valid string. A cell that is
-            // not numeric still makes Convert.ToInt32 throw an exception.
+            // not numeric gives 0.
             if (Tools.IsValidString2(str))
-                m_Palet.OrderQuantity = Convert.ToInt32(str);
+                m_Palet.OrderQuantity = Tools.ConvToInt(str);
             // The null check runs after the cells have been read. With no row selected, the casts
             // return null and the label is never printed.
             if (m_Palet.EAN == null)
@@ -1551,7 +1557,7 @@ namespace IxroZa
         }
         /// <summary>
         /// Every call first resets the PCB, the DUN-14 code and the copy count. If the product is
-        /// not found, these defaults stay in place and the connection is left open.
+        /// not found, these defaults stay in place.
         /// </summary>
         private void DecodePCB(string reference)
         {
@@ -1563,6 +1569,7 @@ namespace IxroZa
             if (prod == null)
             {
                 MessageBox.Show("Produit introuvable:" + reference);
+                m_GSM.Close();
                 return;
             }
             // A custom field "champ0" on the product chooses the custom PCB decoding. Without it,
@@ -1708,7 +1715,7 @@ namespace IxroZa
             m_Palet.Description = Tools.CutString(m_Palet.Description, 20);
             string qtyStr = (string)row.Cells[4].Value;
             if (Tools.IsValidString2(qtyStr))
-                m_Palet.OrderQuantity = Convert.ToInt32(qtyStr);
+                m_Palet.OrderQuantity = Tools.ConvToInt(qtyStr);
             DecodePCB(m_Palet.reference);
             LP.AddTextX(PP.GetPosition(0), (string)row.Cells[0].Value, false);    // Emplacement
             LP.AddTextX(PP.GetPosition(1), refnum, false);                        // Reference
@@ -1758,8 +1765,7 @@ namespace IxroZa
             LP.AddLine();
             LP.AddLine();
 
-            // m_total[0] adds up parcels, but PrintTotalTableau prints m_total[1], the sum of
-            // NbPalettes, in the parcel column.
+            // m_total[0] adds up parcels, and PrintTotalTableau prints it in the parcel column.
             m_total[0] += Tools.ConvToInt(m_Palet.NbColis);
             // NbPalettes only comes from the pallet header decoding. It is not changed for each
             // row, so the same value is added once for every printed line.
@@ -1769,7 +1775,7 @@ namespace IxroZa
         private void PrintTotalTableau(CLinePrinter2 LP)
         {
             LP.AddTextX(PP.GetPosition(3), "Total", false);
-            LP.AddTextX(PP.GetPosition(6), m_total[1].ToString(), false);
+            LP.AddTextX(PP.GetPosition(6), m_total[0].ToString(), false);
             LP.AddTextX(PP.GetPosition(4), m_total[2].ToString(), false);
             LP.AddLine();
         }
@@ -1785,6 +1791,7 @@ namespace IxroZa
             CLabel4 c4 = new CLabel4("", "", BCValue, "");
             if (c4 != null)
                 m_PrintError = CLabel2.Draw128(g, c4, new PointF(-CConfBC.X3, -CConfBC.Y3));
+            g.Dispose();
             return bmp;
         }
         private void PrintBonPrepaCasino(bool Ballons, bool preview)
