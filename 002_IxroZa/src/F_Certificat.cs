@@ -165,10 +165,13 @@ namespace IxroZa
                 // Check if certif exists
                 if (Tools.IsValidString2(PdfName))
                 {
-                    // File.Copy throws if the source PDF is absent, which ends the loop at that
-                    // row.
-                    File.Copy(CPhotoAlbum.GetPDF(PdfName), folderName + "\\" + PdfName + ".pdf", true);
-                    Ncertificat++;
+                    // A source PDF that is absent on disk is skipped.
+                    string Source = CPhotoAlbum.GetPDF(PdfName);
+                    if (File.Exists(Source))
+                    {
+                        File.Copy(Source, folderName + "\\" + PdfName + ".pdf", true);
+                        Ncertificat++;
+                    }
                 }
             }
 
