@@ -67,7 +67,7 @@ namespace IxroZa
                     else
                     {
                         //show if the parent is extended
-                        if (node.Parent.IsExpanded)
+                        if (AncestorsExpanded(node))
                             row.Visible = true;
                         else
                             row.Visible = false;
@@ -77,6 +77,14 @@ namespace IxroZa
                     }
                 }
             }
+        }
+
+        private static bool AncestorsExpanded(TreeNode node)
+        {
+            for (TreeNode p = node.Parent; p != null; p = p.Parent)
+                if (!p.IsExpanded)
+                    return false;
+            return true;
         }
 
         private void F_CompositionTreeView_Load(object sender, EventArgs e)
@@ -125,6 +133,8 @@ namespace IxroZa
                 return;
 
             int index = e.RowIndex;
+            if (index < 0)
+                return;
             DataGridViewRow row = DGV1.Rows[index];
             object value = DGV1.Rows[index].Cells["Node"].Value;
 
