@@ -156,7 +156,9 @@ namespace IxroZa
 
                 if (row[0].ToString() == "CIBLE")
                 {
-                    m_CibleQty = Tools.ConvToDecimal(row[2]);
+                    m_hasCible = true;
+                    if (m_CibleQty == 0)
+                        m_CibleQty = Tools.ConvToDecimal(row[2]);
                 }
                 else
                     DGV1.Rows.Add(new object[] { row[0], row[1], row[2] });
@@ -393,14 +395,19 @@ namespace IxroZa
                 if (m_Operation != null)
                     logType = "SOP " + m_Operation.numero;
 
+                int rowError;
+
                 if(CConfig.Placement > 0)
                 {
                     productPlace = row.Cells["Place"].Value.ToString();
 
-                    error = UpdateProduct(productRef, -qty, logType, productPlace);
+                    rowError = UpdateProduct(productRef, -qty, logType, productPlace);
                 }
                 else
-                    error = UpdateProduct(productRef, -qty, logType);
+                    rowError = UpdateProduct(productRef, -qty, logType);
+
+                if (error == 0)
+                    error = rowError;
 
 
                
@@ -432,10 +439,10 @@ namespace IxroZa
                 productPlace = m_CompoDestination; // recupéré avant au début de la commande
 
                 // Update Stock + Send log
-                UpdateProduct(productRef, qty, "EOF_" + m_Number, productPlace);
+                error = UpdateProduct(productRef, qty, "EOF_" + m_Number, productPlace);
             }
             else
-                UpdateProduct(productRef, qty, "EOF_" + m_Number);
+                error = UpdateProduct(productRef, qty, "EOF_" + m_Number);
 
             m_GSM.Close();
 
@@ -483,10 +490,14 @@ namespace IxroZa
             if (CConfig.CUMP == 1 && logType.Contains("EO"))
             {
                 string s_logType = logType.Replace("E", "S");
+                if (m_Operation != null)
+                    s_logType = "SOP " + m_Operation.numero;
                 price = m_GSM.GetCompoPriceFromLogbook(s_logType, qty);
             }
 
             CProduct prod = m_GSM.GetProductByReference(reference);
+            if (prod == null)
+                return 1;
             prod.Quantite += qty;
 
             if (price != 0)
@@ -505,7 +516,9 @@ namespace IxroZa
             error = m_GSM.UpdateProduct(prod);
 
             // Send Log
-            error = m_GSM.InsertLogbook3(logType, prod, qty, m_SubStock);
+            int logError = m_GSM.InsertLogbook3(logType, prod, qty, m_SubStock);
+            if (error == 0)
+                error = logError;
 
 
 
@@ -513,7 +526,9 @@ namespace IxroZa
             {
                 if (Tools.IsValidString(m_SubStock))
                 {
-                    error = m_GSM.IncrementSST1N(prod.Id, CConfig.GetSousStockNum1N(m_SubStock), qty);
+                    int sstError = m_GSM.IncrementSST1N(prod.Id, CConfig.GetSousStockNum1N(m_SubStock), qty);
+                    if (error == 0)
+                        error = sstError;
                 }
             }
 
@@ -521,7 +536,9 @@ namespace IxroZa
             if (CConfig.CUMP != 0 && qty != 0)
             {
                 prod.UpdateTotalPrices(qty);
-                error = m_GSM.UpdateProduct(prod);
+                int cumpError = m_GSM.UpdateProduct(prod);
+                if (error == 0)
+                    error = cumpError;
             }
 
             return error;
@@ -564,6 +581,8 @@ namespace IxroZa
             }
 
 
+            msg = "";
+
             if(m_OutputComponents)
                 msg = CheckComponents();
 
@@ -601,7 +620,11 @@ namespace IxroZa
                 error = OutputComponentsFromStock();
 
             if(m_InputComposition)
-                error = InputCompositionToStock();
+            {
+                int inputError = InputCompositionToStock();
+                if (error == 0)
+                    error = inputError;
+            }
 
             if (error != 0)
             {
@@ -735,10 +758,12 @@ namespace IxroZa
 
             // On récupère la composition en 1er
             CProduct prod = f.GetProd();
+            decimal qty = f.GetQuantity();
+            f.Dispose();
 
             if (prod == null)
                 return;
-            AddComponent(prod, f.GetQuantity());
+            AddComponent(prod, qty);
         }
 
         protected void AddComponent(CProduct prod, decimal qty)
