@@ -69,6 +69,7 @@ namespace IxroZa
 			CProduct product = m_GSM.GetProductByReference(compoName);
 			if(product == null)
 			{
+				m_GSM.Close();
 				MessageBox.Show("La référence de cette composition n'existe plus dans les produits");
 				return;
 			}
@@ -212,7 +213,8 @@ namespace IxroZa
 				
 				// Mise à jour du produit en base		
 				// Ici un composant, il faut mettre sa quantité en négatif
-				UpdateProduct(reference, -qty, "SOF_" + m_Number.ToString());
+				int res = UpdateProduct(reference, -qty, "SOF_" + m_Number.ToString());
+				if(res != 0) err = res;
 			}
 			m_GSM.Close();
 			return err;
@@ -232,7 +234,7 @@ namespace IxroZa
 			
 			m_GSM.Open();
 			// The composition enters with a positive quantity and no stock check.
-			UpdateProduct(reference, qty, "EOF_" + m_Number.ToString());
+			err = UpdateProduct(reference, qty, "EOF_" + m_Number.ToString());
 			m_GSM.Close();
 			return err;
 		}
@@ -257,12 +259,14 @@ namespace IxroZa
 			CProduct product = m_GSM.GetProductByReference(reference);
 			
 			// Mise à jour du produit en base		
+			if(product == null) return err;
 			product.Quantite += qty;
 			// qty is signed, so the same call serves both the output (negative) and the input
 			// (positive).
 			product.UpdateTotalPrices(qty);
 			product.Comment = comment;
 			err = m_GSM.UpdateProduct(product);
+			if(err != 0) return err;
 			
 			// Création du log dans LOGBOOK
 			err = m_GSM.InsertLogbook3(
@@ -324,7 +328,8 @@ namespace IxroZa
 			err = OutputComponentsFromStock();
 			
 			// Etape 4 : Entrée de cette composition en stock (pas de vérif)
-			err = InputCompositionToStock();
+			int errInput = InputCompositionToStock();
+			if(err == 0) err = errInput;
 			
 			// Tout est validé, on stocke l'incrément du bon de fabriquée dans le fichier 
 			if(err != 0)
