@@ -479,6 +479,11 @@ namespace IxroZa
             m_GSM.Open();
             int ret = m_GSM.NonQuery( req );
             m_GSM.Close();
+            if ( ret != 0 )
+            {
+                m_GSM.Error();
+                return;
+            }
 
             c.selected = true;
             m_GSM.Open();
@@ -520,7 +525,7 @@ namespace IxroZa
             }
 
             // Quotes are doubled for the filter literal, e.g. O'Neil becomes O''Neil.
-            string clean = searchValue.Replace( "'", "''" );
+            string clean = System.Text.RegularExpressions.Regex.Replace( searchValue, @"[\[\]\*%]", "[$0]" ).Replace( "'", "''" );
             List<string> filters = new List<string>();
 
             foreach (DataColumn col in m_dtView.Table.Columns)
