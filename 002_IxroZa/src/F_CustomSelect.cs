@@ -98,9 +98,9 @@ namespace IxroZa
 
         public CProduct GetProductSelrodex()
         {
-            m_GSM.Open();
             CProduct product = null;
             if ( m_Select == "") return null;
+            m_GSM.Open();
             string[] parts = m_Select.Split('|');
             string barcode = parts[0];
             barcode = barcode.Trim();
@@ -112,9 +112,9 @@ namespace IxroZa
 
         public CProduct GetProductEvravia()
         {
-            m_GSM.Open();
             CProduct product = null;
             if (m_Select == "") return null;
+            m_GSM.Open();
             string[] parts = m_Select.Split('|');
             string barcode = parts[0];
             barcode = barcode.Trim();
@@ -143,11 +143,14 @@ namespace IxroZa
                 {
                     case "Ref3":
                         CProduct p1 = m_GSM.GetProductByRef3(m_Select);
+                        m_GSM.Close();
                         return p1;
                     case "Ref4":
                         CProduct p2 = m_GSM.GetProductByRef4(m_Select);
+                        m_GSM.Close();
                         return p2;
                     default:
+                        m_GSM.Close();
                         return null;
                 }
                  
@@ -161,6 +164,7 @@ namespace IxroZa
             {
                 m_GSM.Open();
                 CProduct p = m_GSM.GetProductByReference(m_Select);
+                m_GSM.Close();
                 if (p != null) return p;
                 else return null;
             } 
@@ -173,6 +177,7 @@ namespace IxroZa
             {
                 m_GSM.Open();
                 CProduct p = m_GSM.GetProductByDesignation(m_Select);
+                m_GSM.Close();
                 if (p != null) return p;
                 else return null;
             }
