@@ -173,7 +173,11 @@ namespace IxroZa
             m_GSM.Open();
 
             if (m_New)
+            {
                 ret = m_GSM.InsertEDI(m_Edi);
+                if (ret == 0)
+                    m_New = false;
+            }
             else
                 ret = m_GSM.UpdateEDI(m_Edi);
 
@@ -197,9 +201,16 @@ namespace IxroZa
         {
             int ret = 0;
 
+            // Sent from the EDI tab without being shown, the form has not read the record yet.
+            if (!Created)
+                DataToForm();
+
             // Setting Value raises ValueChanged, so the check against a checked reception date
-            // runs here too.
+            // runs here too; a record with a reception date is not sent.
             dateTimePickerEmission.Value = DateTime.Now;
+            if (dateTimePickerReception.Checked)
+                return;
+            dateTimePickerEmission.Checked = true;
             comboBoxStatus.Text = CEdi.PROCESSED;
 
             // enregistrement BDD avec la date d'envoi
