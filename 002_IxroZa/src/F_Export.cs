@@ -230,6 +230,9 @@ namespace IxroZa
 
             int i = 0;
             uint ne = TelneRo.Persistant2.GetUInt("ExportForm.txt") - 1;
+            Control[] options = { checkBoxXls, radioButtonXlsx, checkBoxCsv, radioButtonCB, checkBoxWebFR, radioButtonWebFD, radioButtonWeb3, radioButtonWeb4, radioButtonWeb5, radioButtonXlsxPictures, radioButtonWebFamille, radioButtonInventory, radioButtonServer, radioSftp, radioButtonXlsPictures, radioButtonBrimefenPrint, radioButtonBrimefenE1, radioButtonBrimefenE2 };
+            if (ne < options.Length && !options[ne].Visible)
+                ne = uint.MaxValue;
             checkBoxXls.Checked = (ne == i++);
             radioButtonXlsx.Checked = (ne == i++);
             checkBoxCsv.Checked = (ne == i++);
