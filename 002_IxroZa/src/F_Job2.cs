@@ -15,6 +15,7 @@ namespace IxroZa
         private bool m_LoadingColWidth = false;
 
         private bool m_Load = false;
+        private bool m_Saved = false;
 
         private string COL_ID = "id";
         private string COL_ID_JOB = "id_job2";
@@ -395,10 +396,11 @@ namespace IxroZa
             fSel.ShowDialog();
 
             // Closing the selection dialog counts as cancelling, and nothing is added.
-            if (fSel.DialogResult == DialogResult.Cancel) return;
+            if (fSel.DialogResult == DialogResult.Cancel) { fSel.Dispose(); return; }
 
             CProduct prod = fSel.GetProd();
             decimal qty = fSel.GetQuantity();
+            fSel.Dispose();
 
             if (prod == null)
             {
@@ -463,6 +465,7 @@ namespace IxroZa
         {
             // Only Modif and New save anything. Any other mode goes straight to the message and
             // closes the form.
+            m_Saved = true;
             switch (m_Mode)
             {
                 case ActionGSM.Modif:
@@ -474,6 +477,7 @@ namespace IxroZa
                     break;
             }
 
+            if (!m_Saved) return;
             Local.MsgBox("Données enregistrées", "Data saved");
             Close();
         }
@@ -513,11 +517,12 @@ namespace IxroZa
             m_Job.Todo = textBoxToDo.Text;
             m_Job.Done = textBoxDone.Text;
 
+            m_Saved = true;
             m_GSM.Open();
 
             int err = m_GSM.UpdateJob2(m_Job);
 
-            if (err != 0) m_GSM.Error();
+            if (err != 0) { m_GSM.Error(); m_Saved = false; }
             else
             {
                 SaveJobsProd(m_Job.ID);
@@ -549,13 +554,14 @@ namespace IxroZa
             {
                 Local.MsgBox("Impossible d'affecter ce statut à une nouvelle tâche",
                              "Unable to assign this status to a new task");
+                m_Saved = false;
                 return;
             }
 
             m_GSM.Open();
 
             int err = m_GSM.InsertJob2(job);
-            if (err != 0) m_GSM.Error();
+            if (err != 0) { m_GSM.Error(); m_Saved = false; }
             else
             {
                 // The new job's ID is read back as the highest ID in t_jobs2 right after the
@@ -588,8 +594,8 @@ namespace IxroZa
                 // New mode with id 0 are attached to the new job this way.
                 jobProd.id_job2 = idJob2;
                 jobProd.reference = row.Cells[COL_REFERENCE].Value.ToString();
-                jobProd.quantite = Tools.ConvToInt(row.Cells[COL_QTY].Value.ToString());
-                jobProd.initialQty = Tools.ConvToInt(row.Cells[COL_INITIAL_QTY].Value);
+                jobProd.quantite = Tools.ConvToDecimal3(row.Cells[COL_QTY].Value);
+                jobProd.initialQty = Tools.ConvToDecimal3(row.Cells[COL_INITIAL_QTY].Value);
                 jobProd.type = Tools.ConvToString(row.Cells[COL_TYPE].Value);
 
                 err = m_GSM.InsertJobProd(jobProd);
@@ -642,12 +648,14 @@ namespace IxroZa
                     // The task is saved and the form closed even when an output failed. Rows that
                     // did move are already at 0 in the grid.
                     SaveModif();
+                    if (!m_Saved) return;
                     Local.MsgBox("Données enregistrées", "Data saved");
                     this.Close();
                 }
                 else
                 {
                     SaveModif();
+                    if (!m_Saved) return;
                     Local.MsgBox("Données enregistrées", "Data saved");
                     this.Close();
                 }
@@ -674,13 +682,14 @@ namespace IxroZa
 
                     // The quantity is negated so the operation takes stock out. For example, a row
                     // of 3 becomes an operation of -3.
-                    err = m_GSM.Operation(prod, -qty, comboBoxProject.Text);
-                    if (err == 0)
+                    int opErr = m_GSM.Operation(prod, -qty, comboBoxProject.Text);
+                    if (opErr == 0)
                     {
                         // Setting the row to 0 after a successful move records that nothing is
                         // left to take out for that row.
                         row.Cells[COL_QTY].Value = 0;
                     }
+                    else err = opErr;
                 }
                 else
                 {
