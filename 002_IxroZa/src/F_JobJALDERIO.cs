@@ -53,7 +53,7 @@ namespace IxroZa
 
             if (Job != null)
             {
-                comboBoxJobs.Text = Job.Sigle;
+                comboBoxJobs.Text = Job.Societe;
                 comboBoxMachine.Text = Job.Web;
                 comboBoxTech.Text = Job.Adresse;
                 dateTimePicker1Day.Value = Job.Date1.Date;
@@ -131,6 +131,11 @@ namespace IxroZa
 
             Err += m_GSM.Open(null);
             m_GSM.Error(Err);
+            if (Err != 0)
+            {
+                m_GSM.Close();
+                return;
+            }
 
             // get job category
             m_Job = m_GSM.GetJobByName(comboBoxJobs.Text);
@@ -282,6 +287,11 @@ namespace IxroZa
 
             Err += m_GSM.Open(null);
             m_GSM.Error(Err);
+            if (Err != 0)
+            {
+                m_GSM.Close();
+                return;
+            }
 
             // get job category
             m_Job = m_GSM.GetJobByName(comboBoxJobs.Text);
