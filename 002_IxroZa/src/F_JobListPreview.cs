@@ -61,9 +61,11 @@ namespace IxroZa
          // Item positions match m_JobsList because DisplayJobs adds jobs in list order, so the two
          // must stay in step.
          int index = listBoxJobs.SelectedIndex;
-         F_Job2 form = new F_Job2();
-         form.Set(m_JobsList[index], ActionGSM.Modif);
-         form.ShowDialog();
+         using (F_Job2 form = new F_Job2())
+         {
+            form.Set(m_JobsList[index], ActionGSM.Modif);
+            form.ShowDialog();
+         }
       }
 
       private void F_JobListPreview_Load(object sender, EventArgs e)
