@@ -106,8 +106,9 @@ namespace IxroZa
         }
         private void LabelEditForm_Load(object sender, EventArgs e)
         {
+            var zoom = CConfBC.m_Zoom;
             textBoxZoom.Text = "0";
-            textBoxZoom.Text = CConfBC.m_Zoom.ToString();
+            textBoxZoom.Text = zoom.ToString();
             if (CConfBC.m_Code128 != 0)
             {
                 if (CConfig.Etiquette1_2 == 1) textBoxModel.Text = CConfig.GetIntValue(UC_BarCode.m_Conf, "Code128", 2).ToString();
