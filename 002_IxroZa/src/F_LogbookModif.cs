@@ -282,6 +282,7 @@ namespace IxroZa
             f.SetAutoComplete(true);
             f.Init(m_GSM);
             f.ShowDialog();
+            f.Dispose();
 
             CProduct prod = f.GetProd();
             decimal qtyToAdd = -f.GetQuantity();
@@ -296,6 +297,7 @@ namespace IxroZa
                 m_GSM.Close();
                 fc.SetAutoComplete(true);
                 fc.Set(lst, "Affaire ?", "Sélection");
+                fc.ShowDialog();
                 affaire = fc.GetString(false);
             }
 
