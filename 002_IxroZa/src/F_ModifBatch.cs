@@ -178,6 +178,7 @@ namespace IxroZa
                 f.Set(m_GSM, listChoose);
                 f.ShowDialog();
                 CProduct refchoose = f.GetProductEvravia();
+                m_GSM.Close();
                 return refchoose;
             }
             m_GSM.Close();
@@ -225,6 +226,7 @@ namespace IxroZa
             if (result == "")
             {
                 // Si le resultat n'est pas bon
+                m_GSM.Close();
                 return null;
             }
             else
@@ -332,6 +334,7 @@ namespace IxroZa
                 if (ret == null)
                 {
                     MessageBox.Show("Le produit n'existe pas");
+                    m_GSM.Close();
                 }
                 else
                 {
@@ -345,6 +348,10 @@ namespace IxroZa
                         string[] placeprj = place.Split('/');
                         place = placeprj[0];
                     }
+                    else if (place.EndsWith(")") && place.Contains(" ("))
+                    {
+                        place = place.Substring(0, place.LastIndexOf(" ("));
+                    }
 
                     // Check if emplacement existe
                     string sqlRefPlace = "SELECT ID FROM t_custom_places WHERE place = '" + SqlText(place) + "'";
@@ -357,6 +364,7 @@ namespace IxroZa
                         if (isPlaceEV == null)
                         {
                             MessageBox.Show("L'emplacement n'existe pas");
+                            m_GSM.Close();
                             return;
                         }
                     }
@@ -375,6 +383,7 @@ namespace IxroZa
                                 if (quantite < numericUpDownQte.Value)
                                 {
                                     MessageBox.Show("Il n'y a pas assez de quantité à cette emplacement");
+                                    m_GSM.Close();
                                     return;
                                 }
                                 dataGridView1.Rows.Add(comboBoxType.Text, comboBoxReference.Text, p.Designation, numericUpDownQte.Value, place);
@@ -386,9 +395,10 @@ namespace IxroZa
                                 string sqlRefQte = "SELECT quantite FROM t_places WHERE Reference = '" + SqlText(ref2) + "' AND emplacement = '" + SqlText(place) + "'";
                                 object qte = m_GSM.GetValue(sqlRefQte);
                                 if(qte != null) quantite = Tools.ConvToDecimal3(qte);
-                                if (-quantite < numericUpDownQte.Value)
+                                if (quantite < numericUpDownQte.Value)
                                 {
                                     MessageBox.Show("Il n'y a pas assez de quantité à cette emplacement");
+                                    m_GSM.Close();
                                     return;
                                 }
                                 dataGridView1.Rows.Add(comboBoxType.Text, comboBoxReference.Text, p.Designation, numericUpDownQte.Value, place);
