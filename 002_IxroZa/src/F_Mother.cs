@@ -44,20 +44,23 @@ namespace IxroZa
 
         void CopyScreen(string Destination)
         {
-            System.Drawing.Bitmap printscreen = new System.Drawing.Bitmap(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            using (System.Drawing.Bitmap printscreen = new System.Drawing.Bitmap(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
+            using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(printscreen as System.Drawing.Image))
+            {
+                graphics.CopyFromScreen(Screen.PrimaryScreen.Bounds.X, Screen.PrimaryScreen.Bounds.Y, 0, 0, Screen.PrimaryScreen.Bounds.Size, System.Drawing.CopyPixelOperation.SourceCopy);
 
-            System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(printscreen as System.Drawing.Image);
-
-            graphics.CopyFromScreen(Screen.PrimaryScreen.Bounds.X, Screen.PrimaryScreen.Bounds.Y, 0, 0, Screen.PrimaryScreen.Bounds.Size, System.Drawing.CopyPixelOperation.SourceCopy);
-
-            printscreen.Save(("screenshot.png"), System.Drawing.Imaging.ImageFormat.Png);
+                printscreen.Save(("screenshot.png"), System.Drawing.Imaging.ImageFormat.Png);
+            }
 
             // send it to the server
             try
             {
-                System.Net.WebClient client = new System.Net.WebClient();
-                client.Headers.Add("Content-Type", "binary/octet-stream");
-                byte[] result = client.UploadFile(Destination, "POST", @".\screenshot.png");
+                byte[] result;
+                using (System.Net.WebClient client = new System.Net.WebClient())
+                {
+                    client.Headers.Add("Content-Type", "binary/octet-stream");
+                    result = client.UploadFile(Destination, "POST", @".\screenshot.png");
+                }
                 string s = System.Text.Encoding.UTF8.GetString(result, 0, result.Length);
                 if (!s.Contains("<head>")) MessageBox.Show("SEND FAILED:\r\n" + s);
                 else
