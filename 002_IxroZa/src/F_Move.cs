@@ -63,7 +63,7 @@ namespace IxroZa
 		private void SaveAndExit()
 		{
 			int a = MySave(userControlProperties1.GetQty());
-			if (CConfig.Placement==CConfig.Placements.Lorvivel_12) Specifique_Lorvivel.SendWMSFile(userControlProperties1.GetPlacement(),userControlProperties1.GetQty().ToString(),m_Output);
+			if (a==0 && CConfig.Placement==CConfig.Placements.Lorvivel_12) Specifique_Lorvivel.SendWMSFile(userControlProperties1.GetPlacement(),userControlProperties1.GetQty().ToString(),m_Output);
 			if (a==0)
 			{
 				DialogResult = DialogResult.OK;
@@ -75,7 +75,7 @@ namespace IxroZa
 			if (Ctl.Visible)
 			{
 				Ctl.Location = new Point(X,Y);
-				Y += Y_BASE;
+				Y += Ctl.Height+10;
 			}
 			return Y;
 		}
@@ -115,7 +115,7 @@ namespace IxroZa
 			CProduct a = userControlProperties1.Set(Id);
 			if (CConfig.Photo!=0)
 			{
-				pictureBox1.Image = null;
+				SetPhotoImage(null);
 				string b = "";
 				switch(CConfig.Photo)
 				{
@@ -144,6 +144,8 @@ namespace IxroZa
 				a = m_GSM.NonQuery("ALTER TABLE t_journal ADD COLUMN PTA DOUBLE");
 				if (a==0)
 					a = m_GSM.NonQuery("ALTER TABLE t_journal ADD COLUMN PTV DOUBLE");
+				if (a==0)
+					a = m_GSM.InsertLogbook3("Entree",Current,qtnew,sst,Lot,null,null,null);
 				if (a!=0)
 					MessageBox.Show("Mise à jour de la table journal impossible, sauvegardez vos données et réinitialisez dans OUTILS/DONNEES");
 			}
@@ -255,13 +257,14 @@ namespace IxroZa
 				File.Copy(Name,XX,true);
 				using (Bitmap X2 = new Bitmap(XX))
 				{
-					pictureBox1.Image = new Bitmap(X2);
+					SetPhotoImage(new Bitmap(X2));
 				}
 				pictureBox1.Visible = true;
 				if (CConfig.Photo==CConfig.PhotoDoc.PhotoNoResize1)
 				{
 					pictureBox1.SizeMode = PictureBoxSizeMode.Zoom;
-					pictureBox1.Image = new Bitmap(Name);
+					using (Bitmap X3 = new Bitmap(Name))
+						SetPhotoImage(new Bitmap(X3));
 					pictureBox1.ImageLocation = Name;
 				}
 			}
@@ -269,6 +272,12 @@ namespace IxroZa
 			{
 				MessageBox.Show("Chargement de la photo impossible");
 			}
+		}
+		private void SetPhotoImage(Image Img)
+		{
+			Image a = pictureBox1.Image;
+			pictureBox1.Image = Img;
+			if (a!=null) a.Dispose();
 		}
 		private void PhotoClick()
 		{
