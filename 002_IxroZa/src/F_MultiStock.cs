@@ -76,7 +76,10 @@ namespace IxroZa
 
 			string s1 = null;
 			List<object> ar = lib.ExecuteReaderB("SELECT reference, quantite FROM t_produits ORDER by reference");
-			System.IO.StreamWriter sw = new System.IO.StreamWriter("TEMP\\remote.csv");
+			System.IO.StreamWriter sw = null;
+			try
+			{
+			sw = new System.IO.StreamWriter("TEMP\\remote.csv");
 			foreach(object Obj in ar)
 			{
 				string s2 = Obj.ToString() + "\t";
@@ -88,8 +91,12 @@ namespace IxroZa
 				}
 			}
 					
-			sw.Close();
+			}
+			finally
+			{
+			if (sw != null) sw.Close();
 			lib.CloseB();
+			}
 
 			// transfering the datas
 			string DestinationStock = comboBoxDestination.Text;
@@ -105,8 +112,11 @@ namespace IxroZa
 			Cursor.Current = Cursors.WaitCursor;
 
 			int k = 0;
+			System.IO.StreamReader sr = null;
+			try
+			{
 			sw = new System.IO.StreamWriter("TEMP\\remote.txt");
-			System.IO.StreamReader sr = new System.IO.StreamReader("TEMP\\remote.csv");
+			sr = new System.IO.StreamReader("TEMP\\remote.csv");
 			while(!sr.EndOfStream)
 			{
 				s1 = sr.ReadLine();
@@ -132,11 +142,15 @@ namespace IxroZa
 				}
 			}
 
-			sr.Close();
+			}
+			finally
+			{
+			if (sr != null) sr.Close();
 			sw.Close();
 
 			Cursor.Current = Cursors.Default;
 			m_GSM.Close();
+			}
 
 			MessageBox.Show(k.ToString() + " réferences mises à jour");
 		}
