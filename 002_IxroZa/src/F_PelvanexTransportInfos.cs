@@ -364,7 +364,7 @@ namespace IxroZa
             // dtpDepartureTime
             // 
             this.dtpDepartureTime.CustomFormat = "HH:mm";
-            this.dtpDepartureTime.Format = System.Windows.Forms.DateTimePickerFormat.Time;
+            this.dtpDepartureTime.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.dtpDepartureTime.Location = new System.Drawing.Point(207, 279);
             this.dtpDepartureTime.Name = "dtpDepartureTime";
             this.dtpDepartureTime.ShowUpDown = true;
@@ -426,7 +426,7 @@ namespace IxroZa
             // dtpArrivalTime
             // 
             this.dtpArrivalTime.CustomFormat = "HH:mm";
-            this.dtpArrivalTime.Format = System.Windows.Forms.DateTimePickerFormat.Time;
+            this.dtpArrivalTime.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.dtpArrivalTime.Location = new System.Drawing.Point(649, 279);
             this.dtpArrivalTime.Name = "dtpArrivalTime";
             this.dtpArrivalTime.ShowUpDown = true;
