@@ -151,7 +151,10 @@ namespace IxroZa
                             lstTmp3.Add(objComposant.ToString());
                     }
 
+                    decimal qteToCreateSave = this.m_QteToCreate;
+                    this.m_QteToCreate = besoinSousCompo;
                     this.DisplayComposant(lstTmp3, mySubCompo);
+                    this.m_QteToCreate = qteToCreateSave;
                 }
             }
             this.DisplayMissingRef();
@@ -241,11 +244,15 @@ namespace IxroZa
                         if (this.m_StatutToCheck == "Tous")
                         {
                             this.ShowPlaceLine(tmpBox, besoin, isSousCompo, firstLine, myComposant, prod);
+                            firstLine = false;
                         }
                         else if (this.m_StatutToCheck == "NON DISPO / RESERVE")
                         {
                             if (statut == m_StatutNonDispo || statut == m_StatutReserve)
+                            {
                                 this.ShowPlaceLine(tmpBox, besoin, isSousCompo, firstLine, myComposant, prod);
+                                firstLine = false;
+                            }
                         }
                         else
                         {
@@ -253,6 +260,7 @@ namespace IxroZa
                                 continue;
 
                             this.ShowPlaceLine(tmpBox, besoin, isSousCompo, firstLine, myComposant, prod);
+                            firstLine = false;
                         }
                     }
                 }
@@ -700,7 +708,7 @@ namespace IxroZa
             foreach (DataGridViewRow tmpRow in this.dataGridView1.Rows)
             {
                 string myRefSOLBENO = tmpRow.Cells[0].Value.ToString();
-                if (myRefSOLBENO != "")
+                if (myRefSOLBENO != "" && myRefSOLBENO != "???")
                 {
                     if (!lstMyCompos.Contains(myRefSOLBENO))
                         lstMyCompos.Add(myRefSOLBENO);
