@@ -392,6 +392,8 @@ namespace IxroZa
 			if (Tools.IsValidString(mes))
 			{
 				String[] mesure = mes.Split('/');
+				if (mesure.Length < 3)
+					return Product;
 				decimal lg = Tools.ConvToDecimal3(mesure[0]),
 					 lr = Tools.ConvToDecimal3(mesure[1]),
 					 ht = Tools.ConvToDecimal3(mesure[2]);
@@ -452,6 +454,17 @@ namespace IxroZa
 					return 3;
 				}
 			}
+			if (m_Create)
+				res = SaveCreate(ref Product);
+			else
+				res = SaveModif(Product);
+			if (res != 0)
+			{
+				m_GSM.Close();
+				if (res != 3)
+					m_GSM.Error();
+				return res;
+			}
 			switch (CConfig.Custom)
 			{
 				case CConfig.OEM.BRAROVAN_72:
@@ -463,17 +476,6 @@ namespace IxroZa
 				case CConfig.OEM.ATL_INVEST_121:
 					UpdateProductAtlInvest();
 					break;
-			}
-			if (m_Create)
-				res = SaveCreate(ref Product);
-			else
-				res = SaveModif(Product);
-			if (res != 0)
-			{
-				m_GSM.Close();
-				if (res != 3)
-					m_GSM.Error();
-				return res;
 			}
 			if (CConfig.Placement != CConfig.Placements.Lorvivel_12)
 				UpdateLogBookModif(Product);
@@ -701,11 +703,22 @@ namespace IxroZa
 					{
 						CProduct Prod = GetProduct();
 						if (Prod == null) return;
-						WebRequest request = WebRequest.Create(Prod.Ref[0]);
-						WebResponse response = request.GetResponse();
-						System.Drawing.Image image = System.Drawing.Image.FromStream(response.GetResponseStream());
-						pictureBox1.Image = image;
-						pictureBox1.Size = new Size(CPhotoAlbum.DIMENSION, CPhotoAlbum.DIMENSION);
+						try
+						{
+							WebRequest request = WebRequest.Create(Prod.Ref[0]);
+							using (WebResponse response = request.GetResponse())
+							using (Stream stream = response.GetResponseStream())
+							using (System.Drawing.Image img = System.Drawing.Image.FromStream(stream))
+							{
+								System.Drawing.Image image = new Bitmap(img);
+								pictureBox1.Image = image;
+							}
+							pictureBox1.Size = new Size(CPhotoAlbum.DIMENSION, CPhotoAlbum.DIMENSION);
+						}
+						catch (Exception ex)
+						{
+							MessageBox.Show("Impossible de charger la photo : " + ex.Message);
+						}
 						userControlProperties1.SetRef2OnPhotoChange(Prod.Ref[0]);
 					}
 					break;
@@ -974,13 +987,20 @@ namespace IxroZa
 						try
 						{ 
 							WebRequest request = WebRequest.Create(Prod.Ref[0]);
-						WebResponse response = request.GetResponse();
-						System.Drawing.Image image = System.Drawing.Image.FromStream(response.GetResponseStream());
-						pictureBox1.Image = image;
+							using (WebResponse response = request.GetResponse())
+							using (Stream stream = response.GetResponseStream())
+							using (System.Drawing.Image img = System.Drawing.Image.FromStream(stream))
+							{
+								System.Drawing.Image image = new Bitmap(img);
+								pictureBox1.Image = image;
+							}
 						pictureBox1.SizeMode = PictureBoxSizeMode.StretchImage;
 						pictureBox1.Size = new Size(160, 140);
 						}
-						catch { }
+						catch (Exception ex)
+						{
+							MessageBox.Show("Impossible de charger la photo : " + ex.Message);
+						}
 					}
 				}
 				if (CConfig.Photo == CConfig.PhotoDoc.PdfLocal4 || CConfig.Photo == CConfig.PhotoDoc.PhotoAndPdf6)
@@ -1296,6 +1316,7 @@ namespace IxroZa
 			PrintPreviewDialog dlg = new PrintPreviewDialog();
 			dlg.Document = LP;
 			dlg.ShowDialog();
+			dlg.Dispose();
 		}
 
 		private Bitmap GetBarcodeBitmap(int num)
@@ -1338,6 +1359,7 @@ namespace IxroZa
 			CConfBC.m_Hauteur = h;
 			CConfBC.m_Largeur = w;
 			CConfBC.m_Zoom = z;
+			gfx.Dispose();
 			return BarCode;
 		}
 
@@ -1424,7 +1446,7 @@ namespace IxroZa
 					break;
 				default:
 					MessageBox.Show("Il faut paramétrer l'étiquette palette");
-					break;
+					return;
 			}
 
 			PrinterPalLabel(dict, refBar);
@@ -1470,6 +1492,7 @@ namespace IxroZa
 			PrintPreviewDialog dlg = new PrintPreviewDialog();
 			dlg.Document = LP;
 			dlg.ShowDialog();
+			dlg.Dispose();
 		}
 
 		protected override void Dispose(bool disposing)
