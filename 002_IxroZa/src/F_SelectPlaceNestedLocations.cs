@@ -626,14 +626,12 @@ namespace IxroZa
 
                 F_ExpeRecep.CER cer = new F_ExpeRecep.CER();
 
-                // A pallet with no outer location gets a line carrying its whole selected total,
-                // and each selection row on it adds such a line. Every selection row's direct
-                // place was put in the dictionary above, and only nested places are taken out, so
-                // this lookup finds its key.
+                // A pallet with no outer location gets one line per selection row on it, each
+                // carrying that row's quantity, so the lines add up to the pallet's selected total.
                 if (!Tools.IsValidString(emplFinal))
                 {
                     cer.reference = reference;
-                    cer.qty = qtyPerPalletSelection[emplDirect].ToString();
+                    cer.qty = qty.ToString();
                     cer.location = emplDirect;
                     m_ItemsForExpedition.Add(cer);
                 }
