@@ -103,18 +103,19 @@ namespace GSM {
 		int MyRefreshTop() {
 			int n = 0;
 			var DT = GetPeriod();
-			string req = "SELECT reference, SUM(mouvement) INTO t_outputs from t_journal ";
+			string sum = "SUM(" + (m_PTA ? "PTA" : "mouvement") + ")";
+			string req = "SELECT reference, " + sum + " INTO t_outputs from t_journal ";
 			if(m_PTA)
 				req += " WHERE (PTA < 0) ";
 			else
 				req += " WHERE (Mouvement < 0) ";
 			req += " AND dates " + CPeriod.DateRangeSQL(DT.Item1, DT.Item2);
 			req += "  GROUP BY reference ";
-			req += " ORDER BY SUM(mouvement)";
+			req += " ORDER BY " + sum;
 			int N = m_GSM.Open();
 			N += m_GSM.DropTable("t_outputs");
 			N = m_GSM.NonQuery(req);
-			string sql = "SELECT TOP 10 reference from t_outputs";
+			string sql = "SELECT TOP 10 reference from t_outputs ORDER BY `" + sum + "`";
 			List<string> L = m_GSM.GetMyStringList(sql);
 			if(L != null) n = RefreshPeriod2(L, DT.Item1, DT.Item2, "reference");
 			m_GSM.Close();
