@@ -75,9 +75,11 @@ namespace IxroZa
                     uCP.StepForward();
                 }
             }
-            catch 
-            { 
-            
+            catch (Exception ex)
+            {
+                MessageBox.Show("Erreur à l'import de la feuille " + m_ExcelDoc.GetActiveWorkSheetName() + "\r\n" + ex.Message);
+                m_ExcelDoc.CloseExcelDocument(false);
+                return;
             }
             finally
             {
@@ -129,7 +131,7 @@ namespace IxroZa
             }
             catch
             {
-
+                throw;
             }
             finally
             {
@@ -180,10 +182,8 @@ namespace IxroZa
                 {
                     foreach (var componant in notExisting)
                     {
-                        // Only the first row holding a reference is removed, so a component listed
-                        // on several rows stays on the others.
-                        var tmpKV = rowIndexComponant.FirstOrDefault(x => x.Value == componant);
-                        if (tmpKV.Value == componant)
+                        // Every row holding a declined reference is removed.
+                        foreach (var tmpKV in rowIndexComponant.Where(x => x.Value == componant).ToList())
                         {
                             rowIndexComponant.Remove(tmpKV.Key);
                         }
@@ -217,6 +217,8 @@ namespace IxroZa
             }
 
             m_GSM.Open();
+            try
+            {
             int prodId = m_GSM.GetProductIdByReference(mainProdRef);
             // A kit reference not found is created with family KIT and counted as created;
             // otherwise counted as modified.
@@ -238,7 +240,11 @@ namespace IxroZa
             {
                 m_GSM.InsertCompo(comp);
             }
-            m_GSM.Close();
+            }
+            finally
+            {
+                m_GSM.Close();
+            }
         }
     }
 }
