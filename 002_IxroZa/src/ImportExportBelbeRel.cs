@@ -68,6 +68,10 @@ namespace IxroZa
             // left out. Single quotes in the sub-stock name are doubled so the name stays inside
             // the SQL literal.
             req += " WHERE ((Mouvement <> 0 AND SousStock = '" + (se ?? "").Replace("'", "''") + "') OR (Type = 'Modif')) AND Commentaire NOT LIKE '%CASH%' AND Id > " + idFrom.ToString();
+            m_GSM.Open();
+            int maxId = m_GSM.GetMaxID("t_journal");
+            m_GSM.Close();
+            req += " AND Id <= " + maxId.ToString();
 
             LibGSM_Export export = new LibGSM_Export();
             int err = export.FromRequestToCSV(m_GSM, req, destPath + fileName, false, "");
@@ -82,11 +86,8 @@ namespace IxroZa
                     if (err > 0) break;
 
                     MessageBox.Show("Export de " + export.m_LinesExported.ToString() + " mouvements terminé");
-                    m_GSM.Open();
-                    int maxId = m_GSM.GetMaxID("t_journal");
-                    m_GSM.Close();
-                    // The high-water mark is the table's current max Id, not the max Id in the
-                    // file. Rows added between the export query and this read are never exported.
+                    // The high-water mark is the table's max Id read just before the export query,
+                    // which bounds the query. Rows added after that read are exported next time.
                     // The mark only advances after both the CSV and the transfer succeeded, so a
                     // failed transfer retries the same range next time.
                     Persistant2.Set("BelbeRelExportId.txt", maxId.ToString());
@@ -247,9 +248,9 @@ namespace IxroZa
 
             foreach (var s in files)
             {
-                // Only files whose path contains the main-shop base name are imported. Names
-                // ending in _OK.csv were already processed and are skipped.
-                if (s.Contains(m_MainShopExportFileName.Replace(".csv", "")) == false)
+                // Only files whose path contains the main-shop base name, and not the second-shop
+                // base name, are imported. Names ending in _OK.csv were already processed and are skipped.
+                if (s.Contains(m_MainShopExportFileName.Replace(".csv", "")) == false || s.Contains(m_SecondShopExportFileName.Replace(".csv", "")))
                 {
                     targetFiles.Remove(s);
                     continue;
@@ -277,6 +278,8 @@ namespace IxroZa
                 for (int i = 0; i < tab.Length; i++) index[tab[i].ToUpper()] = i;
 
                 m_GSM.Open();
+                try
+                {
                                 
                 while (!r.EndOfStream)
                 {
@@ -323,9 +326,12 @@ namespace IxroZa
                     cnt++;
                 }
 
-                r.Close();
-
-                m_GSM.Close();
+                }
+                finally
+                {
+                    r.Close();
+                    m_GSM.Close();
+                }
 
                 var moveFileName = s.Replace(".csv", "_OK.csv");
                 // Renaming to _OK.csv marks the file as done. An exception earlier in the loop
@@ -350,6 +356,10 @@ namespace IxroZa
             // Second-shop exports carry only CASH journal rows with a non-zero movement. They are
             // tracked by their own saved Id, separate from the main-shop export.
             var req = "SELECT Reference, Mouvement, PUV FROM t_journal WHERE Mouvement <> 0 AND Type LIKE '%CASH%' AND Id > " + idFrom.ToString();
+            m_GSM.Open();
+            int maxId = m_GSM.GetMaxID("t_journal");
+            m_GSM.Close();
+            req += " AND Id <= " + maxId.ToString();
 
             LibGSM_Export export = new LibGSM_Export();
             int err = export.FromRequestToCSV(m_GSM, req, destPath + fileName, false, "");
@@ -361,9 +371,6 @@ namespace IxroZa
                     if (err != 0) return;
 
                     MessageBox.Show("Export de " + export.m_LinesExported.ToString() + " mouvements terminé");
-                    m_GSM.Open();
-                    int maxId = m_GSM.GetMaxID("t_journal");
-                    m_GSM.Close();
                     Persistant2.Set("BelbeRelExportId2.txt", maxId.ToString());
                     break;
                 case 500:
@@ -383,9 +390,8 @@ namespace IxroZa
             string fld = CConfig.GetSousStockField(se);
             int res = 0;
 
-            res = ManageImport(m_FTP_FolderSecondShop);
-
             FendatraFile.CreateDirectoryIfNotExists(m_LocalImportFolder);
+            res = ManageImport(m_FTP_FolderSecondShop);
 
             List<string> files = Directory.GetFiles(m_LocalImportFolder).ToList();
             if (Tools.IsValidList(files) == false)
@@ -424,6 +430,8 @@ namespace IxroZa
                 for (int i = 0; i < tab.Length; i++) index[tab[i].ToUpper()] = i;
 
                 m_GSM.Open();
+                try
+                {
 
                 while (!r.EndOfStream)
                 {
@@ -455,9 +463,12 @@ namespace IxroZa
                     cnt++;
                 }
 
-                r.Close();
-
-                m_GSM.Close();
+                }
+                finally
+                {
+                    r.Close();
+                    m_GSM.Close();
+                }
 
                 var moveFileName = s.Replace(".csv", "_OK.csv");
                 File.Move(s, moveFileName);
