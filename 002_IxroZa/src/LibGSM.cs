@@ -58,7 +58,8 @@ namespace IxroZa
                 error = InsertBox(Destination);
             else
                 error = UpdateBoxQty(Destination.id, Destination.quantite);
-            error = UpdateProduct(prod);
+            if (error == 0)
+                error = UpdateProduct(prod);
             if (error == 0)
                 error = InsertLogbook3(LOG_MOVE, prod, Qty, null, Lot);
             if (error != 0) Error();
@@ -122,8 +123,10 @@ namespace IxroZa
             }
             box.quantite += qty;
             error = UpdateBoxQty(box.id, box.quantite);
+            if (error != 0) return error;
             if (!TelneRo.CConfig.CUSTOM(TelneRo.CConfig.OEM.MIRAVEL_108))
                 if (box.quantite <= 0) error = RemoveBox(box);
+            if (error != 0) return error;
             prod.Quantite += qty;
             prod.Emplacement = box.emplacement;
             prod.UpdateTotalPrices(qty);
@@ -263,10 +266,10 @@ namespace IxroZa
                 box = GetBoxByLocation(place, reference);
             }
             box.quantite += qty;
-            UpdateBoxQty(box.id, box.quantite);
-            if (remove)
+            err = UpdateBoxQty(box.id, box.quantite);
+            if (remove && err == 0)
                 if (box.quantite == 0)
-                    RemoveBox(box);
+                    err = RemoveBox(box);
             return err;
         }
 
@@ -289,9 +292,9 @@ namespace IxroZa
             else
             {
                 if (remove && (qty == 0))
-                    RemoveBox(box);
+                    err = RemoveBox(box);
                 else
-                    UpdateBoxQty(box.id, qty);
+                    err = UpdateBoxQty(box.id, qty);
                 return err;
             }
         }
@@ -363,7 +366,7 @@ namespace IxroZa
 
             string sql = "SELECT DISTINCT emplacement FROM t_custom_places ORDER BY emplacement ASC";
             List<object> l = ExecuteReader(sql);
-            if (l.Count > 0)
+            if (l != null && l.Count > 0)
             {
                 foreach (object item in l)
                     places.Add(item.ToString());
@@ -379,7 +382,7 @@ namespace IxroZa
 
             string sql = "SELECT DISTINCT " + field + " FROM t_custom_places " + condition;
             List<object> l = ExecuteReader(sql);
-            if (l.Count > 0)
+            if (l != null && l.Count > 0)
             {
                 foreach (object item in l)
                     places.Add(item.ToString());
@@ -559,7 +562,7 @@ namespace IxroZa
         {
             string sLogBook;
 
-            sLogBook = "DELETE * FROM t_journal WHERE id=" + id.ToString();
+            sLogBook = "DELETE FROM t_journal WHERE id=" + id.ToString();
             return (NonQuery(sLogBook));
         }
 
@@ -760,7 +763,7 @@ namespace IxroZa
             if (CConfig.Storage != 0)
                 error = Storage(Prod, Mouvement);
 
-            if (CConfig.Rental != 0)
+            else if (CConfig.Rental != 0)
                 error = Rental(Prod, Mouvement);
             return error;
         }
