@@ -384,15 +384,22 @@ namespace IxroZa
         {
             CLabel4 label = null;
 
+            CProduct prod;
+            CContactGSM project, fournisseur, client;
+
             if (!Express) GSM.Open();
-
-            CProduct prod = GSM.GetProductByReference(reference);
+            try
+            {
+                prod = GSM.GetProductByReference(reference);
         
-            var project = GSM.GetProjectByCompany(reference);
-            var fournisseur = GSM.GetContactByTableAndSociete("t_fournisseurs", reference);
-            var client = GSM.GetContactByTableAndSociete("t_clients", reference);
-
-            if (!Express) GSM.Close();
+                project = GSM.GetProjectByCompany(reference);
+                fournisseur = GSM.GetContactByTableAndSociete("t_fournisseurs", reference);
+                client = GSM.GetContactByTableAndSociete("t_clients", reference);
+            }
+            finally
+            {
+                if (!Express) GSM.Close();
+            }
 
             if (CConfBC.m_Code128 == 100)
             {
@@ -422,7 +429,7 @@ namespace IxroZa
             }
          
 
-            if (CConfBC.m_CodeEAN == 0)
+            if (CConfBC.m_CodeEAN == 0 && CConfBC.m_Code128 != 0)
             {
                 switch (CConfBC.m_Code128)
                 {
@@ -776,7 +783,7 @@ namespace IxroZa
                         var f108 = prod.Famille;
                         if (f108.Contains("§")) f108 = f108.Replace("§", "");
                         var s108 = sLot;
-                        if (s108 != "") s108 = "SN : " + s108;
+                        if (!string.IsNullOrEmpty(s108)) s108 = "SN : " + s108;
                         label = new CLabel4(f108, prod.Designation, prod.Reference, prod.Reference, s108, "");
                         break;
 
@@ -858,7 +865,7 @@ namespace IxroZa
 
 
                     default:
-                        label = new CLabel4(reference, reference, reference, reference, "", "");
+                        if (CConfBC.m_CodeEAN != 13) label = new CLabel4(reference, reference, reference, reference, "", "");
                         break;
                 }
             }
