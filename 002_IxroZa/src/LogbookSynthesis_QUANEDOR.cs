@@ -259,7 +259,7 @@ namespace IxroZa
             decimal dPoint = Tools.ConvToDecimal(pointure);
             if (dPoint == (decimal)0) return;
 
-            if (dPoint > MAX_PT)
+            if (dPoint >= MAX_PT)
             {
                 MessageBox.Show("Pointure incorrecte: " + pointure.ToString());
                 return;
@@ -267,7 +267,7 @@ namespace IxroZa
 
             int iQuantite = Tools.ConvToInt(quantite);
             int indtab = (int)(dPoint * 2);
-            LINE[indtab] = iQuantite;
+            LINE[indtab] += iQuantite;
             LINE_TOTAL = LINE_TOTAL + iQuantite;
         }
         private string GetText()
@@ -346,13 +346,17 @@ namespace IxroZa
             for (int i = 0; i < MAX_PT; i++)
                 LINE_EMPTY += "0;";
 
-            sr.WriteLine(LINE_HEADER + "0;0.5;1;1;5;2;2.5;3;3,5;4;4,5;6;6,5;7;7,5;8;8,5;9;9,5;10;10,5");
+            string sizes = "";
+            for (int i = 0; i < 100; i++)
+                sizes += ((decimal)i / 2).ToString() + ";";
+            sr.WriteLine(LINE_HEADER + sizes);
             ListVehicules = new List<string>();
             string sql = "SELECT DISTINCT " + F1 + " FROM t_produits ";
             List<string> res = m_GSM.GetMyList(sql);
             if (res == null || res.Count == 0)
             {
                 MessageBox.Show("Aucune données");
+                sr.Close();
                 return;
             }
 
@@ -367,6 +371,7 @@ namespace IxroZa
                 if (res2 == null || res2.Count == 0)
                 {
                     MessageBox.Show("Aucun " + F2 + "");
+                    sr.Close();
                     return;
                 }
 
@@ -379,6 +384,7 @@ namespace IxroZa
                     if (res3 == null || res3.Count == 0)
                     {
                         MessageBox.Show("Aucun " + F3 + "");
+                        sr.Close();
                         return;
 
                     }
@@ -393,6 +399,7 @@ namespace IxroZa
                         if (res4 == null || res4.Count == 0)
                         {
                             MessageBox.Show("Aucun " + F4 + "");
+                            sr.Close();
                             return;
                         }
                         foreach (string e4 in res4)
@@ -420,10 +427,16 @@ namespace IxroZa
             string F4 = "Designation";
 
             m_GSM.Open(null);
-            this.DetailStock(F1, F2, F3, F4);
-            m_GSM.Close();
+            try
+            {
+                this.DetailStock(F1, F2, F3, F4);
+            }
+            finally
+            {
+                m_GSM.Close();
 
-            Cursor.Current = Cursors.Default;
+                Cursor.Current = Cursors.Default;
+            }
         }
     }
 }
