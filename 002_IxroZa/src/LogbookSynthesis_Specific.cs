@@ -214,7 +214,7 @@ namespace IxroZa
                 string[] datesOnly2 = dateLimite.Split(' ');
                 string date1 = datesOnly2[0];
                 string[] datesSplit = date1.Split('/');
-                string dateFormat = datesSplit[0] + "/" + datesSplit[1] + "/" + datesSplit[2];
+                string dateFormat = datesSplit.Length > 2 ? datesSplit[0] + "/" + datesSplit[1] + "/" + datesSplit[2] : date1;
                 excelDocument.Write(m_Row, m_Col, dateFormat);
                 m_Col++;
                 excelDocument.Write(m_Row, m_Col, objProd.PUV.ToString());
@@ -299,8 +299,9 @@ namespace IxroZa
 
                 DateTime dateOut = Convert.ToDateTime(dr.Cells[1].Value);
 
-                Decimal tarif;
+                Decimal tarif = 0;
 
+                if (objProd != null)
                 switch (selectedPrice)
                 {
                     case 1:
@@ -332,6 +333,10 @@ namespace IxroZa
                     if (qte.ToString().Contains("-"))
                     {
                         str_mouv = dr.Cells["mouvement"].Value.ToString().Replace("-", "");
+                    }
+                    else
+                    {
+                        str_mouv = dr.Cells["mouvement"].Value.ToString();
                     }
 
 
@@ -488,7 +493,7 @@ namespace IxroZa
 
             excelDocument.Replace("§DATE§", DateTime.Now.ToShortDateString(), true);
 
-            excelDocument.Replace("§NUMERO§", num.ToString("00000"), true);
+            excelDocument.Replace("§NUMERO§", "\'" + num.ToString("00000"), true);
 
             var contact = m_GSM.GetContactByTableAndCompanyName("t_clients", client);
             if (contact != null)
@@ -663,7 +668,10 @@ namespace IxroZa
             CExcelDoc excelDocument = new CExcelDoc();
             int ret = excelDocument.OpenExcelDocument(reportName);
             if (ret != 0)
+            {
                 MessageBox.Show("Cannot open " + reportName);
+                return null;
+            }
 
             return excelDocument;
         }
@@ -675,6 +683,11 @@ namespace IxroZa
             Cursor.Current = Cursors.WaitCursor;
 
             CExcelDoc excelDocument = OpenPrivonexReport();
+            if (excelDocument == null)
+            {
+                Cursor.Current = Cursors.Default;
+                return;
+            }
             excelDocument.ShowDocument(false);
 
             if (DGV.SelectedRows.Count == 0)
@@ -781,7 +794,7 @@ namespace IxroZa
             Cursor.Current = Cursors.Default;
 
 
-            Tools.Launcher(PRIVONEX_FILE);
+            Tools.Launcher(excelDocument.m_FileName);
         }
         public void NewSynthesePrivonex(DataGridView DGV)
         {
@@ -850,6 +863,8 @@ namespace IxroZa
                 if (qte.Contains("-"))
                     qte = qte.Replace("-", "");
                 Decimal deltaQ = Tools.ConvToDecimal3(qte);
+                if (!Tools.IsValidString(item.col))
+                    continue;
                 row = Tools.ConvToInt(item.row);
                 col = NumColFromName(item.col);
                 string existingQte = excelDocument.ReadCell(row, col);
@@ -903,6 +918,7 @@ namespace IxroZa
                         case "UK-RMA Instinctive":
                         case "DE-Medsecure":
                         case "DE-Distri Marrco":
+                        case "DE-Distri Marco":
                         case "DE-RMA Medsecure":
                             localisation = "OTHER";
                             break;
@@ -911,7 +927,7 @@ namespace IxroZa
                     string rowCol = GetRowCol(localisation, client, objProd.Ref[0]);
                     string[] words = rowCol.Split(';');
                     string ro = words[0];
-                    string co = words[1];
+                    string co = words.Length > 1 ? words[1] : "";
 
                     CObjectPrivonex objCut = new CObjectPrivonex();
                     objCut.reference = refe;
@@ -1368,7 +1384,7 @@ namespace IxroZa
             int res = excelDocument.StartExcelDocument2("FABririFen.xlsx", path, ".xlsx", false);
 
             excelDocument.Replace("§DATE§", ("Du " + begin.ToString("d") + " au " + end.ToString("d")), true);
-            excelDocument.Replace("§NUMERO§", num.ToString("00000"), true);
+            excelDocument.Replace("§NUMERO§", "\'" + num.ToString("00000"), true);
             excelDocument.Replace("§SOCIETE2§", client, true);
 
             List<CProduct> liste = new List<CProduct>();
