@@ -633,6 +633,9 @@ namespace IxroZa
                     List<object> lstOuta;
                     lstOuta = m_GSM.ExecuteReader(strGetOutput);
 
+                    if (lstOuta.Count == 0)
+                        continue;
+
                     int ID = Tools.ConvToInt(lstOuta[0]);
                     m_lstIDInputOutput.Add(ID);
                     m_lstRefInputOutput.Add(reference.ToString());
@@ -644,6 +647,9 @@ namespace IxroZa
 
                     List<object> lstOuta;
                     lstOuta = m_GSM.ExecuteReader(strGetOutput);
+
+                    if (lstOuta.Count == 0)
+                        continue;
 
                     int ID = Tools.ConvToInt(lstOuta[0]);
                     m_lstID.Add(ID);
@@ -974,13 +980,12 @@ namespace IxroZa
 
                     if(dateProductOut < dateDebut)
                     {
-                        nbJour = (dateFin - dateDebut).Days;
-                        nbJour++;
+                        nbJour = 0;
                     }
 
                     if (dateProductOut > dateFin)
                     {
-                        nbJour = (dateFin - dateProductIn).Days;
+                        nbJour = (dateFin - (dateProductIn < dateDebut ? dateDebut : dateProductIn)).Days;
                         nbJour++;
                     }
 
@@ -1025,6 +1030,9 @@ namespace IxroZa
 
                     List<object> lstProductIn;
                     lstProductIn = m_GSM.ExecuteReader(strGetProductIn);
+
+                    if (lstProductIn.Count == 0)
+                        continue;
 
                     CLogbook dataIn = m_GSM.GetLogbookById(Tools.ConvToInt(lstProductIn[0]));
 
@@ -1478,7 +1486,7 @@ namespace IxroZa
                     strQueryEntree += " AND (Dates >= FORMAT('" + dateDebut.ToShortDateString() + "','dd/mm/yyyy')) AND (Dates <= FORMAT('" + dateFin.ToShortDateString() + "','dd/mm/yyyy'))";
                     lstEntree = m_GSM.ExecuteReader(strQueryEntree);
 
-                    dateFin = finalDate;
+                    dateFin = dateFin - JourAdd;
                 }
 
                 List<object> lstSortie;
@@ -1513,7 +1521,7 @@ namespace IxroZa
                         int resultSecour = 0;
 
                         if (dateInSecour == dateDebut)
-                            resultSecour = 1;
+                            resultSecour = (dateOutSecour2 - dateDebut2).Days + 1;
                         else if (dateInSecour < dateDebut)
                         {
                             jourSecour = dateOutSecour2 - dateDebut2;
@@ -1667,6 +1675,26 @@ namespace IxroZa
 
             totalPoidsPalNegaOutput = 0;
             totalPoidsPalPosiOutput = 0;
+
+            nbPal100120N = 0;
+            nbPal100120P = 0;
+            nbPal80120N = 0;
+            nbPal80120P = 0;
+
+            totalPoids100120N = 0;
+            totalPoids100120P = 0;
+            totalPoids80120N = 0;
+            totalPoids80120P = 0;
+
+            NbrJourStockage100120N = 0;
+            NbrJourStockage100120P = 0;
+            NbrJourStockage80120N = 0;
+            NbrJourStockage80120P = 0;
+
+            nbJourPal100120N = 0;
+            nbJourPal100120P = 0;
+            nbJourPal80120N = 0;
+            nbJourPal80120P = 0;
         }
     }
 
