@@ -404,7 +404,10 @@ namespace IxroZa
                     case "buttonCancel":
                     case "buttonSave":
                     case "":
+                        continue;
+
                     case "DateTraitementGSM":
+                        if (CConfig.Demands == 6) break;
                         continue;
 
                     case "ID":
@@ -666,7 +669,7 @@ namespace IxroZa
             int retour = CheckQuantity();
             if (retour != 0) return;
 
-            if(m_InsertNewOP) InsertNewLine();
+            if(m_InsertNewOP && !(m_CreateDemand && CConfig.Demands == 6)) InsertNewLine();
 
             FormToData();
 
