@@ -198,7 +198,11 @@ namespace IxroZa
                 {
                     iRet = m_GSM.InsertLot(Lot);
                     if (iRet != 0)
+                    {
                         MessageBox.Show("Erreur à l'insertion du lot\r\n" + m_GSM.ErrorMsg);
+                        m_GSM.Close();
+                        continue;
+                    }
                 }
 
                 //on met a jour la DLC du prod
