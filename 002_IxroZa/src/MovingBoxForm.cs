@@ -77,8 +77,12 @@ namespace IxroZa
 
         private void Save()
         {
-            // Parsed with the current culture; non-numeric text throws a FormatException.
-            m_Quantity = Convert.ToDecimal(textBoxQty.Text);
+            // Parsed with the current culture; non-numeric text keeps the dialog open.
+            if (!decimal.TryParse(textBoxQty.Text, out m_Quantity))
+            {
+                MessageBox.Show("Quantite incorrecte");
+                return;
+            }
 
             if (textBoxDestination.Visible)
                 m_Destination = textBoxDestination.Text;
@@ -119,6 +123,7 @@ namespace IxroZa
             m_GSM.Open();
             for (u = 0; u < 10; u++)
             {
+                if (LIST_RANG[u] != Rangee) continue;
                 // Rack count depends on u: 14, or 16 when u is 6 or 7, or 4 when u is 8 or 9.
                 t = 14;
                 if ((u == 6) || (u == 7)) t = 16;
@@ -197,7 +202,7 @@ namespace IxroZa
                     comboBoxFree.Items.Add("Z0400");
                     comboBoxFree.Items.Add("Z0500");
                     comboBoxFree.Items.Add("Z0600");
-                    comboBoxFree.Items.Add("Z0100");
+                    comboBoxFree.Items.Add("Z0700");
                     break;
                 case "ZZ1":
                     comboBoxFree.Items.Add("00000");
