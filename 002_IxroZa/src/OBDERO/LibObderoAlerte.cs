@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows.Forms;
 using TelneRo;
 
@@ -9,8 +10,12 @@ namespace OBDERO
     {
         public int DeleteAlerte(string aff)
         {
-            string sql = "DELETE FROM t_alertes WHERE affaire= '" + aff + "'";
+            string sql = "DELETE FROM t_alertes WHERE affaire= '" + SqlText(aff) + "'";
             return NonQuery(sql);
+        }
+        private static string SqlText(string s)
+        {
+            return s == null ? null : s.Replace("\\", "\\\\").Replace("'", "''");
         }
         public string RequestCreateTableAlerte(char Base = 'X')
         {
@@ -31,15 +36,15 @@ namespace OBDERO
             string sql = "INSERT into t_alertes (alerte, affaire, lastmodif) VALUES(";
 
             sql = sql + "'" + alerte.Alerte.ToString()   + "'";
-            sql = sql + ",'" + alerte.affaire + "'";
-            sql = sql + ",'" + alerte.LastModif.ToString() + "'";
+            sql = sql + ",'" + SqlText(alerte.affaire) + "'";
+            sql = sql + ",'" + alerte.LastModif.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "'";
             sql = sql + ")";
 
             return NonQuery(sql);
         }
         public CAlertes GetAlerte(string affaire)
         {
-            List<Object> lst = ExecReadLine("SELECT * FROM t_alertes WHERE affaire = '" + affaire + "'");
+            List<Object> lst = ExecReadLine("SELECT * FROM t_alertes WHERE affaire = '" + SqlText(affaire) + "'");
             if (lst == null) return null;
 
             CAlertes al = new CAlertes();
