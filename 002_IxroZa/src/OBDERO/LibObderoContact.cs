@@ -6,17 +6,22 @@ namespace OBDERO
 {
     public class LibObderoContact : IxroZa.LibSOLBENO
     {
+        private static string Esc(string s)
+        {
+            return s == null ? null : s.Replace("'", "''");
+        }
+
         public int CreateContact(CContact Cont)
         {
             string sql = "INSERT into t_contacts (nom, prenom, poste, mail, tel1, tel2, listes, id_societe) VALUES(";
 
-            sql = sql + "'" + Cont.nom + "'";
-            sql = sql + ",'" + Cont.prenom + "'";
-            sql = sql + ",'" + Cont.poste + "'";
-            sql = sql + ",'" + Cont.mail + "'";
-            sql = sql + ",'" + Cont.tel1 + "'";
-            sql = sql + ",'" + Cont.tel2 + "'";
-            sql = sql + ",'" + Cont.listes + "'";
+            sql = sql + "'" + Esc(Cont.nom) + "'";
+            sql = sql + ",'" + Esc(Cont.prenom) + "'";
+            sql = sql + ",'" + Esc(Cont.poste) + "'";
+            sql = sql + ",'" + Esc(Cont.mail) + "'";
+            sql = sql + ",'" + Esc(Cont.tel1) + "'";
+            sql = sql + ",'" + Esc(Cont.tel2) + "'";
+            sql = sql + ",'" + Esc(Cont.listes) + "'";
             sql = sql + "," + Cont.id_societe.ToString();
             sql += ");";
             return NonQuery(sql);
@@ -30,13 +35,13 @@ namespace OBDERO
             else
             {
                 string sql = "UPDATE t_contacts SET ";
-                sql = sql + " nom = '" + Cont.nom + "'";
-                sql = sql + ", prenom = '" + Cont.prenom + "'";
-                sql = sql + ", poste = '" + Cont.poste + "'";
-                sql = sql + ", mail = '" + Cont.mail + "'";
-                sql = sql + ", tel1 = '" + Cont.tel1 + "'";
-                sql = sql + ", tel2 = '" + Cont.tel2 + "'";
-                sql = sql + ", listes = '" + Cont.listes + "'";
+                sql = sql + " nom = '" + Esc(Cont.nom) + "'";
+                sql = sql + ", prenom = '" + Esc(Cont.prenom) + "'";
+                sql = sql + ", poste = '" + Esc(Cont.poste) + "'";
+                sql = sql + ", mail = '" + Esc(Cont.mail) + "'";
+                sql = sql + ", tel1 = '" + Esc(Cont.tel1) + "'";
+                sql = sql + ", tel2 = '" + Esc(Cont.tel2) + "'";
+                sql = sql + ", listes = '" + Esc(Cont.listes) + "'";
                 sql = sql + ", id_societe = '" + Cont.id_societe.ToString() + "'";
                 sql = sql + " where id=" + Cont.id.ToString();
                 return NonQuery(sql);
