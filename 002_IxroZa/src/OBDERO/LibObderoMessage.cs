@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Windows.Forms;
 using TelneRo;
 using OBDERO;
@@ -36,9 +37,9 @@ namespace OBDERO
             else
             {
                 string sql = "UPDATE t_messages SET ";
-                sql = sql + " message = '" + Message.Message + "'";
-                sql = sql + ", auteur = '" + Message.Auteur + "'";
-                sql = sql + ", creation = '" + Message.creation.ToString() + "'";
+                sql = sql + " message = '" + EscapeSql(Message.Message) + "'";
+                sql = sql + ", auteur = '" + EscapeSql(Message.Auteur) + "'";
+                sql = sql + ", creation = '" + Message.creation.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "'";
                 sql = sql + ", id_affaire = '" + Message.id_affaire.ToString() + "'";
                 sql = sql + " where id=" + Message.ID.ToString();
                 return NonQuery(sql);
@@ -48,12 +49,16 @@ namespace OBDERO
         {
             string sql = "INSERT into t_messages (message, auteur, creation, id_affaire) VALUES(";
 
-            sql = sql + "'" + Message.Message + "'";
-            sql = sql + ",'" + Message.Auteur + "'";
-            sql = sql + ",'" + Message.creation.ToString() + "'";
+            sql = sql + "'" + EscapeSql(Message.Message) + "'";
+            sql = sql + ",'" + EscapeSql(Message.Auteur) + "'";
+            sql = sql + ",'" + Message.creation.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "'";
             sql = sql + "," + Message.id_affaire.ToString();
             sql += ");";
             return NonQuery(sql);
+        }
+        private static string EscapeSql(string value)
+        {
+            return value == null ? null : value.Replace("'", "''");
         }
     }
 }
