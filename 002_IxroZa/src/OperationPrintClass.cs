@@ -58,7 +58,7 @@ namespace IxroZa
       Ex.Replace2("§REF3§",			Prod.Ref[1], true);
       Ex.Replace2("§REF4§",			Prod.Ref[2], true);
       Ex.Replace2("§REF5§",			Prod.Ref[3], true);
-      Ex.Replace2("§REF10§",		Prod.Ref[10], true);
+      Ex.Replace2("§REF10§",		Prod.Ref[8], true);
       Ex.Replace2("§EMPLACEMENT§",	Prod.Emplacement, true);
       Ex.Replace2("§REFERENCE§",	Prod.Reference, true);
       Ex.Replace2("§FOURNISSEUR§",	Prod.Fournisseur, true);
@@ -181,7 +181,8 @@ namespace IxroZa
 				prod = m_GSM_CP.GetProductByReferenceB(cp.composant);
 				decimal QTY3  = cp.nombre * QTY;
 				MyExcel.Write2(row, col++, QTY3.ToString());
-				PrintCP(MyExcel, prod, row, col);
+				if(prod != null)
+					PrintCP(MyExcel, prod, row, col);
 				row++;
 			}
  
