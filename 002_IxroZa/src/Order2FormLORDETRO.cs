@@ -180,9 +180,9 @@ namespace IxroZa
 
         public void Set2(String orderRef, bool PrintOnly, Color Col, String myTableName)
         {
-            if ((dataGridView1.Columns.Count != 6)) InitDGV();
             SetMyColumnNames(myTableName);
             m_TableSource = myTableName;
+            if ((dataGridView1.Columns.Count != 6)) InitDGV();
             m_OrderNumber = orderRef;
             GetDataFromOrderRef(orderRef);
             ConditionnalFormattingDGV();
@@ -260,7 +260,7 @@ namespace IxroZa
                 decimal qte1 = TelneRo.Tools.ConvToDecimal(row.Cells[m_ColQteDem].Value); 
                 decimal qte2 = TelneRo.Tools.ConvToDecimal(row.Cells[m_ColQteAlreadyPrep].Value);
                 decimal qte3 = TelneRo.Tools.ConvToDecimal(row.Cells[m_ColNewQtePrep].Value);
-                decimal qte4 = qte1 - qte3;
+                decimal qte4 = qte1 - qte2 - qte3;
                 decimal qte5 = TelneRo.Tools.ConvToDecimal(row.Cells[m_ColDispo].Value);
 
                 if (qte4 == 0 || qte2 == qte1)
@@ -328,6 +328,18 @@ namespace IxroZa
             int colQteDem   = 2;
             int colQteAlreadyPrep = 3;
             int colNewQtePrep     = 4;
+            for (int row = 0; row < nbRows; row++)
+            {
+                decimal checkTotal = TelneRo.Tools.ConvToDecimal(dataGridView1.Rows[row].Cells[colQteAlreadyPrep].Value)
+                                     + TelneRo.Tools.ConvToDecimal(dataGridView1.Rows[row].Cells[colNewQtePrep].Value);
+                if (m_TableSource == "t_receptions")
+                    checkTotal = TelneRo.Tools.ConvToDecimal(checkTotal.ToString("0.000"));
+                if (checkTotal > TelneRo.Tools.ConvToDecimal(dataGridView1.Rows[row].Cells[colQteDem].Value))
+                {
+                    MessageBox.Show("La quantité pour l'article " + dataGridView1.Rows[row].Cells[colRef].Value + " est supérieure à celle de la " + opType + " ! Veuillez corriger la quantité.");
+                    return;
+                }
+            }
             for (int row = 0; row < nbRows; row++)
             {
                 String myRef = dataGridView1.Rows[row].Cells[colRef].Value.ToString();
@@ -434,7 +446,8 @@ namespace IxroZa
             //et order 
             m_GSM.Open();
             res = m_GSM.UpdateCustomDemand2(m_TableSource, opStatus, myStatus, opNumber, m_OrderNumber);
-            res = m_GSM.UpdateCustomDemand2(m_TableSource, "DateTraitementGSM", DateTime.Now.ToShortDateString(), opNumber, m_OrderNumber);
+            int resDate = m_GSM.UpdateCustomDemand2(m_TableSource, "DateTraitementGSM", DateTime.Now.ToShortDateString(), opNumber, m_OrderNumber);
+            if (res == 0) res = resDate;
             m_GSM.Close();
             if (res != 0) m_GSM.Error();
             TelneRo.FendatraGrid.SaveColWidth(dataGridView1, ".\\TEMP\\grids.txt", "edit_commandes");
