@@ -26,12 +26,12 @@ namespace IxroZa.Other
             // The file name carries only the current day, so a second export on the same day
             // overwrites the first; month and day are not zero-padded.
             string strPath = Environment.CurrentDirectory + @"\DOC\EBP_" + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + ".csv";
+            Tuple<string, string> infoClientForEbp = GetInfoClientForEbp(m_GSM, client);
+            List<CInfoEbpCalberix> lstEbp = GetInfoProduct(m_GSM, client, dtDebut, dtFin);
+
             StreamWriter sw = new StreamWriter(strPath);
 
             sw.WriteLine("Date;Code client;Nom client;Code article;Ref client;Description;Quantite;PV HT");
-
-            Tuple<string, string> infoClientForEbp = GetInfoClientForEbp(m_GSM, client);
-            List<CInfoEbpCalberix> lstEbp = GetInfoProduct(m_GSM, client, dtDebut, dtFin);
             
             // With no products, the header-only file is closed but left on disk and is not
             // launched.
@@ -128,10 +128,10 @@ namespace IxroZa.Other
                         strCommande = @"SELECT Sigle FROM t_fournisseurs WHERE Societe = '" + "Palette 100/120 SEC" + "'";
                         colonneValue = "Prenom";
                         break;
+                    default:
+                        continue;
                 }
 
-                // For an unlisted supplier the switch leaves strCommande at the Fournisseur query,
-                // so this returns the supplier name, and colonneValue stays empty.
                 object oCodeArticle= m_GSM.GetValue(strCommande, true);
 
                 if (oCodeArticle == null)
@@ -395,7 +395,7 @@ namespace IxroZa.Other
                         //Le produit n'est pas rentré durant la période
                         if (dtIn == dateDebut)
                         {
-                            intTs = 1;
+                            intTs = (dtOutDay - dtStart).Days + 1;
                         }
                         else if(dtIn < dateDebut)
                         {
