@@ -352,6 +352,7 @@ namespace IxroZa.Other
                 // has to be fully qualified here.
                 DateTime Date = System.Convert.ToDateTime(row.Cells[1].Value);
                 
+                if (product != null)
                 switch(Choix)
                 {
                     case 1:
@@ -386,6 +387,8 @@ namespace IxroZa.Other
                     // Negative movements are written as their absolute value.
                     if (Convert.ToString().Contains("-"))
                         Negative = row.Cells["mouvement"].Value.ToString().Replace("-", "");
+                    else
+                        Negative = row.Cells["mouvement"].Value.ToString();
 
                     Convert = Tools.ConvToDecimal3(Negative);
                     xls.Write(m_Row, m_Col, Convert.ToString());
@@ -568,7 +571,7 @@ namespace IxroZa.Other
             xls.ShowDocument(true);
 
             xls.Replace("§DATE§", DateTime.Now.ToShortDateString(), true);
-            xls.Replace("§NUMERO§", fileCounter.ToString("00000"), true);
+            xls.Replace("§NUMERO§", "'" + fileCounter.ToString("00000"), true);
 
 
             CContactGSM contact = m_GSM.GetContactByTableAndCompanyName("t_clients", client);
@@ -707,8 +710,12 @@ namespace IxroZa.Other
 
             // Ouverture du document auquel on associe l'objet Report
             int hr = xls.OpenExcelDocument(destFile);
-            // A failed open only shows a message. The document object is still returned.
-            if (hr != 0) MessageBox.Show("Cannot open " + destFile);
+            // A failed open shows a message and returns null.
+            if (hr != 0)
+            {
+                MessageBox.Show("Cannot open " + destFile);
+                return null;
+            }
 
             return xls;
         }
@@ -720,6 +727,11 @@ namespace IxroZa.Other
             int NumCol      = 10;
             Cursor.Current = Cursors.WaitCursor;
             CExcelDoc xls   = OpenPrivonexReport();
+            if (xls == null)
+            {
+                Cursor.Current = Cursors.Default;
+                return;
+            }
 
             xls.ShowDocument(false);
 
@@ -843,7 +855,7 @@ namespace IxroZa.Other
             m_GSM.Close();
             xls.CloseExcelDocument(false);
             Cursor.Current = Cursors.Default;
-            Tools.Launcher(PRIVONEX_FILE, true);
+            Tools.Launcher(xls.m_FileName, true);
         }
 
 
@@ -1021,6 +1033,7 @@ namespace IxroZa.Other
                         case "UK-RMA Instinctive":
                         case "DE-Medsecure":
                         case "DE-Distri Marrco":
+                        case "DE-Distri Marco":
                         case "DE-RMA Medsecure":
                             Id = "OTHER";
                             break;
@@ -1028,11 +1041,11 @@ namespace IxroZa.Other
 
                     OutputStock = GetRowCol(Id, Client, Product.Ref[0]);
 
-                    // Only the first output for a given reference and movement is kept. A later
-                    // output with the same pair is dropped, even if it is for another client or
-                    // sub-stock.
-                    if (!dict.ContainsKey(Key))
-                        dict.Add(Key, OutputStock);
+                    // Every output is kept. A repeated reference and movement gets an extra ';'
+                    // appended so its key stays unique.
+                    while (dict.ContainsKey(Key))
+                        Key += ";";
+                    dict.Add(Key, OutputStock);
                 }
                 // Sinon on affiche Error
                 else
