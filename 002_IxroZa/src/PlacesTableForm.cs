@@ -18,6 +18,7 @@ namespace IxroZa
         LibGSM m_GSM = new LibGSM();
         string m_FilePlaceRef = ".\\TEMP\\ComboPlaceReference.text";
         string m_FilePlaceRef2 = ".\\TEMP\\ComboPlaceRef2.text";
+        string m_FilePlaceEmpl = ".\\TEMP\\ComboPlaceEmplacement.text";
 
         string REQ1 = ""; 
         string REQ3 = ""; 
@@ -220,7 +221,7 @@ namespace IxroZa
         {
             string vTarget = "'%" + SqlText(comboBoxEmplacement.Text) + "%'";
             string Req = REQ3 + " AND t_places.emplacement like " + vTarget;
-            RequestCombo(comboBoxEmplacement, Req, m_FilePlaceRef);
+            RequestCombo(comboBoxEmplacement, Req, m_FilePlaceEmpl);
         }
 
         private void comboBoxEmplacement_KeyPress(object sender, KeyPressEventArgs e)
@@ -282,12 +283,12 @@ namespace IxroZa
                 if (BBox.reference != Box.reference && BBox.quantite != 0)
                 {
                     bool Yes = Tools.MyQuestion(this, "Cet emplacement contient déja " + BBox.quantite + " de la référence "+BBox.reference +" produits\r\nContinuer ?");
-                    if (Yes == false) return;
+                    if (Yes == false) { m_GSM.Close(); return; }
                 }
                 if (BBox.quantite != 0)
                 {
                     bool Yes = Tools.MyQuestion(this, "Cet emplacement contient déja " + BBox.quantite + " produits\r\nContinuer ?");
-                    if (Yes == false) return;
+                    if (Yes == false) { m_GSM.Close(); return; }
                 }
                 int Result = m_GSM.MoveProduct2(Box, BBox, F2.m_Quantity);
                 m_GSM.Close();
@@ -420,8 +421,7 @@ namespace IxroZa
             }
             if (not.Count > 0)
             {
-                // m_MsgDoublons is only appended to, so the report repeats duplicates from every
-                // earlier check on this form.
+                // m_MsgDoublons is appended to here and emptied at the start of each Verify.
                 m_MsgDoublons += "Doublons référence " + reference +"\r\n";
                 foreach (string t in not)
                 {
@@ -460,6 +460,7 @@ namespace IxroZa
         private void Verify(bool Verbose)
         {
             string Log = null;
+            m_MsgDoublons = "";
             string reference = comboBoxReference.Text;
             // With a reference typed in, only that one is checked, always verbosely. An empty box
             // checks every reference in t_places.
@@ -477,6 +478,7 @@ namespace IxroZa
             if (L == null)
             {
                 MessageBox.Show("Aucune référence");
+                m_GSM.Close();
                 return;
             }
             foreach (string R in L)
@@ -486,7 +488,7 @@ namespace IxroZa
                 Log += CheckProduct(R, false);
             }
             m_GSM.Close();
-            if (Log == null)
+            if (Log.Length == 0 && m_MsgDoublons.Length == 0)
             {
                 MessageBox.Show("Les quantités sont OK");
             }
@@ -710,7 +712,7 @@ namespace IxroZa
             // Editing by double click only exists for the Jalvirel configuration.
             if (CConfig.Custom != CConfig.OEM.Jalvirel) return;
 
-            string emplacement = (string)(DGV.DGV_GetSelectedObject(dataGridView1, 4));
+            string emplacement = (string)(DGV.DGV_GetSelectedObject(dataGridView1, (CConfig.Option > 0) ? 4 : 3));
             string reference = (string)DGV.DGV_GetSelectedObject(dataGridView1, 2);
             string ref2 = (string)DGV.DGV_GetSelectedObject(dataGridView1, 3);
             int ifield = 4;
@@ -719,7 +721,7 @@ namespace IxroZa
             // to double before decimal. The quantity index moves from 4 to 5 when the ref2 column
             // is present.
             decimal quantity = (decimal)((double)DGV.DGV_GetSelectedObject(dataGridView1, ifield));
-            string reserve = (string)DGV.DGV_GetSelectedObject(dataGridView1, ifield + 1);
+            string reserve = (string)DGV.DGV_GetSelectedObject(dataGridView1, ifield + 2);
 
             F_PlaceModif F = new F_PlaceModif();
             F.Set(emplacement, reference, ref2, reserve, quantity);
@@ -728,7 +730,7 @@ namespace IxroZa
 
             CBox BoxAfter = F.Get();
 
-            string log="";
+            string log = reference + " " + emplacement + " " + quantity.ToString() + " -> " + BoxAfter.reference + " " + BoxAfter.emplacement + " " + BoxAfter.quantite.ToString();
             int Result = 0;
             CProduct P = new CProduct();
             P.Ref2 = ref2;
@@ -749,7 +751,7 @@ namespace IxroZa
                 if (BoxAfter.reference == ref2)
                 {
                     // Nothing was edited, so nothing is written.
-                    if (BoxAfter.quantite == quantity) return;
+                    if (BoxAfter.quantite == quantity) { m_GSM.Close(); return; }
                     Result = UpdateQuantityOnly(reference, emplacement, quantity, BoxAfter);
                     if (Result != 0) m_GSM.Error();
                 }
