@@ -97,6 +97,8 @@ namespace IxroZa
             }
 
             StreamWriter SW = new StreamWriter(ERROR_FILE);
+            try
+            {
             foreach (var item in references)
             {
                 // pour chaque ref, inserer un bac de type mouvement dans le bon panier
@@ -106,11 +108,14 @@ namespace IxroZa
                 if (ret != 0)
                     break;
             }
-
+            }
+            finally
+            {
             SW.Close();
 
             // Fermer la base
             m_GSM.Close();
+            }
 
             if (ret != 0) Tools.Launcher(ERROR_FILE, true);
 
