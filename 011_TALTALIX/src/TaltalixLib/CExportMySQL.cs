@@ -210,6 +210,8 @@ namespace TaltalixLib
             // Destination
             m_Dest.SetConnexionStringB(destination);
             RetCode = m_Dest.OpenB();
+            if (RetCode != 0)
+                m_GP.Close();
             return RetCode;
         }
         //
