@@ -843,6 +843,7 @@ namespace IxroZa
 			CConfBC.m_Hauteur = curR;
 			CConfBC.m_Largeur = curL;
 			CConfBC.m_Zoom = curZoom;
+			g.Dispose();
 			return(myBitmap);
 		}
 		

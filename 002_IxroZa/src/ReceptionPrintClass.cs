@@ -68,6 +68,7 @@ namespace IxroZa
             CLabel4 lab = new CLabel4("11", "22", BCValue, "44", null);
             if (lab!=null)
                 m_PrintError += CLabel2.Draw128(gBC, lab, new PointF(-CConfBC.X3,-CConfBC.Y3));
+            gBC.Dispose();
             return bmp;
         }
         private void PrintLineRecep(CExcelDoc MyExcel, DataGridViewRow row, int Col, int R)

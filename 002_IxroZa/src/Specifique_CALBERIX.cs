@@ -112,6 +112,7 @@ namespace IxroZa
             CConfBC.m_Hauteur = old_Hauteur;
             CConfBC.m_Largeur = old_Largeur;
             CConfBC.m_Zoom = old_Zoom;
+            g.Dispose();
 
             return labelImage;
         }
