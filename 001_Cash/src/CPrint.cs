@@ -380,6 +380,7 @@ namespace Cash
                 PrintPreviewDialog P = new PrintPreviewDialog();
                 P.Document = PD;
                 P.ShowDialog();
+                P.Dispose();
             }
             else
                 PD.Print();
@@ -620,6 +621,7 @@ namespace Cash
                 P.Document = PD;
                 P.ClientSize = new Size(600, 800);
                 P.ShowDialog();
+                P.Dispose();
             }
             else
                 PD.Print();
@@ -776,6 +778,7 @@ namespace Cash
                 P.Document = PD;
                 P.ClientSize = new Size(600, 800);
                 P.ShowDialog();
+                P.Dispose();
             }
             else
                 PD.Print();

@@ -260,6 +260,7 @@ namespace Cash
 				printPreviewDialog.Document = cLinePrinter;
 				printPreviewDialog.ClientSize = new Size(600, 800);
 				printPreviewDialog.ShowDialog();
+				printPreviewDialog.Dispose();
 			}
 			else
 			{

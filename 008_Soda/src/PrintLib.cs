@@ -746,6 +746,7 @@ namespace SODA
             if (!m_impressionDratatro)
                 pd.ShowDialog();
             else LP.Print();
+            pd.Dispose();
 
         }
 
