@@ -296,8 +296,8 @@ namespace Cash
 
             if(File.Exists(FILE_HEADER))
             {
-                // The optional header file is read as UTF-7 and printed before the summary.
-                StreamReader SR = new StreamReader(FILE_HEADER, System.Text.Encoding.UTF7, false);
+                // The optional header file is read as UTF-8, like CPrint reads its text files, and printed before the summary.
+                StreamReader SR = new StreamReader(FILE_HEADER, System.Text.Encoding.UTF8, false);
 
                 while (SR.EndOfStream == false)
                     LP.AddLineX(10, SR.ReadLine(), true);
