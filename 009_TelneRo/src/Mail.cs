@@ -60,13 +60,11 @@ namespace TelneRo
 			char[] delimiter = delimStr.ToCharArray();
 			string str = m_To;
 
-			// Recipients may be split by spaces or semicolons. With a count of 4, anything after
-			// the third separator stays in the fourth entry.
-			string[] words = str.Split(delimiter, 4);
+			// Recipients may be split by spaces or semicolons; empty entries, for example from
+			// "a@x; b@y", are left out.
+			string[] words = str.Split(delimiter, System.StringSplitOptions.RemoveEmptyEntries);
 			for (int i = 0; (i < words.Length); i++) {
 				try {
-					// An empty entry, for example from "a@x; b@y", makes the MailMessage
-					// constructor throw, and this ends the loop.
 					MailMessage message = new MailMessage(m_From, words[i], m_Title, m_Text);
 					smtp.Send(message);
 				} catch (System.Exception ex) {
