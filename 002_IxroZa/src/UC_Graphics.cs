@@ -249,9 +249,9 @@ namespace IxroZa
                 return (decimal)0.0;
 
 
+            decimal Result = 0;
             foreach (string itr in compos)
             {
-                decimal Result = 0;
 
                 List<object> data = m_GSM.GetFabricationStartedBefore(itr, jour);
                 if (data == null)
@@ -262,7 +262,7 @@ namespace IxroZa
                     Result += (decimal)itr2;
                 }
             }
-            return 0;
+            return Result;
         }
 
         public decimal CommandesEnCours(string reference, DateTime jour)
