@@ -729,5 +729,48 @@ namespace GSM.Tests
 				gsm.Close();
 			}
 		}
+
+		[Fact]
+		public void Edi_RecordSavedTwiceThenSentFromTheTab_IsOneRecordWithItsSendDate()
+		{
+			// IXB-12/13: "Enregistrer" twice on a new message, then the EDI tab's send of the stored record
+			string tag = "DLE" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+			LibGSM gsm = new LibGSM();
+			gsm.SetDefaultConnection();
+			gsm.Open();
+			gsm.CreateTableIfNotExists("t_edi");
+			gsm.Close();
+			Timer t = Answer(f => { });
+			int id = 0;
+			try
+			{
+				F_EDI f = new F_EDI(gsm);
+				f.Show();
+				((DateTimePicker)f.Controls.Find("dateTimePickerReception", true)[0]).Checked = false;
+				f.Controls.Find("textBoxFileName", true)[0].Text = tag;
+				Button save = (Button)f.Controls.Find("buttonSave", true)[0];
+				save.PerformClick();
+				save.PerformClick();
+				f.Close();
+				gsm.Open();
+				Assert.Equal(1, Convert.ToInt32(gsm.GetValue("SELECT COUNT(*) FROM t_edi WHERE name = '" + tag + "'")));
+				id = Convert.ToInt32(gsm.GetValue("SELECT ID FROM t_edi WHERE name = '" + tag + "'"));
+				CEdi edi = gsm.GetEdiById(id);
+				gsm.Close();
+				new F_EDI(gsm, edi).Send();
+				gsm.Open();
+				edi = gsm.GetEdiById(id);
+				Assert.Equal(tag, edi.name);
+				Assert.Equal(DateTime.Today, edi.emission.Date);
+			}
+			finally
+			{
+				t.Dispose();
+				gsm.Open();
+				gsm.NonQuery("DELETE FROM t_edi WHERE name = '" + tag + "' OR ID = " + id);
+				gsm.Close();
+			}
+		}
 	}
 }
