@@ -134,5 +134,19 @@ namespace GSM.Tests
             int cart = Convert.ToInt32(m_DB.GetValue("SELECT ID FROM t_paniers WHERE Nom = 'PLG_" + m_Tag + "'"));
             Assert.Equal("4|6", string.Join("|", m_DB.ExecuteReader("SELECT Quantite FROM t_mouvements WHERE id_cart = " + cart + " ORDER BY Reference").Select(Convert.ToInt32)));
         }
+
+        [Fact]
+        public void GalteRiaImport_KeepsTheLastArticleOfTheFile()
+        {
+            // IXA-28: Paniers > Importer ([DIVERS] ImportCart=9) reads the order CSV chosen, whose last line is an article
+            foreach (string s in new[] { "A", "B" })
+                m_DB.NonQuery("INSERT INTO t_produits (Reference, Ref2, Designation, Quantite) VALUES ('" + m_Tag + s + "', '" + m_Tag + s + "', 'Test', 10)");
+            string csv = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GSM.Tests")).FullName, m_Tag + ".csv");
+            File.WriteAllText(csv, "Text9;Texte13;Text59;Text84;QuantityColumn_HidableField_MovableField\r\nCommande;;;;\r\n;;;Numéro;\r\n;19/12/2026;"
+                + m_Tag + ";1;\r\n;;;" + m_Tag + "A;2\r\n;;;" + m_Tag + "B;3\r\n");
+            Import(CConfig.ImportCartFormat.GALTERIA_9, csv);
+            int cart = Convert.ToInt32(m_DB.GetValue("SELECT ID FROM t_paniers WHERE Nom = '" + m_Tag + "_1'"));
+            Assert.Equal("-2|-3", string.Join("|", m_DB.ExecuteReader("SELECT Quantite FROM t_mouvements WHERE id_cart = " + cart + " ORDER BY Reference").Select(Convert.ToInt32)));
+        }
     }
 }
