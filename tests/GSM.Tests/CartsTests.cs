@@ -148,5 +148,34 @@ namespace GSM.Tests
             int cart = Convert.ToInt32(m_DB.GetValue("SELECT ID FROM t_paniers WHERE Nom = '" + m_Tag + "_1'"));
             Assert.Equal("-2|-3", string.Join("|", m_DB.ExecuteReader("SELECT Quantite FROM t_mouvements WHERE id_cart = " + cart + " ORDER BY Reference").Select(Convert.ToInt32)));
         }
+
+        [Fact]
+        public void TaltaRoImport_MakesOneCartPerOrderOfAClient()
+        {
+            // IXA-28: Paniers > Importer ([DIVERS] ImportCart=27) reads the sheet chosen; one client, two orders one after the other
+            foreach (string s in new[] { "A", "B" })
+                m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite) VALUES ('" + m_Tag + s + "', 'Test', 10)");
+            string xlsx = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GSM.Tests")).FullName, m_Tag + ".xlsx");
+            using (var wb = new ClosedXML.Excel.XLWorkbook())
+            {
+                var ws = wb.AddWorksheet("Commandes");
+                string[][] rows = { new[] { "NomClient", "CLIENT", "Piece", "gencod", "qteinit", "datelivsouhaitee" },
+                    new[] { m_Tag + "S", m_Tag, "P1", m_Tag + "A", "2", "19/12/2026" }, new[] { m_Tag + "S", m_Tag, "P2", m_Tag + "B", "3", "19/12/2026" } };
+                for (int r = 0; r < rows.Length; r++)
+                    for (int c = 0; c < rows[r].Length; c++)
+                        ws.Cell(r + 1, c + 1).Value = rows[r][c];
+                wb.SaveAs(xlsx);
+            }
+            try
+            {
+                Import(CConfig.ImportCartFormat.TALTARO_27, xlsx);
+                Assert.Equal(m_Tag + "A", m_DB.GetValue("SELECT m.Reference FROM t_mouvements m JOIN t_paniers p ON p.ID = m.id_cart WHERE p.Nom = '" + m_Tag + "S_P1'"));
+                Assert.Equal(m_Tag + "B", m_DB.GetValue("SELECT m.Reference FROM t_mouvements m JOIN t_paniers p ON p.ID = m.id_cart WHERE p.Nom = '" + m_Tag + "S_P2'"));
+            }
+            finally
+            {
+                m_DB.NonQuery("DELETE FROM t_clients WHERE Sigle = '" + m_Tag + "'");
+            }
+        }
     }
 }
