@@ -66,5 +66,32 @@ namespace GSM.Tests
             Assert.Equal(7, Qty("C2"));
             Assert.Equal(COperation.LANCE, m_DB.GetValue("SELECT Statut FROM t_operations WHERE reference = '" + m_Tag + "K'").ToString());
         }
+
+        [Fact]
+        public void LaunchCustomizable_TakesOutTheComponentsForTheOrderedQuantity_OfARecipeWithATarget()
+        {
+            // The recipe makes 2 K (row CIBLE) from 4 C1; an order of 3 K takes out 6 C1.
+            foreach (string p in new[] { "K 0", "C1 100" })
+                m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite, PUA) VALUES ('" + m_Tag + p.Split(' ')[0] + "', 'Test', " + p.Split(' ')[1] + ", 1)");
+            m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite, PUA) VALUES ('CIBLE', '" + m_Tag + "', 0, 0)");
+            m_DB.NonQuery("INSERT INTO t_compos (Composition, Composant, Nombre) VALUES ('" + m_Tag + "K', 'CIBLE', 2), ('" + m_Tag + "K', '" + m_Tag + "C1', 4)");
+            UC_Operations uc = LocalBase.Show(m_Window, new UC_Operations());
+            COperation op = new COperation { numero = 1, reference = m_Tag + "K", quantite = 3 };
+            CConfig.Placements placement = CConfig.Placement;
+            CConfig.Placement = CConfig.Placements.Standard;    // no destination place asked
+            // The composition form: "Exécuter", then "Yes" to leave it.
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.Visible && f.GetType().Name == "MessageBoxForm") { f.DialogResult = DialogResult.Yes; return; }
+                F_Composition_CUSTOMIZABLE c = Application.OpenForms.OfType<F_Composition_CUSTOMIZABLE>().FirstOrDefault(x => x.Visible);
+                if (c != null && c.Tag == null) { c.Tag = 1; c.BeginInvoke(new Action(() => ((Button)c.Controls.Find("buttonExecute", true)[0]).PerformClick())); }
+            };
+            t.Start();
+            try { Assert.True(uc.LaunchCustomizable(op, 3)); }
+            finally { t.Dispose(); CConfig.Placement = placement; m_DB.NonQuery("DELETE FROM t_produits WHERE reference = 'CIBLE' AND designation = '" + m_Tag + "'"); }
+            Assert.Equal(94, Qty("C1"));
+        }
     }
 }
