@@ -274,5 +274,24 @@ namespace GSM.Tests
             DataGridView dgv = (DataGridView)sql.Controls.Find("dataGridView1", true)[0];
             Assert.Contains(dgv.Rows.Cast<DataGridViewRow>(), r => r.Cells["Reference"].Value.ToString() == m_Tag + "M");
         }
+
+        [Fact]
+        public void Logbook_StorageBilling_CountsOnlyThePalletDaysInsideThePeriod()
+        {
+            // Q: in 20 February, out 15 March: 1 to 10 March, 10 days; R: out 25 February, before the period: none
+            string cols = ", Client, Affaire, Ref5", vals = ", '" + m_Tag + "', 'Palette 100/120 NEGATIF', '100'";
+            foreach (string r in new[] { "Q", "R" })
+                m_DB.NonQuery("INSERT INTO t_produits (Reference, Famille, Quantite) VALUES ('" + m_Tag + r + "', '" + m_Tag + "', 1)");
+            Journal("Entree", m_Tag + "Q", 1, "'2026-02-20 10:00:00'", cols, vals);
+            Journal("Sortie", m_Tag + "Q", -1, "'2026-03-15 10:00:00'", cols, vals);
+            Journal("Entree", m_Tag + "R", 1, "'2026-02-01 10:00:00'", cols, vals);
+            Journal("Sortie", m_Tag + "R", -1, "'2026-02-25 10:00:00'", cols, vals);
+            LibGSM GSM = new LibGSM();
+            GSM.SetDefaultConnection();
+            GSM.Open();
+            new Logbook_SynthesisBrarovan().ANALYSE(GSM, new DateTime(2026, 3, 1), new DateTime(2026, 3, 10), m_Tag);
+            GSM.Close();
+            Assert.Equal("Total palettes 100/120 negatif : 10 total poids : 200", m_Texts.First());
+        }
     }
 }
