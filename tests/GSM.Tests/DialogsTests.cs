@@ -772,5 +772,26 @@ namespace GSM.Tests
 				gsm.Close();
 			}
 		}
+
+		// Consultations: a search text holding a wildcard or a bracket, as references do, filters the list
+		[Fact]
+		public void ConsultSearch_TakesWildcardsAndBracketsAsPlainText()
+		{
+			System.Data.DataTable table = new System.Data.DataTable();
+			table.Columns.Add("Article");
+			table.Rows.Add("AB*12");
+			table.Rows.Add("X[1]");
+			table.Rows.Add("CD-34");
+			System.Data.DataView view = new System.Data.DataView(table);
+			using (F_ConsultGE f = new F_ConsultGE())
+			{
+				typeof(F_ConsultGE).GetField("m_dtView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(f, view);
+				TextBox search = (TextBox)f.Controls.Find("textBoxSearch", true)[0];
+				search.Text = "b*1";
+				Assert.Equal(1, view.Count);
+				search.Text = "[1]";
+				Assert.Equal(1, view.Count);
+			}
+		}
 	}
 }
