@@ -96,5 +96,30 @@ namespace GSM.Tests
 				System.Environment.CurrentDirectory = old;
 			}
 		}
+
+		// Price label (Code128=0, CodeEAN=13, no 2D code): family, designation, reference and sale price
+		[Fact]
+		public void Ean13PriceLabel_KeepsItsFamilyDesignationAndPrice()
+		{
+			Assert.Equal(0, TelneRo.CConfig.Open(LocalBase.Ini()));
+			CConfBC.Open(Ini("[Etiquette]\r\nCode128=0\r\nCodeEAN=13\r\n"));
+			string tag = "LB" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+			IxroZa.LibGSM gsm = new IxroZa.LibGSM();
+			gsm.SetDefaultConnection();
+			Assert.Equal(0, gsm.Open());
+			gsm.NonQuery("INSERT INTO t_produits (Reference, Famille, Designation, PUV) VALUES ('" + tag + "', 'Vis', 'Inox', 12.5)");
+			gsm.Close();
+			try
+			{
+				CLabel4 label = IxroZa.LibLabelFactory.SpecialLabel(gsm, tag, false, false);
+				Assert.Equal(new[] { "Vis", "Inox", tag, 12.5m.ToString("00.00") + " " + TelneRo.CConfig.Money }, new[] { label.line1, label.line2, label.line3, label.line4 });
+			}
+			finally
+			{
+				gsm.Open();
+				gsm.NonQuery("DELETE FROM t_produits WHERE Reference = '" + tag + "'");
+				gsm.Close();
+			}
+		}
 	}
 }
