@@ -660,5 +660,20 @@ namespace GSM.Tests
                 EndLotSale(reference);
             }
         }
+
+        [Fact]
+        public void OfferedLineKeepsItsPriceBeforeDiscount()
+        {
+            Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\n");
+            File.WriteAllText("cash_remise.txt", "0%\r\n100%\r\n");
+            UC_DataGrid grid = new UC_DataGrid();
+            grid.Init(new LibGSM(), null);
+            grid.ApendToDataGrid(new CProduct { Reference = "R1", Designation = "D1", PUV = 12 }, 2);
+            grid.DGV1.Rows[0].Cells["Remise"].Value = "100%";
+            typeof(UC_DataGrid).GetMethod("UpdateGrid", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { 0, "Remise" });
+            CLineSale line = new CLineSale(grid.DGV1.Rows[0]);
+            Assert.Equal(20m, line.TotalBeforeDiscountHT);
+            Assert.Equal(24m, line.TotalBeforeDiscountTTC);
+        }
     }
 }
