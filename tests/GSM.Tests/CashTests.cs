@@ -675,5 +675,23 @@ namespace GSM.Tests
             Assert.Equal(20m, line.TotalBeforeDiscountHT);
             Assert.Equal(24m, line.TotalBeforeDiscountTTC);
         }
+
+        [Fact]
+        public void SaleDetailTakesTheClientOfItsOwnSale()
+        {
+            string reference = "CJ" + m_Sale;
+            try
+            {
+                Assert.Equal(0, m_Sql.NonQuery("INSERT INTO t_journal (Dates, Type, Reference, Client) VALUES (NOW() - INTERVAL 1 DAY, 'CASH_" + m_Sale + "', '" + reference + "', 'Dupont')"));
+                Assert.Equal(0, m_Sql.NonQuery("INSERT INTO t_journal (Dates, Type, Reference, Client) VALUES (NOW(), 'CASH_" + m_Sale + "0', '" + reference + "', 'Martin')"));
+                LibGSM gsm = new LibGSM();
+                gsm.SetConnexionString(Conn);
+                Assert.Equal("Dupont", CashTools.GetCustomerBySaleNumber(gsm, m_Sale));
+            }
+            finally
+            {
+                m_Sql.NonQuery("DELETE FROM t_journal WHERE Reference = '" + reference + "'");
+            }
+        }
     }
 }
