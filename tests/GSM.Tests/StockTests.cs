@@ -311,5 +311,14 @@ namespace GSM.Tests
                 CConfig.PUA_TVA_PUV = false;
             }
         }
+
+        [Fact]
+        public void ALogbookLineIsDeletedByItsId()
+        {
+            Assert.Equal(0, m_GSM.Operation(m_Prod, 5));
+            int id = Tools.ConvToInt(m_GSM.GetValue("SELECT ID FROM t_journal WHERE Reference = '" + m_Ref + "'"));
+            Assert.Equal(0, m_GSM.DeleteLogbook(id));
+            Assert.Equal(0, LogCount(LibGSM.LOG_INPUT));
+        }
     }
 }
