@@ -693,5 +693,33 @@ namespace GSM.Tests
                 m_Sql.NonQuery("DELETE FROM t_journal WHERE Reference = '" + reference + "'");
             }
         }
+
+        [Fact]
+        public void A4TicketListsALineWhoseProductIsGone()
+        {
+            Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\n");
+            CCashConfig.Print_Format = 10;
+            File.Copy(Path.Combine(m_OldDir, "FACTURE.xlsx"), "FACTURE.xlsx");
+            string reference = Product("CQ" + m_Sale, 15);
+            try
+            {
+                UC_DataGrid grid = new UC_DataGrid();
+                grid.Init(new LibGSM(), null);
+                grid.ApendToDataGrid(new CProduct { Reference = "CG" + m_Sale, Designation = "Pince", PUV = 5 }, 1);
+                grid.ApendToDataGrid(new CProduct { Reference = reference, Designation = "Marteau", PUV = 15 }, 2);
+                CPrintTicketA4 pa4 = new CPrintTicketA4();
+                pa4.Set(grid.DGV1, new CashTools.CTicketData { ID = m_Sale, Total = 35, TTC = 35, CCB = 35 }, false, null, "FACTURE", 1);
+                pa4.PrintFactureExcel();
+                Directory.CreateDirectory("Temp");
+                Assert.Equal(0, CExcelDoc.ConvertExcelToCSV(Path.Combine("DOC", "FACTURE_" + m_Sale.ToString("00000") + ".xlsx"), ';'));
+                string sheet = File.ReadAllText(CExcelDoc.m_CSV_FILE);
+                Assert.Contains("CG" + m_Sale, sheet);
+                Assert.Matches(@"TOTAL TTC;35(\.0+)? EUR", sheet);
+            }
+            finally
+            {
+                DropProducts(reference);
+            }
+        }
     }
 }
