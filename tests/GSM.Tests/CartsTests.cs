@@ -177,5 +177,19 @@ namespace GSM.Tests
                 m_DB.NonQuery("DELETE FROM t_clients WHERE Sigle = '" + m_Tag + "'");
             }
         }
+
+        [Fact]
+        public void Select_SaveOnASubStockWithoutCarts_ClosesWithoutACart()
+        {
+            // IXA-23: a sub-stock with no saved cart leaves the grid empty; Enregistrer closes as Abandonner
+            LibGSM GSM = new LibGSM();
+            GSM.SetDefaultConnection();
+            F_CartSelect F = new F_CartSelect();
+            F.Set(GSM, System.Drawing.Color.White, System.Drawing.Color.White, m_Tag);
+            F.Show();
+            Application.DoEvents();
+            Click(F, "buttonSave_Click");
+            Assert.Equal(DialogResult.Cancel, F.DialogResult);
+        }
     }
 }
