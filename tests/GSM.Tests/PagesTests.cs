@@ -274,5 +274,35 @@ namespace GSM.Tests
             File.Delete(file);
             Assert.Equal(12.5, Convert.ToDouble(m_DB.GetValue("SELECT PUA FROM t_produits WHERE reference = '" + m_Tag + "P'")));
         }
+
+        [Fact]
+        public void Planning_SavingAJob_KeepsTheDecimalQuantitiesOfItsProducts()
+        {
+            // IXB-15: Enregistrer rewrites the job's product rows from the grid
+            Product("J", 10);
+            m_DB.NonQuery("INSERT INTO t_jobs2 (Nom, Debut, Fin) VALUES ('" + m_Tag + "J', NOW(), NOW())");
+            int id = Convert.ToInt32(m_DB.GetValue("SELECT MAX(ID) FROM t_jobs2 WHERE Nom = '" + m_Tag + "J'"));
+            m_DB.NonQuery("INSERT INTO t_jobprods (id_job2, Reference, Quantite, InitialQty, Type) VALUES (" + id + ", '" + m_Tag + "J', 2.5, 2.5, 'P')");
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) f.Close(); };
+            try
+            {
+                using (F_Job2 F = new F_Job2())
+                {
+                    F.Set(new CJob2 { ID = id, Nom = m_Tag + "J" }, ActionGSM.Modif);
+                    F.Show(m_Window);
+                    Application.DoEvents();
+                    t.Start();
+                    typeof(F_Job2).GetMethod("buttonSave_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(F, new object[] { null, EventArgs.Empty });
+                }
+                Assert.Equal(2.5, Convert.ToDouble(m_DB.GetValue("SELECT Quantite FROM t_jobprods WHERE id_job2 = " + id)));
+                Assert.Equal(2.5, Convert.ToDouble(m_DB.GetValue("SELECT InitialQty FROM t_jobprods WHERE id_job2 = " + id)));
+            }
+            finally
+            {
+                t.Dispose();
+                m_DB.NonQuery("DELETE FROM t_jobprods WHERE id_job2 = " + id);
+            }
+        }
     }
 }
