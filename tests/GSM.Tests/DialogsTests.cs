@@ -793,5 +793,33 @@ namespace GSM.Tests
 				Assert.Equal(1, view.Count);
 			}
 		}
+
+		[Fact]
+		public void BarCodeInventory_ARepeatedScanLogsTheUnitCounted()
+		{
+			// IXA-12: with Répéter checked, each scan on the inventory page counts one more and the logbook says +1
+			string tag = "DLI" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = BeginScan(tag);
+			try
+			{
+				ScanForm f = new ScanForm();
+				f.m_Inventory = true;
+				f.Init(gsm);
+				f.Show();
+				((CheckBox)typeof(F_BarcodeMother).GetField("checkBoxRepeat", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f)).Checked = true;
+				f.Scan(tag);
+				f.Close();
+				gsm.Open();
+				Assert.Equal(1m, gsm.GetInventoryQty(tag));
+				Assert.Equal(1m, Tools.ConvToDecimal3(gsm.GetValue("SELECT Mouvement FROM t_journal WHERE Reference = '" + tag + "' AND Type = 'INVENT'")));
+			}
+			finally
+			{
+				gsm.Open();
+				gsm.NonQuery("DELETE FROM t_inventaire WHERE Reference = '" + tag + "'");
+				gsm.Close();
+				EndScan(gsm, tag);
+			}
+		}
 	}
 }
