@@ -821,5 +821,45 @@ namespace GSM.Tests
 				EndScan(gsm, tag);
 			}
 		}
+
+		[Fact]
+		public void BatchCorrection_AMoveFromAPlaceHoldingEnoughIsAccepted()
+		{
+			// F_ModifBatch (EVRAVIA): a move of 2 from a place of the list holding 5 is added to the corrected lines
+			string tag = "DLM" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			Product(gsm, tag);
+			gsm.Open();
+			gsm.NonQuery("INSERT INTO t_places (Reference, Emplacement, Quantite) VALUES ('" + tag + "', 'P" + tag + "', 5)");
+			gsm.NonQuery("INSERT INTO t_custom_places (place, reference) VALUES ('P" + tag + "', 'C" + tag + "')");
+			gsm.Close();
+			CConfig.Custom = CConfig.OEM.EVRAVIA_109;
+			DataGridView grid = new DataGridView { ColumnCount = 9 };
+			grid.Rows.Add("Deplacement", tag, tag, 2, "", "", "", "P" + tag, "Il n'y a pas assez de quantité dans l'emplacement d'origine");
+			Timer t = Answer(f => { });
+			try
+			{
+				F_ModifBatch m = new F_ModifBatch();
+				m.Set(gsm);
+				m.SetDGVRow(grid.Rows[0]);
+				m.Show();
+				ComboBox place = (ComboBox)m.Controls.Find("comboBoxPlace", true)[0];
+				Assert.Contains("P" + tag + " (5)", place.Items.Cast<string>());
+				place.Text = "P" + tag + " (5)";
+				typeof(F_ModifBatch).GetMethod("buttonValid_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(m, new object[] { null, EventArgs.Empty });
+				DataGridView lines = (DataGridView)m.Controls.Find("dataGridView1", true)[0];
+				object moved = lines.Rows[0].Cells["Emplacement"].Value;
+				m.Dispose();
+				Assert.Equal("P" + tag, moved);
+			}
+			finally
+			{
+				t.Dispose();
+				gsm.Open();
+				gsm.NonQuery("DELETE FROM t_custom_places WHERE reference = 'C" + tag + "'");
+				gsm.Close();
+				Clean(gsm, tag);
+			}
+		}
 	}
 }
