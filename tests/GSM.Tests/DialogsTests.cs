@@ -861,5 +861,30 @@ namespace GSM.Tests
 				Clean(gsm, tag);
 			}
 		}
+
+		[Fact]
+		public void BatchPallets_APalletWithoutItsEntryIsLeftOutOfTheRead()
+		{
+			// IXA-01, pallet mode: a read code whose entry is not in the logbook is reported and no row is made for it
+			string tag = "DLP" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			Product(gsm, tag);
+			CConfig.Custom = CConfig.OEM.BRAROVAN_72;
+			Timer t = Answer(f => { });
+			try
+			{
+				F_Batch f = ShowBatch(tag, false);
+				DataGridView grid = f.Controls.OfType<DataGridView>().First();
+				int rows = grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow);
+				f.Close();
+				Assert.Equal(0, rows);
+			}
+			finally
+			{
+				t.Dispose();
+				Opticon.csp2.Packets.Clear();
+				Clean(gsm, tag);
+			}
+		}
 	}
 }
