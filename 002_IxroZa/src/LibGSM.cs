@@ -918,7 +918,7 @@ namespace IxroZa
             return logbookCLient;
         }
 
-        private static string EscapeSqlText(string value)
+        protected static string EscapeSqlText(string value)
         {
             if (value == null)
                 return null;

@@ -6,22 +6,17 @@ namespace OBDERO
 {
     public class LibObderoContact : IxroZa.LibSOLBENO
     {
-        private static string Esc(string s)
-        {
-            return s == null ? null : s.Replace("'", "''");
-        }
-
         public int CreateContact(CContact Cont)
         {
             string sql = "INSERT into t_contacts (nom, prenom, poste, mail, tel1, tel2, listes, id_societe) VALUES(";
 
-            sql = sql + "'" + Esc(Cont.nom) + "'";
-            sql = sql + ",'" + Esc(Cont.prenom) + "'";
-            sql = sql + ",'" + Esc(Cont.poste) + "'";
-            sql = sql + ",'" + Esc(Cont.mail) + "'";
-            sql = sql + ",'" + Esc(Cont.tel1) + "'";
-            sql = sql + ",'" + Esc(Cont.tel2) + "'";
-            sql = sql + ",'" + Esc(Cont.listes) + "'";
+            sql = sql + "'" + EscapeSqlText(Cont.nom) + "'";
+            sql = sql + ",'" + EscapeSqlText(Cont.prenom) + "'";
+            sql = sql + ",'" + EscapeSqlText(Cont.poste) + "'";
+            sql = sql + ",'" + EscapeSqlText(Cont.mail) + "'";
+            sql = sql + ",'" + EscapeSqlText(Cont.tel1) + "'";
+            sql = sql + ",'" + EscapeSqlText(Cont.tel2) + "'";
+            sql = sql + ",'" + EscapeSqlText(Cont.listes) + "'";
             sql = sql + "," + Cont.id_societe.ToString();
             sql += ");";
             return NonQuery(sql);
@@ -35,13 +30,13 @@ namespace OBDERO
             else
             {
                 string sql = "UPDATE t_contacts SET ";
-                sql = sql + " nom = '" + Esc(Cont.nom) + "'";
-                sql = sql + ", prenom = '" + Esc(Cont.prenom) + "'";
-                sql = sql + ", poste = '" + Esc(Cont.poste) + "'";
-                sql = sql + ", mail = '" + Esc(Cont.mail) + "'";
-                sql = sql + ", tel1 = '" + Esc(Cont.tel1) + "'";
-                sql = sql + ", tel2 = '" + Esc(Cont.tel2) + "'";
-                sql = sql + ", listes = '" + Esc(Cont.listes) + "'";
+                sql = sql + " nom = '" + EscapeSqlText(Cont.nom) + "'";
+                sql = sql + ", prenom = '" + EscapeSqlText(Cont.prenom) + "'";
+                sql = sql + ", poste = '" + EscapeSqlText(Cont.poste) + "'";
+                sql = sql + ", mail = '" + EscapeSqlText(Cont.mail) + "'";
+                sql = sql + ", tel1 = '" + EscapeSqlText(Cont.tel1) + "'";
+                sql = sql + ", tel2 = '" + EscapeSqlText(Cont.tel2) + "'";
+                sql = sql + ", listes = '" + EscapeSqlText(Cont.listes) + "'";
                 sql = sql + ", id_societe = '" + Cont.id_societe.ToString() + "'";
                 sql = sql + " where id=" + Cont.id.ToString();
                 return NonQuery(sql);

@@ -37,8 +37,8 @@ namespace OBDERO
             else
             {
                 string sql = "UPDATE t_messages SET ";
-                sql = sql + " message = '" + EscapeSql(Message.Message) + "'";
-                sql = sql + ", auteur = '" + EscapeSql(Message.Auteur) + "'";
+                sql = sql + " message = '" + EscapeSqlText(Message.Message) + "'";
+                sql = sql + ", auteur = '" + EscapeSqlText(Message.Auteur) + "'";
                 sql = sql + ", creation = '" + Message.creation.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "'";
                 sql = sql + ", id_affaire = '" + Message.id_affaire.ToString() + "'";
                 sql = sql + " where id=" + Message.ID.ToString();
@@ -49,16 +49,12 @@ namespace OBDERO
         {
             string sql = "INSERT into t_messages (message, auteur, creation, id_affaire) VALUES(";
 
-            sql = sql + "'" + EscapeSql(Message.Message) + "'";
-            sql = sql + ",'" + EscapeSql(Message.Auteur) + "'";
+            sql = sql + "'" + EscapeSqlText(Message.Message) + "'";
+            sql = sql + ",'" + EscapeSqlText(Message.Auteur) + "'";
             sql = sql + ",'" + Message.creation.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "'";
             sql = sql + "," + Message.id_affaire.ToString();
             sql += ");";
             return NonQuery(sql);
-        }
-        private static string EscapeSql(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
         }
     }
 }
