@@ -408,7 +408,7 @@ namespace IxroZa
                         m_Product.Reference +
                         Local.Text(92) + // existe déja dans la famille
                         TestProduct.Famille;
-                    Local.MsgBox(mm, tt); return;
+                    Local.MsgBox(mm, tt); m_GSM.Close(); return;
                 }
 
                 if (CConfig.SousStock != 0)
@@ -422,7 +422,7 @@ namespace IxroZa
                 }
                 if (Erreur != 0)
                 {
-                    Local.MsgBox("Erreur : " + m_GSM.ErrorMsg); return;
+                    Local.MsgBox("Erreur : " + m_GSM.ErrorMsg); m_GSM.Close(); return;
                 }
 
 			} 
@@ -436,9 +436,11 @@ namespace IxroZa
 				}
 			}
 
-			// The logbook entry is written before the update error is checked, so it is added
-			// whether or not the update succeeded.
-			UpdateLogBookModif(m_Product);
+			// The logbook entry is written only when the update succeeded.
+			if(Erreur == 0)
+			{
+				UpdateLogBookModif(m_Product);
+			}
 			if(Erreur != 0)
 			{
                 Local.MsgBox("Erreur à la modification en base", 254, m_GSM.ErrorMsg);
@@ -507,7 +509,6 @@ namespace IxroZa
 			}
 			
 			Save();
-			Close();
 		}
 
 		
