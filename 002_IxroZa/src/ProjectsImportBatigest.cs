@@ -111,15 +111,17 @@ namespace IxroZa
         void SetUsersLetters()
         {  // User file like : AB:First Last
             TelneRo.FendatraFile.CreateFileIfNotExists(USERS_FILE, "");
-            System.IO.StreamReader sr = new System.IO.StreamReader(USERS_FILE);
-            while(!sr.EndOfStream)
+            using (System.IO.StreamReader sr = new System.IO.StreamReader(USERS_FILE))
             {
-                string line = sr.ReadLine();
-                if (!line.Contains(":")) continue;
-                string[] lines = line.Split(':');
-                m_UsersLetters.Add(lines[0], lines[1]);
+                while(!sr.EndOfStream)
+                {
+                    string line = sr.ReadLine();
+                    if (!line.Contains(":")) continue;
+                    string[] lines = line.Split(':');
+                    m_UsersLetters[lines[0]] = lines[1];
+                }
+                sr.Close();
             }
-            sr.Close();
             if(m_UsersLetters.Count < 1) MessageBox.Show("Aucun utilisateur renseigné dans le fichier " + USERS_FILE);
         }
 
