@@ -48,6 +48,7 @@ namespace IxroZa
             {
                 listBox1.Items.Add(file);
             }
+            comboBox1.Items.Clear();
             foreach (string file in files)
             {
                 comboBox1.Items.Add(file.Replace(@".ini", ""));
@@ -57,6 +58,9 @@ namespace IxroZa
             {
                 case "EN": checkBoxEnglish.Checked = true; break;
                 case "DE": checkBoxGerman.Checked = true; break;
+                case "ES": radioButtonSpanish.Checked = true; break;
+                case "CN": radioButtonChinese.Checked = true; break;
+                case "FR": checkBoxFrench.Checked = true; break;
             }
 
         }
@@ -243,7 +247,7 @@ namespace IxroZa
 
         private void buttonExplore_Click(object sender, EventArgs e)
         {
-            Tools.Launcher(TEST_DIRECTORY1, true);
+            Tools.Launcher(TEST_DIRECTORY, true);
         }
     }
 }
