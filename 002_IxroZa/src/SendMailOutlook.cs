@@ -44,7 +44,7 @@ namespace IxroZa
             {
                 try
                 {
-                    StreamReader sr = new StreamReader(".\\\\MailCommande.txt", Encoding.UTF7, false);
+                    StreamReader sr = new StreamReader(".\\\\MailCommande.txt", Encoding.Default, true);
                     while (!sr.EndOfStream)
                     {
                         body = body + sr.ReadLine() + "\r\n";
