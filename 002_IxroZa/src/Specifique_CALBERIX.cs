@@ -73,6 +73,7 @@ namespace IxroZa
             objExcel.MakePdf(pdffile);
             objExcel.PrintDirectSheet(1);
             objExcel.CloseExcelDocument(false);
+            bpm.Dispose();
         }
 
         int m_PrintError = 0;
