@@ -273,9 +273,8 @@ namespace IxroZa
 			string sql = "SELECT Id FROM t_journal WHERE id > " + lastNb.ToString() + " AND Famille = 'LORSATRO' AND Type = 'Entree'";
 			m_GSM.Open();
 			List<object> lstIds = m_GSM.ExecuteReader(sql);
-			// Max Id is read in the same session as the list, yet any journal line, whatever its
-			// type or family, can raise it.
-			int maxID = m_GSM.GetMaxID("t_journal");
+			// The new marker is the highest Id among the listed lines.
+			int maxID = lastNb;
 			m_GSM.Close();
 			if(!Tools.IsValidList(lstIds))
 			{
@@ -293,6 +292,7 @@ namespace IxroZa
 			foreach(object idline in lstIds)
 			{
 				int id = Tools.ConvToInt(idline);
+				maxID = Math.Max(maxID, id);
 				CLogbook logLine = m_GSM.GetLogbookById(id);
 				if(logLine == null)
 					continue;
