@@ -73,6 +73,7 @@ namespace IxroZa
                     if (p.Quantite < finalQty)
                     {
                         MessageBox.Show("Pas assez de quantité pour fabriquer le produit : " + p.Ref[0]);
+                        m_GSM.Close();
                         return;
                     }
                     f.Set(m_GSM, p, finalQty);
@@ -83,6 +84,7 @@ namespace IxroZa
                     if (lstSelected == null)
                     {
                         MessageBox.Show("Compo annulée");
+                        m_GSM.Close();
                         return;
                     }
                     foreach (CSelectPlace selPlace in lstSelected) selecteds.Add(selPlace);
@@ -108,6 +110,7 @@ namespace IxroZa
                     if (p.Quantite < finalQty)
                     {
                         MessageBox.Show("Pas assez de quantité pour fabriquer le produit : " + p.Ref[0]);
+                        m_GSM.Close();
                         return;
                     }
                     f.Set(m_GSM, p, finalQty);
@@ -117,6 +120,7 @@ namespace IxroZa
                     if (lstSelected == null)
                     {
                         MessageBox.Show("Compo annulée");
+                        m_GSM.Close();
                         return;
                     }
                     foreach (CSelectPlace selPlace in lstSelected) selecteds.Add(selPlace);
@@ -154,7 +158,7 @@ namespace IxroZa
                 CProduct productMajed = m_GSM.GetProductByReference(reference);
                 productMajed.Quantite += qty;
                 productMajed.Project = m_Affaire;
-                productMajed.PUA = prix;
+                productMajed.PUA = qty != 0 ? prix / qty : prix;
                 productMajed.UpdateTotalPrices(1);
                 m_GSM.UpdateProduct(productMajed);
 
@@ -175,7 +179,7 @@ namespace IxroZa
                 }
                 else
                 {
-                    string query2 = "UPDATE t_places SET quantite = quantite + " + qty.ToString() + " WHERE reference = '" + EscapeSql(reference) + "' AND emplacement = '" + EscapeSql(formattedPlace) + "'";
+                    string query2 = "UPDATE t_places SET quantite = quantite + " + qty.ToString(CultureInfo.InvariantCulture) + " WHERE reference = '" + EscapeSql(reference) + "' AND emplacement = '" + EscapeSql(formattedPlace) + "'";
                     m_GSM.NonQuery(query2);
                 }
 
@@ -304,7 +308,7 @@ namespace IxroZa
                             // on récupère le nombre nécéssaire pour créer la compo
                             string query4 = "SELECT nombre FROM t_compos WHERE composition = '" + EscapeSql(reference) + "' AND composant = '" + EscapeSql(obj) + "'";
                             object nombre = m_GSM.GetValue(query4);
-                            decimal div = Tools.ConvToDecimal3(qty) % Tools.ConvToDecimal3(nombre);
+                            decimal div = Math.Floor(Tools.ConvToDecimal3(qty) / Tools.ConvToDecimal3(nombre));
                             message += "Composant : " + obj + " : " + div.ToString() + "\r\n";
                         }
                     }
@@ -720,6 +724,8 @@ namespace IxroZa
                 {
                     string query2 = "SELECT composant FROM t_compos WHERE composition = '" + EscapeSql(str) + "'";
                     List<object> lst2 = m_GSM_CP.ExecuteReader(query2);
+                    string queryParent = "SELECT nombre FROM t_compos WHERE composition = '" + EscapeSql(reference) + "' AND composant = '" + EscapeSql(str) + "'";
+                    object nombreParent = m_GSM_CP.GetValue(queryParent);
                     foreach (object obj in lst2)
                     {
 
@@ -734,12 +740,18 @@ namespace IxroZa
                             string query3 = "SELECT nombre FROM t_compos WHERE composition = '" + EscapeSql(str) + "' AND composant = '" + EscapeSql(obj) + "'";
                             object nombre = m_GSM_CP.GetValue(query3);
                             F_SelectPlace f = new F_SelectPlace();
-                            decimal finalQty = qty * Tools.ConvToDecimal3(nombre);
+                            decimal finalQty = qty * Tools.ConvToDecimal3(nombreParent) * Tools.ConvToDecimal3(nombre);
                             f.Set(m_GSM_CP, p, finalQty);
                             f.KeepDataBaseOpen();
                             f.ShowDialog();
 
                             List<CSelectPlace> lstSelected = f.GetResult();
+                            if (lstSelected == null)
+                            {
+                                MessageBox.Show("Compo annulée");
+                                m_GSM_CP.Close();
+                                return;
+                            }
                             foreach (CSelectPlace selPlace in lstSelected) selecteds.Add(selPlace);
                         }
                     }
@@ -767,6 +779,12 @@ namespace IxroZa
                     f.ShowDialog();
 
                     List<CSelectPlace> lstSelected = f.GetResult();
+                    if (lstSelected == null)
+                    {
+                        MessageBox.Show("Compo annulée");
+                        m_GSM_CP.Close();
+                        return;
+                    }
                     foreach (CSelectPlace selPlace in lstSelected) selecteds.Add(selPlace);
                 }
             }
@@ -1129,7 +1147,12 @@ namespace IxroZa
             m_GSM.Open();
 
             ret = CExcelDoc.ConvertExcelToCSV(fileText, ';');
-            if (ret != 0) MessageBox.Show("Problème avec la conversion du fichier");
+            if (ret != 0)
+            {
+                MessageBox.Show("Problème avec la conversion du fichier");
+                m_GSM.Close();
+                return;
+            }
 
 
             StreamReader sr = new StreamReader(CExcelDoc.m_CSV_FILE);
@@ -1152,6 +1175,7 @@ namespace IxroZa
                 if (dictCompo.ContainsKey(prodRef2)) dictCompo[prodRef2] += ";" + compoRef2 + "(" + quantity + ")";
                 else dictCompo.Add(prodRef2, compoRef2 + "(" + quantity + ")");
             }
+            sr.Close();
 
 
             foreach (KeyValuePair<string, string> item in dictCompo)
@@ -1263,6 +1287,7 @@ namespace IxroZa
                 if (dictCompo.ContainsKey(prodRef2)) dictCompo[prodRef2] += ";" + compoRef2 + "§" + quantity + "£" + des + "§";
                 else dictCompo.Add(prodRef2, compoRef2 + "§" + quantity + "£" + des+ "§");
             }
+            sr.Close();
 
 
             List<string> lstErrorString = new List<string>();
@@ -1471,7 +1496,7 @@ namespace IxroZa
 
                                 if (obj2 != null)
                                 {
-                                    string query3 = "UPDATE t_places SET quantite = quantite + " + tmpQte.ToString() + " WHERE ID = " + obj2;
+                                    string query3 = "UPDATE t_places SET quantite = quantite + " + tmpQte.ToString(CultureInfo.InvariantCulture) + " WHERE ID = " + obj2;
                                     result = m_GSM.NonQuery(query3);
                                     if (result != 0)
                                     {
@@ -1487,6 +1512,7 @@ namespace IxroZa
                                         resultString = "Erreur à la mise à jour du journal";
                                         resultString += "\r\n";
                                         resultString += line;
+                                        lstError.Add(resultString);
                                     }
                                     prod.UpdateTotalPrices(tmpQte);
                                     result = m_GSM.UpdateProduct(prod);
@@ -1522,6 +1548,7 @@ namespace IxroZa
                                         resultString = "Erreur à la mise à jour du journal";
                                         resultString += "\r\n";
                                         resultString += line;
+                                        lstError.Add(resultString);
                                     }
                                     prod.UpdateTotalPrices(tmpQte, prod.PUA, prod.PUV);
                                     result = m_GSM.UpdateProduct(prod);
@@ -1530,6 +1557,7 @@ namespace IxroZa
                                         resultString = "Erreur à la mise à jour du produit (2)";
                                         resultString += "\r\n";
                                         resultString += line;
+                                        lstError.Add(resultString);
                                     }
                                 }
                             }
@@ -1557,6 +1585,7 @@ namespace IxroZa
                                     resultString = "Erreur à la mise à jour du journal (2)";
                                     resultString += "\r\n";
                                     resultString += line;
+                                    lstError.Add(resultString);
                                 }
                                 prod.UpdateTotalPrices(tmpQte, prod.PUA, prod.PUV);
                                 m_GSM.InsertProduct(prod);
@@ -1571,6 +1600,7 @@ namespace IxroZa
                                     resultString = "Erreur à la création de l'emplacement (SYM_REC_000) (2)";
                                     resultString += "\r\n";
                                     resultString += line;
+                                    lstError.Add(resultString);
                                 }
                             }
                             // Creation du BR généré
@@ -1578,7 +1608,7 @@ namespace IxroZa
                             {
                                 string query2 = "INSERT INTO t_br (noBr, affaire, transfert, reference, refSym, refSup, supplier, quantite, controle, nbLabel, isPrint)";
                                 query2 += " VALUES ";
-                                query2 = query2 + "('" + EscapeSql(numBr) + "', '', 0, '" + EscapeSql(prod.Reference) + "', '" + EscapeSql(prod.Ref[0]) + "', '" + EscapeSql(prod.Ref[1]) + "', '" + EscapeSql(prod.Fournisseur) + "', " + tmpQte.ToString() + " ,'" + EscapeSql(prod.Ref[3]) + "', 1, 0)";
+                                query2 = query2 + "('" + EscapeSql(numBr) + "', '', 0, '" + EscapeSql(prod.Reference) + "', '" + EscapeSql(prod.Ref[0]) + "', '" + EscapeSql(prod.Ref[1]) + "', '" + EscapeSql(prod.Fournisseur) + "', " + tmpQte.ToString(CultureInfo.InvariantCulture) + " ,'" + EscapeSql(prod.Ref[3]) + "', 1, 0)";
                                 result = m_GSM.NonQuery(query2);
                                 if (result != 0) m_GSM.Error();
                             }
@@ -1586,7 +1616,7 @@ namespace IxroZa
                             {
                                 string query2 = "INSERT INTO t_br (noBr, affaire, transfert, reference, refSym, refSup, supplier, quantite, controle, nbLabel, isPrint)";
                                 query2 += " VALUES ";
-                                query2 = query2 + "('" + EscapeSql(numBr) + "', '" + EscapeSql(affaire) + "', 0, '" + EscapeSql(prod.Reference) + "', '" + EscapeSql(prod.Ref[0]) + "', '" + EscapeSql(prod.Ref[1]) + "', '" + EscapeSql(prod.Fournisseur) + "', " + tmpQte.ToString() + " , '" + EscapeSql(prod.Ref[3]) + "', 1, 0)";
+                                query2 = query2 + "('" + EscapeSql(numBr) + "', '" + EscapeSql(affaire) + "', 0, '" + EscapeSql(prod.Reference) + "', '" + EscapeSql(prod.Ref[0]) + "', '" + EscapeSql(prod.Ref[1]) + "', '" + EscapeSql(prod.Fournisseur) + "', " + tmpQte.ToString(CultureInfo.InvariantCulture) + " , '" + EscapeSql(prod.Ref[3]) + "', 1, 0)";
                                 result = m_GSM.NonQuery(query2);
                                 if (result != 0) m_GSM.Error();
                             }
@@ -2402,9 +2432,9 @@ namespace IxroZa
                             string qty = moveQty.ToString();
                             if (qty.Contains("-")) qty = qty.Replace("-", "");
                             moveQty = Tools.ConvToDecimal3(qty);
-                            string price = log.PUA.ToString();
+                            string price = log.PUA.ToString(CultureInfo.InvariantCulture);
                             string affaire = log.Project;
-                            string query = "DELETE FROM t_sommes WHERE reference = '" + EscapeSql(reference) + "' AND ref2 = '" + EscapeSql(ref2) + "' AND quantite = " + moveQty.ToString() + " AND prix = " + price.ToString() + " AND affaire = '" + EscapeSql(affaire) + "'";
+                            string query = "DELETE FROM t_sommes WHERE reference = '" + EscapeSql(reference) + "' AND ref2 = '" + EscapeSql(ref2) + "' AND quantite = " + moveQty.ToString(CultureInfo.InvariantCulture) + " AND prix = " + price.ToString() + " AND affaire = '" + EscapeSql(affaire) + "'";
                             int result = m_GSM.NonQuery(query);
                             if (result != 0) m_GSM.Error();
                             CProduct prod = m_GSM.GetProductById(log.ID_prod);
@@ -2576,7 +2606,7 @@ namespace IxroZa
                             continue;
                         }
 
-                        string query2 = "SELECT ID FROM t_places WHERE reference = '" + EscapeSql(reference) + "' AND emplacement = '" + EscapeSql(placeEmplacement) + "' AND quantite >= "+qty;
+                        string query2 = "SELECT ID FROM t_places WHERE reference = '" + EscapeSql(reference) + "' AND emplacement = '" + EscapeSql(placeEmplacement) + "' AND quantite >= "+qty.ToString(CultureInfo.InvariantCulture);
                         object isEnought = m_GSM.GetValue(query2);
 
                         if(isEnought == null)
@@ -2631,7 +2661,7 @@ namespace IxroZa
             string place = f.GetString2("Emplacement", "");
             string validPlace = "";
 
-            var res = PlaceChangedEvravia(place, m_GSM);
+            var res = PlaceChangedEvravia(place, m_GSM, true);
 
             validPlace = res != null ? res.Item1 : null;
 
