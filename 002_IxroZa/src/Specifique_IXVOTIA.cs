@@ -184,7 +184,7 @@ namespace IxroZa
                     m_excelDoc.Write2(m_Y, m_X, log.Emplacement);
                     m_X++;
                     m_Y++;
-                    m_X = 1;
+                    m_X = m_DefX;
                 }
 
                 break;
@@ -229,6 +229,7 @@ namespace IxroZa
             gsm.Open(null);
             lstCustomer.Clear();
             stepCustomer.Clear();
+            lstEmission.Clear();
 
             int rc = dgv1.SelectedRows.Count;
 
@@ -327,7 +328,7 @@ namespace IxroZa
                         string dotation = myLog.Designation;
                         if (dotation != null && dotation != "")
                         {
-                            if (myAttestProduct.Dotation != "")
+                            if (!string.IsNullOrEmpty(myAttestProduct.Dotation))
                                 myAttestProduct.Dotation += "\r\n";
 
                             myAttestProduct.Dotation += d1.ToString() + " ";
@@ -361,6 +362,9 @@ namespace IxroZa
                     attestForm.SetDates(mydate);
                     attestForm.ShowDialog();
 
+                    if (F_Specifique_IXVOTIA_Attestation.m_Abort)
+                        return 1;
+
                     foreach (int id in lstId)
                     {
                         CLogbook myLog = gsm.GetLogbookById(id);
@@ -374,7 +378,9 @@ namespace IxroZa
                         sqt += ", user2 = '" + (tmpFilename ?? "").Replace("'", "''") + "'";
                         sqt += " WHERE ID = " + id.ToString();
 
-                        ret = gsm.NonQuery(sqt);
+                        int rq = gsm.NonQuery(sqt);
+                        if (rq != 0)
+                            ret = rq;
                     }
                     lstProducts.Clear();
 
@@ -405,7 +411,7 @@ namespace IxroZa
                                 string dotation = myLog.Designation;
                                 if (dotation != null && dotation != "")
                                 {
-                                    if (myAttestProduct.Dotation != "")
+                                    if (!string.IsNullOrEmpty(myAttestProduct.Dotation))
                                         myAttestProduct.Dotation += "\r\n";
 
                                     myAttestProduct.Dotation += d1.ToString() + " ";
@@ -444,6 +450,9 @@ namespace IxroZa
                         attestForm.SetAuto(true);
                         attestForm.ShowDialog();
 
+                        if (F_Specifique_IXVOTIA_Attestation.m_Abort)
+                            return 1;
+
 
                         foreach (int id in lstId)
                         {
@@ -460,11 +469,11 @@ namespace IxroZa
                                 sqt += " WHERE ID = " + id.ToString();
 
                                 ret = gsm.NonQuery(sqt);
-
-                                if (ret == 0)
-                                    F_Specifique_IXVOTIA_Attestation.m_FileName = "";
                             }
                         }
+
+                        if (ret == 0)
+                            F_Specifique_IXVOTIA_Attestation.m_FileName = "";
                         lstProducts.Clear();
                     }
 
@@ -501,7 +510,7 @@ namespace IxroZa
                         string dotation = myLog.Designation;
                         if (dotation != null && dotation != "")
                         {
-                            if (myAttestProduct.Dotation != "")
+                            if (!string.IsNullOrEmpty(myAttestProduct.Dotation))
                                 myAttestProduct.Dotation += "\r\n";
 
                             myAttestProduct.Dotation += d1.ToString() + " ";
@@ -536,6 +545,9 @@ namespace IxroZa
                         attestForm.Set(gsmcontact, lstProducts, lstEmission[0]);
                         attestForm.SetDates(mydate);
                         attestForm.ShowDialog();
+
+                        if (F_Specifique_IXVOTIA_Attestation.m_Abort)
+                            return 1;
 
 
                         string tmpFilename = Path.GetFileName(F_Specifique_IXVOTIA_Attestation.m_FileName);
@@ -688,10 +700,12 @@ namespace IxroZa
                 if (!File.Exists(myWinner.FileAttestation))
                 {
                     MessageBox.Show("Fichier : " + myWinner.FileAttestation + " introuvable.");
+                    if (internalOpenedGsm)
+                        gsm.Close();
                     return 99;
                 }
 
-                if (lstGagnant.Exists(x => x.Name.Contains(myWinner.Name)) == false)
+                if (lstGagnant.Exists(x => x.Name == myWinner.Name && x.FileAttestation == myWinner.FileAttestation) == false)
                     lstGagnant.Add(myWinner);
             }
 
