@@ -146,9 +146,11 @@ namespace IxroZa
 
             string fileName = m_DestinationPath + "\\" + m_ExportFileName;
             if (!File.Exists(fileName))
-                CreateWMSCommandFile(fileName, header, lines);
+                err = CreateWMSCommandFile(fileName, header, lines);
             else
-                AppendWMSCommandFile(fileName, header, lines);
+                err = AppendWMSCommandFile(fileName, header, lines);
+            if (err != 0)
+                return err;
 
             FinalizeOP(nbCMD, fileName);
 
@@ -184,6 +186,8 @@ namespace IxroZa
 
                 foreach (DataGridViewRow row in myDGV.Rows)
                 {
+                    if (row.IsNewRow)
+                        continue;
                     string reference = "";
                     if (myDGV.Columns["reference"] != null)
                     {
@@ -222,10 +226,12 @@ namespace IxroZa
                 string fileName = m_DestinationPath + "\\" + m_ExportFileName;
                 if (!File.Exists(fileName))
                 {
-                    CreateWMSCommandFile(fileName, header, lines);
+                    err = CreateWMSCommandFile(fileName, header, lines);
                 }
                 else
-                    AppendWMSCommandFile(fileName, header, lines);
+                    err = AppendWMSCommandFile(fileName, header, lines);
+                if (err != 0)
+                    return err;
 
                 FinalizeOP(nbCMD, fileName);
             }
@@ -339,6 +345,7 @@ namespace IxroZa
             {
                 MessageBox.Show(e.Message);
                 err = 1;
+                return err;
             }
             try
             {
