@@ -254,9 +254,9 @@ namespace IxroZa
                                 break;
                             case 2:
                                 CProduct p = m_GSM.GetProductByReference(o.ToString());
-                                def = p.Ref[0] + " | " + p.Ref[1];
-                                qty1 = p.Ref[2];
-                                desi = p.Designation;
+                                def = p != null ? p.Ref[0] + " | " + p.Ref[1] : o.ToString();
+                                qty1 = p != null ? p.Ref[2] : "";
+                                desi = p != null ? p.Designation : "";
                                 y = 4;
                                 doc.Write(x, y, def);
                                 y = 5;
@@ -340,6 +340,7 @@ namespace IxroZa
                         if (place == "")
                         {
                             MessageBox.Show("Vous devez renseigner un emplacement");
+                            m_GSM.Close();
                             return;
                         }
                         CBox box = null;
@@ -368,7 +369,7 @@ namespace IxroZa
                         err = m_GSM.InsertLot(Lot);
                         if (err != 0) m_GSM.Error();
                         Lot.Nom = lot;
-                        string sql = "UPDATE t_colis SET reel = reel + " + inputQty + " WHERE ID = " + id;
+                        string sql = "UPDATE t_colis SET reel = reel + " + inputQty.ToString(CultureInfo.InvariantCulture) + " WHERE ID = " + id;
                         err = m_GSM.NonQuery(sql);
                         if (err != 0) m_GSM.Error();
                         string sql2 = "SELECT reel FROM t_colis WHERE ID = " + id;
@@ -378,12 +379,12 @@ namespace IxroZa
                         prod.Emplacement = place;
                         prod.Comment = ord.code;
                         prod.PUA = pua;
-                        prod.Quantite += qty;
+                        prod.Quantite += inputQty;
                         if (err != 0) m_GSM.Error();
                         /* inscription dans le Logbook */
-                        err = m_GSM.InsertLogbook3("Entree_" + ord.id, prod, qty, "", Lot, null, null, null);
+                        err = m_GSM.InsertLogbook3("Entree_" + ord.id, prod, inputQty, "", Lot, null, null, null);
                         /* mise a jour des prix */
-                        prod.UpdateTotalPrices(qty);
+                        prod.UpdateTotalPrices(inputQty);
                         err = m_GSM.UpdateProduct(prod);
                         CheckRow(row);
                     }
@@ -493,7 +494,7 @@ namespace IxroZa
             m_GSM.Open();
             string sql = "INSERT INTO t_colis (operation, reference, quantite, prix, reel, projet, lot)";
             sql += " VALUES ";
-            sql += "(" + operation + ",'" + EscapeSql(reference) + "', " + qte + ", " + prix + ", " + reel + ", '" + EscapeSql(projet) + "', '" + EscapeSql(lot) + "')";
+            sql += "(" + operation + ",'" + EscapeSql(reference) + "', " + qte.ToString(CultureInfo.InvariantCulture) + ", " + prix.ToString(CultureInfo.InvariantCulture) + ", " + reel.ToString(CultureInfo.InvariantCulture) + ", '" + EscapeSql(projet) + "', '" + EscapeSql(lot) + "')";
             int err = m_GSM.NonQuery(sql);
             m_GSM.Close();
             return err;
@@ -857,6 +858,11 @@ namespace IxroZa
             {
                 string line = s.ReadLine();
                 string[] strs = line.Split(';');
+                if (strs.Length < 7)
+                {
+                    if (line.Trim() != "") erreurs.Add(line + " => ligne incomplète");
+                    continue;
+                }
                 string gt = strs[0];
                 string ht = strs[1];
                 string id = strs[2];
@@ -903,6 +909,7 @@ namespace IxroZa
             }
             m_GSM.Close();
             s.Close();
+            if (erreurs.Count > 0) MessageBox.Show(string.Join("\r\n", erreurs));
         }
     }
     public class CInfoItemOrder
