@@ -184,8 +184,8 @@ namespace IxroZa
             }
             else
             {
-                // Column 0 of the current row is read as the basket id.
-                int PanierId = ConvToInt(DGV.CurrentRow.Cells[0].Value);
+                // Column 0 of the selected row is read as the basket id.
+                int PanierId = ConvToInt(DGV.SelectedRows[0].Cells[0].Value);
                 m_GSM.Open();
                 CPanier PA = m_GSM.GetPanier(PanierId);
                 m_GSM.Close();
@@ -222,6 +222,12 @@ namespace IxroZa
             List<object> L = m_GSM.ExecuteReader(SQL);
             List<CMouvement> MVS = m_GSM.GetMouvementByIDCart(panier.id, true);
             m_GSM.Close();
+
+            if (L == null || L.Count == 0)
+            {
+                System.Windows.Forms.MessageBox.Show("un problème est survenue durant la récupération des données");
+                return;
+            }
 
             XmlDocument xmlDoc = new XmlDocument();
 
