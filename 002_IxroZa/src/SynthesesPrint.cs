@@ -240,7 +240,7 @@ namespace IxroZa
             // Mise à jour des formules
             m_X = m_DefX;
             xlDoc.WriteExcelFormula(m_X++, m_Y, "TOTAL");
-            xlDoc.WriteExcelFormula(m_X++, m_Y, "=COUNT(B" + m_DefY.ToString() + ":B" + (m_Y - 1).ToString() + ")");
+            xlDoc.WriteExcelFormula(m_X++, m_Y, "=COUNTA(B" + m_DefY.ToString() + ":B" + (m_Y - 1).ToString() + ")");
 
             m_X++; // On passe la colonne Nom
             m_X++; // On ne peut pas sommer un champs nom
@@ -385,6 +385,8 @@ namespace IxroZa
                     else
                         xlDoc.WriteExcelString(m_X++, m_Y, "'" + picker.Matricule);
                 }
+                else
+                    m_X++;
 
                 if (picker.LastName != null && picker.LastName != "")
                 {
@@ -427,6 +429,7 @@ namespace IxroZa
             if (nb != 0)
             {
                 m_GSM.Error();
+                m_GSM.Close();
                 return 1;
             }
 
@@ -506,7 +509,7 @@ namespace IxroZa
 
                 if(m_Pickers.Exists(x => x.Matricule == currentPicker.Matricule))
                 {
-                    currentPicker = m_Pickers.Find(x => x.Matricule.Contains(currentPicker.Matricule));
+                    currentPicker = m_Pickers.Find(x => x.Matricule == currentPicker.Matricule);
                     if (currentPicker != null)
                         currentPicker.Boxes += boxes;
 
@@ -572,7 +575,10 @@ namespace IxroZa
             DataTable tab = new DataTable();
             nb = m_GSM.LoadTable(req, tab);
             if (nb != 0)
+            {
+                m_GSM.Close();
                 return nb;
+            }
 
             m_HoursDGV.DataSource = tab;
 
@@ -646,7 +652,7 @@ namespace IxroZa
 
                 if (m_Teams.Exists(x => x.Name == teamName))
                 {
-                    team = m_Teams.Find(x => x.Name.Contains(teamName));
+                    team = m_Teams.Find(x => x.Name == teamName);
                     if (team != null)
                         team.Hours = hours;
                 }
@@ -808,12 +814,12 @@ namespace IxroZa
                 // On met à jour
                 if (m_Teams.Exists(x => x.Name == teamName))
                 {
-                    team = m_Teams.Find(x => x.Name.Contains(teamName));
+                    team = m_Teams.Find(x => x.Name == teamName);
                     if (team != null)
                     {
                         if (team.PickersList.Exists(x => x.Matricule == matricule))
                             // Ici on récupère le picker de l'équipe ya deja
-                            picker = team.PickersList.Find(x => x.Matricule.Contains(matricule));
+                            picker = team.PickersList.Find(x => x.Matricule == matricule);
                         else
                         {
                             picker.FullName = name;
@@ -829,10 +835,10 @@ namespace IxroZa
                             {
                                 if (m_Teams.Exists(x => x.Name == oldTeam))
                                 {
-                                    CTeam otherTeam = m_Teams.Find(x => x.Name.Contains(oldTeam));
+                                    CTeam otherTeam = m_Teams.Find(x => x.Name == oldTeam);
                                     if (otherTeam.PickersList.Exists(x => x.Matricule == matricule))
                                     {
-                                        CPicker otherPicker = otherTeam.PickersList.Find(x => x.Matricule.Contains(matricule));
+                                        CPicker otherPicker = otherTeam.PickersList.Find(x => x.Matricule == matricule);
                                         otherTeam.PickersList.Remove(otherPicker);
                                     }
 
@@ -841,15 +847,16 @@ namespace IxroZa
                             }
                         }
                     }
-                    // Sinon, on la créer et on lui affecte un cueilleur
-                    else
-                    {
-                        team.Name = teamName;
-                        picker.FullName = name;
-                        picker.Matricule = matricule;
-                        team.PickersList.Add(picker);
-                        m_Teams.Add(team);             
-                    }
+                }
+                // Sinon, on la créer et on lui affecte un cueilleur
+                else
+                {
+                    team.Name = teamName;
+                    team.PickersList = new List<CPicker>();
+                    picker.FullName = name;
+                    picker.Matricule = matricule;
+                    team.PickersList.Add(picker);
+                    m_Teams.Add(team);
                 }
                
             }
