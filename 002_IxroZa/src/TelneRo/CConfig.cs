@@ -1184,6 +1184,7 @@ namespace TelneRo
             SSC.SetColors(CConfig.DesignColorWindow, CConfig.DesignColorButton);
             SSC.ShowDialog();
             string ss = SSC.GetString(false);
+            SSC.Dispose();
             if (!L.Contains(ss))
                 return "";
             return ss;
@@ -1757,13 +1758,13 @@ namespace TelneRo
             {
                 string dt = "";
                 dt = GetValue("APPARENCE", "WINDOWS", "B4B4FF");
-                DesignColorWindow = FendatraDesign.GetColorFromString(dt);
+                try { DesignColorWindow = FendatraDesign.GetColorFromString(dt); } catch { }
                 dt = GetValue("APPARENCE", "BUTTONS", "8C8CD7 ");
-                DesignColorButton = FendatraDesign.GetColorFromString(dt);
+                try { DesignColorButton = FendatraDesign.GetColorFromString(dt); } catch { }
                 dt = GetValue("APPARENCE", "PANELS", "464646");
-                DesignColorPanel = FendatraDesign.GetColorFromString(dt);
+                try { DesignColorPanel = FendatraDesign.GetColorFromString(dt); } catch { }
                 dt = GetValue("APPARENCE", "TABLES", "E0E0E0");
-                DesignColorTable = FendatraDesign.GetColorFromString(dt);
+                try { DesignColorTable = FendatraDesign.GetColorFromString(dt); } catch { }
             }
             catch { }
 
