@@ -53,9 +53,9 @@ namespace IxroZa
         public static string FilterCode39(string txt)
         {
             string rr = "";
-            // ToUpper uses the current culture, so under some cultures a letter may map outside
-            // A-Z and cause a null return.
-            txt = txt.ToUpper();
+            // ToUpperInvariant does not depend on the current culture, so ASCII letters
+            // always map inside A-Z.
+            txt = txt.ToUpperInvariant();
             foreach (char car in txt)
             {
                 if (CarNum(car))
