@@ -34,6 +34,8 @@ namespace IxroZa
             
             string missingMessage = "";
             GSM.Open();
+            try
+            {
             foreach (KeyValuePair<string, decimal> pair in oppositeMovesByReference)
             {
                 string reference = pair.Key;
@@ -48,7 +50,11 @@ namespace IxroZa
                         missingMessage += " - Reference " + reference + ": " + askedForOutput + " asked, only " + p.Quantite + " in stock\r\n";
                 }
             }
-            GSM.Close();
+            }
+            finally
+            {
+                GSM.Close();
+            }
 
             if (!Tools.IsValidString(missingMessage))
             {
