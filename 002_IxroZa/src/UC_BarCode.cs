@@ -550,20 +550,26 @@ PAS_VERTICAL=100";
             Cursor.Current = Cursors.WaitCursor;
             StreamWriter SW = new StreamWriter(saveFileDialog1.FileName, false,Encoding.UTF8);
             m_GSM.Open(null);
-            foreach (object Obj in MyObj)
+            try
             {
-                if (Obj == null) break;
-                CLabel4 Lab = LibLabelFactory.MakeLabelFromProduct2Express(m_GSM, (string)Obj, m_Lot, multiple);
-                if (CConfig.Etiquette1_2 == 1)
+                foreach (object Obj in MyObj)
                 {
-                    GenerateListIxritro(SW, Lab);
+                    if (Obj == null) break;
+                    CLabel4 Lab = LibLabelFactory.MakeLabelFromProduct2Express(m_GSM, (string)Obj, m_Lot, multiple);
+                    if (CConfig.Etiquette1_2 == 1)
+                    {
+                        GenerateListIxritro(SW, Lab);
+                    }
+                    else
+                        SW.WriteLine(Lab.line1 + ";" + Lab.line2 + ";" + Lab.line3 + ";" + Lab.line4 + ";" + Lab.line5 + ";" + Lab.line6 +";"); 
+                    nb++;
                 }
-                else
-                    SW.WriteLine(Lab.line1 + ";" + Lab.line2 + ";" + Lab.line3 + ";" + Lab.line4 + ";" + Lab.line5 + ";" + Lab.line6 +";"); 
-                nb++;
             }
-            m_GSM.Close();
-            SW.Close();
+            finally
+            {
+                m_GSM.Close();
+                SW.Close();
+            }
             Cursor.Current = Cursors.Default;
             return nb;
         }
@@ -614,7 +620,10 @@ PAS_VERTICAL=100";
         private void buttonEAN_Click(object sender, EventArgs e)
         {
             if (CConfBC.m_EAN_Header.Length != 8)
+            {
                 MessageBox.Show("EAN_HEADER doit être un identifiant à 8 chiffres du type: 37008395");
+                return;
+            }
             int rc = m_GSM.Open(null);
             object[] MyObj = new object[2000];
             rc = m_GSM.ExecReadLine2Columns("SELECT id, reference from t_produits", MyObj, 2000, 1);
@@ -738,6 +747,7 @@ PAS_VERTICAL=100";
                 else CLog.Trace("Imprimante par defaut:  " + CLinePrinter2.DefaultPrinterGet());
                 if (!Tools.IsValidString(labelPrinterSelected.Text)) labelPrinterSelected.Text = CLinePrinter2.DefaultPrinterGet();
             }
+            ResetPosition();
             m_PrintError = 0;
             CLabel2.m_Title = textBoxTitle.Text;
             if (checkBoxSimul.Checked) pd_PrintList(this, null);
