@@ -74,6 +74,7 @@ namespace IxroZa
       for (int i = 0; i < copies; i++)
       {
         err = FillMyListFromForm();
+        if (err != 0) return;
 
         err += PrintLabels();
         if (err != 0) return;
@@ -200,7 +201,8 @@ namespace IxroZa
         CLabel4 l = getLabelFromId(product.Id, table);
         AddList(l);
 
-        PrintLabels();
+        int printErr = PrintLabels();
+        if (printErr != 0) return printErr;
       }
       catch (Exception err)
       {
