@@ -200,7 +200,10 @@ namespace IxroZa {
                 }
                 break;
             case 1:
-                Specifique_EVRAVIA.ChoicePrinter();
+                if (!Specifique_EVRAVIA.ChoicePrinter()) {
+                    m_GSM.Close();
+                    return;
+                }
                 for (int i = 0; i < nblabel; i++) {
                     string reference = uc_EditLabel0.GetReference();
                     string designation = uc_EditLabel0.GetDesignation();
@@ -307,7 +310,6 @@ namespace IxroZa {
                 {
                     foreach (string s in lk)
                     {
-                        MessageBox.Show(s);
                         CLabel4 Lab = LibLabelFactory.MakeLabelFromProduct2Express(m_GSM, (string)o, s, multiple);
                         w.WriteLine(Lab.line1 + ";" + Lab.line2 + ";" + Lab.line3 + ";" + Lab.line4 + ";" + Lab.line5 + ";" + Lab.line6 + ";");
                     }
@@ -379,13 +381,13 @@ namespace IxroZa {
                 List<CLabel4> lstLabel = new List<CLabel4>();
                 if (CConfBC.m_Code128 == 35)
                 {
-                    MyObj = m_GSM.ExecuteReader("SELECT reference from t_lots");
+                    MyObj = m_GSM.ExecuteReader("SELECT DISTINCT reference from t_lots");
                     foreach (object o in MyObj)
                     {
                         List<CLot> l = m_GSM.GetLotList((string)o, 'X');
                         k += generateList128Lots(l, lstLabel);
                     }
-                    string sf = saveFileDialog1.FileName.Replace(".", "_Lots.");
+                    string sf = Path.Combine(Path.GetDirectoryName(saveFileDialog1.FileName), Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "_Lots" + Path.GetExtension(saveFileDialog1.FileName));
                     StreamWriter t = null;
                     if (CConfig.ImportCSV_UTF7 == 0)
                         t = new StreamWriter(sf, false, Encoding.UTF8);
@@ -401,7 +403,6 @@ namespace IxroZa {
                     {
                         m_Conf = SelectConfigROFA();
                         CConfBC.Open("GSM.ini", m_Conf, false);
-                        PrintLabels();
                     }
                     MyObj = m_GSM.ExecuteReader("SELECT reference from t_produits ORDER BY ID DESC");
                     switch (CConfig.Custom) {
