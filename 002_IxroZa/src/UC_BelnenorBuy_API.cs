@@ -233,7 +233,7 @@ namespace IxroZa
 			UC_ProgressBar	progress = new UC_ProgressBar();
 			string query = "SELECT DISTINCT Ref2 FROM t_produits";
 			m_GSM.Open();
-			// The connection stays open for every lookup in the loop below.
+			// The connection is open for every lookup in the loop below.
 			List<object> raws = m_GSM.ExecuteReader( query );
 
 			if( raws != null && raws.Count > 0 )
@@ -242,7 +242,9 @@ namespace IxroZa
 				foreach( object raw in raws )
 				{
 					CProduct prod = m_GSM.GetProductByRef2( raw.ToString() );
+					m_GSM.Close();
 					if( prod != null ) UpdateProductQtyFromGsmQty( prod );
+					m_GSM.Open();
 					progress.StepForward();
 				}	
 			}
