@@ -165,7 +165,7 @@ namespace IxroZa
 
             request += " WHERE t_journal." + m_FieldNameLogbook + " = " + m_TableName + ".Societe";
             // le budget pas vide
-            if (m_GSM.IsACCESS()) request += " AND " + m_TableName + "." + CConfig.BudgetSource + " <> null";
+            if (m_GSM.IsACCESS()) request += " AND " + m_TableName + "." + CConfig.BudgetSource + " IS NOT NULL";
             else request += " AND " + m_TableName + "." + CConfig.BudgetSource + " IS NOT NULL";
 
             // Projects with a null or empty budget text are left out, and so are journal lines
@@ -295,6 +295,7 @@ namespace IxroZa
             RefreshAll();       // Refresh the original view 
             DataTable data = new DataTable();
             data = (DataTable)DGV1.DataSource;
+            if (data.Columns.Count < 4) return;
             foreach (DataRow row in data.Rows)
             {
                 // Find row with positive Consommation
@@ -496,12 +497,17 @@ namespace IxroZa
             request += ")";
 
             // Avec les dates
-            request += " AND t_journal.Dates > #" + d1 + "#";
-            request += " AND t_journal.Dates < #" + d2 + "#";
+            request += " AND t_journal.Dates >= " + ZentaLin.LibSQL.DateToSQL(dateTimePickerStart.Value.Date, 'X');
+            request += " AND t_journal.Dates < " + ZentaLin.LibSQL.DateToSQL(d.Date, 'X');
 
             request += " ORDER BY Affaire, Dates";
 
             int ret = LoadDGV(request);
+            if (ret != 0)
+            {
+                m_GSM.Error();
+                return;
+            }
             // Switching to detail mode makes ColorDGV and sorting use the detail layout until the
             // next RefreshAll resets it.
             m_Detail = true;        // F_MAin refresh will be sifferent
