@@ -223,6 +223,9 @@ namespace IxroZa
             bool withTotHTCol = m_DGV.Columns.Contains(totHTCol);
             bool withTotTTCCol = m_DGV.Columns.Contains(totTTCCol);
 
+            if (!m_DGV.Columns.Contains(COL_ID))
+                return;
+
             string quantityColName = "";
             if (m_DGV.Columns.Contains("quantite"))
                 quantityColName = "quantite";
@@ -231,7 +234,7 @@ namespace IxroZa
             {
                 int rowId = Tools.ConvToInt(row.Cells[COL_ID].Value);
                 // Rows added after SetDGV have no stored original and are left unchanged.
-                if (!m_OriginMainPrice.ContainsKey(rowId))
+                if (m_WithMainPrice ? !m_OriginMainPrice.ContainsKey(rowId) : !(m_WithSecondPrice && m_OriginSecondPrice.ContainsKey(rowId)))
                     continue;
 
                 // The result is always the original times the rate, so repeated applies don't
@@ -251,7 +254,7 @@ namespace IxroZa
                 {
                     decimal articleQuantity = Tools.ConvToDecimal3(row.Cells[quantityColName].Value);
 
-                    if (withTotHTCol)
+                    if (withTotHTCol && m_WithMainPrice)
                         row.Cells[totHTCol].Value = rate * m_OriginMainPrice[rowId] * articleQuantity;
 
                     if (withTotTTCCol)
@@ -262,7 +265,7 @@ namespace IxroZa
                         {
                             row.Cells[totTTCCol].Value = rate * m_OriginThirdPrice[rowId] * articleQuantity;
                         }
-                        else
+                        else if (m_WithSecondPrice)
                             row.Cells[totTTCCol].Value = rate * m_OriginSecondPrice[rowId] * articleQuantity;
                     }
                 }
