@@ -147,6 +147,7 @@ namespace IxroZa
                 return;
             }
             m_GSM.Open();
+            try {
             //       Loop files found         //
             foreach (string fileName in listFileNames)
             {
@@ -159,7 +160,7 @@ namespace IxroZa
                 }
                 InsertNewEdiAndMoveFile(fileName);
             }
-            m_GSM.Close();
+            } finally { m_GSM.Close(); }
             RefreshAll();
         }
 
