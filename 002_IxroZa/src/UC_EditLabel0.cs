@@ -114,10 +114,13 @@ namespace IxroZa
 
 
             m_GSM.Open(null);
-            CProduct prod = m_GSM.GetProductByDesignation(Reference.Text);
+            CProduct prod = m_GSM.GetProductByReference(Reference.Text);
 
             if (prod == null)
+            {
+                m_GSM.Close();
                 return theLabel = LibLabelFactory.GetLabel(m_GSM, Reference.Text, comboBoxDesignation.Text, comboBoxFamily.Text, title, false);
+            }
 
 
 
@@ -149,7 +152,10 @@ namespace IxroZa
 
 
             if (prod == null)
+            {
+                m_GSM.Close();
                 return LibLabelFactory.GetLabel(m_GSM, Reference.Text, comboBoxDesignation.Text, comboBoxFamily.Text, "", false);
+            }
 
 
             CLot lot = m_GSM.GetLotByNameAndProdID(comboBoxLot.Text, prod.Id);
@@ -599,6 +605,7 @@ namespace IxroZa
                         MessageBox.Show("La référence n'existe pas !");
                 }
                 m_GSM.Close();
+                m_Line1ChangedEnabled = true;
 
 
 
@@ -667,6 +674,7 @@ namespace IxroZa
             else
                 MessageBox.Show("La référence n'existe pas !");
             m_GSM.Close();
+            m_Line1ChangedEnabled = true;
 
 
 
