@@ -223,7 +223,12 @@ namespace IxroZa
             {
                 m_GSM.Open(null);
                 CProduct pro = m_GSM.GetProductByDesignation(comboBoxWeb.Text);
-                if (pro == null) return label = LibLabelFactory.GetLabel(m_GSM, comboBoxSigle.Text, comboBoxWeb.Text, comboBoxAffaire.Text, title, false);
+                if (pro == null)
+                {
+                    label = LibLabelFactory.GetLabel(m_GSM, comboBoxSigle.Text, comboBoxWeb.Text, comboBoxAffaire.Text, title, false);
+                    m_GSM.Close();
+                    return label;
+                }
                 CLot lot = m_GSM.GetLotByNameAndProdID(comboBoxLot.Text, pro.Id);
                 m_GSM.Close();
                 if (lot!=null)title = lot.Nom + " " + lot.Dlc.ToShortDateString();
@@ -309,6 +314,7 @@ namespace IxroZa
             }
             else System.Windows.Forms.MessageBox.Show("La référence n'existe pas !");
             m_GSM.Close();
+            m_Line1ChangedEnabled = true;
         }
 
         private System.Windows.Forms.CheckBox checkBoxRef;
@@ -354,6 +360,7 @@ namespace IxroZa
             this.checkBoxRef.TabIndex = 124;
             this.checkBoxRef.Text = "Ref. Externe";
             this.checkBoxRef.UseVisualStyleBackColor = true;
+            this.checkBoxRef.CheckedChanged += new System.EventHandler(this.checkBoxRef_CheckedChanged);
             // 
             // labelLot
             // 
