@@ -56,6 +56,8 @@ namespace IxroZa
                     Files.Add(line);
                     line = reader.ReadLine();
                 }
+                reader.Close();
+                response.Close();
                 return Files;
             }
             catch (Exception ex)
@@ -80,7 +82,7 @@ namespace IxroZa
             foreach (string file in Selection)
             {
                 str = file.Replace(".ini", "");
-                if (str[0] != m_MisterHide) listBoxRemote.Items.Add(str);
+                if (str.Length > 0 && str[0] != m_MisterHide) listBoxRemote.Items.Add(str);
             }
         }
 
@@ -93,7 +95,7 @@ namespace IxroZa
         {
             foreach (string file in Files)
             {                
-                string TargetFile = file ?? "";
+                string TargetFile = (file ?? "") + ".dl";
                 string DataFile = RemoteFTP + "/" + file;
                 using (WebClient ftp = new WebClient())
                 {
@@ -121,8 +123,8 @@ namespace IxroZa
 
             File.Move("GSM.ini", "GSM_OLD.ini");
             if (File.Exists("GSM.mdb")) File.Move("GSM.mdb", "GSM_OLD.mdb");
-            File.Move(Filename + ".ini", "GSM.ini");
-            File.Move(Filename + ".mdb", "GSM.mdb");
+            File.Move(Filename + ".ini.dl", "GSM.ini");
+            File.Move(Filename + ".mdb.dl", "GSM.mdb");
         }
 
         private void buttonStartFromServ_Click(object sender, EventArgs e)
