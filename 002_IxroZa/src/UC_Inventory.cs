@@ -329,12 +329,13 @@ namespace IxroZa
                 Mess = "Tous les produits vont être supprimés de l'inventaire!";
                 Title = Local.Text(246);
                 Answer = Local.MyQuestion(this, Mess, Title);
-                if (Answer == false) return;
+                if (Answer == false) { m_DisablePaint = false; return; }
 
                 int rtval = m_GSM.Open(null);
                 if (rtval > 0)
                 {
                     Local.MsgBox("Impossible d'ouvrir la base", 85);
+                    m_DisablePaint = false;
                     return;
                 }
 
@@ -477,7 +478,7 @@ namespace IxroZa
             }
 
             FEx.ShowDialog();
-            if (FEx.m_Choice == F_Export.Format.none) return;
+            if (FEx.m_Choice == F_Export.Format.none) { if (!notinv) RefreshAll(); return; }
 
             String FileFilter = null;
             if (FEx.m_Choice == F_Export.Format.xls) FileFilter = "Excel (.xls)|*.xls";
@@ -485,7 +486,7 @@ namespace IxroZa
             else FileFilter = "Import/Export(.csv)|*.csv";
 
             String FileToExcel = FendatraFile.BrowseSave(saveFileDialog1, FileFilter);
-            if (FileToExcel == null) return;
+            if (FileToExcel == null) { if (!notinv) RefreshAll(); return; }
 
             String Mess = "Enregistré";
             String Title = "dans le fichier";
@@ -499,7 +500,7 @@ namespace IxroZa
 
             if (FEx.m_Choice == F_Export.Format.xls || FEx.m_Choice == F_Export.Format.xlsx)
             {
-                string TEMP_FILE = FileToExcel.Replace(".xlsx", ".csv");
+                string TEMP_FILE = Path.ChangeExtension(FileToExcel, ".csv");
 
                 DGV.ExportCSV2(TEMP_FILE, DGV1, null, Title, EveryThing, CConfig.SeparatorCSV);
                 CExcelDoc.ConvertFromCsvToXls(TEMP_FILE, FileToExcel, CConfig.SeparatorCSV.ToString());
@@ -625,6 +626,7 @@ namespace IxroZa
             if (rtval != 0)
             {
                 Local.MsgBox("Impossible de créer l'inventaire\n", 252, m_GSM.ErrorMsg);
+                m_GSM.Close();
             }
             else
             {
@@ -1101,6 +1103,7 @@ namespace IxroZa
             {
                 String LL = sr.ReadLine();
                 string[] VV = LL.Split(';');
+                if (VV.Length < 2) continue;
 
                 String Ref = VV[0];
                 decimal Qty = Tools.ConvToDecimal3(VV[1]);
