@@ -64,6 +64,7 @@ namespace IxroZa
             if (e.ColumnIndex != 8) return;     // Color column
             
             DataGridViewCell cell = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            if (cell.Value == null) return;
             string sColor = cell.Value.ToString();
             
             // Color.FromName gives a colour with R, G and B all zero for a name it does not know,
