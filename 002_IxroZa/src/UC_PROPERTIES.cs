@@ -557,9 +557,12 @@ namespace IxroZa {
             m_GSM.FillComboBox4A(CB, req, 1);
             CB.Text = Txt;
             if (CConfig.AutoComplete) {
-                if (!m_GSM.IsOpen())
+                bool opened = !m_GSM.IsOpen();
+                if (opened)
                     m_GSM.Open();
                 List<object> List = m_GSM.ExecuteReader(req);
+                if (opened)
+                    m_GSM.Close();
                 FendatraCombo.FillAutoCompletion(CB, List);
             }
 
@@ -632,6 +635,7 @@ namespace IxroZa {
                 frm.Set(m_GSM, "SELECT DISTINCT Fournisseur FROM t_produits");
                 frm.ShowDialog();
                 string res = frm.GetResult();
+                frm.Dispose();
                 comboBoxSupplier.comboBox.Text = res;
             }
         }
@@ -646,6 +650,7 @@ namespace IxroZa {
                 frm.Set(m_GSM, req);
                 frm.ShowDialog();
                 string res = frm.GetResult();
+                frm.Dispose();
                 comboBoxFamily.comboBox.Text = res;
             }
         }
