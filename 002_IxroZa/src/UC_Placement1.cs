@@ -39,7 +39,7 @@ namespace IxroZa
 
         public void SetWidth(int width)
         {
-            comboBoxLocOut.Width = this.Width;
+            comboBoxLocOut.Width = width;
         }
 
         public void SetPlace(string str)
