@@ -6,7 +6,7 @@ namespace IxroZa
 {
     public partial class UC_Placement2 : TelneRo.UC_Mother
     {
-        string[] L_Allees = { "A01", "A02", "B03", "B04", "C05", "C06", "D07", "D08", "DEF","EXT","BIB","DEF","LOG","N09","P12", "S10","TIO", "ZAT", "ZCO", "ZZA" };
+        string[] L_Allees = { "A01", "A02", "B03", "B04", "C05", "C06", "D07", "D08", "DEF","EXT","BIB","LOG","N09","P12", "S10","TIO", "ZAT", "ZCO", "ZZA" };
         string[] L_Racks = { "01", "02", "03", "04", "05", "06", "07", "08", "09", "10", "11", "12", "13", "14", "15", "16" };
         string[] L_Palettes = { "A", "B", "C" };
 
@@ -25,7 +25,7 @@ namespace IxroZa
             if (comboBoxLocOut.Visible)
             {
                 string[] sp = comboBoxLocOut.Text.Split('(');
-                return sp[0];
+                return sp[0].TrimEnd();
             } else
                 return comboBoxAllee.Text+ comboBoxRack.Text+ comboBoxPalette.Text + comboBoxNiveau.Text;
         }
