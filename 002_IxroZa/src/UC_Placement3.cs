@@ -25,7 +25,7 @@ namespace IxroZa
             if (comboBoxLocOut.Visible)
             {
                 string[] st1 = comboBoxLocOut.Text.Split('(');  // enlève la quantité
-                return st1[0];
+                return st1[0].TrimEnd();
             }
             else return comboBoxAllee.Text + textBoxLocIn.Text;
         }
