@@ -112,7 +112,7 @@ namespace IxroZa
             string Query = "";
 
             Query = "SELECT DISTINCT reference FROM t_produits WHERE ";
-            Query += " (famille like '%" + text.Replace("'", "''") + "%') ";
+            Query += " (famille = '" + text.Replace("'", "''") + "') ";
 
             m_GSM.FillComboBox2(this.comboBoxReference, Query, true);
             if (m_AutoComplete)
@@ -122,7 +122,7 @@ namespace IxroZa
             }
 
             Query = "SELECT DISTINCT designation FROM t_produits WHERE ";
-            Query += " (famille like '%" + text.Replace("'", "''") + "%') ";
+            Query += " (famille = '" + text.Replace("'", "''") + "') ";
 
 
             m_GSM.FillComboBox2(this.comboBoxDesignation, Query, true);
@@ -251,7 +251,8 @@ namespace IxroZa
 
         private void comboBoxReference_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-            RefChanged();
+            if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab)
+                RefChanged();
         }
     }
 }
