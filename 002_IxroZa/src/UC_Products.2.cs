@@ -191,6 +191,7 @@ namespace IxroZa
             CProduct product = m_GSM.GetProductById(ID);
             if (product == null)
             {
+                m_GSM.Close();
                 DGV1.Rows.RemoveAt(curRow);
                 if (curRow > 1) DGV1.Rows[curRow - 1].Selected = true;
                 else
@@ -199,7 +200,7 @@ namespace IxroZa
             else
             {
                 DataGridViewRow row = this.GetMyRow2(DGV1, product.Id);
-                if (row == null) return;
+                if (row == null) { m_GSM.Close(); return; }
                 m_GSM.UpdateProductsRow2(row, product);
                 m_GSM.Close();
                 DGV1.Enabled = false;
@@ -399,7 +400,7 @@ namespace IxroZa
                     {
                         FendatraMessageForm m = new FendatraMessageForm();
                         int count = m.GetInt("How many labels ?");
-                        while (count-- > 0) UC_b.AddList(label);
+                        while (--count > 0) UC_b.AddList(label);
                     }
 
                     int second = TelneRo.CConfig.GetIntValue("ETIQUETTE", "DOUBLE", 0);
@@ -618,7 +619,7 @@ namespace IxroZa
                     query = "SELECT * FROM t_produits WHERE ((Quantite < Mini) OR (sst1 < Mini))";
                     break;
                 case TelneRo.CConfig.OEM.CYLEDEX_97:
-                    query += " WHERE (Quantite < Mini)";
+                    query = "SELECT * FROM t_produits WHERE (Quantite < Mini)";
                     break;
                 case TelneRo.CConfig.OEM.PRIVONEX_117:
                     query += "SELECT * FROM t_produits WHERE (sst1 < Mini)";
@@ -717,7 +718,7 @@ namespace IxroZa
                     }
                 }
                 else m1 = str;
-                if (ret++>5)
+                if (!allNum && ret++>5)
                 {
                     break;
                 }
