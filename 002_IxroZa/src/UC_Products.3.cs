@@ -210,6 +210,8 @@ namespace IxroZa
         public void ReceptionBelvofen()
         {
             m_GSM.Open();
+            try
+            {
             string TargetPath = Config.GetValue("BATCH_MULTI_01", "PATH");
             if (Directory.Exists(TargetPath))
             {
@@ -219,7 +221,11 @@ namespace IxroZa
             }
             else
                 MessageBox.Show("Le répertoire '" + TargetPath + "' n'existe pas !");
-            m_GSM.Close();
+            }
+            finally
+            {
+                m_GSM.Close();
+            }
         }
 
         public void AnalyseFileBelvofen(string fileName)
@@ -254,10 +260,14 @@ namespace IxroZa
             string ChkClient = "";
             string ChkCde = "";
             string ChkOperate = "";
+            try
+            {
             while (!fichier.EndOfStream)
             {
                 string line = fichier.ReadLine();
                 string[] lineSplit = line.Split(';');
+                if (lineSplit.Length < 5)
+                    continue;
                 Sens = lineSplit[0];
                 Reference = lineSplit[1];
                 ChkQty = lineSplit[2];
@@ -279,7 +289,11 @@ namespace IxroZa
                 else
                     msgLog += Reference + " : n'existe pas \r\n";
             }
-            fichier.Close();
+            }
+            finally
+            {
+                fichier.Close();
+            }
             File.WriteAllText(strResult, msgLog);
             System.IO.File.Move(fileName, strNewName);
         }
