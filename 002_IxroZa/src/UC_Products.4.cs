@@ -22,7 +22,7 @@ namespace IxroZa
             m_GSM.DropTable("t_encours");
 
            
-            if (CConfig.ProprieteDate) m_GSM.NonQuery("UPDATE t_produits SET propriete = " + DateTime.Now.ToString());
+            if (CConfig.ProprieteDate) m_GSM.NonQuery("UPDATE t_produits SET propriete = '" + EscapeSql(DateTime.Now.ToString()) + "'");
             else m_GSM.NonQuery("UPDATE t_produits SET propriete = ''");
 
             int ret = m_GSM.CreateTableEnCours();
@@ -73,7 +73,7 @@ namespace IxroZa
             m_GSM.Open(null);
             m_GSM.DropTable("t_encours");
 
-            if (CConfig.ProprieteDate) m_GSM.NonQuery("UPDATE t_produits SET propriete = " + DateTime.Now.ToString());
+            if (CConfig.ProprieteDate) m_GSM.NonQuery("UPDATE t_produits SET propriete = '" + EscapeSql(DateTime.Now.ToString()) + "'");
             else m_GSM.NonQuery("UPDATE t_produits SET propriete = ''");
 
 
@@ -159,7 +159,7 @@ namespace IxroZa
             m_GSM.Open(null);
             m_GSM.DropTable("t_encours");
 
-            if (CConfig.ProprieteDate) m_GSM.NonQuery("UPDATE t_produits SET propriete = " + DateTime.Now.ToString());
+            if (CConfig.ProprieteDate) m_GSM.NonQuery("UPDATE t_produits SET propriete = '" + EscapeSql(DateTime.Now.ToString()) + "'");
             else m_GSM.NonQuery("UPDATE t_produits SET propriete = ''");
 
             int ret = m_GSM.CreateTableEnCours();
@@ -222,6 +222,8 @@ namespace IxroZa
             m_GSM.Open(null);
 
             System.IO.StreamReader file = new System.IO.StreamReader(pathToFile);
+            try
+            {
             while (!file.EndOfStream)
             {
                 string line = file.ReadLine();
@@ -251,9 +253,12 @@ namespace IxroZa
 
                 AnalysePrasco(codearticle, tokens);
             }
-
+            }
+            finally
+            {
             m_GSM.Close();
             file.Close();
+            }
 
         }
 
@@ -262,6 +267,8 @@ namespace IxroZa
             m_GSM.Open(null);
 
             System.IO.StreamReader file = new System.IO.StreamReader(pathToFile);
+            try
+            {
             while (!file.EndOfStream)
             {
                 string line = file.ReadLine();
@@ -293,9 +300,12 @@ namespace IxroZa
                 AnalysePrasco(codearticle, tokens);
 
             }
-
+            }
+            finally
+            {
             m_GSM.Close();
             file.Close();
+            }
 
         }
         public void AnalysePrasco(string codeArticle, string[] token)
@@ -473,6 +483,7 @@ namespace IxroZa
             string DISABLED_sst = SSF.GetString();
             int sstI = SSF.GetResult();
             if (sstI == -1) return;
+            sstI = SousStockIndex(sstI);
             sstI++;
 
             string sst = "sst" + sstI.ToString();
@@ -547,6 +558,17 @@ namespace IxroZa
             foreach (string s in CConfig.SousStockNames) if (!s.Contains("sst")) SSL.Add(s);
             return SSL;
         
+        }
+
+        private static int SousStockIndex(int filtered)
+        {
+            int i = 0;
+            foreach (string s in CConfig.SousStockNames)
+            {
+                if (!s.Contains("sst") && filtered-- == 0) return i;
+                i++;
+            }
+            return -1;
         }
 
         #endregion
