@@ -13,6 +13,9 @@ namespace IxroZa
         #region CORE
 
         //============================================================================================================================
+        private static readonly Font m_FontArial12Bold = new Font("Arial", 12, FontStyle.Bold);
+        private static readonly Font m_FontArial10Bold = new Font("Arial", 10, FontStyle.Bold);
+
         private void dataGridView1_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             if (CConfig.CUSTOM(CConfig.OEM.GALSADEX_110))
@@ -25,21 +28,21 @@ namespace IxroZa
                 {
                     e.CellStyle.BackColor = Color.FromArgb(255, 253, 96);
                     e.CellStyle.ForeColor = Color.Red;
-                    e.CellStyle.Font = new Font("Arial", 12, FontStyle.Bold);
+                    e.CellStyle.Font = m_FontArial12Bold;
                 }
 
                 if (e.ColumnIndex == index_Ref4)
                 {
                     e.CellStyle.BackColor = Color.FromArgb(77, 242, 238);
                     e.CellStyle.ForeColor = Color.DarkGreen;
-                    e.CellStyle.Font = new Font("Arial", 10, FontStyle.Bold);
+                    e.CellStyle.Font = m_FontArial10Bold;
                 }
 
                 if (e.ColumnIndex == index_Quantite)
                 {
                     e.CellStyle.BackColor = Color.FromArgb(255, 175, 51);
                     e.CellStyle.ForeColor = Color.Purple;
-                    e.CellStyle.Font = new Font("Arial", 10, FontStyle.Bold);
+                    e.CellStyle.Font = m_FontArial10Bold;
                 }
             }
         }
@@ -124,7 +127,7 @@ namespace IxroZa
         //============================================================================================================================
         private void detailsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            F_Custom myF_Custom = new F_Custom();
+            F_Custom myF_Custom = null;
             switch (CConfig.ProdDetails)
             {
                 case 1:
@@ -132,6 +135,7 @@ namespace IxroZa
                     myF_Custom.SetLibGSM(m_GSM);
                     myF_Custom.SetProduct(this.GetSelectedProductID());
                     myF_Custom.ShowDialog();
+                    myF_Custom.Dispose();
                     break;
             }
         }
