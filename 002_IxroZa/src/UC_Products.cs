@@ -134,6 +134,8 @@ namespace IxroZa
                 if (Ret != 0)
                 {
                     MessageBox.Show("Erreur remise à zéro " + PF.Designation);
+                    PM.Quantite -= oldQty;
+                    m_GSM.UpdateProduct(PM);
                     continue;
                 }
                 iOK++;
@@ -175,7 +177,8 @@ namespace IxroZa
             }
             else request += ", tmouv.Reservé as Reservé";
             if (m_GSM.IsACCESS()) request += ", (tp.quantite + Reservé) as Disponible";
-            else request += ", (tp.quantite + COALESCE(tmouv.Reservé + tope.Reservé, tmouv.Reservé, tope.Reservé)) as Disponible";
+            else if (CConfig.Operation > 0) request += ", (tp.quantite + COALESCE(tmouv.Reservé + tope.Reservé, tmouv.Reservé, tope.Reservé)) as Disponible";
+            else request += ", (tp.quantite + tmouv.Reservé) as Disponible";
             if (CConfig.Commande > 0) request += ", tc.Commandé";
             request += ", tp.Mini, tp.Maxi, tp.sst1, tp.sst2, tp.sst3, tp.sst4, tp.sst5, tp.sst6";
             request += ", tp.Emplacement, tp.PUA, tp.PTA, tp.PUV, tp.PTV";
@@ -304,6 +307,7 @@ namespace IxroZa
                 request += " GROUP BY t_colis.reference) AS tc ON tc.reference = tp.reference";
                 if (CConfig.Panier == 0) request += ")";
             }
+            else if (CConfig.Panier == 0) request += ")";
             if (Tools.IsValidString(condition))
             {
                 condition = condition.Replace(" Quantite", " tp.Quantite");
@@ -327,6 +331,7 @@ namespace IxroZa
             List<string> l2 = new List<string>() { "En commande", "Vide" };
             F.SetLst(l2);
             F.ShowDialog();
+            if (F.DialogResult == DialogResult.Cancel) return;
             string strStatut = F.GetString();
             string strS = "";
             if (strStatut == "En commande") strS = "X";
@@ -403,6 +408,7 @@ namespace IxroZa
                     Ret += MoveProduct(PA, evt);
                 }
             }
+            m_GSM.Close();
             Local.Popup(this, (L == null ? 0 : L.Count).ToString() + " articles");
             return Ret;
         }
@@ -434,6 +440,8 @@ namespace IxroZa
                     string evt = frmCTL.GetString("Evènement", "", "Départ du sac");
                     Ret += MoveProduct(PA, evt);
                 }
+                m_GSM.Close();
+                m_GSM.Error(Ret);
 
                 //CONTEXTE AUTRE
             }
