@@ -327,8 +327,9 @@ namespace IxroZa
                 if (CConfig.Custom == CConfig.OEM.IXVOTIA_47)
                     m_Product.Facture = dateTimePickerDateMovement.Value;
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show("GetProduct: " + ex.Message);
                 return null;
             }
             return m_Product;
