@@ -94,6 +94,7 @@ namespace IxroZa
             if (n > 0)
             {
                 MessageBox.Show(m_GSM.ErrorMsg);
+                m_GSM.Close();
                 return;
             }
             for (int i = 0; i < L.Length; i++)
@@ -403,8 +404,11 @@ namespace IxroZa
             textBoxRequest.Text = "SELECT * FROM ElementMvtStock ORDER by NumLig DESC";
             comboBoxConnection.Visible = true;
             buttonConnexion.Text = "Requests";
-            comboBoxConnection.Items.Add("Mag->Stock");
-            comboBoxConnection.Items.Add("Stock->");
+            if (comboBoxConnection.Items.Count == 0)
+            {
+                comboBoxConnection.Items.Add("Mag->Stock");
+                comboBoxConnection.Items.Add("Stock->");
+            }
         }
         //------------------------------------------------------------------------
         private void buttonConnexion_Click(object sender, EventArgs e)
