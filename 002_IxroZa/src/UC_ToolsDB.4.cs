@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.OleDb;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using TelneRo;
@@ -47,18 +48,24 @@ namespace IxroZa
             bool bSum = true;
 
             m_GSM.Open();
+            StreamReader file = null;
+            try
+            {
             res = CExcelDoc.ConvertExcelToCSV(pathFileExcel, SEP);
             if (res != 0)
+            {
                 MessageBox.Show("Problème avec la conversion du fichier");
+                return;
+            }
 
-            StreamReader file = new StreamReader(CExcelDoc.m_CSV_FILE);
+            file = new StreamReader(CExcelDoc.m_CSV_FILE);
             while (! file.EndOfStream)
             {
                 Application.DoEvents();
                 string ligne = file.ReadLine();
 
                 string[] tab = ligne.Split(SEP);
-                if (tab == null || tab.Length < 1)
+                if (tab == null || tab.Length < 3)
                 { }
                 else
                 {
@@ -111,8 +118,13 @@ namespace IxroZa
                     }
                 }
             }
-            file.Close();
-            m_GSM.Close();
+            }
+            finally
+            {
+                if (file != null)
+                    file.Close();
+                m_GSM.Close();
+            }
         }
 
         private void ImportPlaceSUNGLASS()
@@ -144,6 +156,7 @@ namespace IxroZa
                 m_GSM.NonQuery(req);
             }
             file.Close();
+            m_GSM.Close();
         }
 
         private void buttonPlacesImport_Click(object sender, EventArgs e)
@@ -227,7 +240,7 @@ namespace IxroZa
                             string sst = "sst" + numSST;
 
                             // Quantité stock
-                            string reqUpQTE = @"UPDATE t_produits SET Quantite = Quantite + " + qte
+                            string reqUpQTE = @"UPDATE t_produits SET Quantite = Quantite + " + qte.ToString(CultureInfo.InvariantCulture)
                                 + " WHERE Reference = '" + EscapeSql(v) + "'";
                             res = m_GSM.NonQuery(reqUpQTE);
                             if (res != 0)
@@ -235,7 +248,7 @@ namespace IxroZa
 
                             // Quantité stock sous stock
                             string reqUpQTE2 = @"UPDATE t_produits SET " + sst + " = "
-                                + sst + " + " + qte
+                                + sst + " + " + qte.ToString(CultureInfo.InvariantCulture)
                                 + " WHERE Reference = '" + EscapeSql(v) + "'";
                             res = m_GSM.NonQuery(reqUpQTE2);
                             if (res != 0)
@@ -246,7 +259,7 @@ namespace IxroZa
                                 // Lots
                                 string reqInLot = @"INSERT INTO t_lots"
                                     + " (Reference, Nom, Qty, Dlc)"
-                                    + " VALUES ('" + EscapeSql(v) + "', '" + EscapeSql(lot) + "', " + qte + ", '"
+                                    + " VALUES ('" + EscapeSql(v) + "', '" + EscapeSql(lot) + "', " + qte.ToString(CultureInfo.InvariantCulture) + ", '"
                                     + DateTime.Now.ToShortDateString() + "')";
                                 res = m_GSM.NonQuery(reqInLot);
                                 if (res != 0)
@@ -404,6 +417,7 @@ namespace IxroZa
                 int field_type = myField["DATA_TYPE"].ConvToInt();
                 result.Add(sField, field_type);
             }
+            conn.Close();
             return result;
         }
 
@@ -524,6 +538,18 @@ namespace IxroZa
                     result += " DOUBLE";
                     break;
 
+                // Entiers courts
+                case (int)OleDbType.SmallInt:
+                case (int)OleDbType.TinyInt:
+                case (int)OleDbType.UnsignedTinyInt:
+                    result += " int NOT NULL";
+                    break;
+
+                // Simple
+                case (int)OleDbType.Single:
+                    result += " DOUBLE";
+                    break;
+
                 // Le reste on ne sait pas
                 default:
                     break;
@@ -613,7 +639,7 @@ namespace IxroZa
 
                     // Correction de la date pour 14/12/2020 00:02:13
                     // Pour pas d'erreur MySQL
-                    if (CountNbOfSlash(sVal) == 2)
+                    if (CountNbOfSlash(sVal) == 2 && v is DateTime)
                     {
                         DateTime value = new DateTime();
                         value = sVal.ConvToDate();
