@@ -210,6 +210,7 @@ namespace IxroZa
             // 
             // panel1
             // 
+            this.panel1.Controls.Add(this.buttonHelp);
             this.panel1.Controls.Add(this.buttonBarcode);
             this.panel1.Controls.Add(this.buttonBatch);
             this.panel1.Controls.Add(this.buttonQuit);
