@@ -66,6 +66,10 @@ namespace IxroZa
                 if (RowCol)
                 {
                     this.comboBoxLocOut.Visible = false;
+                    this.comboBoxLocRow.Visible = true;
+                    this.comboBoxLocCol.Visible = true;
+                    this.comboBoxLocRow.Items.Clear();
+                    this.comboBoxLocCol.Items.Clear();
                     for (int i = 0; i < LocationX.Length; i++)
                     {
                         this.comboBoxLocRow.Items.Add(LocationX[i]);
