@@ -7,7 +7,7 @@ namespace IxroZa
 {
     public partial class UserControlPlacement2 : UserControl
     {
-         string[] L_Allees   = { "A01","A02","B03","B04","C05","C06","D07","D08","DEF","EXT","BIB","DEF","LOG","N09","P12","S10","TIO","ZAT","ZCO","ZZA"};
+         string[] L_Allees   = { "A01","A02","B03","B04","C05","C06","D07","D08","DEF","EXT","BIB","LOG","N09","P12","S10","TIO","ZAT","ZCO","ZZA"};
         /// <summary>
         /// Sixteen entries cap the NbRack passed to FillStandardCombos; a larger value throws.
         /// </summary>
