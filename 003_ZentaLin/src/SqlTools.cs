@@ -33,10 +33,11 @@ namespace ZentaLin
             // Starts at -1 so the first line read is index 0; if the file is empty, -1 is
             // returned, and 0 then means a missing file or only the first line read.
             int i = -1;
+            StreamReader reader = null;
             Base.Open();
             try
             {
-                StreamReader reader = new StreamReader(FileName);
+                reader = new StreamReader(FileName);
                 while (!reader.EndOfStream)
                 {
                     i++;
@@ -56,6 +57,10 @@ namespace ZentaLin
             }
             catch
             { }
+            finally
+            {
+                if (reader != null) reader.Close();
+            }
             // Runs after the catch too, so the connection is closed even when reading or executing
             // throws.
             Base.Close();
