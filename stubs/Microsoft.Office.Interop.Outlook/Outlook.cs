@@ -14,7 +14,7 @@ namespace Microsoft.Office.Interop.Outlook
 	public enum OlBodyFormat { olFormatPlain = 1, olFormatHTML = 2 }
 	public enum OlAttachmentType { olByValue = 1, olEmbeddeditem = 5 }
 	public enum OlBusyStatus { olBusy = 2 }
-	public enum OlInspectorClose { olDiscard = 1 }
+	public enum OlInspectorClose { olSave = 0, olDiscard = 1 }
 
 	public class Application
 	{
@@ -65,7 +65,11 @@ namespace Microsoft.Office.Interop.Outlook
 			shown.Start();
 		}
 		public void Send() { Write(Path.Combine(Application.Folder("Outbox"), Application.Stamp() + ".eml")); m_Closed = true; }
-		public void Close(OlInspectorClose SaveMode) { m_Closed = true; }
+		public void Close(OlInspectorClose SaveMode)
+		{
+			if (SaveMode == OlInspectorClose.olSave && !m_Closed) Write(Path.Combine(Application.Folder("Drafts"), Application.Stamp() + ".eml"));
+			m_Closed = true;
+		}
 
 		string Write(string file)
 		{

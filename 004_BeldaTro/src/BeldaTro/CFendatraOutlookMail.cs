@@ -34,7 +34,7 @@ namespace BeldaTro
                     attachment.PropertyAccessor.SetProperty(PR_ATTACH_CONTENT_ID, cid);
                     Mail.HTMLBody = string.Format("<body><img src=\"cid:{0}\"></body>", cid);
 
-                    Mail.HTMLBody += "ceci est un test";
+                    Mail.HTMLBody += myBody;
 
                     if (myAttachements != null && myAttachements.Count > 0)
                     {
@@ -73,6 +73,7 @@ namespace BeldaTro
                 mailItem = oApp.CreateItemFromTemplate(templatePath) as Microsoft.Office.Interop.Outlook.MailItem;
 
                 mailItem.Recipients.Add(myDest);
+                if (!string.IsNullOrEmpty(subject)) mailItem.Subject = subject;
 
                 if (myAttachments != null && myAttachments.Count > 0)
                 {
@@ -213,7 +214,7 @@ namespace BeldaTro
         public int Open(object FileName, bool visible)
         {
             int Ret = Open(FileName);
-            if (Ret == 0) Display();
+            if (Ret == 0 && visible) Display();
             return Ret;
 
         }
@@ -256,7 +257,7 @@ namespace BeldaTro
         //*******************************************************************
         public void Close(bool Save)
         {
-            mailItem.Close(Microsoft.Office.Interop.Outlook.OlInspectorClose.olDiscard);
+            mailItem.Close(Save ? Microsoft.Office.Interop.Outlook.OlInspectorClose.olSave : Microsoft.Office.Interop.Outlook.OlInspectorClose.olDiscard);
             olkApp1.Quit();
         }
         //*******************************************************************
