@@ -122,6 +122,7 @@ namespace Microsoft.Office.Interop.Word
 			m_End = Math.Max(m_Start, Math.Min(end, doc.m_Text.Length));
 		}
 
+		public int Start => m_Start;
 		public int End => m_End;
 		public Find Find => new Find(this);
 		public string Text

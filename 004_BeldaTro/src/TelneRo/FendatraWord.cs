@@ -99,18 +99,18 @@ namespace TelneRo
                 object oReplace10 = Type.Missing;
 oReplace1 = findText;
 
-               PlaceCarFind.Execute(ref oReplace1,ref oReplace2,ref oReplace3,ref oReplace4,ref oReplace5,
+               bool trouve = PlaceCarFind.Execute(ref oReplace1,ref oReplace2,ref oReplace3,ref oReplace4,ref oReplace5,
                                       ref oReplace6,ref oReplace7,ref oReplace8,ref oReplace9,
                                       ref oReplace10,ref oReplace2,ref oReplace3,ref oReplace4,
                                       ref  oReplace5,ref oReplace6); 
 
 
 
-                object oTerme = DocRange.End + 1;
-                object oparagraph = DocRange.End + 1;
+                object oTerme = DocRange.Start;
+                object oparagraph = DocRange.End;
                 Range LeRange = m_Doc.Range(ref oTerme, ref oparagraph);
 
-                LeRange.Text = replaceText;
+                if (trouve) LeRange.Text = replaceText;
             }
             catch (Exception e)
             {
@@ -188,8 +188,8 @@ oReplace1 = findText;
         //Sauver en pdf
         public void SaveAsPDF(string filePath, string newFileName)
         {
+            newFileName = newFileName.Replace('/', '-');
             string fileName = filePath + newFileName + ".pdf";
-            fileName =fileName.Replace('/', '-');
             fileName =fileName.Replace('\n', ' ');
 
 
@@ -241,7 +241,7 @@ oReplace1 = findText;
         public int StartWordDocument(string Modele, string FileName, string Ext,Boolean visible=false)
         {
 
-            if (FileName.Contains(Ext))
+            if (FileName.EndsWith(Ext))
                 m_FileName = FileName;
             else
                 m_FileName = FileName + Ext;
