@@ -120,10 +120,11 @@ namespace TelneRo
 			if( k == 2)  {
 				string s = "[PASSWORDS]\r\n" + "ADMIN=admin\r\n" + "[RIGHTS]\r\n" + "ADMIN=16777215\r\n";
 				Persistant.Set(m_File, s);
+				k = m_Session.Open(m_File);
 			}
 			frm.SetUserList(GetUserList());
 			System.Windows.Forms.DialogResult result = frm.ShowDialog();
-			if( frm.password == "login=0")	{
+			if( frm.password == "login=0" && frm.password.Equals(m_Session.GetValue("PassWords", frm.m_user)))	{
 				k = m_Session.Open("GSM.ini");
 				k = k + m_Session.Set("DIVERS", "LOGIN", 0);
 				k = k + m_Session.Save();
@@ -157,7 +158,8 @@ namespace TelneRo
 			frm.Location = new Point(300, 300);
 			frm.Change(m_User, m_Pass, m_s3);
 			frm.Set(m_title, m_User, m_mp, m_chg, m_abd, m_Display);
-			frm.ShowDialog();
+			if (frm.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+				return;
 			m_Pass = frm.password;
 			m_Session.Set("PassWords", m_User, m_Pass);
 			m_Session.Save();
