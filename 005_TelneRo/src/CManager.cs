@@ -124,6 +124,7 @@ namespace TelneRo
 			}
 			frm.SetUserList(GetUserList());
 			System.Windows.Forms.DialogResult result = frm.ShowDialog();
+			frm.Dispose();
 			if( frm.password == "login=0" && frm.password.Equals(m_Session.GetValue("PassWords", frm.m_user)))	{
 				k = m_Session.Open("GSM.ini");
 				k = k + m_Session.Set("DIVERS", "LOGIN", 0);
@@ -158,7 +159,9 @@ namespace TelneRo
 			frm.Location = new Point(300, 300);
 			frm.Change(m_User, m_Pass, m_s3);
 			frm.Set(m_title, m_User, m_mp, m_chg, m_abd, m_Display);
-			if (frm.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+			System.Windows.Forms.DialogResult result = frm.ShowDialog();
+			frm.Dispose();
+			if (result != System.Windows.Forms.DialogResult.OK)
 				return;
 			m_Pass = frm.password;
 			m_Session.Set("PassWords", m_User, m_Pass);

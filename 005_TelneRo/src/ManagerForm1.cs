@@ -89,7 +89,7 @@ namespace TelneRo
 				} else {
 					mq = MessageQueue.Create(".\\Private$\\fendatraRFID");
 				}
-				System.Diagnostics.Process p = new Process();
+				p = new Process();
 				p.StartInfo = new System.Diagnostics.ProcessStartInfo("FendatraRFID.exe");
 				p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 				p.Start();
@@ -105,7 +105,7 @@ namespace TelneRo
 			System.Messaging.Message msg;
 			string retour;
 			try	{
-				msg = mq.Receive(new TimeSpan(0, 0, 3));
+				msg = mq.Receive(TimeSpan.Zero);
 				msg.Formatter = new System.Messaging.XmlMessageFormatter(new String[] {"System.String,mscorlib"});
 				retour = msg.Body.ToString();
 			}
@@ -135,7 +135,6 @@ namespace TelneRo
 			toolTip.SetToolTip(buttonCancel, Local.Text("Travailler avec les droits minimums", "Start with minimum rights"));
 			toolTip.SetToolTip(comboBoxUser, Local.Text("Nom d'utilisateur", "User name"));
 			toolTip.SetToolTip(textBoxPassword, Local.Text("Mot de passe", "Password"));
-			RFID_Init();
 		}
 		
 		void ManagerForm1_FormClosing(object sender, FormClosingEventArgs e)
@@ -205,6 +204,23 @@ namespace TelneRo
 		{
 			if (disposing && components != null)	{
 				components.Dispose();
+			}
+			if (disposing)	{
+				Application.Idle -= new EventHandler(Application_Idle);
+				if (mq != null)	{
+					mq.Dispose();
+					mq = null;
+				}
+				if (p != null)	{
+					try	{
+						if (!p.HasExited)
+							p.Kill();
+					}
+					catch	{
+					}
+					p.Dispose();
+					p = null;
+				}
 			}
 			base.Dispose(disposing);
 		}
