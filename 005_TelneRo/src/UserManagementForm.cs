@@ -47,16 +47,19 @@ namespace TelneRo
             }
         }
         private uint m_mask = 0;
+        private bool m_Updating = false;
         public void SetRights(uint mask)
         {
             m_mask = mask;
             string Masknb = Convert.ToString((long)m_mask, 2);
             labelMask.Text = m_mask.ToString() + "  (" + Masknb + ")";
             int i = 0;
+            m_Updating = true;
             foreach (CheckBox CB in m_MyControls)
             {
                 CB.Checked = Tools.TestBit(mask, i++);
             }
+            m_Updating = false;
         }
 
         string msg1 = "Nouvel utilisateur";
@@ -105,7 +108,7 @@ namespace TelneRo
                     file.WriteLine("admin=16777215");
                     file.Close();
                 }
-                catch { }
+                catch { MessageBox.Show("Cannot create password file"); }
                 return;
             }
             string[] LU = m_Session.GetSectionKeys("Passwords");
@@ -171,6 +174,7 @@ namespace TelneRo
 
         private void CheckRightsUser_onCheck(object sender, EventArgs e)
         {
+            if (m_Updating) return;
             string User = comboBoxUser.Text;
             SaveRights();
             uint mask = GetRights(User);
