@@ -96,8 +96,8 @@ namespace LibJson
                     // The name and short description are overwritten with the text of their first
                     // descendant. When the shop returns one sub-node per language, this keeps the
                     // first language value.
-                    prod.name = xmlProd.Descendants("name").First().Value;
-                    prod.description_short = xmlProd.Descendants("description_short").First().Value;
+                    prod.name = (xmlProd.Descendants("name").First().Elements().FirstOrDefault() ?? xmlProd.Descendants("name").First()).Value;
+                    prod.description_short = (xmlProd.Descendants("description_short").First().Elements().FirstOrDefault() ?? xmlProd.Descendants("description_short").First()).Value;
                     
                     // Each product costs one or two extra requests when quantities are wanted.
                     // Pass false to skip them.
@@ -562,10 +562,10 @@ namespace LibJson
                 {
                     prodStr = "Id : " + id;
                     prodStr += "\r\nReference : " + reference;
-                    prodStr += "\r\nQuantite : " + quantity;
-                    prodStr += "\r\nPoids : " + weight;
                     if (!noQty)
-                        prodStr += "\r\nPrix vente : " + price;
+                        prodStr += "\r\nQuantite : " + quantity;
+                    prodStr += "\r\nPoids : " + weight;
+                    prodStr += "\r\nPrix vente : " + price;
                     prodStr += "\r\nPrix achat : " + wholesale_price;
 
                 }
