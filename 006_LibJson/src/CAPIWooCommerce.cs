@@ -65,10 +65,11 @@ namespace LibJson
                 {
 					{"sku", sSku},
                 });
-                return prods[0];
+                return prods.Count > 0 ? prods[0] : null;
             }
-            catch
+            catch (Exception e)
             {
+                MessageBox.Show(e.Message);
                 return null;
             }
         }
@@ -81,10 +82,11 @@ namespace LibJson
                 {
 					{"sku", sku},
                 });
-                return prods[0];
+                return prods.Count > 0 ? prods[0] : null;
             }
-            catch
+            catch (Exception e)
             {
+                MessageBox.Show(e.Message);
                 return null;
             }
         }
