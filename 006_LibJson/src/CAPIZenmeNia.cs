@@ -143,7 +143,7 @@ namespace LibJson
         {
             string path = client.BaseAddress.AbsoluteUri + "v3/authenticate";
 
-            string jsonString = "{'username':'YOUR_USERNAME','password':'YOUR_PASSWORD'}";
+            string jsonString = "{\"username\":\"YOUR_USERNAME\",\"password\":\"YOUR_PASSWORD\"}";
             HttpContent content = new StringContent(jsonString, Encoding.UTF8, "application/json");
 
             string res = await POSTRequest(path, content);
@@ -166,6 +166,7 @@ namespace LibJson
             string res = await GETRequest(path);
             if (res == "NotFound") return (null); // ZENMENIA NOT EXIST!!
             List<Product> prod = JsonSerializer.Deserialize<List<Product>>(res);
+            if (prod == null || prod.Count == 0 || prod[0].Prices == null || prod[0].Prices.Count == 0) return (null);
             string priceValue = prod[0].Prices[0].PriceValue.ToString();
             return priceValue;
         }
@@ -186,8 +187,8 @@ namespace LibJson
             if (res == "NotFound") return (null); // ZENMENIA NOT EXIST!!
             if (res == "[]") return (null);
             List<Stock> stock = JsonSerializer.Deserialize<List<Stock>>(res);
-            int stockSupplier = stock[0].warehouses[0].stock;
             int nbWareHouse = stock[0].warehouses.Count;
+            int stockSupplier = nbWareHouse > 0 ? stock[0].warehouses[0].stock : -1;
             if (nbWareHouse > 0)
             {
                 for (int u = 0; u < nbWareHouse; u++)
