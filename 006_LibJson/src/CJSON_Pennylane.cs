@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Text.Json;
+using System.Text.Json.Serialization;
 
 namespace LibJson
 {
@@ -40,7 +41,7 @@ namespace LibJson
             RestSharp.RestRequest request = new RestSharp.RestRequest(URL + page, Met);
             request.AddHeader("accept", "application/json");
             request.AddHeader("authorization", "Bearer " + TOKEN);
-            var client = new RestSharp.RestClient(URL + page);
+            using var client = new RestSharp.RestClient(URL + page);
             var response = client.Execute(request);
 
             if (response.StatusCode == HttpStatusCode.OK)
@@ -119,7 +120,9 @@ namespace LibJson
             public string unit { get; set; }
             public decimal price_before_tax { get; set; }
             public decimal price { get; set; }
+            [JsonPropertyName("vat_rate")]
             public string var_rate { get; set; }
+            [JsonPropertyName("currency")]
             public string currencyd { get; set; }
             public string reference { get; set; }
             public string substance { get; set; }
@@ -133,16 +136,21 @@ namespace LibJson
                 updated_at = "2022-10-10";
         }
 
+            private static string Esc(string s)
+            {
+                return s == null ? null : s.Replace("'", "\\u0027");
+            }
+
             /// <summary>
-            /// Builds JSON with single quotes and swaps them for double quotes at the end. Any
-            /// quote inside a field value is swapped too, and values are not escaped.
+            /// Builds JSON with single quotes and swaps them for double quotes at the end. An
+            /// apostrophe in the label or description is written as \u0027 so it is not swapped.
             /// </summary>
             public string ToUpdateString()
             {
                 string sUpdateProd = "{'product':{";
                 sUpdateProd += "'source_id':'" + source_id + "'";
-                sUpdateProd += ",'label':'" + label + "'";
-                sUpdateProd += ",'description':'" + description + "'";
+                sUpdateProd += ",'label':'" + Esc(label) + "'";
+                sUpdateProd += ",'description':'" + Esc(description) + "'";
                 sUpdateProd += ",'unit':'" + unit + "'";
                 // A comma decimal separator, as in French culture, becomes "." so the number is
                 // valid JSON, e.g. 12,5 gives 12.5.
@@ -164,8 +172,8 @@ namespace LibJson
             public string ToCreateString()
             {
                 string sUpdateProd = "{'product':{";
-                sUpdateProd += "'label':'" + label + "'";
-                sUpdateProd += ",'description':'" + description + "'";
+                sUpdateProd += "'label':'" + Esc(label) + "'";
+                sUpdateProd += ",'description':'" + Esc(description) + "'";
                 sUpdateProd += ",'unit':'" + unit + "'";
                 string sPri = price.ToString();
                 sPri = sPri.Replace(",", ".");
@@ -183,7 +191,7 @@ namespace LibJson
 
         public string CreateProduct(CPennyLaneProduct PP)
         {
-            var client = new RestSharp.RestClient(URL + "products");
+            using var client = new RestSharp.RestClient(URL + "products");
             RestSharp.RestRequest request = new RestSharp.RestRequest(URL + "products", Method.Post);
             request.AddHeader("accept", "application/json");
             request.AddHeader("content-type", "application/json");
@@ -261,7 +269,7 @@ namespace LibJson
         /// </summary>
         public string CreateFacture()
         {
-            var client = new RestSharp.RestClient(URL + "customer_invoices");
+            using var client = new RestSharp.RestClient(URL + "customer_invoices");
             RestSharp.RestRequest request = new RestSharp.RestRequest(URL + "customer_invoices", Method.Post);
             request.AddHeader("accept", "application/json");
             request.AddHeader("content-type", "application/json");
