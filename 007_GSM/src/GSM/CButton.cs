@@ -42,7 +42,7 @@ namespace GSM
         SetIconeButton() {
             string str = null;
             // Text values not listed keep the current Image, which may still be inverted below.
-            switch (m_UC.Text)
+            switch (m_UC?.Text)
             {
                 case "Emplacements": str = CIcones.location; break;
                 case "Storage": str = CIcones.storage; break;
@@ -104,12 +104,9 @@ namespace GSM
             // change pick up the new values.
             m_ActiveColor = CConfig.DesignColorWindow;
             m_PassiveColor = CConfig.DesignColorPanel;
-            // These flags are only ever set to true here; a later light colour does not clear
-            // them.
-            if (FendatraDesign.IsDarkColor2(m_ActiveColor))
-                m_IsDarkActive = true;
-            if (FendatraDesign.IsDarkColor2(m_PassiveColor))
-                m_IsDarkPassive = true;
+            // These flags follow the current colours, so a later light colour clears them.
+            m_IsDarkActive = FendatraDesign.IsDarkColor2(m_ActiveColor);
+            m_IsDarkPassive = FendatraDesign.IsDarkColor2(m_PassiveColor);
         }
         public
         CButton(string name, UC_Mother uc, Panel myDisplayPanel, string text = "")
@@ -131,7 +128,7 @@ namespace GSM
         button_Click(object sender, EventArgs e) {
             // With Ctrl held, the section's control is moved into a new standalone window instead
             // of the main display panel.
-            if (Tools.ControlKeyPressed()) {
+            if (Tools.ControlKeyPressed() && m_UC != null) {
                 var f = new Form();
                 f.Controls.Add(m_UC);
                 // The control leaves the window before it closes, so its button can show it again.
