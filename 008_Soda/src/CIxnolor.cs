@@ -122,6 +122,8 @@ namespace Soda
                 return 1;
             }
 
+            try
+            {
             // header
             string str = FendatraFile.FileToString("HeaderAmazon.txt");
             file.WriteLine(str);
@@ -133,13 +135,17 @@ namespace Soda
                 for (int i = 0; i < cols.Length; i++)
                 {
                     int index = GetAmazonData(i);
-                    if (index > 0) file.Write(rw.Cells[index].Value.ToString());
+                    if (index > 0 && index < 1000) file.Write(rw.Cells[index].Value.ToString());
                     if (m_Amazon != null) file.Write(m_Amazon);
                     file.Write(EXPORT_SEP);
                 }
                 file.WriteLine("");
             }
-            file.Close();
+            }
+            finally
+            {
+                file.Close();
+            }
 
             Tools.Launcher(EXPORT_NAME, true);
             return 0;
@@ -171,6 +177,8 @@ namespace Soda
             }
 
             int row = 15;
+            try
+            {
             foreach (DataGridViewRow rw in DGV.Rows)
             {
                 for (int i = 0; i < count; i++)
@@ -221,8 +229,12 @@ namespace Soda
                 }
                 row++;
             }
-
-            doc.CloseExcelDocument(false);
+            }
+            finally
+            {
+                doc.CloseExcelDocument(false);
+            }
+            if (status != 0) return 1;
             Tools.Launcher(EXPORT_NAME, true);
             return 0;
         }
@@ -297,6 +309,8 @@ namespace Soda
             }
 
             int row = 15;
+            try
+            {
             foreach (DataGridViewRow rw in DGV.Rows)
             {
                 for (int i = 0; i < count; i++)
@@ -338,8 +352,12 @@ namespace Soda
                 }
                 row++;
             }
-
-            doc.CloseExcelDocument(false);
+            }
+            finally
+            {
+                doc.CloseExcelDocument(false);
+            }
+            if (status != 0) return 1;
             Tools.Launcher(EXPORT_NAME, true);
             return 0;
         }
@@ -368,6 +386,7 @@ namespace Soda
             file = new StreamReader(pathfile);
             file.ReadLine();
             while (file.ReadLine() != null) lgh++;
+            file.Close();
 
             for (int i = 0; i < header.Length; i++)
             {
@@ -461,16 +480,20 @@ namespace Soda
                     pg.StepForward();
                 }
             }
-            catch
+            catch (Exception e)
             {
                 pg.Close();
+                m_Lib.Close();
+                file.Close();
+                MessageBox.Show(e.Message);
+                return;
             }
 
             m_Lib.Close();
             file.Close();
 
-            string success = "Update finished, " + count + " lines read";
-            success += "\r\n" + (count - error) + " success";
+            string success = "Update finished, " + (count - 1) + " lines read";
+            success += "\r\n" + (count - 1 - error) + " success";
             success += "\r\n" + error + " errors ignored";
             MessageBox.Show(success);
 
