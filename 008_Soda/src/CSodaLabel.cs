@@ -63,8 +63,8 @@ namespace SODA
         {
           pt.Y += CConfBC.m_Y_STEP;
           pt.X = CConfBC.m_OffsetX;
-          // m_Current_Y is never reset, so the row count carries over between pages and between
-          // print jobs.
+          // m_Current_Y is reset at the start of each print job, so the row count carries over
+          // between pages only.
           m_Current_Y++;
           // After m_NY rows the page is full; another page is requested only while labels remain
           // in the queue.
@@ -92,6 +92,7 @@ namespace SODA
     public static int PrintLabels()
     {
       CLabel2.InitFont();
+      m_Current_Y = 0;
 
       PrintDocument pd = new PrintDocument();
       pd.PrintPage += new PrintPageEventHandler(pd_PrintList);
