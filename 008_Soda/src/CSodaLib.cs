@@ -43,19 +43,19 @@ namespace SODA
             MySQLCmd += ", EnvoiCEAT, DateCEAT";
             MySQLCmd += ", Tracking, DateRetour";
             MySQLCmd += ") VALUES(";
-            MySQLCmd += "'" + Cust.Gamme + "'";
-            MySQLCmd += ",'" + Cust.Produit + "'";
-            MySQLCmd += ",'" + Cust.IMEI + "'";
-            MySQLCmd += ",'" + Cust.SERIE + "'";
-            MySQLCmd += ",'" + Cust.Magasin + "'";
-            MySQLCmd += ",'" + Cust.Enseigne + "'";
-            MySQLCmd += ",'" + Cust.Type + "'";
-            MySQLCmd += ",'" + Cust.DateAnomalie + "'";
-            MySQLCmd += ",'" + Cust.Detail + "'";
-            MySQLCmd += ",'" + Cust.EnvoiCEAT + "'";
-            MySQLCmd += ",'" + Cust.DateCEAT + "'";
-            MySQLCmd += ",'" + Cust.Tracking + "'";
-            MySQLCmd += ",'" + Cust.DateRetour + "'";
+            MySQLCmd += "'" + FilterApos(Cust.Gamme) + "'";
+            MySQLCmd += ",'" + FilterApos(Cust.Produit) + "'";
+            MySQLCmd += ",'" + FilterApos(Cust.IMEI) + "'";
+            MySQLCmd += ",'" + FilterApos(Cust.SERIE) + "'";
+            MySQLCmd += ",'" + FilterApos(Cust.Magasin) + "'";
+            MySQLCmd += ",'" + FilterApos(Cust.Enseigne) + "'";
+            MySQLCmd += ",'" + FilterApos(Cust.Type) + "'";
+            MySQLCmd += ",'" + FilterApos(Cust.DateAnomalie) + "'";
+            MySQLCmd += ",'" + FilterApos(Cust.Detail) + "'";
+            MySQLCmd += ",'" + FilterApos(Cust.EnvoiCEAT) + "'";
+            MySQLCmd += ",'" + FilterApos(Cust.DateCEAT) + "'";
+            MySQLCmd += ",'" + FilterApos(Cust.Tracking) + "'";
+            MySQLCmd += ",'" + FilterApos(Cust.DateRetour) + "'";
 
             MySQLCmd += ");";
             return NonQuery(MySQLCmd);
@@ -114,19 +114,19 @@ namespace SODA
         //=====================================
         {
             string MySQLCmd = "UPDATE t_custom SET ";
-            MySQLCmd += " Gamme='" + Cust.Gamme + "'";
-            MySQLCmd += ", Produit='" + Cust.Produit + "'";
-            MySQLCmd += ", IMEI='" + Cust.IMEI + "'";
-            MySQLCmd += ", SERIE='" + Cust.SERIE + "'";
-            MySQLCmd += ", Magasin='" + Cust.Magasin + "'";
-            MySQLCmd += ", Enseigne='" + Cust.Enseigne + "'";
-            MySQLCmd += ", TYPE='" + Cust.Type + "'";
-            MySQLCmd += ", DateAnomalie='" + Cust.DateAnomalie + "'";
-            MySQLCmd += ", Detail='" + Cust.Detail + "'";
-            MySQLCmd += ", EnvoiCEAT='" + Cust.EnvoiCEAT + "'";
-            MySQLCmd += ", DateCEAT='" + Cust.DateCEAT + "'";
-            MySQLCmd += ",Tracking='" + Cust.Tracking + "'";
-            MySQLCmd += ",DateRetour='" + Cust.DateRetour + "'";
+            MySQLCmd += " Gamme='" + FilterApos(Cust.Gamme) + "'";
+            MySQLCmd += ", Produit='" + FilterApos(Cust.Produit) + "'";
+            MySQLCmd += ", IMEI='" + FilterApos(Cust.IMEI) + "'";
+            MySQLCmd += ", SERIE='" + FilterApos(Cust.SERIE) + "'";
+            MySQLCmd += ", Magasin='" + FilterApos(Cust.Magasin) + "'";
+            MySQLCmd += ", Enseigne='" + FilterApos(Cust.Enseigne) + "'";
+            MySQLCmd += ", TYPE='" + FilterApos(Cust.Type) + "'";
+            MySQLCmd += ", DateAnomalie='" + FilterApos(Cust.DateAnomalie) + "'";
+            MySQLCmd += ", Detail='" + FilterApos(Cust.Detail) + "'";
+            MySQLCmd += ", EnvoiCEAT='" + FilterApos(Cust.EnvoiCEAT) + "'";
+            MySQLCmd += ", DateCEAT='" + FilterApos(Cust.DateCEAT) + "'";
+            MySQLCmd += ",Tracking='" + FilterApos(Cust.Tracking) + "'";
+            MySQLCmd += ",DateRetour='" + FilterApos(Cust.DateRetour) + "'";
             MySQLCmd += " where ID=" + Cust.ID.ToString() + ";";
             return NonQuery(MySQLCmd);
         }
@@ -250,6 +250,8 @@ namespace SODA
             int days = (int)dayweek - 1;
             string filename = GetFileName ("ANOMALIES");
             StreamWriter f = new StreamWriter(filename);
+            try
+            {
             f.WriteLine(CSolnofenStats.Title());
 
             // entête
@@ -329,8 +331,12 @@ namespace SODA
                 f.WriteLine(str);
 
             }
+            }
+            finally
+            {
             f.Close();
             this.Close();
+            }
             Tools.Launcher(filename, true);
         }
 
@@ -339,6 +345,8 @@ namespace SODA
         {
             string filename = GetFileName("STOCK");
             StreamWriter f = new StreamWriter(filename);
+            try
+            {
             f.WriteLine("GAMME;PRODUIT;STATUT;TOTAL;TOTAL PRODUIT;TOTAL GAMME");
 
             // entête
@@ -355,7 +363,7 @@ namespace SODA
                 if (Tools.IsValidString2(gamme) == false)
                     continue;
 
-                MySQLCmd = "SELECT DISTINCT PRODUIT FROM t_data WHERE GAMME ='" + gamme.ToString() + "'";
+                MySQLCmd = "SELECT DISTINCT PRODUIT FROM t_data WHERE GAMME ='" + FilterApos(gamme.ToString()) + "'";
                 List<object> lprod;
                 lprod = this.ExecuteReader(MySQLCmd);
                 int cum_produit = 0;
@@ -366,13 +374,13 @@ namespace SODA
                     if (Tools.IsValidString2(produit) == false)
                         continue;
 
-                    MySQLCmd = "SELECT DISTINCT STATUT FROM t_data WHERE PRODUIT = '"+ produit.ToString() +"'";
+                    MySQLCmd = "SELECT DISTINCT STATUT FROM t_data WHERE PRODUIT = '"+ FilterApos(produit.ToString()) +"'";
                     List<object> lenseignes;
                     lenseignes = this.ExecuteReader(MySQLCmd);
                     int total_produit = 0;
                     foreach (string statut in lenseignes)
                     {
-                        MySQLCmd = "SELECT COUNT(*) FROM t_data WHERE PRODUIT = '"+ produit.ToString() +"'";
+                        MySQLCmd = "SELECT COUNT(*) FROM t_data WHERE PRODUIT = '"+ FilterApos(produit.ToString()) +"'";
                         MySQLCmd += " AND STATUT = '" + statut.ToString()+"'";
                         List<object> okl;
                         okl = this.ExecuteReader(MySQLCmd);
@@ -390,8 +398,12 @@ namespace SODA
                 cumul += cum_produit;
             }
             f.WriteLine(";;;;;" + cumul.ToString());
+            }
+            finally
+            {
             f.Close();
             this.Close();
+            }
             Tools.Launcher(filename, true);
         }
 
@@ -504,7 +516,7 @@ namespace SODA
             catch
             {
                 Local.MsgBox("Donnée immobilisation incorrecte paramètre " + i.ToString() +
-                    " = "+mOb[--i].ToString());
+                    " = "+Convert.ToString(i > 0 && i <= mOb.Length ? mOb[i - 1] : null));
             }
 
             return Immo;
@@ -807,8 +819,8 @@ namespace SODA
         private string GetExistingBarcode(string Designation, string Fournisseur)
         //===================================================================
         {
-            string MySQLCmd = "SELECT barcode FROM t_data WHERE Designation = '"+ Designation+
-                                "' AND Fournisseur = '"+Fournisseur+"'";
+            string MySQLCmd = "SELECT barcode FROM t_data WHERE Designation = '"+ FilterApos(Designation)+
+                                "' AND Fournisseur = '"+FilterApos(Fournisseur)+"'";
 
             List<object> myList = ExecuteReader(MySQLCmd);
             if (myList == null)
@@ -1282,8 +1294,15 @@ namespace SODA
             try
             {
                 m_GSM.Open();
-                List<object> myList = this.m_GSM.ExecuteReader(MySQLCmd);
-                m_GSM.Close();
+                List<object> myList;
+                try
+                {
+                    myList = this.m_GSM.ExecuteReader(MySQLCmd);
+                }
+                finally
+                {
+                    m_GSM.Close();
+                }
 
                 dtotptl.barcode = myList[0].ToString();
                 dtotptl.quantity = Tools.ConvToInt(myList[1]);
