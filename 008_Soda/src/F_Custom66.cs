@@ -174,12 +174,14 @@ namespace SODA
                     Sql += " WHERE ID=" + m_ID.ToString();
                 }
 
-                // Open and NonQuery results are summed, so the log entry is written only when both
-                // return 0.
+                // Open and NonQuery results are summed. A removal is logged as an output before the
+                // DELETE, while the record can still be read; a change is logged once both return 0.
                 int Err = m_SODA.Open();
+                if (Err == 0 && (LenLong <= 0 || LenLarg <= 0))
+                    m_SODA.InsertLogBook(CSODALib.LogType.Output, m_ID);
                 Err += m_SODA.NonQuery(Sql);
-                if (Err == 0)
-                    m_SODA.InsertLogBook(CSODALib.LogType.New, m_ID);
+                if (Err == 0 && LenLong > 0 && LenLarg > 0)
+                    m_SODA.InsertLogBook(CSODALib.LogType.Change, m_ID);
                 m_SODA.Close();
 
                 m_SODA.Error(Err);
@@ -259,6 +261,12 @@ namespace SODA
                 Sql = "UPDATE t_data SET longueur = '" + LenLong.ToString() + "', largeur = '" + LenLarg.ToString() + "', m2 = '"
                     + (LenLong * LenLarg).ToString() + "' WHERE id = " + m_ID.ToString();
                 Err = m_SODA.NonQuery(Sql);
+                if (Err != 0)
+                {
+                    m_SODA.Error(Err);
+                    m_SODA.Close();
+                    return;
+                }
                 Err = m_SODA.InsertLogBook(CSODALib.LogType.Change, m_ID);
                 m_SODA.Error(Err);
 
