@@ -146,9 +146,9 @@ namespace SODA
         }
         int GetRowFromID(int ID)
         {
-            // When no grid row has the ID in its first cell, row 0 is returned, so the first row
-            // is the one that gets edited.
-            int row = 0;
+            // When no grid row has the ID in its first cell, -1 is returned and no row is
+            // edited.
+            int row = -1;
             foreach (DataGridViewRow dr in dataGridView1.Rows)
             {
                 object v = dr.Cells[0].Value;
@@ -202,14 +202,15 @@ namespace SODA
                     bool ok = Local.MyQuestion(this, "Voulez-vous créer cet article ?", "Would you like to create this article ?");
                     if(!ok)
                     {
+                        m_SODA.Close();
                         return;
                     }
 
                    
                     result = ItemCreate(symbol);
-                    // ItemCreate returns 1 when the creation dialog is cancelled, and the scan
-                    // stops there with the connection left open.
-                    if (result != 0) return;
+                    // ItemCreate returns 1 when the creation dialog is cancelled; the connection
+                    // is closed and the scan stops there.
+                    if (result != 0) { m_SODA.Close(); return; }
                     ID = m_SODA.GetMaxID("t_data");
                     if (ID == 0) 
                         MessageBox.Show( "Error creating " + symbol);
@@ -221,7 +222,7 @@ namespace SODA
                 if (m_Operation == Operation.Modif)
                 {
                     int row = GetRowFromID(ID);
-                    bool code = ItemModif(row, UC_SODA.m_SelectedField);
+                    bool code = row >= 0 && ItemModif(row, UC_SODA.m_SelectedField);
                     if (code)
                     {
                         m_SODA.InsertLogBook(CSODALib.LogType.Change, ID);
