@@ -85,7 +85,7 @@ namespace SODA
                 }
                 string[] cells = line.Split(' ');
                 int len = cells.Length;
-                if (len < 3)
+                if (len < 4)
                 {
                     continue;
                 }
@@ -215,10 +215,10 @@ namespace SODA
                     break;
                 }
                 string ot = SqlText(row.Cells[0].Value.ToString());
-                string barcode = SqlText(row.Cells[1].Value.ToString());
-                string largeur = row.Cells[2].Value.ToString();
+                string barcode = SqlText(Convert.ToString(row.Cells[1].Value));
+                string largeur = Convert.ToString(row.Cells[2].Value);
                 largeur = SqlNumber(largeur.Replace(',', '.'));
-                string longueur = row.Cells[3].Value.ToString();
+                string longueur = Convert.ToString(row.Cells[3].Value);
                 longueur = SqlNumber(longueur.Replace(',', '.'));
 
                 // rc holds only this row's result, and Error is called once for each row.
