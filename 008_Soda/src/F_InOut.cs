@@ -91,7 +91,8 @@ namespace SODA
          if (ID == 0)
          {
             _ = MessageBox.Show("Inconnu");
-            // Returns with the connection still open.
+            // Closes the connection before returning.
+            this.m_SODA.Close();
             return;
          }
          this.Movement(ID);
