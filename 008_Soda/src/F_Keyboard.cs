@@ -281,13 +281,18 @@ namespace SODA
                bool yn = Local.MyQuestion(this, "Voulez-vous créer cet article ?", "Would you like to create this article ?");
                if (!yn)
                {
-                  // Returns with the connection open and the text box not cleared.
+                  // Closes the connection and clears the text box before returning.
+                  this.m_SODA.Close();
+                  this.textBoxCodeBarre.Text = "";
                   return;
                }
 
                err = this.ItemCreate(cb);
                if (err != 0)
+               {
+                  this.m_SODA.Close();
                   return;
+               }
                else
                {
                   // The newest item is taken to be the one just created, by highest ID.
