@@ -628,7 +628,9 @@ namespace SODA
             if (IsValidString(ex))
             {
                 ex = "ATTENTION : des numéros sont déjà existants" + "\r\n" + ex + "\r\n\r\n" + "Sauvegarder tout de même ?";
-                return TelneRo.Local.MyQuestion(this, ex, false);
+                bool save = TelneRo.Local.MyQuestion(this, ex, false);
+                if (!b) m_Lib.Close();
+                return save;
             }
             else { if (!b) m_Lib.Close(); return true; }
 
@@ -732,7 +734,7 @@ namespace SODA
             {
                 MsgBox("Ce code-barres existe déjà: " + barcode, "This barcode already exists: " + barcode);
                 if (!b) m_Lib.Close();
-                return 0;
+                return 1;
             }
             UpdateDateAndLogBook(requestInsert(), CSODALib.LogType.New);
             switch (CConfig.Custom)
@@ -765,7 +767,7 @@ namespace SODA
             m_Lib.Error(ret);
             if (ret != 0) CLog.Trace(req); // DEBUG
             if (ret == 0) UpdateDateAndLogBook(requestUpdate(m_ID), CSODALib.LogType.Change);
-            return 0;
+            return ret;
         }
 
         public void Save()
@@ -834,9 +836,9 @@ namespace SODA
 
         private void Print(string sPrinter)
         {
-            if (checkBoxDoublePrint.Checked) m_DoublePrint = true;
+            bool doublePrint = m_DoublePrint || checkBoxDoublePrint.Checked;
             PrintLib.SetMyDefaultPrinter(sPrinter);
-            PrintLib.Print(ListUserCtrl, ListObjSoDa, m_DoublePrint, "Product");
+            PrintLib.Print(ListUserCtrl, ListObjSoDa, doublePrint, "Product");
         }
         private void buttonPrint1_Click(object sender, EventArgs e)
         {
@@ -878,7 +880,7 @@ namespace SODA
                 {
                     m_Lib.Open();
                     SetBarcode(GetNextBarcode(m_Lib).ToString());
-                    ListUserCtrl[Format.ColBarCode].SetTextBox(m_StringCodeBarre);
+                    ListUserCtrl[Format.ColBarCode - 1].SetTextBox(m_StringCodeBarre);
                     m_Lib.Close();
                 }
                 if (CConfig.Custom == CConfig.OEM.PELOUSES_VERTES_115)
