@@ -279,6 +279,7 @@ namespace SODA
             if (Result != 0)
             {
                 m_DEST.Error();
+                m_DEST.CloseB();
                 return;
             }
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
@@ -299,7 +300,7 @@ namespace SODA
             Result = CreateTableLogbookB();
             if (Result != 0)
             {
-                m_GSM.Error();
+                m_DEST.Error();
                 return;
             }
             int intId = 0;
@@ -313,7 +314,7 @@ namespace SODA
             // The IDs are copied in the order the reader returns them. intIdInc counts the rows
             // but is not used when inserting them, so the destination keeps its own auto-increment
             // IDs for t_data.
-            foreach (int entry in data)
+            foreach (int entry in data ?? new List<object>())
             {
                 intId = (int)entry;
                 intIdInc++;
@@ -497,7 +498,7 @@ namespace SODA
         /// </summary>
         public static void ExportDataToMySQL(int BeforeID, int AfterID)
         {
-            // The connection is opened again for every row, and it is not closed in this method.
+            // The connection is opened again for every row, and closed again before this method returns.
             m_GSM.Open();
             // The full ID list is read again for every row, and it is used only as a non-null
             // check before the row is fetched.
@@ -511,6 +512,7 @@ namespace SODA
                     // path taken for a missing ID. The Count == 0 branch below cannot be reached,
                     // because SrcGetData already turns an empty result into null.
                     MessageBox.Show("Aucune donnée dans la base !");
+                    m_GSM.Close();
                     return;
                 }
                 if (eData2.Count == 0)
@@ -524,6 +526,7 @@ namespace SODA
                     MessageBox.Show("Data : " + BeforeID.ToString());
                 }
             }
+            m_GSM.Close();
         }
 
         /// <summary>
@@ -539,6 +542,7 @@ namespace SODA
                 if (eData2 == null)
                 {
                     MessageBox.Show("Aucune donnée dans la base !");
+                    m_GSM.Close();
                     return;
                 }
                 if (eData2.Count == 0)
@@ -552,6 +556,7 @@ namespace SODA
                     MessageBox.Show("Data : " + BeforeID.ToString());
                 }
             }
+            m_GSM.Close();
         }
         private void F_SodaExport_Load(object sender, EventArgs e)
         {
