@@ -29,6 +29,7 @@ namespace SODA
             int erreur = m_SODA.Open();
             string gamme = comboBoxGamme.Text.Replace("'", "''");
             string model = comboBoxModel.Text.Replace("'", "''");
+            if (erreur == 0)
             foreach(string s in list)
             {
                 string s1 = s.Replace("\n", "").Replace("'", "''");
@@ -36,8 +37,8 @@ namespace SODA
                 // The same scanned code fills both N_IMEI and N_SERIE.
                 sq1 += "('" + gamme + "','" + model + "','" + s1 + "','" + s1 + "')";
                 erreur += m_SODA.NonQuery(sq1);
-                // Results add up, and the check comes after the insert, so a failed Open still
-                // lets the first row run before the loop stops.
+                // Results add up, and the check comes after each insert; a failed Open
+                // skips the loop entirely.
                 if (erreur != 0)
                     break;
             }
