@@ -92,7 +92,7 @@ namespace SODA
             uC_MyComboType.comboBox.Items.Add("SECU");
             uC_MyComboType.comboBox.Items.Add("VOL");
             uC_MyComboType.comboBox.Items.Add("PRODUIT");
-            uC_MyComboType.comboBox.Text = "PRODUIT";
+            uC_MyComboType.SetText(string.IsNullOrEmpty(m_Custom.Type) ? "PRODUIT" : m_Custom.Type);
             uC_MyTextDetail.SetLabel("Détail");
             uC_FieldDate1.SetLabel("Date anomalie");
             uC_MyComboEnvoi.SetLabel("Envoi");
