@@ -149,7 +149,7 @@ namespace SODA
           {
             bool ForceCopy = false;
             // An existing copy from today is overwritten only after the user agrees; if they
-            // refuse, nothing is copied, yet the success message below still shows.
+            // refuse, nothing is copied and no message is shown.
             if (File.Exists(FileName + ".mdb"))
             {
               bool fc = Local.MyQuestion(this, "Une sauvegarde a déjà été faite aujourd'hui, voulez-vous l'écraser ?", "The database has already been saved today, do you want to replace it ?");
@@ -158,6 +158,8 @@ namespace SODA
                 ForceCopy = true;
                 File.Copy(@".\GSM.mdb", FileName + ".mdb", ForceCopy);
               }
+              else
+                return;
             }
             else
               File.Copy(@".\GSM.mdb", FileName + ".mdb", ForceCopy);
