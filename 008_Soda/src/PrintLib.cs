@@ -256,6 +256,7 @@ namespace SODA
             CConfBC.m_Hauteur = CConfig.GetIntValue("ETIQUETTE", "HAUTEUR", 00);
             CConfBC.m_Largeur = CConfig.GetIntValue("ETIQUETTE", "LARGEUR", 00);
             int Result = CLabel2.Draw128_SODA(gphDest, LabelDescription, OPoint); ;
+            gphDest.Dispose();
             if (Result != 0) MessageBox.Show("Label error 1 " + Result);
             LP.AddImageXY(0, Spacer, IMag);
             LP.Print();
@@ -385,8 +386,7 @@ namespace SODA
 
         static CLinePrinter2 LP = null;
         /// <summary>
-        /// Imag is shared by all label prints and is never cleared, so each new label is drawn over
-        /// the previous one.
+        /// Imag is shared by all label prints and is cleared before each new label is drawn.
         /// </summary>
         static Bitmap Imag = new Bitmap(400, 200);
 
@@ -408,6 +408,7 @@ namespace SODA
             LP = new CLinePrinter2(st);
 
             Graphics gphDest = Graphics.FromImage(Imag);
+            gphDest.Clear(Color.Transparent);
             CLabel4 LabelDescription = new CLabel4(str, str2, CB, "", "", "");
             CConfBC.m_Code128 = CConfig.GetIntValue("ETIQUETTE", "CODE128", 0);
             CConfBC.X1 = CConfig.GetIntValue("ETIQUETTE", "X1-2", 00);
@@ -419,6 +420,7 @@ namespace SODA
             CConfBC.m_Hauteur = CConfig.GetIntValue("ETIQUETTE", "HAUTEUR-2", 00);
             CConfBC.m_Largeur = CConfig.GetIntValue("ETIQUETTE", "LARGEUR-2", 00);
             int Result = CLabel2.Draw128_SODA(gphDest, LabelDescription, new PointF(CConfBC.X3, CConfBC.Y3)); ;
+            gphDest.Dispose();
             if (Result != 0) MessageBox.Show("Label error 2 " + Result);
 
             LP.AddImageXY(0, 0, Imag);
@@ -451,6 +453,7 @@ namespace SODA
                 CLabel2.SetDimensions(W, H);
                 Result = CLabel2.Draw128_SODA(gphDest, LabelDescription, new System.Drawing.PointF(-CConfBC.X3, -CConfBC.Y3));
             }
+            gphDest.Dispose();
             if (Result != 0) MessageBox.Show("Erreur barcode");
             return Imag;
         }
@@ -541,8 +544,8 @@ namespace SODA
             if (MyExcel != null)
             {
                 MyReplace(MyExcel, "DATE", System.DateTime.Now.ToString());
-                // NUMERO receives the counter file name, not the counter value.
-                MyReplace(MyExcel, "NUMERO", m_CounterFile.ToString());
+                // NUMERO receives the counter value.
+                MyReplace(MyExcel, "NUMERO", Persistant.GetInt(m_CounterFile).ToString());
 
                 List<string> LstClient = FendatraFile.FileToList("CLIENTS\\" + Client + ".txt");
                 // Contact fields fill the template only when the client option is on and a contact
