@@ -210,6 +210,7 @@ namespace SODA
                 }
 
             }
+            else m_SODA.Close();
 
             for (int i = 0; i < Format.NbCol; i++)
             {
@@ -422,7 +423,7 @@ namespace SODA
                             string s = TelneRo.CConfig.GetValue("COLUMN", i.ToString());
                             // French installations show DATE columns as day/month/year with hours
                             // and minutes.
-                            if (s == "DATE") DGV1.Columns[i].DefaultCellStyle.Format = "dd/MM/yyyy hh:mm";
+                            if (s == "DATE") DGV1.Columns[i].DefaultCellStyle.Format = "dd/MM/yyyy HH:mm";
                         }
 
                     }
@@ -756,7 +757,7 @@ namespace SODA
                 m_SODA.Open(null);
                 List<object> data = m_SODA.GetMyListObject(q);
 
-                for (int i = 0; i < n2; i++)
+                for (int i = 0; i < n2 && i < data.Count; i++)
                 {
                     ModifLineFromDB(Myform, data[i], i);
                 }
@@ -847,6 +848,7 @@ namespace SODA
             int ret = m_SODA.Open(null);
 
             DataRow dr = d.Rows[Rownum];
+            m_SODA.Close();
 
             if (dr == null) return;
 
