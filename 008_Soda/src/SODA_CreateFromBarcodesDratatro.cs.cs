@@ -84,16 +84,16 @@ namespace Soda
                 EmptyEANFields();
             const int SSCCStartPos = 2;
             // The layout is "00" + 18-digit SSCC (indexes 2-19) + optional "10" at 20-21 + lot
-            // from index 22 to the end. At least 21 characters are required before any index is
+            // from index 22 to the end. At least 20 characters are required before any index is
             // read.
-            if (barcode.Length < (18 + SSCCStartPos + 1)) // 18 is the length of ssc  +1 from counting from 0
+            if (barcode.Length < (18 + SSCCStartPos)) // 18 is the length of ssc
                 return;
             const int SSCCLen = 18;
             const int SSCCEndPos = SSCCStartPos + SSCCLen - 1;
 
             string sscc = barcode.Substring(SSCCStartPos, SSCCLen);
             string lot = "";
-            if (barcode[SSCCEndPos + 1] == '1' && barcode[SSCCEndPos + 2] == '0')
+            if (barcode.Length > SSCCEndPos + 2 && barcode[SSCCEndPos + 1] == '1' && barcode[SSCCEndPos + 2] == '0')
                 lot = barcode.Substring(SSCCEndPos + 3);
 
             textBoxSSCC.Text = sscc;
@@ -152,11 +152,15 @@ namespace Soda
 
             // Rewrites YYMMDD as 20YY/MM/DD, so "YYMMDD" becomes "20YY/MM/DD" in the same
             // yyyy/MM/dd shape used for the input date in SaveProduct.
-            string newDate = "20" + date.Substring(0, 2);
-            newDate += "/";
-            newDate += date.Substring(2, 2);
-            newDate += "/";
-            newDate += date.Substring(4);
+            string newDate = "";
+            if (date != "")
+            {
+                newDate = "20" + date.Substring(0, 2);
+                newDate += "/";
+                newDate += date.Substring(2, 2);
+                newDate += "/";
+                newDate += date.Substring(4);
+            }
 
             textBoxEAN.Text = ean;
             textBoxDate.Text = newDate;
