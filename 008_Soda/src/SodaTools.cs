@@ -143,18 +143,17 @@ namespace SODA
       }
       else writer.Credentials = new NetworkCredential(User, Password); // must match Username on SMTP server 
 
-      // Recipients are split on spaces or semicolons, and at most 4 parts are made, so any extra
-      // addresses stay in the last part.
-      String[] split = str.Split(delimiter, 4, StringSplitOptions.RemoveEmptyEntries);
+      // Recipients are split on spaces or semicolons.
+      String[] split = str.Split(delimiter, StringSplitOptions.RemoveEmptyEntries);
       for (int i = 0; i < split.Length; i++)
       {
         try
         {
 
 
-          MailMessage message = new MailMessage(Emetteur, split[i], Titre, Content);  // From, To, Title, text
+          using (MailMessage message = new MailMessage(Emetteur, split[i], Titre, Content))  // From, To, Title, text
 
-          writer.Send(message);
+            writer.Send(message);
         }
 
         catch (Exception ex)
@@ -166,6 +165,7 @@ namespace SODA
         if (ret != 0) break;
       }
 
+      writer.Dispose();
       return ret;
     }
 
