@@ -360,10 +360,8 @@ namespace SODA
                             RefreshFromDB(m_LastRequest);
 
                             // The selection is restored only when the grid still has more rows
-                            // than were selected; this test does not cover every index, so a list
-                            // that shrank below the highest saved index could still go out of
-                            // range.
-                            if (DGV1.Rows.Count > lst.Count)
+                            // than were selected and still contains the highest saved index.
+                            if (DGV1.Rows.Count > lst.Count && DGV1.Rows.Count > lst.Max())
                             {
                                 foreach (int ind in lst)
                                 {
@@ -656,7 +654,9 @@ namespace SODA
             CodeFamille = FamilleDesc = SousFamilleDesc = CodeArticle = CodeFournisseur = DevisClient = Magasin = "";
             string Emplacement, Quantite;
             Emplacement = Quantite = "";
-            StreamReader sr = new StreamReader(path, System.Text.Encoding.UTF7);
+            StreamReader sr = new StreamReader(path, System.Text.Encoding.Default);
+            try
+            {
             int res = m_SODA.Open();
             if (res != 0)
                 m_SODA.Error();
@@ -678,16 +678,15 @@ namespace SODA
                 FamilleDesc = liste[9];
                 SousFamilleDesc = liste[10];
                 Magasin = liste[21];
-                // Location and quantity exist only when the line has more than 22 fields;
-                // otherwise they default to "" and "0". A line with exactly 23 fields would still
-                // fail when reading index 23.
+                // Location exists only when the line has more than 22 fields and quantity only
+                // when it has more than 23; otherwise they default to "" and "0".
                 if (liste.Length > 22)
                 {
                     if (liste[22] != null)
                         Emplacement = liste[22];
                     else Emplacement = "";
 
-                    Quantite = liste[23];
+                    Quantite = liste.Length > 23 ? liste[23] : "0";
 
 
                 }
@@ -707,9 +706,8 @@ namespace SODA
                 {
                     string sql = "SELECT * FROM t_data WHERE Article = '" + EscapeSql(FamilleDesc) + "'";
                     List<object> lst = m_SODA.ExecuteReader(sql);
-                    // A new article goes through ExecuteReader and increments the counter; an
-                    // existing article goes through NonQuery and leaves the counter unchanged, so
-                    // both branches insert a row.
+                    // A new article goes through ExecuteReader and an existing article goes
+                    // through NonQuery; both branches insert a row and increment the counter.
                     if (lst.Count == 0)
                     {
                         string sql2 = "INSERT INTO t_data (Article, Code_barre, Designation, DA, Cde_interne, Cde_achat, Poste, Compose, Manutention, Quantite, Unite, Quantite_attente_controle, Quantite_Non_Conform, Longueur, Largeur, Emplacement, PUA, PTA, PositionX, PositionY, SizeX, SizeY) VALUES ('" + EscapeSql(FamilleDesc) + "', '" + NbreBC + "', '" + EscapeSql(SousFamilleDesc) + "', '" + EscapeSql(CodeFamille) + "','" + EscapeSql(DevisClient) + "', '" + EscapeSql(CodeFournisseur) + "', '" + EscapeSql(CodeArticle) + "','" + EscapeSql(Magasin) + "','','" + EscapeSql(Quantite) + "','','','','','','" + EscapeSql(Emplacement) + "','','','10','10','30','30')";
@@ -720,11 +718,16 @@ namespace SODA
                     {
                         string sql2 = "INSERT INTO t_data (Article, Code_barre, Designation, DA, Cde_interne, Cde_achat, Poste, Compose, Manutention, Quantite, Unite, Quantite_attente_controle, Quantite_Non_Conform, Longueur, Largeur, Emplacement, PUA, PTA, PositionX, PositionY, SizeX, SizeY) VALUES ('" + EscapeSql(FamilleDesc) + "', '" + NbreBC + "', '" + EscapeSql(SousFamilleDesc) + "', '" + EscapeSql(CodeFamille) + "', '" + EscapeSql(DevisClient) + "', '" + EscapeSql(CodeFournisseur) + "', '" + EscapeSql(CodeArticle) + "', '" + EscapeSql(Magasin) + "', '', '" + EscapeSql(Quantite) + "', '', '', '', '', '', '" + EscapeSql(Emplacement) + "', '', '', '10', '10', '30', '30')";
                         m_SODA.NonQuery(sql2);
+                        Persistant.Add(Environment.CurrentDirectory + @"\" + "cptBC.txt", 1);
                     }
                 }
             }
-            m_SODA.Close();
-            sr.Close();
+            }
+            finally
+            {
+                m_SODA.Close();
+                sr.Close();
+            }
             MessageBox.Show("Importation terminées !");
         }
  
@@ -774,11 +777,12 @@ namespace SODA
         {
             Cursor.Current = Cursors.WaitCursor;
             int res = 0;
-            // The CSV branch removes quotes from the source file but swaps separators in
-            // m_CSV_FILE; the Excel branch converts into m_CSV_FILE first.
+            // The CSV branch copies the source into m_CSV_FILE, then removes quotes and swaps
+            // separators there; the Excel branch converts into m_CSV_FILE first.
             if (FileName.ToUpper().Contains(".CSV"))
             {
-                FendatraFile.ReplaceInFile(FileName, "\"", "");
+                File.Copy(FileName, m_CSV_FILE, true);
+                FendatraFile.ReplaceInFile(m_CSV_FILE, "\"", "");
                 FendatraFile.ReplaceInFile(m_CSV_FILE, ';', '\t');
                 m_FromXls = false;
             }
@@ -787,10 +791,9 @@ namespace SODA
                 CExcelDoc ED = new CExcelDoc();
                 res = CExcelDoc.ConvertFromXlsToCsv3(FileName, m_CSV_FILE);
                 FendatraFile.ReplaceInFile(m_CSV_FILE, ',', '\t');
-                // m_FromXls is set only for old .xls files, and it selects the UTF7 reader for the
+                // m_FromXls is true only for old .xls files, and it selects the UTF7 reader for the
                 // header.
-                if (!FileName.ToUpper().Contains(".XLSX"))
-                    m_FromXls = true;
+                m_FromXls = !FileName.ToUpper().Contains(".XLSX");
             }
             return res;
         }
@@ -955,8 +958,8 @@ namespace SODA
                 MessageBox.Show("Vous devez sélectionner au moins une demande !");
                 return;
             }
-            // The order number comes from the current row, which may not be the selected row.
-            string numCmd = DGV3.CurrentRow.Cells[1].Value.ToString();
+            // The order number comes from the selected row.
+            string numCmd = DGV3.SelectedRows[0].Cells[1].Value.ToString();
             string sql = "DELETE FROM t_data2 WHERE NoCommande = '" + EscapeSql(numCmd) + "'";
             // The request is removed from both t_data2 and t_temp using the same order number.
             string sql2 = "DELETE FROM t_temp WHERE NoCommande = '" + EscapeSql(numCmd) + "'";
