@@ -90,7 +90,7 @@ namespace SODA
         {
             Tools.SaveComboBox(comboBoxSearch2, m_FileComboSearch1);
             Tools.SaveComboBox(comboBoxSearch1, m_FileComboSearch2);
-            base.MyClose();
+            base.MyClose(Mother);
         }
 
         void DGV1_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
