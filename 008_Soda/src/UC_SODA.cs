@@ -252,11 +252,9 @@ namespace SODA
 
                 else if (combotext.Contains("NOT"))
                 {
-                    // Split on the characters N, O and T, not the word NOT, so any of those
-                    // letters inside the search text also cuts it. Only the first part is kept;
-                    // for "NOT x" that first part is empty.
-                    mots = combotext.Split('N', 'O', 'T');
-                    return "SELECT * from t_data WHERE NOT " + uC_Search2.Condition(buttonText, mots[0]);
+                    // Split on the word NOT; the text following the first NOT is the term.
+                    mots = combotext.Split(new[] { "NOT" }, StringSplitOptions.None);
+                    return "SELECT * from t_data WHERE NOT " + uC_Search2.Condition(buttonText, mots[1].Trim());
                 }           
 
 
@@ -547,8 +545,8 @@ namespace SODA
 
             m_SODA.Open(null);
 
-            // Goes down one level further for each component that is itself a composition. Only
-            // the last such sub-list is kept, because l2 is overwritten on every match.
+            // Goes down one level further for each component that is itself a composition. The
+            // sub-lists of all such components are gathered in l2.
             string request = "SELECT composant from t_compos WHERE composition = '" + SqlQuote(depart) + "'";
             List<string> l1 = m_SODA.GetMyStringList(request);
             List<string> l2 = null;
@@ -557,7 +555,8 @@ namespace SODA
                 if (m_GSM.IsCompo(s))
                 {
                     request = "SELECT composant from t_compos WHERE composition = '" + SqlQuote(s) + "'";
-                    l2 = m_SODA.GetMyStringList(request);
+                    if (l2 == null) l2 = new List<string>();
+                    l2.AddRange(m_SODA.GetMyStringList(request));
                 }
             }
             m_SODA.Close();
@@ -566,7 +565,7 @@ namespace SODA
                 foreach (string ss in l2)
                     l1.Add(ss);
 
-            // If no components are found, the request ends in a bare WHERE and has no condition.
+            // If no components are found, the request uses a condition that matches no row.
             bool first = true;
             request = "SELECT * FROM t_data WHERE ";
             foreach (string ni in l1)
@@ -575,6 +574,7 @@ namespace SODA
                 first = false;
                 request += " CodeBarres = '"+SqlQuote(ni)+"'" ;
             }
+            if (first) request += " 1 = 0";
 
             RefreshTable(bindingSource1, DGV1, request);
         }
