@@ -457,6 +457,8 @@ namespace TelneRo
 					COUNT += 1;
 				}
 			}
+			if (COUNT == 0)
+				COUNT = 1;
 			int meanr = (int)(r / COUNT);
 			int meang = (int)(g / COUNT);
 			int meanb = (int)(b / COUNT);
