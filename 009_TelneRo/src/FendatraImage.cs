@@ -93,9 +93,9 @@ namespace TelneRo
 		}
 
 		public static void Resize(string OriginalFile, string NewFile, int MaxWidth, int MaxHeight) {
-			Image img = Image.FromFile(OriginalFile);
-			Image img2 = FendatraImage.ScaleByPercent(img, MaxWidth, MaxHeight);
-			img2.Save(NewFile);
+			using (Image img = Image.FromFile(OriginalFile))
+			using (Image img2 = FendatraImage.ScaleByPercent(img, MaxWidth, MaxHeight))
+				img2.Save(NewFile);
 		}
 
 		public static Image Resize(Image originalImage, int height, int width) {
@@ -134,7 +134,7 @@ namespace TelneRo
 			}
 
 			// No non-white pixel found ? return the original image
-			if (maxX <= minX || maxY <= minY)
+			if (maxX < minX || maxY < minY)
 				return sourceBmp;
 
 			// We have a rectangle to crop
