@@ -293,6 +293,7 @@ namespace TelneRo {
 		private void TextBox1_KeyPress(object sender, KeyPressEventArgs e) {
 			// Verification is on the fly
 			if (e.KeyChar == 27) {
+				textBox1.Text = null;
 				this.DialogResult = DialogResult.Cancel;
 				Close();
 			} else if (e.KeyChar == '\r') {
@@ -322,6 +323,9 @@ namespace TelneRo {
 		protected override void Dispose(bool disposing) {
 			if (disposing && (components != null)) {
 				components.Dispose();
+			}
+			if (disposing && this.BackgroundImage != null) {
+				this.BackgroundImage.Dispose();
 			}
 			base.Dispose(disposing);
 		}
