@@ -77,6 +77,7 @@ namespace TelneRo
 			bool darkBackground = FendatraDesign.IsDarkColor2(BackColor);
 			Bitmap bitmap = new Bitmap(Image);
 			Color averageColor = FendatraDesign.GetAverageColorFromImage(bitmap);
+			bitmap.Dispose();
 			bool darkImage = FendatraDesign.IsDarkColor(averageColor);
 			// Inversion happens when image and background are both dark or both light.
 			if (darkBackground == darkImage) return true;
