@@ -126,9 +126,9 @@ namespace TelneRo
             m_Choices = new List<string>();
             foreach (String str in tab)
             {
-                // len counts down after each check, so len + 2 items are kept. For example, len 1
-                // keeps the first three entries.
-                if (len-- < 0)
+                // len counts down after each check, so len items are kept. For example, len 1
+                // keeps the first entry.
+                if (len-- <= 0)
                     return;
                 Add(str);
             }
