@@ -35,6 +35,8 @@ namespace TelneRo
         private string m_Contains2 = "";
         List<string> m_Lst = new List<string>();
         List<string> m_Lst2 = new List<string>();
+        List<string> m_Lst5 = new List<string>();
+        List<string> m_Lst6 = new List<string>();
 
 
         private int m_Y = 20;
@@ -98,36 +100,35 @@ namespace TelneRo
         }
 
         /// <summary>
-        /// Uses the same list as SetColor4 and SetColor6, so any text added through InitColor4, 5
-        /// or 6 is tested by all three. When several match, the last one applied wins, so red
-        /// (m_Color6) takes precedence.
+        /// Uses its own list, separate from SetColor4 and SetColor6. When several match, the last
+        /// one applied wins, so red (m_Color6) takes precedence.
         /// </summary>
         public void SetColor5(string chaine)
         {
-            if (m_Lst2.Count == 0)
+            if (m_Lst5.Count == 0)
                 return;
-            foreach (string str in m_Lst2)
+            foreach (string str in m_Lst5)
                 if (chaine.Contains(str))
                     radBut.BackColor = m_Color5;
         }
         public void InitColor5(string contains)
         {
             m_SelectColor5 = true;
-            m_Lst2.Add(contains); ;
+            m_Lst5.Add(contains); ;
         }
 
         public void SetColor6(string chaine)
         {
-            if (m_Lst2.Count == 0)
+            if (m_Lst6.Count == 0)
                 return;
-            foreach (string str in m_Lst2)
+            foreach (string str in m_Lst6)
                 if (chaine.Contains(str))
                     radBut.BackColor = m_Color6;
         }
         public void InitColor6(string contains)
         {
             m_SelectColor6 = true;
-            m_Lst2.Add(contains); ;
+            m_Lst6.Add(contains); ;
         }
 
         /// <summary>
