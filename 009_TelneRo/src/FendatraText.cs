@@ -78,9 +78,9 @@ namespace TelneRo
                 Open(System.Text.Encoding.UTF8);
             }
             String MessErr = "Message " + Num.ToString();
-            // In non-legacy mode, Num equal to m_NbText+1 is rejected here even though it would
-            // map to the last line.
-            if (Num > m_NbText)
+            // In non-legacy mode, Num equal to m_NbText+1 maps to the last line, so the bound is
+            // one higher.
+            if (Num > m_NbText + (m_Legacy ? 0 : 1))
                 return MessErr;
             if(!m_Legacy) // ne pas decaler les messages 
             {
