@@ -89,8 +89,8 @@ Color.Lime, Color.MistyRose, Color.LightSkyBlue, Color.Orange, Color.Chocolate }
 
         private void DataToGrid()
         {
-            // Reads at most 600 parameters and stops at the first null.
-            for (int i = 0; i < 600; i++)
+            // Reads parameters and stops at the first null.
+            for (int i = 0; ; i++)
             {
                 CParam param = m_Session.GetAt(i);
                 if (param == null)
@@ -186,14 +186,16 @@ Color.Lime, Color.MistyRose, Color.LightSkyBlue, Color.Orange, Color.Chocolate }
 
 
         /// <summary>
-        /// Rebuilds the session from the current grid contents and leaves edit mode without saving.
+        /// Reloads the session and the grid from the file and leaves edit mode without saving.
         /// </summary>
         private void buttonQuit_Click(object sender, EventArgs e)
         {
             m_Session.Clear();
             m_ModificationMode = false;
-            GridToData();
             EnableDGV();
+            Init(@"GSM.ini");
+            DGV1.Rows.Clear();
+            DataToGrid();
             buttonQuit.Visible = false;
         }
 
