@@ -124,6 +124,7 @@ namespace WellaNia
             }
             catch (Exception ex)
             {
+                if (stream != null) { try { stream.Close(); } catch { } }
                 m_ErrorMsg=(ex.Message);
                 return 2;
             }
@@ -341,11 +342,15 @@ namespace WellaNia
             }
             catch(Exception ex)
             {
+                responseStream.Close();
+                response.Close();
                 MessageBox.Show(ex.Message);
                 return;
             }
             byte[] readBuffer = new byte[2000];
             int bytesRead = 0;
+            try
+            {
                   do
             {
                 bytesRead = responseStream.Read(readBuffer, 0, readBuffer.Length);
@@ -353,12 +358,13 @@ namespace WellaNia
                 writeStream.Flush();
             }
             while (bytesRead != 0);
-
-
-
-            response.Close();
-            responseStream.Close();
-            writeStream.Close();
+            }
+            finally
+            {
+                response.Close();
+                responseStream.Close();
+                writeStream.Close();
+            }
         }
 
         public static int Download2(Uri server, string LocalFile)
@@ -386,11 +392,15 @@ namespace WellaNia
             }
             catch (Exception ex)
             {
+                responseStream.Close();
+                response.Close();
                 m_ErrorMsg=(ex.Message);
                 return 2;
             }
             byte[] readBuffer = new byte[2000];
             int bytesRead = 0;
+            try
+            {
             do
             {
                 bytesRead = responseStream.Read(readBuffer, 0, readBuffer.Length);
@@ -398,24 +408,28 @@ namespace WellaNia
                 writeStream.Flush();
             }
             while (bytesRead != 0);
-
-
-
-            response.Close();
-            responseStream.Close();
-            writeStream.Close();
+            }
+            finally
+            {
+                response.Close();
+                responseStream.Close();
+                writeStream.Close();
+            }
             return 0;
         }
 
         public static void GetImageFromServer(string urlServer, string urlLocal)
         {
-            System.Net.WebClient wc = new System.Net.WebClient();
-            
-            Stream photoresponse = wc.OpenRead(urlServer);
-            Bitmap img = new Bitmap(photoresponse);
-            photoresponse.Flush();
-            photoresponse.Close();
-            img.Save(urlLocal, ImageFormat.Jpeg);
+            using (System.Net.WebClient wc = new System.Net.WebClient())
+            {
+                Stream photoresponse = wc.OpenRead(urlServer);
+                using (Bitmap img = new Bitmap(photoresponse))
+                {
+                    photoresponse.Flush();
+                    photoresponse.Close();
+                    img.Save(urlLocal, ImageFormat.Jpeg);
+                }
+            }
         }
 
         public static void SendFileToFTP(Uri address,string fileName)
@@ -437,8 +451,7 @@ namespace WellaNia
             using (System.Net.WebClient wc = new System.Net.WebClient())
             {
                 System.Net.ServicePointManager.SecurityProtocol
-                    = System.Net.SecurityProtocolType.Ssl3
-                    | System.Net.SecurityProtocolType.Tls
+                    = System.Net.SecurityProtocolType.Tls
                     | System.Net.SecurityProtocolType.Tls11
                     | System.Net.SecurityProtocolType.Tls12;
 
@@ -508,6 +521,8 @@ namespace WellaNia
                     if (line != "." && line!= "..") mylist.Add(line);
                     line = reader.ReadLine();
                 }
+                reader.Close();
+                response.Close();
                 return mylist;
             }
             catch (Exception ex)
