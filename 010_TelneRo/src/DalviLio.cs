@@ -19,12 +19,19 @@ namespace TelneRo
         { 
             PdfReader pdfReader = new PdfReader(FileName);
             string FullText = String.Empty;
+            try
+            {
             // iTextSharp numbers pages from 1, so the loop index is shifted by one when a page is
             // requested; the text of each page is appended with no separator.
             for (int page = 0; page < pdfReader.NumberOfPages; page++)
             {
             FullText += PdfTextExtractor.GetTextFromPage(pdfReader,
             page + 1);
+            }
+            }
+            finally
+            {
+                pdfReader.Close();
             }
             return FullText;  
         }
@@ -40,6 +47,8 @@ namespace TelneRo
             string tempFileName = Environment.CurrentDirectory + "\\TEMP\\TempPDF.pdf";
             Document document = new Document();
             FileStream fs = new FileStream(tempFileName, FileMode.Create);
+            try
+            {
             PdfSmartCopy copy = new PdfSmartCopy(document, fs);
             document.Open();
             foreach (string item in FileNames)
@@ -56,6 +65,11 @@ namespace TelneRo
             }
             copy.Close();
             document.Close();
+            }
+            finally
+            {
+                fs.Close();
+            }
             // The destination is replaced only after the copy and the document are closed, when
             // the temporary file is complete.
             File.Copy(tempFileName, DestinationFile, true);
