@@ -19,7 +19,7 @@ namespace ELMERIA
         /// </summary>
         public static void XXCreate(string app,string destName)
         {
-            StreamWriter writer = new StreamWriter(@"c:\FENDATRA\shortcut.lnk");
+            StreamWriter writer = new StreamWriter(@"c:\FENDATRA\shortcut.url");
             writer.WriteLine("[InternetShortcut]");
             writer.WriteLine("URL=file:///" + app);
             writer.WriteLine("IconIndex=0");
