@@ -245,7 +245,6 @@ namespace ELMERIA
             if (!m_Import) return;
             textBox1.Text = "Format du fichier CSV societes:\r\n";
             textBox1.Text += "ID (nombre); Nom; Website; Activite; CA (nombre);";
-            textBox1.Text += "ID (nombre); Nom; Website; Activite; CA;";
             textBox1.Text += "Effectif; Status; Dernier RV; Prochain RV;";
             textBox1.Text += "Adresse; Code postal; Ville; Pays; Document, Action";
         }
