@@ -140,6 +140,8 @@ namespace ELMERIA
         public int UpdateSocieteActions(int ID, string Action)
         {
             CAction act = GetAction(ID);
+            if (act == null)
+                return InsertAction(new CAction { id_societe = ID, texte = Action });
             act.texte = Action;
             UpdateAction(act);
             return 0;
@@ -681,8 +683,8 @@ namespace ELMERIA
         private string RequestCreateDocument(CDocument Doc)
         {
             Doc.ToStringSQL2();
-            Doc.m_Name = Tools.CutString(Doc.m_Name, 64);
-            Doc.m_Description = Tools.CutString(Doc.m_Description, 16);
+            Doc.m_Name = Tools.CutString(Doc.m_Name, 45);
+            Doc.m_Description = Tools.CutString(Doc.m_Description, 80);
             string RQ = "INSERT into t_documents ";
             RQ += "(";
             RQ += "nom, description, creation) VALUES(";
@@ -764,7 +766,10 @@ namespace ELMERIA
                 col = InsertCodeZone(2, 73000);// 'Chambéry  
             }
             if (col > 0)
+            {
                 MessageBox.Show(ErrorMsg);
+                return col;
+            }
 
             InsertCodeZone(2, 73100);// 'Aix les bains  
             InsertCodeZone(2, 73120);// 'Courchevel  
@@ -980,7 +985,7 @@ namespace ELMERIA
         private string RequestCreateVente(CVente Vente )
         {
             Vente.ToStringSQL2();
-            Vente.typ = Tools.CutString(Vente.typ, 64);
+            Vente.typ = Tools.CutString(Vente.typ, 32);
             string RQ = "INSERT into t_ventes ";
             RQ += "(";
             RQ += "id_societe, type, devis, debut, fin, estimation, montant, reel, commentaire) VALUES(";
@@ -989,9 +994,9 @@ namespace ELMERIA
             RQ += ",'" + Tools.DateSharpToSQL( Vente.Devis) + "'";
             RQ += ",'" + Tools.DateSharpToSQL(Vente.Debut) + "'";
             RQ += ",'" + Tools.DateSharpToSQL(Vente.Fin) + "'";
-            RQ += ",'" + Vente.estimation.ToString() + "'";
-            RQ += ",'" + Vente.montant.ToString() + "'";
-            RQ += ",'" + Vente.reel.ToString() + "'";
+            RQ += "," + Tools.DecimalToSQL(Vente.estimation);
+            RQ += "," + Tools.DecimalToSQL(Vente.montant);
+            RQ += "," + Tools.DecimalToSQL(Vente.reel);
             RQ += ",'" + Escape(Vente.commentaire.ToString()) + "'";
             RQ += ");";
             return RQ;
@@ -1370,6 +1375,9 @@ namespace ELMERIA
             RQ += " ville VARCHAR(64) NOT NULL, ";
             RQ += " pays VARCHAR(64) NOT NULL, ";
             RQ += " documents VARCHAR(128) NOT NULL,";
+            RQ += " Latitude VARCHAR(48), ";
+            RQ += " Longitude VARCHAR(48), ";
+            RQ += " Opened VARCHAR(48), ";
             RQ += " PRIMARY KEY (id));";
             col = NonQuery(RQ);
             if (col > 0)
@@ -1445,7 +1453,7 @@ namespace ELMERIA
         {
 
             DateTime dd = CPeriod.StringToDate(sdate);
-            DateTime dd2 = dd + new TimeSpan(24, 0, 0);
+            DateTime dd2 = dd;
             string RQ = ("SELECT * from t_bank WHERE (societe = '" + Escape(company) + "') AND ");
             RQ += " jour " + IntervalDate(dd,dd2);
             return GetOperation(RQ);
@@ -1475,7 +1483,7 @@ namespace ELMERIA
         public CBank GetExpenseBank(string sdate, string company)
         {
             DateTime dd = CPeriod.StringToDate(sdate);
-            DateTime dd2 = dd + new TimeSpan(24, 0, 0); 
+            DateTime dd2 = dd; 
             string RQ = ("SELECT * from t_expenses WHERE (societe = '" + Escape(company) + "') ");
             RQ += " AND jour " + IntervalDate(dd,dd2);
             return GetOperation(RQ);
