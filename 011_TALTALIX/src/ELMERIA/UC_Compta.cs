@@ -80,6 +80,7 @@ namespace ELMERIA
 
         private void textBoxClient_KeyPress(object sender, KeyPressEventArgs e)
         {
+            if (e.KeyChar != '\r') return;
             RefreshFromDB("SELECT t_ventes.ID, nom, type, montant, commentaire from t_ventes, t_societes WHERE" +
                                                 " (t_societes.id = t_ventes.id_societe) AND (reel = 0)" +
                                                 " AND nom like '%" + SqlEscape(textBoxClient.Text) + "%'", bindingSource1);
@@ -104,6 +105,7 @@ namespace ELMERIA
 
         private void textBoxClientBank_KeyPress(object sender, KeyPressEventArgs e)
         {
+            if (e.KeyChar != '\r') return;
             RefreshFromDB("select * from t_bank WHERE societe like '%" + SqlEscape(textBoxClientBank.Text) + "%'", bindingSource2);
         }
 
@@ -272,7 +274,7 @@ namespace ELMERIA
                 }
             }
             if (oRow == null) return;
-            oRow[4] = Vente.commentaire;
+            if (dt1.Columns.Count > 4) oRow[4] = Vente.commentaire;
             oRow[3] = Vente.montant;
             // Refresh de la ligne affichée
             dataGridViewSales.Enabled = false;
@@ -399,6 +401,7 @@ namespace ELMERIA
 
         private void textBoxVenteMontant_KeyPress(object sender, KeyPressEventArgs e)
         {
+            if (e.KeyChar != '\r') return;
             RefreshFromDB("SELECT t_ventes.ID, nom, type, montant, commentaire from t_ventes, t_societes WHERE" +
                                                 " (t_societes.id = t_ventes.id_societe) AND (reel = 0)" +
                                                 " AND montant like '%" + SqlEscape(textBoxVenteMontant.Text) + "%'", bindingSource1);
@@ -434,8 +437,8 @@ namespace ELMERIA
             int iError = 0;
             m_GP.Open();
             var compList = m_GP.GetMyIntList("SELECT id from t_societes WHERE ca like '%DET%'");
-            // This return skips the m_GP.Close at the end of the method when the list is null.
-            if (compList == null) return;
+            // When the list is null the connection is closed before returning.
+            if (compList == null) { m_GP.Close(); return; }
             foreach (int id in compList)
             {
                 string strCmd = "SELECT id from t_ventes where reel = 0 AND id_societe=" + id.ToString();
@@ -486,7 +489,7 @@ namespace ELMERIA
                     TelneRo.CLog.Trace("Mise en DETTE " + company.Nom);
                     // The SQL filter already excludes "DET", but the company is read again and
                     // checked so that a status changed in the meantime is not marked twice. iCount
-                    // still increases for skipped rows.
+                    // counts only the companies actually marked.
                     if (!company.ca.Contains("DET"))
                     {
                         company.status = "1.A faire";
@@ -497,8 +500,8 @@ namespace ELMERIA
                         company.ca += "_DET";
                         iError = m_GP.UpdateCompany(company);
                         m_GP.Error(iError);
+                        iCount++;
                     }
-                    iCount++;
                 }
             }
             m_GP.Close();
@@ -519,7 +522,7 @@ namespace ELMERIA
         private void ExecuteSale(string sSale=null)
         {
             DataGridViewRow rBank = dataGridViewBank.SelectedRows[0];
-            DataGridViewRow rSale = dataGridViewSales.SelectedRows[0];
+            DataGridViewRow rSale = sSale == null ? dataGridViewSales.SelectedRows[0] : null;
             if (sSale == null) sSale = rSale.Cells["ID"].Value.ToString();
 
             m_GP.Open();
@@ -538,12 +541,14 @@ namespace ELMERIA
                 {
                     CVente vente = m_GP.GetVente(TelneRo.Tools.ConvToInt(sVente));
                     // Pas de reste a payer
-                    iError = m_GP.CloseVente(TelneRo.Tools.ConvToInt(sVente), 0.0M);
-                    if (iError == 0)
+                    int iClose = m_GP.CloseVente(TelneRo.Tools.ConvToInt(sVente), 0.0M);
+                    if (iClose == 0)
                         MessageBox.Show("Vente " + sVente + " terminée");
+                    else
+                        iError = iClose;
                 }
-                // Only the error from the last CloseVente reaches Error; an earlier failure
-                // followed by a success shows nothing.
+                // The error from the last failing CloseVente reaches Error, even when later sales
+                // close successfully.
                 m_GP.Error(iError);
             }
             RefreshAllBank("WHERE vente='0'");
@@ -837,9 +842,9 @@ namespace ELMERIA
         {
             DateTime time = DateTime.Now.AddMonths(-1);
             string sDate = time.Year.ToString() + "-" + time.Month.ToString() + "-" + "01";
-            // The end bound is day 31 of the previous month whatever its length, and the bound is
-            // exclusive, so the 31st itself is left out in months that have one.
-            string sEnd  = time.Year.ToString() + "-" + time.Month.ToString() + "-" + "31";
+            // The end bound is the first day of the current month, and the bound is exclusive,
+            // so the whole previous month is included.
+            string sEnd  = DateTime.Now.Year.ToString() + "-" + DateTime.Now.Month.ToString() + "-" + "01";
             DiplayPeriod(sDate,sEnd);
         }
 
@@ -892,10 +897,9 @@ namespace ELMERIA
         {
             DataGridViewRow rSale = dataGridViewSales.SelectedRows[0];
             m_GP.Open();
-            // The connection stays open if the sale is not found, because this return comes before
-            // Close.
+            // The connection is closed before returning if the sale is not found.
             CVente vente = m_GP.GetVente((int)rSale.Cells[0].Value);
-            if (vente == null) return;
+            if (vente == null) { m_GP.Close(); return; }
             int iCompanyID = vente.societe;
             string sCompanyID = iCompanyID.ToString();
             SearchDocuments(sCompanyID);
