@@ -28,6 +28,8 @@ namespace TALTALIX
 
             GP.Open();
             int ncash = 0;
+            try
+            {
             while ((!cashFile.EndOfStream))
             {
                 string line = cashFile.ReadLine();
@@ -64,8 +66,12 @@ namespace TALTALIX
                     dtotal.ToString();
                 txtGrid = txtGrid + ("\r\n");
             }
-            cashFile.Close();
-            GP.Close();
+            }
+            finally
+            {
+                cashFile.Close();
+                GP.Close();
+            }
 
             // The total row starts with a tab so TOTAL lands in the label column and the sum in
             // the line-total column.
