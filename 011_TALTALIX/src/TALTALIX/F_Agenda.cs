@@ -33,24 +33,6 @@ namespace TALTALIX
         public F_Agenda()
         {
             InitializeComponent();
-            MessageBox.Show("CHange!");
-
-            ToolTip T = MyToolTip();
-
-            // Toolips
-            if(m_French)
-            {
-                T.SetToolTip(buttonOpen, "Ouvre la fiche correspondante");
-                T.SetToolTip(buttonQuit, "Ferme cette fenêtre");
-            }
-            else
-            {
-                T.SetToolTip(buttonOpen, "Open company form");
-                T.SetToolTip(buttonQuit, "Close this window");
-
-                buttonOpen.Text = "Display company";
-                buttonQuit.Text = "Quit";
-            }
         }
 
         //
@@ -92,7 +74,7 @@ namespace TALTALIX
                 // GetDisplayRange(true) covers only the fully shown month, so appointments on the
                 // spill-over days of the adjacent months are neither bolded nor listed.
                 if (D < dr1.Start ) continue;
-                if (D > dr1.End ) continue;
+                if (D >= dr1.End.AddDays(1) ) continue;
 
                 monthCalendar1.AddBoldedDate(D);
 
@@ -113,6 +95,23 @@ namespace TALTALIX
 
         private void FormAgenda_Load(object sender, EventArgs e)
         {
+            ToolTip T = MyToolTip();
+
+            // Toolips
+            if(m_French)
+            {
+                T.SetToolTip(buttonOpen, "Ouvre la fiche correspondante");
+                T.SetToolTip(buttonQuit, "Ferme cette fenêtre");
+            }
+            else
+            {
+                T.SetToolTip(buttonOpen, "Open company form");
+                T.SetToolTip(buttonQuit, "Close this window");
+
+                buttonOpen.Text = "Display company";
+                buttonQuit.Text = "Quit";
+            }
+
             Init();
         }
 
@@ -123,8 +122,6 @@ namespace TALTALIX
 
         private void monthCalendar1_DateChanged(object sender, DateRangeEventArgs e)
         {
-            MessageBox.Show("CHange!");
-
             Init();
         }
 
