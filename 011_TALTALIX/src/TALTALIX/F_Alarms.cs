@@ -171,7 +171,9 @@ namespace TALTALIX
             Choice.SetFileNameFormat(CConfigTALTALIX.Custom.NONE);
             Choice.InitForAction(false, ID, action);
             Choice.ShowDialog();
-            return Choice.Error;
+            int error = Choice.Error;
+            Choice.Dispose();
+            return error;
         }
         /// <summary>
         /// Runs the document action without showing the dialog. It returns the first non-zero error
@@ -184,6 +186,7 @@ namespace TALTALIX
             Choice.InitForAction(false, ID, action);
             Choice.Execute();
             int error = Choice.Error;
+            Choice.Dispose();
             if (error != 0) return error;
             error = m_GP.Open();
             if (error != 0) return error;
@@ -192,8 +195,8 @@ namespace TALTALIX
             {
                 error = m_GP.SetStatus(ID, f);
                 if (error != 0) MessageBox.Show("Erreur à l'écriture du nouveau statut: " + m_GP.ErrorMsg);
-                m_GP.Close();
             }
+            m_GP.Close();
             return error;
         }
 
