@@ -69,6 +69,7 @@ namespace TALTALIX
         public void Init()
         {
             listBox1.Items.Clear();
+            monthCalendar1.RemoveAllBoldedDates();
             if (m_Table == null) return;
 
             m_Found = false;
@@ -102,7 +103,7 @@ namespace TALTALIX
 
                 if (Dt < Rg.Start) continue;
                 if (m_FutureOnly && Dt < today) continue;
-                if (Dt > Rg.End) continue;
+                if (Dt >= Rg.End.Date.AddDays(1)) continue;
 
                 monthCalendar1.AddBoldedDate(Dt);
 
