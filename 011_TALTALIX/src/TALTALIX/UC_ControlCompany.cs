@@ -343,7 +343,7 @@ namespace TALTALIX
       if ((CConfigTALTALIX.Agenda & 2) != 0) {
         // The date picker carries the day and the time picker the hour, so the two are added;
         // seconds are dropped. A date of 3 March with a time of 14:30 gives 3 March 14:30.
-        DateTime DateApp = dateTimePickerNext.Value + new System.TimeSpan(dateTimePickerTime.Value.Hour, dateTimePickerTime.Value.Minute, 0);
+        DateTime DateApp = dateTimePickerNext.Value.Date + new System.TimeSpan(dateTimePickerTime.Value.Hour, dateTimePickerTime.Value.Minute, 0);
         int res = FendatraApointmentClasss.CreateOutlook("Taltalix: " + textBoxName.Text, DateTime.Now.ToShortDateString(), DateApp);
         if (res != 0) Local.MsgBox("Impossible de positionner le rendez-vous dans Outlook\r\n" + FendatraApointmentClasss.m_ErrorMsg);
         }
@@ -368,7 +368,7 @@ namespace TALTALIX
           }
         int Postal = Tools.ConvToInt(textBoxCP.Text);
         int res = m_GP.Open();
-        if (res == 1) { System.Windows.Forms.MessageBox.Show("Erreur InitCombos SaveCodeZone"); }
+        if (res == 1) { System.Windows.Forms.MessageBox.Show("Erreur InitCombos SaveCodeZone"); return 1; }
         if (m_GP.GetCount("t_codezone") == -1) m_GP.CreateTableCodeZone();
         m_GP.InsertCodeZone(codezone, Postal);
         m_GP.Close();
@@ -489,7 +489,7 @@ namespace TALTALIX
       SafeCopy.Int(ref Company.id, textBoxID.Text);
 
       Company.dernierRV = dateTimePickerLast.Value;
-      Company.prochainRV = dateTimePickerNext.Value;
+      Company.prochainRV = dateTimePickerNext.Value.Date;
       // Same merge of date and hour as for the calendar entry, so the saved next meeting holds the
       // time the user picked, to the minute.
       Company.prochainRV += new System.TimeSpan(dateTimePickerTime.Value.Hour, dateTimePickerTime.Value.Minute, 0);
@@ -576,7 +576,7 @@ namespace TALTALIX
       int res = m_GP.Open();
       if (res != 0) return 1;
       CCustom custom = m_GP.GetCustom(Id);
-      if (custom == null) return 2;
+      if (custom == null) { m_GP.Close(); return 2; }
 
       DateTime dat = DateTime.Now;
       dat = dat.AddYears(1);
@@ -736,6 +736,7 @@ namespace TALTALIX
           }
 
         var result = folderBrowserDialog1.ShowDialog();
+        if (result != DialogResult.OK) return;
         str = folderBrowserDialog1.SelectedPath;
 
         CLog.Trace("DocumentDir1 = " + str);
