@@ -67,7 +67,10 @@ namespace TALTALIX
                 if (nRetour == 0)
                     m_GP.SetCustomized(true);
                 else
+                {
+                    m_GP.Close();
                     return 2;
+                }
             }
 
             // A company with id -1 has no stored row to look up, so it always gets a fresh CCustom
@@ -199,6 +202,7 @@ namespace TALTALIX
             frm.Set(m_GP, m_Company, false, true, false);
             frm.SetCurrent(m_Custom.champ00);
             frm.ShowDialog();
+            frm.Dispose();
             // Reloads the combos after the modal editor closes so they show its changes.
             RefreshCombos();
         }
@@ -210,6 +214,7 @@ namespace TALTALIX
             frm.Set(m_GP, m_Company, true, false, false);
             frm.SetCurrent(m_Custom.champ01);
             frm.ShowDialog();
+            frm.Dispose();
             RefreshCombos();
         }
 
@@ -221,6 +226,7 @@ namespace TALTALIX
             frm.Set(m_GP, m_Company, false, false, true);
             frm.SetCurrent(m_Custom.champ02);
             frm.ShowDialog();
+            frm.Dispose();
             RefreshCombos();
         }
 
