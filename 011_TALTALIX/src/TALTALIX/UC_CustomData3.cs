@@ -40,7 +40,10 @@ namespace TALTALIX
 				if ( Code == 0 )
 					m_GP.SetCustomized( true );
 				else
+				{
+					m_GP.Close();
 					return 2;
+				}
 			}
 			
 			if ( Comp.id != -1 )
@@ -138,6 +141,7 @@ namespace TALTALIX
 		{
 			m_Custom.champ00 = this.textBoxProduit.Text;
 			m_Custom.champ01 = this.textBoxUtilise.Text;
+			m_Custom.champ02 = this.textBoxAchats.Text;
 
 			// Address fields overwrite the record only when the box holds a valid string, so
 			// clearing a box keeps the previously saved value.
