@@ -52,7 +52,10 @@ namespace TALTALIX
                 if (erreur == 0)
                     m_GP.SetCustomized(true);
                 else
+                {
+                    m_GP.Close();
                     return (2);
+                }
             }
 
             // Récupère des infos supplémentaires
@@ -195,7 +198,7 @@ namespace TALTALIX
             if (custom == null)
                 return;
 
-            // Only slots 00 to 10 are read back into the grid.
+            // Slots 00 to 12 are read back into the grid.
             AddDGV_Line(custom.champ00);
             AddDGV_Line(custom.champ01);
             AddDGV_Line(custom.champ02);
@@ -207,6 +210,8 @@ namespace TALTALIX
             AddDGV_Line(custom.champ08);
             AddDGV_Line(custom.champ09);
             AddDGV_Line(custom.champ10);
+            AddDGV_Line(custom.champ11);
+            AddDGV_Line(custom.champ12);
 
             TotalTarif();
         }
@@ -293,8 +298,12 @@ namespace TALTALIX
 
             // Ouvrir la base TelneRo
             int erreur = m_GP.Open();
-            // Error codes are added together, so any failure from open or update gives a non-zero
-            // sum and shows the error.
+            if (erreur != 0)
+            {
+                m_GP.Error();
+                return;
+            }
+            // A failure from the update gives a non-zero code and shows the error.
             erreur += m_GP.UpdateCustom(custom);
             m_GP.Close();
             if (erreur != 0)
