@@ -46,7 +46,10 @@ namespace TALTALIX
                 if (erreur == 0)
                     m_GP.SetCustomized(true);
                 else
+                {
+                    m_GP.Close();
                     return (2);
+                }
             }
 
             // Récupère des infos supplémentaires
@@ -54,7 +57,7 @@ namespace TALTALIX
                 m_Custom = m_GP.GetCustom(Comp.id);
 
             // Création si cela n'existe pas
-            while (m_Custom == null)
+            if (m_Custom == null)
             {
                 m_Custom = new CCustom(Comp.id);
                 erreur = m_GP.InsertCustom(m_Custom);
@@ -191,6 +194,8 @@ namespace TALTALIX
             AddDGV_Line(custom.champ08);
             AddDGV_Line(custom.champ09);
             AddDGV_Line(custom.champ10);
+            AddDGV_Line(custom.champ11);
+            AddDGV_Line(custom.champ12);
 
             TotalTarif();
         }
