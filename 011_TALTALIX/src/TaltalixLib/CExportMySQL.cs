@@ -145,7 +145,14 @@ namespace TaltalixLib
                                 }
                                 while (AfterID < BeforeID)
                                 {   int RC = m_Dest.CreateCompanyB(ComDummy);
+                                    if (RC != 0)
+                                    {   m_Dest.Error();
+                                        break;
+                                    }
                                     AfterID += 1;
+                                }
+                                if (AfterID < BeforeID)
+                                {   break;
                                 }
                             }
                             //
@@ -229,7 +236,8 @@ namespace TaltalixLib
             //
             System.Windows.Forms.MessageBox.Show("Export depuis\r\n" + sConnexionString1 + "\r\nVers\r\n" + sConnexionString2);
             //
-            int RetCode = m_GP.Open();
+            try
+            {   int RetCode = 0;
             if (RetCode != 0)
             {   m_GP.Error();
             }
@@ -284,8 +292,6 @@ namespace TaltalixLib
                                         //
                                         // Done !
                                         //
-                                        m_GP.Close();
-                                        m_Dest.Close();
                                         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                                         //
                                         // Summary
@@ -303,6 +309,11 @@ namespace TaltalixLib
                         }
                     }
                 }
+            }
+            }
+            finally
+            {   m_GP.Close();
+                m_Dest.CloseB();
             }
         } // ExportDataBase
     }
