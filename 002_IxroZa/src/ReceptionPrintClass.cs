@@ -86,6 +86,7 @@ namespace IxroZa
             MyExcel.Write2(R, Col++, Tools.CutString(refe, m_PP.TXT1));
             Bitmap bc = PrepaBarcode(refe);
             int err = MyExcel.InsertImage(bc, Col++, R);
+            bc.Dispose();
             if (err != 0) MessageBox.Show("Insertion code-barres impossible");
 
             MyExcel.Write2(R, Col++, Tools.CutString(dsgn, m_PP.TXT2));
@@ -94,6 +95,7 @@ namespace IxroZa
             // For example, lot id 42 gives barcode value "0042", and 12345 stays "12345".
             bc = PrepaBarcode(id.ToString("0000"));
             err = MyExcel.InsertImage(bc, Col++, R);
+            bc.Dispose();
             if (err != 0) MessageBox.Show("Insertion code-barres impossible");
             // Needs the connection that Excel opens before the loop.
             string emplace = (string)m_GSM.GetValue("SELECT emplacement FROM t_produits WHERE reference = '" + (refe == null ? null : refe.Replace("'", "''")) + "'", true);
