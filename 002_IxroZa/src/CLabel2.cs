@@ -361,7 +361,7 @@ namespace IxroZa
         private static string FilterCode39(string txt)
         {
             string ret = "";
-            txt = txt.ToUpper();
+            txt = txt.ToUpperInvariant();
 
             foreach(char car in txt)
             {
