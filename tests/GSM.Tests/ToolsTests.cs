@@ -97,6 +97,15 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void FilterCode39_KeepsALowercaseIUnderATurkishCulture()
+		{
+			var old = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("tr-TR");
+			try { Assert.Equal("LOT-I1", IxroZa.ToolsBarcode.FilterCode39("lot-i1")); }
+			finally { System.Threading.Thread.CurrentThread.CurrentCulture = old; }
+		}
+
+		[Fact]
 		public void RightsBits_SetAndTest()
 		{
 			uint mask = 0;
