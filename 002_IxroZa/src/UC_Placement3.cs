@@ -11,7 +11,7 @@ namespace IxroZa
         public ComboBox comboBoxLocOut;
         public ComboBox comboBoxAllee;
         private TextBox textBoxLocIn;
-        private string[] L_Allees = { "A01", "A02", "B03", "B04", "C05", "C06", "D07", "D08", "DEF", "EXT", "BIB", "DEF", "LOG", "N09", "P12", "S10", "TIO", "ZAT", "ZCO", "ZZA" };
+        private string[] L_Allees = { "A01", "A02", "B03", "B04", "C05", "C06", "D07", "D08", "DEF", "EXT", "BIB", "LOG", "N09", "P12", "S10", "TIO", "ZAT", "ZCO", "ZZA" };
 
         private System.ComponentModel.IContainer components = null;
 
