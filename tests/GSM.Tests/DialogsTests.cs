@@ -731,6 +731,68 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void EanCodes_HeaderNotEightDigits_LeavesTheReferences()
+		{
+			// IXC-24: "Codes EAN" with an EAN_HEADER that is not 8 digits warns and rewrites no reference
+			string tag = "DLN" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			Product(gsm, tag);
+			string header = FenviRia.CConfBC.m_EAN_Header;
+			Form window = new Form();
+			Timer t = Answer(f => { });
+			try
+			{
+				UC_BarCode2 uc = LocalBase.Show(window, new UC_BarCode2());
+				FenviRia.CConfBC.m_EAN_Header = "3700839";
+				typeof(UC_BarCode).GetMethod("buttonEAN_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(uc, new object[] { null, EventArgs.Empty });
+				gsm.Open();
+				Assert.NotNull(gsm.GetProductByReference(tag));
+				gsm.Close();
+			}
+			finally
+			{
+				FenviRia.CConfBC.m_EAN_Header = header;
+				t.Dispose();
+				window.Close();
+				Clean(gsm, tag);
+			}
+		}
+
+		[Fact]
+		public void LotLabel_CarriesTheLotOfTheChosenReference()
+		{
+			// IXC-18: with lots, the label of a reference whose designation differs carries the chosen lot
+			string tag = "DLO" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			int id = Product(gsm, tag);
+			gsm.Open();
+			gsm.NonQuery("UPDATE t_produits SET Designation = 'd" + tag + "' WHERE ID = " + id);
+			gsm.NonQuery("INSERT INTO t_lots (Nom, Reference, prod_Id, Qty, Dlc) VALUES ('L" + tag + "', '" + tag + "', " + id + ", 5, '2030-01-01')");
+			gsm.Close();
+			Form window = new Form();
+			Timer t = Answer(f => { });
+			try
+			{
+				UC_EditLabel0 uc = LocalBase.Show(window, new UC_EditLabel0());
+				CConfig.Lot = CConfig.TypLot._1;
+				uc.Controls.Find("Reference", true)[0].Text = tag;
+				uc.comboBoxLot.Text = "L" + tag;
+				FenviRia.CLabel4 label = uc.GetLabel("");
+				Assert.NotNull(label);
+				Assert.Contains("L" + tag, label.line1 + label.line2 + label.line3 + label.line4 + label.line5 + label.line6);
+			}
+			finally
+			{
+				t.Dispose();
+				window.Close();
+				gsm.Open();
+				gsm.NonQuery("DELETE FROM t_lots WHERE Reference = '" + tag + "'");
+				gsm.Close();
+				Clean(gsm, tag);
+			}
+		}
+
+		[Fact]
 		public void Edi_RecordSavedTwiceThenSentFromTheTab_IsOneRecordWithItsSendDate()
 		{
 			// IXB-12/13: "Enregistrer" twice on a new message, then the EDI tab's send of the stored record
