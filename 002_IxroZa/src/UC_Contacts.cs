@@ -877,7 +877,7 @@ namespace IxroZa
 
                 if (Path.GetExtension(Ret).Contains(".xls"))
                 {
-                    var asd = Ret.Replace(".xlsx", ".csv");
+                    var asd = Path.ChangeExtension(Ret, ".csv");
                     DGV.ExportCSV2(asd, dataGridView1, null, msg2, msg3, CConfig.SeparatorCSV);
                     CExcelDoc.ConvertFromCsvToXls(asd, Ret, CConfig.SeparatorCSV.ToString());
                 }
