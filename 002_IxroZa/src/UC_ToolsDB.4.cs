@@ -141,7 +141,11 @@ namespace IxroZa
             m_GSM.Open();
             res = CExcelDoc.ConvertExcelToCSV(pathFileExcel, ';');
             if (res != 0)
+            {
                 MessageBox.Show("Problème avec la conversion du fichier");
+                m_GSM.Close();
+                return;
+            }
 
             StreamReader file = new StreamReader(CExcelDoc.m_CSV_FILE);
             while (! file.EndOfStream)
@@ -743,7 +747,7 @@ namespace IxroZa
 
                         // Correction de la date pour 14/12/2020 00:02:13
                         // Pour pas d'erreur MySQL
-                        if (CountNbOfSlash(sVal) == 2)
+                        if (CountNbOfSlash(sVal) == 2 && v2 is DateTime)
                         {
                             if (! FilterStatutBelnolia(sVal))
                             {
