@@ -95,6 +95,51 @@ namespace GSM.Tests
             Assert.Equal(5, Convert.ToDouble(row.Cells["t_produits.quantite"].Value));
         }
 
+        // The products request of a configuration, as RefreshFromDB builds it for a plain "SELECT * FROM t_produits WHERE ...", loaded from the base.
+        int RowsOfRequest(string Method)
+        {
+            UC_Products uc = Show(new UC_Products());
+            string sql = (string)typeof(UC_Products).GetMethod(Method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(uc, new object[] { "WHERE reference = '" + m_Tag + "A'" });
+            System.Data.DataTable dt = new System.Data.DataTable();
+            Assert.Equal(0, m_DB.LoadTable(sql, dt));
+            return dt.Rows.Count;
+        }
+
+        // Reservations shown without the operations feature: the available stock comes from the carts alone.
+        [Fact]
+        public void Products_ReservationsWithoutOperations_ListTheProduct()
+        {
+            Product("A", 5);
+            CConfig.Operation = 0;
+            try { Assert.Equal(1, RowsOfRequest("SpecialRequestCyledex")); }
+            finally { CConfig.Open(LocalBase.Ini()); }
+        }
+
+        // New cart and order view with neither carts nor orders in use.
+        [Fact]
+        public void Products_CartOrderViewWithoutCartsOrOrders_ListTheProduct()
+        {
+            Product("A", 5);
+            CConfig.Panier = 0;
+            CConfig.Commande = CConfig.CO.None;
+            try { Assert.Equal(1, RowsOfRequest("GetProductsWithCartsAndOrdersReservationsRequest")); }
+            finally { CConfig.Open(LocalBase.Ini()); }
+        }
+
+        // Choosing a family lists only its own references, not those of a family whose name contains it.
+        [Fact]
+        public void ProductSimpleSelection_Family_ListsOnlyItsReferences()
+        {
+            Product("A", 5);
+            m_DB.NonQuery("INSERT INTO t_produits (Reference, Famille) VALUES ('" + m_Tag + "B', 'F" + m_Tag + "X')");
+            UC_ProductSimpleSelection uc = Show(new UC_ProductSimpleSelection());
+            LibGSM GSM = new LibGSM();
+            GSM.SetDefaultConnection();
+            uc.Init(GSM);
+            uc.comboBoxFamilly.SelectedIndex = uc.comboBoxFamilly.Items.IndexOf("F" + m_Tag);
+            Assert.Equal(new[] { m_Tag + "A" }, uc.comboBoxReference.Items.Cast<object>().Select(o => o.ToString()).Where(r => r.StartsWith(m_Tag)));
+        }
+
         [Fact]
         public void Logbook_SearchFromAReference_ShowsOnlyItsLines()
         {
