@@ -200,11 +200,11 @@ namespace SODA
       }
 
       /// <summary>
-      /// Returns 0 when the ID is not in the grid, which is also the index of the first row.
+      /// Returns -1 when the ID is not in the grid, so no row is edited.
       /// </summary>
       private int GetRowFromID(int ID)
       {
-         int id = 0;
+         int id = -1;
          foreach (DataGridViewRow row in this.dataGridView1.Rows)
          {
             object obj = row.Cells[0].Value;
@@ -305,9 +305,8 @@ namespace SODA
             }
             if (this.m_Operation == Operation.Modif)
             {
-               // If the item is not in the grid, row 0 is edited instead.
                int row = this.GetRowFromID(ID);
-               bool yn = this.ItemModif(row, UC_SODA.m_SelectedField);
+               bool yn = row >= 0 && this.ItemModif(row, UC_SODA.m_SelectedField);
                if (yn)
                {
                   this.m_SODA.InsertLogBook(CSODALib.LogType.Change, ID);
