@@ -323,7 +323,7 @@ namespace SODA
             logbook = RecupLogbook();
             // Logbook rows are inserted with their source LID, written explicitly, so the source
             // LIDs must be unique in the destination.
-            foreach (int entry in logbook)
+            foreach (int entry in logbook ?? new List<object>())
             {
                 LogBookId = (int)entry;
                 LogBookIdInc++;
