@@ -3221,7 +3221,7 @@ namespace IxroZa
         public override void MyClose(Control Mother = null)
         {
             FendatraGrid.SaveColWidth3(DGV1, "produits");
-            base.MyClose(null);
+            base.MyClose(Mother);
         }
 
 
