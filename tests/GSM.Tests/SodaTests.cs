@@ -411,5 +411,45 @@ namespace GSM.Tests
             });
             Assert.Equal("Chantier", Value("SELECT statut FROM t_data WHERE Code_Barres='A1'"));
         }
+
+        [Fact]
+        public void NotSearchLeavesOutTheTerm()
+        {
+            // TALLAVAN's refresh reads "NOT Vis" in the second search box: every row but Vis
+            Assert.Equal(0, m_Lib.NonQuery("INSERT INTO t_data (Code_Barres, Designation, Quantite) VALUES ('B2', 'Ecrou', 5)"));
+            CConfig.Custom = CConfig.OEM.TALLAVAN;
+            UC_SODA p = Page();
+            IxroZa.UC_Search s = (IxroZa.UC_Search)Member(p, "uC_Search2");
+            s.button1.Text = "Designation";
+            s.comboBox1.Text = "NOT Vis";
+            p.RefreshAll(null);
+            Assert.Equal(1, Rows(p));
+        }
+
+        [Fact]
+        public void CreatingATakenBarcodeIsNotSaved()
+        {
+            // A1 is taken: the editor gives the message and does not close as saved
+            F_Modif f = Editor(true, 0, "A1", "Ecrou", "5");
+            Assert.NotEmpty(Dialogs(f.Save));
+            Assert.NotEqual(DialogResult.OK, f.DialogResult);
+        }
+
+        [Fact]
+        public void FullCutIsJournalledAsAnOutput()
+        {
+            // a generic cut of the whole length removes the record and journals it as an output
+            Assert.Equal(1, new F_ToolBox2().CreateBase(new[] { "Code Barres;Designation;Quantite;Lot;Client;Longueur;Largeur", "A1;Gazon;1;L;C;2;1" }, true));
+            int id = TelneRo.Tools.ConvToInt(Value("SELECT ID FROM t_data"));
+            using (F_Custom66 f = new F_Custom66())
+            {
+                f.Set(m_Lib, id);
+                f.Show();
+                ((TextBox)Member(f, "textBoxLong")).Text = "2";
+                Dialogs(() => Call(f, "buttonCut_Click", null, EventArgs.Empty));
+            }
+            Assert.Null(Value("SELECT ID FROM t_data"));
+            Assert.Equal("Output", Value("SELECT LogType FROM t_logbook WHERE ID=" + id));
+        }
     }
 }
