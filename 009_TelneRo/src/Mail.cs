@@ -65,8 +65,8 @@ namespace TelneRo
 			string[] words = str.Split(delimiter, System.StringSplitOptions.RemoveEmptyEntries);
 			for (int i = 0; (i < words.Length); i++) {
 				try {
-					MailMessage message = new MailMessage(m_From, words[i], m_Title, m_Text);
-					smtp.Send(message);
+					using (MailMessage message = new MailMessage(m_From, words[i], m_Title, m_Text))
+						smtp.Send(message);
 				} catch (System.Exception ex) {
 					m_ErrorMsg = ex.Message;
 					r = 1;
@@ -75,6 +75,7 @@ namespace TelneRo
 				if (r != 0)
 					break;
 			}
+			smtp.Dispose();
 			return (r);
 		}
 
