@@ -133,6 +133,15 @@ namespace GSM.Tests
 			Assert.Null(await CAPIZenmeNia.GetPUABySku("TX-2"));
 		}
 
+		[Fact]
+		public async Task ZenmeNia_PriceBySku_NullWhenTheProductHasNoPrice()
+		{
+			string token = System.Text.Json.JsonDocument.Parse(Send(HttpMethod.Post, "v3/authenticate", "{\"username\":\"u\",\"password\":\"p\"}")).RootElement.GetProperty("token").GetString();
+			Send(HttpMethod.Put, "v3/products/TX-5/price", "[{\"sku\":\"TX-5\",\"prices\":[]}]", token: token);
+			await CAPIZenmeNia.Init();
+			Assert.Null(await CAPIZenmeNia.GetPUABySku("TX-5"));
+		}
+
 		// Stock import run twice in one session (Init again: one token sent); a SKU unknown to the supplier gets no stock (-1).
 		[Fact]
 		public async Task ZenmeNia_SecondInit_AndUnknownSkuHasNoStock()

@@ -103,6 +103,23 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void Lib02_CancelledChangeKeepsThePassword()
+		{
+			string file = TempFile("[PassWords]\r\nbob=old\r\n");
+			CManager m = new CManager();
+			m.SetFileName(file);
+			int n = 0;
+			RunUI(() => { m.ShowLogin(); m.CheckPassword(); },
+				f => { if (n++ == 0) Login(f, "bob", "old", true); else ((Button)f.Controls["buttonCancel"]).PerformClick(); });
+
+			CManager m2 = new CManager();
+			m2.SetFileName(file);
+			m2.SetUser("bob");
+			m2.SetPassword("old");
+			Assert.True(m2.CheckPassword());
+		}
+
+		[Fact]
 		public void Lib03_SettingsSavesTheTickedRights()
 		{
 			string file = TempFile("[Passwords]\r\nadmin=admin\r\n[Rights]\r\nadmin=0\r\n");
