@@ -63,7 +63,7 @@ namespace TALTALIX
                 m_Custom = m_GP.GetCustom(Comp.id);
 
             // Création si cela n'existe pas
-            while (m_Custom == null)
+            if (m_Custom == null)
             {
                 m_Custom = new CCustom(Comp.id);
                 erreur = m_GP.InsertCustom(m_Custom);
