@@ -275,8 +275,12 @@ namespace TALTALIX
 
             // Ouvrir la base TelneRo
             int erreur = m_GP.Open();
-            // Error codes are added together, so any failure from open or update gives a non-zero
-            // sum and shows the error.
+            if (erreur != 0)
+            {
+                m_GP.Error();
+                return;
+            }
+            // A failure from the update gives a non-zero code and shows the error.
             erreur += m_GP.UpdateCustom(custom);
             m_GP.Close();
             if (erreur != 0)
