@@ -158,6 +158,7 @@ namespace TALTALIX
 			f.Set(m_GP, m_Company, false, true, false);
 			f.SetCurrent( m_Custom.champ00 );
 			f.ShowDialog();
+			f.Dispose();
 			// Lists are reloaded after the dialog closes because it may have changed them.
 			RefreshCombos();
 		}
@@ -168,6 +169,7 @@ namespace TALTALIX
 			f.Set(m_GP, m_Company, true, false, false);
 			f.SetCurrent( m_Custom.champ01 );
 			f.ShowDialog();
+			f.Dispose();
 			RefreshCombos();
 		}
 
@@ -177,6 +179,7 @@ namespace TALTALIX
 			f.Set(m_GP, m_Company, false, false, true);
 			f.SetCurrent( m_Custom.champ02 );
 			f.ShowDialog();
+			f.Dispose();
 			RefreshCombos();
 		}
 
