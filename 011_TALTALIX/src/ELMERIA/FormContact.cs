@@ -301,6 +301,7 @@ namespace ELMERIA
                 m_GP.Close();
                 m_GP.Error(err);
             }
+            Choice.Dispose();
         }
         #endregion
     }
