@@ -56,6 +56,7 @@ namespace TALTALIX
         public void Init()
         {
             listBox1.Items.Clear();
+            monthCalendar1.RemoveAllBoldedDates();
 
             // With no table the list stays empty, with no placeholder line, and m_Found keeps its
             // previous value.
