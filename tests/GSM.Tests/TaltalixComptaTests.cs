@@ -152,5 +152,52 @@ namespace GSM.Tests
             Assert.Equal("B;1;4", m_GP.GetCustom(m_ID).GetChamp(1));
             Assert.Equal("C;3;7", m_GP.GetCustom(m_ID).GetChamp(2));
         }
+
+        [Fact]
+        public void TariffLines_TheTwelfthAndThirteenthAreShownAgain()
+        {
+            TelneRo.CCustom custom = new TelneRo.CCustom(m_ID);
+            custom.SetChamp(11, "L;12;1");
+            custom.SetChamp(12, "M;13;1");
+            Assert.Equal(0, m_GP.InsertCustom(custom));
+            Form w = new Form();
+            UC_CustomData5 uc = new UC_CustomData5();
+            Assert.Equal(0, uc.SetData(m_GP, m_GP.GetCompany(m_ID)));
+            LocalBase.Show(w, uc);
+            DataGridView tarif = Field<DataGridView>(uc, "DataGridTarif");
+            Assert.Equal(new object[] { "L", "M" }, tarif.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value).ToArray());
+            w.Close();
+        }
+
+        [Fact]
+        public void BankImport_TakesNoCreditOfTheNextDayForOneOfThisDay()
+        {
+            Assert.Equal(0, m_GP.NonQuery("INSERT INTO t_bank (jour, montant, societe, vente, payzen) VALUES ('2026-12-06', 500, '" + m_Name + "', '0', '')"));
+            Assert.Null(m_GP.GetSaleBank("05/12/2026", m_Name));
+        }
+
+        [Fact]
+        public void ManualReconciliation_ClosesTheTypedSaleWhenNoSaleRowIsSelected()
+        {
+            Assert.Equal(0, m_GP.NonQuery("INSERT INTO t_ventes (id_societe, type, montant, reel, commentaire) VALUES (" + m_ID + ", 'Licence', 300, 0, '')"));
+            int sale = m_GP.GetMaxID("t_ventes");
+            Assert.Equal(0, m_GP.NonQuery("INSERT INTO t_bank (jour, montant, societe, vente, payzen) VALUES ('2026-12-05', 300, '" + m_Name + "', '0', '')"));
+            int bank = m_GP.GetMaxID("t_bank");
+            Form w = new Form();
+            UC_Compta page = ShowCompta(w);
+            DataGridView banks = Field<DataGridView>(page, "dataGridViewBank");
+            banks.ClearSelection();
+            banks.Rows.Cast<DataGridViewRow>().First(r => bank.Equals(r.Cells[0].Value)).Selected = true;
+            Field<DataGridView>(page, "dataGridViewSales").ClearSelection();
+            // The sale ID typed after a double click on the bank row; the box of the closed sale is closed
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name == "MessageBoxForm").ToList()) f.Close(); };
+            t.Start();
+            Call(page, "ExecuteSale", sale.ToString());
+            t.Stop();
+            w.Close();
+            LocalBase.Open(m_GP);
+            Assert.Equal(300m, m_GP.GetVente(sale).reel);
+        }
     }
 }
