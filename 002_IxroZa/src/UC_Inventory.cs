@@ -515,7 +515,7 @@ namespace IxroZa
         public override void MyClose(Control Mother = null)
         {
             FendatraGrid.SaveColWidth3(DGV1, "inventaire");
-            base.MyClose(null);
+            base.MyClose(Mother);
 
         }
 

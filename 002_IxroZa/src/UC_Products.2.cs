@@ -519,7 +519,7 @@ namespace IxroZa
         }
         public override void MyClose(Control Mother = null)
         {
-            base.MyClose(null);
+            base.MyClose(Mother);
         }
 
         private void buttonQuit_Click(object sender, EventArgs e)
