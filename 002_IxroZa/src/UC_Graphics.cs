@@ -502,7 +502,7 @@ namespace IxroZa
             string query;
 
             query = "SELECT DISTINCT reference FROM t_produits WHERE ";
-            query += " (famille like '%" + SqlText(comboBoxFamily.Text) + "%') ";
+            query += " (famille = '" + SqlText(comboBoxFamily.Text) + "') ";
 
             m_GSM.Open();
 
