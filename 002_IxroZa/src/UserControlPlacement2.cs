@@ -30,7 +30,7 @@ namespace IxroZa
             if (comboBoxLocOut.Visible)
             {
                 string[] s = comboBoxLocOut.Text.Split('(');
-                return s[0];
+                return s[0].TrimEnd();
             }
             else
                 return (comboBoxAllee.Text + comboBoxRack.Text + comboBoxPalette.Text + comboBoxNiveau.Text);
