@@ -11,6 +11,8 @@ setup() {
 	fi
 	start_db || return 1
 	start_printer || return 1
+	# A null sound output where the machine has no sound card: under Mono a sound played without one never ends.
+	[ -d /dev/snd ] || [ -e /etc/asound.conf ] || echo 'pcm.!default { type null }' > /etc/asound.conf
 	bash db/services.sh || return 1
 	bash db/init.sh || return 1
 	start_webapis
