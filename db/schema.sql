@@ -652,7 +652,7 @@ CREATE TABLE IF NOT EXISTS t_nf (
   Mouvement DOUBLE
 ) DEFAULT CHARSET=utf8mb4;
 
--- SODA base (008_Soda): t_data has user-defined columns (typed by GSM.ini [COLUMN] n, made by the
+-- SODA base (SODA): t_data has user-defined columns (typed by GSM.ini [COLUMN] n, made by the
 -- expert toolbox from a file's header, CSODALib.Create); this is a starting set so that the SODA
 -- page opens on a fresh base. t_logbook = LID, LogDate, LogType, ID, then the t_data columns.
 CREATE TABLE IF NOT EXISTS t_data (

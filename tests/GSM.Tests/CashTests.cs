@@ -13,7 +13,7 @@ using ZentaLin;
 namespace GSM.Tests
 {
     /// <summary>
-    /// The till (001_Cash): its settings, basket totals, payment split, ticket number, the NF525
+    /// The till (Cash): its settings, basket totals, payment split, ticket number, the NF525
     /// journal t_nf and the stock exit, on the local MariaDB of db/init.sh (GSM_TEST_DB).
     /// Each test runs in a folder of its own (the till keeps its counters in files).
     /// </summary>

@@ -5,7 +5,7 @@ using Xunit;
 namespace GSM.Tests
 {
 	// Étiquettes (onglet Etiquettes, SODA) : le code-barres dessiné se relit, les six lignes
-	// tombent à leur place. Needs a ProjectReference to 002_IxroZa in GSM.Tests.csproj.
+	// tombent à leur place. Needs a ProjectReference to IxroZa in GSM.Tests.csproj.
 	public class LabelTests
 	{
 		static string Ini(string Body)

@@ -4,7 +4,7 @@ using ZentaLin;
 namespace TelneRo
 {
 	/// <summary>
-	/// FendatraSelectCombo.Set called with an SQL SELECT (002 ExpeRecepPrintClass, Specifique_EVRAVIA,
+	/// FendatraSelectCombo.Set called with an SQL SELECT (IxroZa ExpeRecepPrintClass, Specifique_EVRAVIA,
 	/// Specifique_SELRODEX): the dialog lives in TelneRo.dll, below the database layer, so this form of
 	/// Set stands here. The combo lists the query's first column, read on the default connection.
 	/// </summary>

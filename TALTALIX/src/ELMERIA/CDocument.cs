@@ -3,7 +3,7 @@ using System;
 namespace ELMERIA
 {
 	/// <summary>
-	/// One row of t_documents (same class as IxroZa.CDocument, which 011 cannot reference).
+	/// One row of t_documents (same class as IxroZa.CDocument, which TALTALIX cannot reference).
 	/// </summary>
 	public class CDocument
 	{
