@@ -110,7 +110,7 @@ namespace GSM.Tests
         [Fact]
         public void AngelImport_MakesACartFromTheChosenOrderPdf()
         {
-            // IXA-30: Paniers > Importer ([DIVERS] ImportCart=26) reads the order PDF chosen; each family is picked from its pallet
+            // Paniers > Importer ([DIVERS] ImportCart=26) reads the order PDF chosen; each family is picked from its pallet
             string pdf = OrderPdf("Bon de commande", "Client", "Epicerie " + m_Tag + " LYON", "Client # C1", "CMD1", "Date 19/12/2026", "Livraison lundi", "1 rue du Port",
                 "69000 LYON", "Article Designation Unite Quantite", m_Tag + "F Farine de ble CTN 5", m_Tag + "S Sucre en poudre PCE 3", "Total Quantité 8", "Merci", "Page 1");
             foreach (string s in new[] { "F", "S" })
@@ -138,7 +138,7 @@ namespace GSM.Tests
         [Fact]
         public void GalteRiaImport_KeepsTheLastArticleOfTheFile()
         {
-            // IXA-28: Paniers > Importer ([DIVERS] ImportCart=9) reads the order CSV chosen, whose last line is an article
+            // Paniers > Importer ([DIVERS] ImportCart=9) reads the order CSV chosen, whose last line is an article
             foreach (string s in new[] { "A", "B" })
                 m_DB.NonQuery("INSERT INTO t_produits (Reference, Ref2, Designation, Quantite) VALUES ('" + m_Tag + s + "', '" + m_Tag + s + "', 'Test', 10)");
             string csv = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GSM.Tests")).FullName, m_Tag + ".csv");
@@ -152,7 +152,7 @@ namespace GSM.Tests
         [Fact]
         public void TaltaRoImport_MakesOneCartPerOrderOfAClient()
         {
-            // IXA-28: Paniers > Importer ([DIVERS] ImportCart=27) reads the sheet chosen; one client, two orders one after the other
+            // Paniers > Importer ([DIVERS] ImportCart=27) reads the sheet chosen; one client, two orders one after the other
             foreach (string s in new[] { "A", "B" })
                 m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite) VALUES ('" + m_Tag + s + "', 'Test', 10)");
             string xlsx = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GSM.Tests")).FullName, m_Tag + ".xlsx");
@@ -181,7 +181,7 @@ namespace GSM.Tests
         [Fact]
         public void Select_SaveOnASubStockWithoutCarts_ClosesWithoutACart()
         {
-            // IXA-23: a sub-stock with no saved cart leaves the grid empty; Enregistrer closes as Abandonner
+            // a sub-stock with no saved cart leaves the grid empty; Enregistrer closes as Abandonner
             LibGSM GSM = new LibGSM();
             GSM.SetDefaultConnection();
             F_CartSelect F = new F_CartSelect();

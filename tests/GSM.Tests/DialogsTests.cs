@@ -251,7 +251,7 @@ namespace GSM.Tests
 		[Fact]
 		public void BatchInventory_ReadsTheScannerIntoItsShorterGrid()
 		{
-			// IXA-05: the inventory batch grid has 4 columns; a scanned code gives one row there
+			// the inventory batch grid has 4 columns; a scanned code gives one row there
 			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
 			try
 			{
@@ -354,7 +354,7 @@ namespace GSM.Tests
 		[Fact]
 		public void Batch_SortiesMakesTheSelectedReadRowAnOutput()
 		{
-			// IXA-03: every read row says "Entree"; Sorties on the selected row turns it into "Sortie"
+			// every read row says "Entree"; Sorties on the selected row turns it into "Sortie"
 			string tag = "DLB" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			LibGSM gsm = new LibGSM();
 			Product(gsm, tag);
@@ -378,7 +378,7 @@ namespace GSM.Tests
 			}
 		}
 
-		// IXA-04 with [DIVERS] Fifo=1: an output of 5 takes a FIFO line of 2 at 3 and the other 3 at the product's PUA 1,75;
+		// With [DIVERS] Fifo=1: an output of 5 takes a FIFO line of 2 at 3 and the other 3 at the product's PUA 1,75;
 		// on a base without t_fifo the whole output keeps that PUA.
 		[Theory]
 		[InlineData(true, 2.25)]
@@ -427,7 +427,7 @@ namespace GSM.Tests
 		[Fact]
 		public void BarCodeUnknown_AddedToAReferenceIsBookedOnIt()
 		{
-			// IXA-13: an unknown code offers Créer / Ajouter / Ignorer; "Ajouter" makes it the Ref2 of a product and books the scan there
+			// an unknown code offers Créer / Ajouter / Ignorer; "Ajouter" makes it the Ref2 of a product and books the scan there
 			string tag = "DLG" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			LibGSM gsm = BeginScan(tag, "CodeBarre=2", "FOURNISSEURS_MULTIPLES=1");
 			Timer t = Answer(f =>
@@ -465,7 +465,7 @@ namespace GSM.Tests
 		[Fact]
 		public void ReceptionLorvivel_PutsTheQuantityOnceInTheChosenDrawer()
 		{
-			// IXB-50: Ajouter then Enregistrer add the received quantity once to t_places, at the drawer chosen
+			// Ajouter then Enregistrer add the received quantity once to t_places, at the drawer chosen
 			string tag = "DLR" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			LibGSM gsm = new LibGSM();
 			int id = Product(gsm, tag);
@@ -500,7 +500,7 @@ namespace GSM.Tests
 		[Fact]
 		public void Reception_EachLineKeepsItsOwnClient()
 		{
-			// IXB-50: two lines added for two clients are booked each with its own client
+			// two lines added for two clients are booked each with its own client
 			string tag = "DLC" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			LibGSM gsm = new LibGSM();
 			int id = Product(gsm, tag);
@@ -572,7 +572,7 @@ namespace GSM.Tests
 		[Fact]
 		public void MultipleOutput_BooksOneOutputForEachCustomerListed()
 		{
-			// IXC-17: customers added with S on the clients page each get the listed lines, not the client typed
+			// customers added with S on the clients page each get the listed lines, not the client typed
 			string tag = "DLE" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			LibGSM gsm = new LibGSM();
 			int id = Product(gsm, tag);
@@ -610,7 +610,7 @@ namespace GSM.Tests
 		[Fact]
 		public void ProductsEntry_OpensTheReceptionWithItsChoiceLists()
 		{
-			// IXD-03/23: "Entrée" of the Produits page opens the reception on the selected product, its lists filled
+			// "Entrée" of the Produits page opens the reception on the selected product, its lists filled
 			string tag = "DLP" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			LibGSM gsm = new LibGSM();
 			Product(gsm, tag);
@@ -641,7 +641,7 @@ namespace GSM.Tests
 		[Fact]
 		public void ReceptionRowCol_ShowsTheRowAndLetterPicker()
 		{
-			// IXD-78: with Emplacement=2 the row/letter picker read by GetPlacement is shown, in input mode
+			// with Emplacement=2 the row/letter picker read by GetPlacement is shown, in input mode
 			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
 			CConfig.Nogo = false;
 			CConfig.Placement = CConfig.Placements.RowCol2;
@@ -664,7 +664,7 @@ namespace GSM.Tests
 		[Fact]
 		public void InventoryBatch_ReadsTheOpnReaderOfGsmIni()
 		{
-			// IXD-32: the inventory page's "Batch" uses the OPN2001 reader set in GSM.ini
+			// the inventory page's "Batch" uses the OPN2001 reader set in GSM.ini
 			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
 			Assert.NotNull(CConfig.GetValue("BATCH_OPN2001_01", "COMPORT"));
 			Opticon.csp2.Packets.Clear();
@@ -694,7 +694,7 @@ namespace GSM.Tests
 		[Fact]
 		public void ProjectLabels_ListNumbersThePickedProject()
 		{
-			// IXC-20: the project picker of Ctrl+"Générer liste" fills Web and Sigle from the project; the list numbers its labels
+			// the project picker of Ctrl+"Générer liste" fills Web and Sigle from the project; the list numbers its labels
 			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
 			string tag = "DLL" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			LibGSM gsm = new LibGSM();
@@ -733,7 +733,7 @@ namespace GSM.Tests
 		[Fact]
 		public void EanCodes_HeaderNotEightDigits_LeavesTheReferences()
 		{
-			// IXC-24: "Codes EAN" with an EAN_HEADER that is not 8 digits warns and rewrites no reference
+			// "Codes EAN" with an EAN_HEADER that is not 8 digits warns and rewrites no reference
 			string tag = "DLN" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			LibGSM gsm = new LibGSM();
 			Product(gsm, tag);
@@ -761,7 +761,7 @@ namespace GSM.Tests
 		[Fact]
 		public void LotLabel_CarriesTheLotOfTheChosenReference()
 		{
-			// IXC-18: with lots, the label of a reference whose designation differs carries the chosen lot
+			// with lots, the label of a reference whose designation differs carries the chosen lot
 			string tag = "DLO" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			LibGSM gsm = new LibGSM();
 			int id = Product(gsm, tag);
@@ -795,7 +795,7 @@ namespace GSM.Tests
 		[Fact]
 		public void Edi_RecordSavedTwiceThenSentFromTheTab_IsOneRecordWithItsSendDate()
 		{
-			// IXB-12/13: "Enregistrer" twice on a new message, then the EDI tab's send of the stored record
+			// "Enregistrer" twice on a new message, then the EDI tab's send of the stored record
 			string tag = "DLE" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
 			LibGSM gsm = new LibGSM();
@@ -859,7 +859,7 @@ namespace GSM.Tests
 		[Fact]
 		public void BarCodeInventory_ARepeatedScanLogsTheUnitCounted()
 		{
-			// IXA-12: with Répéter checked, each scan on the inventory page counts one more and the logbook says +1
+			// with Répéter checked, each scan on the inventory page counts one more and the logbook says +1
 			string tag = "DLI" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			LibGSM gsm = BeginScan(tag);
 			try
@@ -927,7 +927,7 @@ namespace GSM.Tests
 		[Fact]
 		public void BatchPallets_APalletWithoutItsEntryIsLeftOutOfTheRead()
 		{
-			// IXA-01, pallet mode: a read code whose entry is not in the logbook is reported and no row is made for it
+			// Pallet mode: a read code whose entry is not in the logbook is reported and no row is made for it
 			string tag = "DLP" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			LibGSM gsm = new LibGSM();
 			Product(gsm, tag);

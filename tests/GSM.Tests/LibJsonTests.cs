@@ -11,7 +11,7 @@ using Xunit;
 
 namespace GSM.Tests
 {
-	// Clients de LibJson (LIB-32, 33, 34, IXC-32/34/35) contre le serveur local stubs/WebApis
+	// Clients de LibJson contre le serveur local stubs/WebApis
 	public class LibJsonTests
 	{
 		// Un serveur pour tout le processus : le HttpClient partagé de CAPIClient ne prend qu'une adresse de base

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GSM.Tests
 {
-	// Documents Office de BeldaTro (LIB-25, 26, 28, 29, 30) à travers les stand-ins de stubs/
+	// Documents Office de BeldaTro à travers les stand-ins de stubs/
 	public class OfficeTests
 	{
 		readonly string m_Dir = Path.Combine(Path.GetTempPath(), "gsm_office_" + Guid.NewGuid().ToString("N"));

@@ -323,7 +323,7 @@ namespace GSM.Tests
         [Fact]
         public void Planning_SavingAJob_KeepsTheDecimalQuantitiesOfItsProducts()
         {
-            // IXB-15: Enregistrer rewrites the job's product rows from the grid
+            // Enregistrer rewrites the job's product rows from the grid
             Product("J", 10);
             m_DB.NonQuery("INSERT INTO t_jobs2 (Nom, Debut, Fin) VALUES ('" + m_Tag + "J', NOW(), NOW())");
             int id = Convert.ToInt32(m_DB.GetValue("SELECT MAX(ID) FROM t_jobs2 WHERE Nom = '" + m_Tag + "J'"));

@@ -38,7 +38,7 @@ namespace GSM.Tests
             // the base every new library starts on, given back at the end
             m_Default = m_Lib.GetConnexionString();
             m_Lib.SetConnexionString(Conn2);
-            // SODA-35: new base from the header of a file, its lines imported
+            // new base from the header of a file, its lines imported
             Assert.Equal(1, new F_ToolBox2().CreateBase(new[] { "Code Barres;Designation;Quantite", "A1;Vis;10" }, true));
             Format.m_Type[3] = "REAL";
             Format.ColBarCode = 1; Format.Barcode = "Code_Barres";
@@ -117,7 +117,7 @@ namespace GSM.Tests
         [Fact]
         public void CreatedRecordGetsNextBarcodeAndJournalNew()
         {
-            // SODA-58: an empty barcode becomes 10000 + highest ID + 1
+            // an empty barcode becomes 10000 + highest ID + 1
             Editor(true, 0, "", "Ecrou", "5").Save();
             Assert.Equal("Ecrou", Value("SELECT Designation FROM t_data WHERE Code_Barres='10002'"));
             Assert.Equal("New", Value("SELECT LogType FROM t_logbook WHERE Code_Barres='10002'"));
@@ -137,13 +137,13 @@ namespace GSM.Tests
         [Fact]
         public void DeletedRecordLeavesItsCopyInTheJournal()
         {
-            // SODA-60 / SODA-11: journal line Delete (a copy of the row), then the row goes
+            // journal line Delete (a copy of the row), then the row goes
             int id = m_Lib.GetID("A1", "Code_Barres");
             Assert.Equal(0, m_Lib.InsertLogBook(CSODALib.LogType.Delete, id));
             Assert.Equal(0, m_Lib.Delete("t_data", (uint)id));
             Assert.Null(Value("SELECT ID FROM t_data WHERE ID=" + id));
             Assert.Equal("Vis", Value("SELECT Designation FROM t_logbook WHERE LogType='Delete' AND ID=" + id));
-            // SODA-12: a journal line is removed by its LID
+            // a journal line is removed by its LID
             int lid = TelneRo.Tools.ConvToInt(Value("SELECT MAX(LID) FROM t_logbook"));
             Assert.Equal(0, m_Lib.DeleteLogbook(lid));
             Assert.Null(Value("SELECT LID FROM t_logbook WHERE LID=" + lid));
@@ -152,7 +152,7 @@ namespace GSM.Tests
         [Fact]
         public void BatchMovesTheStockOfKnownCodes()
         {
-            // SODA-29: "barcode;quantity;" lines, an input adds them, an unknown code is reported
+            // "barcode;quantity;" lines, an input adds them, an unknown code is reported
             string file = Path.GetTempFileName();
             File.WriteAllLines(file, new[] { "A1;2;", "ZZ;1;" });
             List<F_BatchSODA.SODABatchClass> lines = F_BatchSODA.ReadBatchFile(file);
@@ -168,7 +168,7 @@ namespace GSM.Tests
         [Fact]
         public void LabelListFileGivesOneLabelPerLine()
         {
-            // SODA-20: l1;l2;l3;l4 per label, '|' in l3 stands for ';', short lines are skipped
+            // l1;l2;l3;l4 per label, '|' in l3 stands for ';', short lines are skipped
             Directory.CreateDirectory("TEMP");
             File.WriteAllLines("etiquette.csv", new[] { "A1;Vis;M6|20;Lot 3", "A2;Ecrou;M8", "bad;line" });
             try
@@ -185,7 +185,7 @@ namespace GSM.Tests
         [Fact]
         public void AndSearchKeepsBothTexts()
         {
-            // SODA-04: two texts joined by AND list the row that holds both
+            // two texts joined by AND list the row that holds both
             Assert.Equal(0, m_Lib.NonQuery("INSERT INTO t_data (Code_Barres, Designation, Quantite) VALUES ('B2', 'Vis', 5), ('C3', 'Ecrou', 5)"));
             UC_SODA p = Page();
             ((ComboBox)Member(p, "comboBoxSearch1")).Text = "Vis";
@@ -202,7 +202,7 @@ namespace GSM.Tests
         [Fact]
         public void CtrlDeleteAsMonoGivesItReachesBothGrids()
         {
-            // SODA-11, SODA-12: Mono's KeyValue of Ctrl+Delete carries the Ctrl bit; both grids
+            // Mono's KeyValue of Ctrl+Delete carries the Ctrl bit; both grids
             // take it as Delete (without Ctrl held here: each answers with its message)
             UC_SODA p = Page();
             KeyEventArgs k = new KeyEventArgs(Keys.Delete | Keys.Control);
@@ -212,7 +212,7 @@ namespace GSM.Tests
         [Fact]
         public void MySQLExportCopiesTheConfiguredBase()
         {
-            // SODA-14: "Base MySQL" copies t_data of [DIVERS] Connection (a row of the test's own)
+            // "Base MySQL" copies t_data of [DIVERS] Connection (a row of the test's own)
             // to CONNECTION2, and the default base stays the configured one
             string ini = Path.GetTempFileName();
             File.WriteAllLines(ini, new[] { "[DIVERS]", "Connection=" + Conn, "CONNECTION2=" + Conn2 });
@@ -242,7 +242,7 @@ namespace GSM.Tests
         [Fact]
         public void IxnolorAmazonExportNeedsTheColumnsItReads()
         {
-            // SODA-17: 43 columns get the message (Amazon reads column 43); 44 fill Export.xlsx
+            // 43 columns get the message (Amazon reads column 43); 44 fill Export.xlsx
             // from its plain model
             UC_SODA p = Page();
             DataGridView g = (DataGridView)Member(p, "DGV1");
@@ -261,7 +261,7 @@ namespace GSM.Tests
         [Fact]
         public void PalletSheetSSCCScans()
         {
-            // SODA-22: the SSCC of the pallet sheet (cell 1 of the row) scans back from the page
+            // the SSCC of the pallet sheet (cell 1 of the row) scans back from the page
             List<string> row = Enumerable.Range(0, 13).Select(i => "P" + i).ToList();
             row[1] = "376123450000000017";
             PrintDocument doc = null;
@@ -279,7 +279,7 @@ namespace GSM.Tests
         [Fact]
         public void CustomersServedByTheCustomButtonsSeeThem()
         {
-            // SODA-24, SODA-39..45, SODA-50: each customer the Custom1/Custom2 clicks serve gets
+            // each customer the Custom1/Custom2 clicks serve gets
             // its labelled buttons
             UC_SODA p = Page();
             foreach (CConfig.OEM oem in new[] { CConfig.OEM.DRATATRO_3, CConfig.OEM.CalsaRen, CConfig.OEM.FENVODOR, CConfig.OEM.EVLALOR_71,
@@ -298,7 +298,7 @@ namespace GSM.Tests
         [Fact]
         public void PastedCodesAreStampedOneALine()
         {
-            // SODA-28 (AJ): codes pasted one a line (Mono's box holds "\n") each get the arrival
+            // AJ: codes pasted one a line (Mono's box holds "\n") each get the arrival
             // date; an unknown one is listed
             Assert.Equal(2, new F_ToolBox2().CreateBase(new[] { "CodeBarres;Arrivee", "A1;", "A2;" }, true));
             Format.Barcode = "CodeBarres";
@@ -313,7 +313,7 @@ namespace GSM.Tests
         [Fact]
         public void GalridorEansTakeTheLotChosen()
         {
-            // SODA-30: Batch for GALRIDOR: no lot gives the message (GSM stays); lot 12 gives
+            // Batch for GALRIDOR: no lot gives the message (GSM stays); lot 12 gives
             // EAN prefix + (12000 + ID) and the image URLs
             Assert.Equal(1, new F_ToolBox2().CreateBase(new[] { "Code Barres;EAN;Image_1;Image_2;Image_3", "A1;x;x;x;x" }, true));
             Assert.Equal(0, m_Lib.NonQuery("UPDATE t_data SET EAN = ''"));
@@ -333,7 +333,7 @@ namespace GSM.Tests
         [Fact]
         public void RightClickOnAWeightSumsTheRowUnderTheMouse()
         {
-            // SODA-49 (and SODA-48's path): Mono raises the cell's MouseDown of a right click; the
+            // Mono raises the cell's MouseDown of a right click; the
             // helpers run from it on the row under the mouse
             Assert.Equal(2, new F_ToolBox2().CreateBase(new[] { "Code Barres;PoidsPalette", "A1;12.5", "A2;7.5" }, true));
             UC_SODA p = Page();
@@ -345,7 +345,7 @@ namespace GSM.Tests
         [Fact]
         public void AutostartFilterStaysTheDataRefresh()
         {
-            // SODA-55: the "field:value" start request is what the host's refresh reloads
+            // the "field:value" start request is what the host's refresh reloads
             Assert.Equal(0, m_Lib.NonQuery("INSERT INTO t_data (Code_Barres, Designation, Quantite) VALUES ('B2', 'Ecrou', 5)"));
             UC_SODA p = Page();
             typeof(UC_SODA).GetField("m_AutoStartRequest", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(p, "SELECT * from t_data WHERE Code_Barres='B2'");
@@ -356,7 +356,7 @@ namespace GSM.Tests
         [Fact]
         public void LanrarixMakesTheLinesAsked()
         {
-            // SODA-59: LANRARIX_JEU asks how many identical lines; each gets the next number
+            // LANRARIX_JEU asks how many identical lines; each gets the next number
             CConfig.Custom = CConfig.OEM.LANRARIX_JEU;
             Dialogs(Editor(true, 0, "", "Jeton", "1").Save, f =>
             {
@@ -370,7 +370,7 @@ namespace GSM.Tests
         [Fact]
         public void ListFieldOpensWithoutARowToCopy()
         {
-            // SODA-63: "Nouveau" with no row to copy gives a LISTB field no value; the editor opens
+            // "Nouveau" with no row to copy gives a LISTB field no value; the editor opens
             F_Modif f = new F_Modif();
             f.m_Create = true;
             f.Set(0, "ID", "0", "INT");
@@ -383,7 +383,7 @@ namespace GSM.Tests
         [Fact]
         public void SolnofenImeisTypedOneALineMakeOneRowEach()
         {
-            // SODA-45: IMEIs typed one a line (Mono's box holds "\n") each get their row
+            // IMEIs typed one a line (Mono's box holds "\n") each get their row
             Assert.Equal(0, new F_ToolBox2().CreateBase(new[] { "GAMME;PRODUIT;N_IMEI;N_SERIE" }, true));
             using (F_Solnofen f = new F_Solnofen())
             {
@@ -397,7 +397,7 @@ namespace GSM.Tests
         [Fact]
         public void PelousesOutputOffersTheShippedReasons()
         {
-            // SODA-39 (Pelouses): "Sortie" reads its reasons beside GSM.exe; "Chantier" keeps the item
+            // Pelouses: "Sortie" reads its reasons beside GSM.exe; "Chantier" keeps the item
             Assert.Equal(1, new F_ToolBox2().CreateBase(new[] { "Code Barres;statut;commentaire;numero_bl", "A1;x;x;x" }, true));
             UC_SODA p = Page();
             p.RefreshAll(null);

@@ -234,7 +234,7 @@ namespace GSM.Tests
         [Fact]
         public void RowColExit_LowersThePlacePickedInTheList()
         {
-            // IXD-78: with Emplacement=2 an exit picks "03_B (4)" in the row/letter picker and takes from place 03_B
+            // with Emplacement=2 an exit picks "03_B (4)" in the row/letter picker and takes from place 03_B
             Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
             CConfig.Nogo = false;
             CConfig.Placement = CConfig.Placements.RowCol2;
@@ -262,7 +262,7 @@ namespace GSM.Tests
         [Fact]
         public void VellarixImport_LogsAnAddedQuantityAsAnInput()
         {
-            // IXA-34: a "Reference;Quantite" reader file adds the quantity and logs an "Entree"
+            // a "Reference;Quantite" reader file adds the quantity and logs an "Entree"
             string file = Path.Combine(Path.GetTempPath(), m_Ref + ".csv");
             File.WriteAllLines(file, new[] { "Reference;Quantite", m_Ref + ";3" });
             System.Windows.Forms.Timer t = CloseMessages();

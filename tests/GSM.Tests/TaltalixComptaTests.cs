@@ -12,8 +12,8 @@ using Xunit;
 namespace GSM.Tests
 {
     /// <summary>
-    /// TALTALIX accounting page (UC_Compta: bank reconciliation TAL-35, reminder TAL-39/LIB-31, grid
-    /// widths LIB-12) and the tariff lines of the company sheet (TAL-69), on a company of the test.
+    /// TALTALIX accounting page (UC_Compta: bank reconciliation, reminder, grid
+    /// widths) and the tariff lines of the company sheet, on a company of the test.
     /// </summary>
     public class TaltalixComptaTests : IDisposable
     {

@@ -12,7 +12,7 @@ namespace GSM.Tests
 {
     /// <summary>
     /// TALTALIX print jobs: the workflow list of the agenda (WORKFLOW=1), whose "action" column
-    /// ("Print Facture", "Mail X", from GSM.ini [WORKFLOW]) is what "Action Auto" runs (TAL-55/56).
+    /// ("Print Facture", "Mail X", from GSM.ini [WORKFLOW]) is what "Action Auto" runs.
     /// </summary>
     public class TaltalixPrintTests
     {

@@ -13,10 +13,10 @@ using Xunit;
 namespace GSM.Tests
 {
     /// <summary>
-    /// TALTALIX CRM jobs: text formats of the imports/exports and the special import (TAL-02..04)
-    /// and, against the local MariaDB (GSM_TEST_DB as in LibSQLTests), company sheet records (TAL-64), sales closing
-    /// (TAL-35), bank import look-up (TAL-33), kanban tasks (TAL-62); the mailing (TAL-49) against a
-    /// local mail server of the test, and the message prepared on the Emailing page (TAL-50).
+    /// TALTALIX CRM jobs: text formats of the imports/exports and the special import
+    /// and, against the local MariaDB (GSM_TEST_DB as in LibSQLTests), company sheet records, sales closing,
+    /// bank import look-up, kanban tasks; the mailing against a
+    /// local mail server of the test, and the message prepared on the Emailing page.
     /// </summary>
     public class TaltalixTests : IDisposable
     {

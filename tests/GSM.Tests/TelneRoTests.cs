@@ -11,7 +11,7 @@ using Xunit;
 namespace GSM.Tests
 {
 	/// <summary>
-	/// Login and users (LIB-01..03) through CManager on a temporary Common.dll, the ini reader, and
+	/// Login and users through CManager on a temporary Common.dll, the ini reader, and
 	/// the counters shared by Persistant and Persistant2.
 	/// </summary>
 	public class TelneRoTests
