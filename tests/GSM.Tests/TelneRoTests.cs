@@ -56,7 +56,7 @@ namespace GSM.Tests
 		}
 
 		[Fact]
-		public void Lib01_LoginCreatesTheDefaultUserFileAndGivesAdminRights()
+		public void LoginCreatesTheDefaultUserFileAndGivesAdminRights()
 		{
 			string file = TempFile();
 			CManager m = new CManager();
@@ -73,7 +73,7 @@ namespace GSM.Tests
 		}
 
 		[Fact]
-		public void Lib01_CancelIsRefused()
+		public void LoginCancelIsRefused()
 		{
 			CManager m = new CManager();
 			m.SetFileName(TempFile("[PassWords]\r\nbob=pw\r\n"));
@@ -83,7 +83,7 @@ namespace GSM.Tests
 		}
 
 		[Fact]
-		public void Lib02_ChangePasswordKeepsTheRights()
+		public void ChangePasswordKeepsTheRights()
 		{
 			string file = TempFile("[PassWords]\r\nbob=old\r\n[Rights]\r\nbob=5\r\n");
 			CManager m = new CManager();
@@ -103,7 +103,7 @@ namespace GSM.Tests
 		}
 
 		[Fact]
-		public void Lib02_CancelledChangeKeepsThePassword()
+		public void CancelledChangeKeepsThePassword()
 		{
 			string file = TempFile("[PassWords]\r\nbob=old\r\n");
 			CManager m = new CManager();
@@ -120,7 +120,7 @@ namespace GSM.Tests
 		}
 
 		[Fact]
-		public void Lib03_SettingsSavesTheTickedRights()
+		public void SettingsSavesTheTickedRights()
 		{
 			string file = TempFile("[Passwords]\r\nadmin=admin\r\n[Rights]\r\nadmin=0\r\n");
 			CManager m = new CManager();
@@ -189,7 +189,7 @@ namespace GSM.Tests
 		}
 
 		[Fact]
-		public void Lib37_PdfTextIsReadPageByPageAndPdfsAreMerged()
+		public void PdfTextIsReadPageByPageAndPdfsAreMerged()
 		{
 			string a = TempFile() + ".pdf";
 			iTextSharp.text.Document d = new iTextSharp.text.Document();
@@ -230,7 +230,7 @@ namespace GSM.Tests
 		}
 
 		[Fact]
-		public void Lib17_LicenceCheckRunsUnderMonoAndRefusesAMachineWithNoLicence()
+		public void LicenceCheckRunsUnderMonoAndRefusesAMachineWithNoLicence()
 		{
 			// The serial the licence message shows and the codes are checked against (kernel32 threw here)
 			string serial = Pro.GetS();
@@ -240,7 +240,7 @@ namespace GSM.Tests
 		}
 
 		[Fact]
-		public void Gsm02_AbandonAtTheLoginEndsTheStartQuietly()
+		public void AbandonAtTheLoginEndsTheStartQuietly()
 		{
 			string old = Environment.CurrentDirectory;
 			string dir = Path.Combine(Path.GetTempPath(), "gsm02_" + Guid.NewGuid().ToString("N"));
