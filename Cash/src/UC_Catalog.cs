@@ -408,7 +408,7 @@ namespace Cash
 			{
 				// Families beyond the number of buttons are not shown.
 				if (i >= m_ButtonsF.Count) break;
-				m_ButtonsF[i].Text = (string)o;
+				m_ButtonsF[i].Text = o;
 				m_ButtonsF[i].Visible = true;
 				i++;
 			}

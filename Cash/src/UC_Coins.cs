@@ -44,7 +44,7 @@ namespace Cash {
             // Splits the change into whole units and cents, truncating toward zero: 12.35 gives 12
             // and 35, -3.40 gives -3 and -40.
             int pn = (int)Math.Truncate(m_Rendu);
-            int cn = (int)Math.Truncate(((decimal)m_Rendu - pn) * 100);
+            int cn = (int)Math.Truncate((m_Rendu - pn) * 100);
             textBoxRenduMonnaie.Text = CashTools.RenduMonnaie((decimal)pn, (decimal)cn);
         }
 

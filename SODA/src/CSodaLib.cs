@@ -1405,9 +1405,9 @@ namespace SODA
                 MySQLCmd = MySQLCmd.Replace("'","");
             List<string> lcolvals = new List<string>();
             if (Base == 'B')
-                lcolvals = Tools.ConvObjListToStringList((List<object>)GetMyListObjectB(MySQLCmd));
+                lcolvals = Tools.ConvObjListToStringList(GetMyListObjectB(MySQLCmd));
             else
-                lcolvals = Tools.ConvObjListToStringList((List<object>)GetMyListObject(MySQLCmd));
+                lcolvals = Tools.ConvObjListToStringList(GetMyListObject(MySQLCmd));
             if (lcolvals.Count != lcolnames.Count)
                 return null;
             for (int i = 0; i < lcolnames.Count; i++)
