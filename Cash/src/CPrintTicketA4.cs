@@ -73,8 +73,7 @@ namespace Cash
             string Path = System.Environment.CurrentDirectory + @"\DOC";
             if (!Directory.Exists(Path)) Directory.CreateDirectory(Path);
             if (NoPrice) Model = "NOPRICE" + Model;
-            string NewFile = Path + @"\" + Model + "_" + CounterFile + Extension;
-            return NewFile;
+            return Path + @"\" + Model + "_" + CounterFile + Extension;
         }
 
         private int MyCloseExcel(CExcelDoc Excel, bool ShowFile)

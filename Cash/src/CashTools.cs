@@ -193,8 +193,7 @@ namespace Cash {
             GSM.Open();
             object objValue = GSM.GetValue(Request);
             GSM.Close();
-            string client = Tools.ConvToString(objValue);
-            return client;
+            return Tools.ConvToString(objValue);
         }
 
         /// <summary>
@@ -353,8 +352,7 @@ namespace Cash {
             GSM.Open();
             object objValue = GSM.GetValue(Request);
             GSM.Close();
-            string emplacement = Tools.ConvToString(objValue);
-            return emplacement;
+            return Tools.ConvToString(objValue);
         }
 
         // Test sur le mode de reglement 

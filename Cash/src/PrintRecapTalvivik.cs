@@ -33,8 +33,7 @@ namespace Cash
 			{
 				Directory.CreateDirectory(text6);
 			}
-			string text7 = text6 + "\\" + text5 + text2;
-			return text7;
+			return text6 + "\\" + text5 + text2;
 		}
 
 		/// <summary>
@@ -70,8 +69,7 @@ namespace Cash
 			{
 				Directory.CreateDirectory(text);
 			}
-			string result = text + "\\" + FileName + Extension;
-			return result;
+			return text + "\\" + FileName + Extension;
 		}
 
 		private int MyCloseExcel(CExcelDoc Excel, bool ShowFile)
@@ -296,8 +294,7 @@ namespace Cash
 			TVAConfig = TVAConfig.Replace(",", ".");
 			decimal d = Tools.ConvToDecimal(TVAConfig);
 			d = d / 100m + 1m;
-			string result = d.ToString();
-			return result;
+			return d.ToString();
 		}
 	}
 }

@@ -192,15 +192,13 @@ namespace SODA
         private int GetPark(string Produit)
         //=======================
         {
-            int i = GetCount("t_data WHERE produit = '" + Produit + "' AND statut = 'MAGASIN'");
-            return i;
+            return GetCount("t_data WHERE produit = '" + Produit + "' AND statut = 'MAGASIN'");
         }
 
         private int GetPark(string Produit, string enseigne)
         //==================================================
         {
-            int i = GetCount("t_data WHERE produit = '"+Produit + "' AND enseigne = '"+enseigne+"'");
-            return i;
+            return GetCount("t_data WHERE produit = '"+Produit + "' AND enseigne = '"+enseigne+"'");
         }
 
         private class CSolnofenStats
@@ -592,8 +590,7 @@ namespace SODA
         public Object[] GetLogbookById(int Id)
         ///================================
         {
-            Object[] mOb = GetFromLabelInt("t_logbook", Id, "LID");
-            return mOb;
+            return GetFromLabelInt("t_logbook", Id, "LID");
         }
 
         private void DataClone(string[] Token, int n)
@@ -827,8 +824,7 @@ namespace SODA
                 return null;
             if (myList.Count == 0)
                 return null;
-            string barcode = (string)myList[0];
-            return barcode;
+            return (string)myList[0];
         }
         private string GetNewBarcode(string Designation, string Fournisseur)
         //========================================================
@@ -978,8 +974,7 @@ namespace SODA
                 first = false;
             }
             MySQLCmd += ")";
-            int key = NonQuery(MySQLCmd);
-            return key;
+            return NonQuery(MySQLCmd);
         }
 
         public static string FilterSimpleLine(string str, bool Header = false)

@@ -462,8 +462,7 @@ namespace SODA
         private int GetLabelColumn(string Key)
         {
             // When the key is not set, column 1 is used.
-            int column = CConfig.GetIntValue("ETIQUETTE", Key, 1);
-            return column;
+            return CConfig.GetIntValue("ETIQUETTE", Key, 1);
         }
 
         private string GetColumnNameForLabelLine(int NumLine)

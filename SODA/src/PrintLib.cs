@@ -472,8 +472,7 @@ namespace SODA
             string Dir = Environment.CurrentDirectory + "\\DOC";
             FendatraFile.CreateDirectoryIfNotExists(Dir);
 
-            string FileNameWithDir = Dir + "\\" + FileName + Extension;
-            return FileNameWithDir;
+            return Dir + "\\" + FileName + Extension;
         }
 
         static void MyReplace(CExcelDoc M, string target, object data)
@@ -566,8 +565,7 @@ namespace SODA
 
             string FileNameWithDir = PrepareExcel(NameRoot, out Model, out FileName, m_CounterFile,".xlsx");
            
-            CExcelDoc MyExcel = CreateDocument(Model, FileNameWithDir);
-            return MyExcel;
+            return CreateDocument(Model, FileNameWithDir);
         }
 
         public static int SyntheseDratatro(CSODALib m_Lib, DataGridView dataGridView1, string client)
