@@ -53,9 +53,9 @@ namespace Cash
 		/// </summary>
 		public void PrintWithGraphics6()
 		{
-			string text = "Ticket No " + CashTools.TicketNumberName();
+			string ticketTitle = "Ticket No " + CashTools.TicketNumberName();
 			this.m_GSM.Open(null);
-			CLinePrinter2 cLinePrinter = new CLinePrinter2(text);
+			CLinePrinter2 cLinePrinter = new CLinePrinter2(ticketTitle);
 			cLinePrinter.SetSize(8);
 			// The header text file is optional; without it the receipt starts at the date line.
 			if (File.Exists(".\\bordereau.txt"))
@@ -70,7 +70,7 @@ namespace Cash
 			cLinePrinter.AddLineX(10, "", false);
 			cLinePrinter.AddLineX(10, DateTime.Now.ToShortDateString() + " à " + DateTime.Now.ToShortTimeString(), false);
 			cLinePrinter.AddLineX(10, this.m_Company, false);
-			cLinePrinter.AddLineX(10, text, false);
+			cLinePrinter.AddLineX(10, ticketTitle, false);
 			cLinePrinter.AddLineX(10, "", false);
 			cLinePrinter.AddLineX(10, "", false);
 			cLinePrinter.AddTextX(10, "Designation", true);
@@ -90,21 +90,21 @@ namespace Cash
 				{
 					break;
 				}
-				string text2 = dataGridViewRow.Cells[1].Value.ToString();
-				cLinePrinter.AddTextX(10, text2, false);
+				string cellText = dataGridViewRow.Cells[1].Value.ToString();
+				cLinePrinter.AddTextX(10, cellText, false);
 				// Names longer than 13 characters get their own line so they do not run into the
 				// quantity column at 130.
-				if (text2.Length > 13)
+				if (cellText.Length > 13)
 				{
 					cLinePrinter.AddLine("", false);
 				}
 				// Cells 2, 3 and 4 hold the grid's texts ("15 EUR")
-				text2 = CashTools.DV(CashTools.ConvToDecimal(dataGridViewRow.Cells[3].Value.ToString()), false);
-				cLinePrinter.AddTextX(130, text2, false);
-				text2 = CashTools.DV(CashTools.ConvToDecimal(dataGridViewRow.Cells[2].Value.ToString()), false);
-				cLinePrinter.AddTextX(155, text2, false);
-				text2 = CashTools.DV(CashTools.ConvToDecimal(dataGridViewRow.Cells[4].Value.ToString()), true);
-				cLinePrinter.AddTextX(195, text2, false);
+				cellText = CashTools.DV(CashTools.ConvToDecimal(dataGridViewRow.Cells[3].Value.ToString()), false);
+				cLinePrinter.AddTextX(130, cellText, false);
+				cellText = CashTools.DV(CashTools.ConvToDecimal(dataGridViewRow.Cells[2].Value.ToString()), false);
+				cLinePrinter.AddTextX(155, cellText, false);
+				cellText = CashTools.DV(CashTools.ConvToDecimal(dataGridViewRow.Cells[4].Value.ToString()), true);
+				cLinePrinter.AddTextX(195, cellText, false);
 				cLinePrinter.AddLine("", false);
 			}
 			this.m_GSM.Close();

@@ -64,17 +64,17 @@ namespace Cash
 				streamReader.Close();
 				cLinePrinter.AddLine("", false);
 			}
-			string text = DateTime.Now.ToShortDateString() + " - " + DateTime.Now.ToShortTimeString();
+			string dateLine = DateTime.Now.ToShortDateString() + " - " + DateTime.Now.ToShortTimeString();
 			cLinePrinter.AddLine("", false);
-			cLinePrinter.AddLineX(this.m_M1, text, false);
+			cLinePrinter.AddLineX(this.m_M1, dateLine, false);
 			cLinePrinter.AddLine("", false);
 			// The ticket ID is zero padded to five digits, for example 42 gives "TICKET N° 00042".
-			string text2 = "TICKET N° " + this.m_Ticket.ID.ToString("00000");
+			string ticketLine = "TICKET N° " + this.m_Ticket.ID.ToString("00000");
 			if (this.m_Ticket.Duplicata)
 			{
-				text2 = "DUPLICATA " + text2;
+				ticketLine = "DUPLICATA " + ticketLine;
 			}
-			cLinePrinter.AddLineX(this.m_M1, text2, false);
+			cLinePrinter.AddLineX(this.m_M1, ticketLine, false);
 			cLinePrinter.AddLine("", false);
 			if (this.m_Ticket.Client != "" && this.m_Ticket.Client != null)
 			{
@@ -98,10 +98,10 @@ namespace Cash
 				cLinePrinter.RepeatLineX(this.m_M1, "_", this.m_SEPARATOR, true);
 			}
 			cLinePrinter.AddLine("", false);
-			decimal value = default(decimal);
-			decimal value2 = default(decimal);
-			decimal value3 = default(decimal);
-			int num = 0;
+			decimal tvaTotal = default(decimal);
+			decimal totalTTC = default(decimal);
+			decimal totalHT = default(decimal);
+			int lineCount = 0;
 			for (int j = 0; j < this.m_Data.Rows.Count; j++)
 			{
 				DataGridViewRow dataGridViewRow = this.m_Data.Rows[j];
@@ -111,25 +111,25 @@ namespace Cash
 					continue;
 				}
 				CLineSale cLineSale = new CLineSale(dataGridViewRow);
-				decimal d;
-				decimal d2;
-				decimal d3;
-				decimal d4;
+				decimal unitPrice;
+				decimal lineTotal;
+				decimal unitDiscount;
+				decimal lineDiscount;
 				// Print_HT picks whether unit prices, line totals and discounts are shown before
 				// tax or with tax.
 				if (CCashConfig.Print_HT)
 				{
-					d = cLineSale.UnitPriceBeforeDiscountHT;
-					d2 = cLineSale.TotalBeforeDiscountHT;
-					d3 = cLineSale.DiscountUnitValueHT;
-					d4 = cLineSale.DiscountTotalValueHT;
+					unitPrice = cLineSale.UnitPriceBeforeDiscountHT;
+					lineTotal = cLineSale.TotalBeforeDiscountHT;
+					unitDiscount = cLineSale.DiscountUnitValueHT;
+					lineDiscount = cLineSale.DiscountTotalValueHT;
 				}
 				else
 				{
-					d = cLineSale.UnitPriceBeforeDiscountTTC;
-					d2 = cLineSale.TotalBeforeDiscountTTC;
-					d3 = cLineSale.DiscountUnitValueTTC;
-					d4 = cLineSale.DiscountTotalValueTTC;
+					unitPrice = cLineSale.UnitPriceBeforeDiscountTTC;
+					lineTotal = cLineSale.TotalBeforeDiscountTTC;
+					unitDiscount = cLineSale.DiscountUnitValueTTC;
+					lineDiscount = cLineSale.DiscountTotalValueTTC;
 				}
 				if (CCashConfig.Print_Description > 0)
 				{
@@ -142,21 +142,21 @@ namespace Cash
 				cLinePrinter.AddLine("", false);
 				cLinePrinter.AddTextX(this.m_M1, "TVA " + cLineSale.TVAPercent, false);
 				cLinePrinter.AddTextX(this.m_M2, cLineSale.Qty.ToString() + " x ", false);
-				cLinePrinter.AddTextX(this.m_M3, CashTools.DV(d, true), false);
-				cLinePrinter.AddTextX(this.m_M4, CashTools.DV(d2, true), false);
+				cLinePrinter.AddTextX(this.m_M3, CashTools.DV(unitPrice, true), false);
+				cLinePrinter.AddTextX(this.m_M4, CashTools.DV(lineTotal, true), false);
 				// Line discounts are only printed in the detailed discount modes and only when the
 				// unit discount is not zero.
-				if ((CCashConfig.Remise == CCashConfig.TRemise.Detaille_2 || CCashConfig.Remise == CCashConfig.TRemise.GlobaleDetaillee_3) && d3 != 0m)
+				if ((CCashConfig.Remise == CCashConfig.TRemise.Detaille_2 || CCashConfig.Remise == CCashConfig.TRemise.GlobaleDetaillee_3) && unitDiscount != 0m)
 				{
 					cLinePrinter.AddLine("", false);
 					cLinePrinter.AddTextX(this.m_M1, "Remise " + cLineSale.DiscountPercent + " : ", false);
-					cLinePrinter.AddTextX(this.m_M3, "-" + CashTools.DV(d3, true), false);
-					cLinePrinter.AddTextX(this.m_M4, "-" + CashTools.DV(d4, true), false);
+					cLinePrinter.AddTextX(this.m_M3, "-" + CashTools.DV(unitDiscount, true), false);
+					cLinePrinter.AddTextX(this.m_M4, "-" + CashTools.DV(lineDiscount, true), false);
 					cLinePrinter.AddLine("", false);
 				}
 				if (CCashConfig.MultiTVA)
 				{
-					value += cLineSale.TVATotalValue;
+					tvaTotal += cLineSale.TVATotalValue;
 				}
 				// 0% lines are left out of the VAT breakdown; each other rate adds to its total in
 				// TVAList, which keeps the rates in the order they first appear.
@@ -171,9 +171,9 @@ namespace Cash
 						this.TVAList[cLineSale.TVAPercent] += cLineSale.TVATotalValue;
 					}
 				}
-				num++;
-				value2 += cLineSale.TotalWithDiscountTTC;
-				value3 += cLineSale.TotalWithDiscountHT;
+				lineCount++;
+				totalTTC += cLineSale.TotalWithDiscountTTC;
+				totalHT += cLineSale.TotalWithDiscountHT;
 				cLinePrinter.AddLine("", false);
 			}
 			cLinePrinter.RepeatLineX(this.m_M1, "_", this.m_SEPARATOR, true);
@@ -181,11 +181,11 @@ namespace Cash
 			cLinePrinter.SetSize(10);
 			// The amount due is the discounted TTC total minus the global discount, worked out
 			// before the sign of the discount is changed below.
-			decimal num2 = value2 - this.m_Ticket.RemiseGlobale;
+			decimal toPay = totalTTC - this.m_Ticket.RemiseGlobale;
 			if (CCashConfig.Remise != CCashConfig.TRemise.Detaille_2 && this.m_Ticket.RemiseGlobale != 0m)
 			{
 				cLinePrinter.AddTextX(this.m_M1, "TOTAL : ", false);
-				cLinePrinter.AddTextX(this.m_M3, " " + CashTools.DV(value2, true), false);
+				cLinePrinter.AddTextX(this.m_M3, " " + CashTools.DV(totalTTC, true), false);
 				// The global discount is stored as a negative value on the ticket so the REMISE
 				// line shows with a minus sign; this changes the ticket itself.
 				if (this.m_Ticket.RemiseGlobale > 0m)
@@ -198,10 +198,10 @@ namespace Cash
 				cLinePrinter.AddLine("", false);
 			}
 			cLinePrinter.AddTextX(this.m_M1, "TOTAL HT", false);
-			cLinePrinter.AddTextX(this.m_M4, CashTools.DV(value3, true), false);
+			cLinePrinter.AddTextX(this.m_M4, CashTools.DV(totalHT, true), false);
 			cLinePrinter.AddLine("", false);
 			cLinePrinter.AddTextX(this.m_M1, "TOTAL A PAYER", true);
-			cLinePrinter.AddTextX(this.m_M4, CashTools.DV(num2, true), true);
+			cLinePrinter.AddTextX(this.m_M4, CashTools.DV(toPay, true), true);
 			cLinePrinter.AddLine("", false);
 			cLinePrinter.RepeatLineX(this.m_M1, "_", this.m_SEPARATOR, true);
 			cLinePrinter.AddLine("", false);

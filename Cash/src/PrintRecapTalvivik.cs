@@ -23,17 +23,17 @@ namespace Cash
 		/// </summary>
 		private string GetExcelFilePath()
 		{
-			string text = "RecapCASH";
-			string text2 = ".xlsx";
-			string text3 = text + ".txt";
-			int @int = Persistant.GetInt(text3);
-			string text5 = text + @int.ToString("00000");
-			string text6 = Environment.CurrentDirectory + "\\DOC";
-			if (!Directory.Exists(text6))
+			string root = "RecapCASH";
+			string extension = ".xlsx";
+			string counterFile = root + ".txt";
+			int counter = Persistant.GetInt(counterFile);
+			string fileName = root + counter.ToString("00000");
+			string dir = Environment.CurrentDirectory + "\\DOC";
+			if (!Directory.Exists(dir))
 			{
-				Directory.CreateDirectory(text6);
+				Directory.CreateDirectory(dir);
 			}
-			return text6 + "\\" + text5 + text2;
+			return dir + "\\" + fileName + extension;
 		}
 
 		/// <summary>
@@ -61,15 +61,15 @@ namespace Cash
 		public static string PrepareExcel(string Header, out string Model, out string FileName, string CounterFile, string Extension)
 		{
 			Model = Header + Extension;
-			int @int = Persistant.GetInt(CounterFile);
+			int counter = Persistant.GetInt(CounterFile);
 			ExpeRecepPrintClass.m_CounterFile = CounterFile;
-			FileName = Header + @int.ToString("00000");
-			string text = Environment.CurrentDirectory + "\\DOC";
-			if (!Directory.Exists(text))
+			FileName = Header + counter.ToString("00000");
+			string dir = Environment.CurrentDirectory + "\\DOC";
+			if (!Directory.Exists(dir))
 			{
-				Directory.CreateDirectory(text);
+				Directory.CreateDirectory(dir);
 			}
-			return text + "\\" + FileName + Extension;
+			return dir + "\\" + FileName + Extension;
 		}
 
 		private int MyCloseExcel(CExcelDoc Excel, bool ShowFile)

@@ -450,17 +450,17 @@ namespace Soda
                     // sku
                     string sku = line[pos_sku];
 
-                    string str4 = "";
+                    string assignments = "";
                     for (int i = 0; i < header.Length; i++)
                     {
                         if (header[i].ToUpper() == "SKU") continue;
                         if (!Tools.IsValidString(line[i])) continue;
-                        if (Tools.IsValidString(str4)) str4 += ",";
-                        str4 += header[i] + "='" + Tools.FilterApos(line[i]) + "'";
+                        if (Tools.IsValidString(assignments)) assignments += ",";
+                        assignments += header[i] + "='" + Tools.FilterApos(line[i]) + "'";
                     }
 
-                    string str2 = "SELECT SKU FROM t_data WHERE SKU ='" + Tools.FilterApos(sku) + "'";
-                    object obj = m_Lib.GetValue(str2);
+                    string sql = "SELECT SKU FROM t_data WHERE SKU ='" + Tools.FilterApos(sku) + "'";
+                    object obj = m_Lib.GetValue(sql);
                     if (obj == null)
                     {
                         str_err2 += "Line " + count + " : SKU not found in the software\r\n";
@@ -469,9 +469,9 @@ namespace Soda
                         continue;
                     }
 
-                    str2 = "UPDATE t_data SET " + str4;
-                    str2 += " WHERE sku = '" + Tools.FilterApos(sku) + "'";
-                    status = m_Lib.NonQuery(str2);
+                    sql = "UPDATE t_data SET " + assignments;
+                    sql += " WHERE sku = '" + Tools.FilterApos(sku) + "'";
+                    status = m_Lib.NonQuery(sql);
                     if (status != 0)
                     {
                         str_err2 += "Line " + count + " : error updating datas\r\n";
