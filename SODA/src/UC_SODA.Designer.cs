@@ -337,7 +337,7 @@ namespace SODA
             this.buttonPrintList.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             this.buttonPrintList.Name = "buttonPrintList";
             this.buttonPrintList.Size = new System.Drawing.Size(119, 44);
-            this.buttonPrintList.TabIndex = MAX_PRODUCTS_FREE;
+            this.buttonPrintList.TabIndex = 30;
             this.buttonPrintList.Text = "Print list";
             this.buttonPrintList.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.buttonPrintList.UseVisualStyleBackColor = true;
@@ -413,7 +413,7 @@ namespace SODA
             this.labelLineCounter.Location = new System.Drawing.Point(1109, 247);
             this.labelLineCounter.Name = "labelLineCounter";
             this.labelLineCounter.Size = new System.Drawing.Size(38, 19);
-            this.labelLineCounter.TabIndex = MAX_PRODUCTS_FREE;
+            this.labelLineCounter.TabIndex = 30;
             this.labelLineCounter.Text = "lines";
             // 
             // comboBoxMultiStock
@@ -591,7 +591,7 @@ namespace SODA
             // dateTimePicker2
             // 
             this.dateTimePicker2.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.dateTimePicker2.Location = new System.Drawing.Point(35, MAX_PRODUCTS_FREE);
+            this.dateTimePicker2.Location = new System.Drawing.Point(35, 30);
             this.dateTimePicker2.Margin = new System.Windows.Forms.Padding(5, 3, 5, 3);
             this.dateTimePicker2.Name = "dateTimePicker2";
             this.dateTimePicker2.Size = new System.Drawing.Size(116, 24);

@@ -20,7 +20,7 @@ namespace SODA
                 result = Local.MyQuestion(this, "Tout redimensionner ?", "Resize all ?", false);
                 if (result == false) return;
                 // Every column gets the same width, whatever it had before.
-                foreach (DataGridViewColumn item in DGV1.Columns) item.Width = MAX_PRODUCTS_FREE;
+                foreach (DataGridViewColumn item in DGV1.Columns) item.Width = 30;
             }
         } 
 

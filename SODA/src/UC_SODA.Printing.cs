@@ -812,9 +812,9 @@ namespace SODA
                 }
 
                 int countpos = 0;
-                // Print positions come from the [PRINT] section, keys 1 to MAX_PRODUCTS_FREE. A
+                // Print positions come from the [PRINT] section, keys 1 to 30. A
                 // value of -1 means the column is not printed.
-                for (int i = 0; i < MAX_PRODUCTS_FREE; i++)
+                for (int i = 0; i < 30; i++)
                 {
                     int ix = CConfig.GetIntValue("PRINT", (i + 1).ToString(), -1);
                     // ListPositions is appended to on every click and never cleared here.
