@@ -184,7 +184,7 @@ namespace IxroZa
             int max = Controls.Count;
             for (int i = 0; i < max; i++)
             {
-                Control C = (Control)Controls[i];
+                Control C = Controls[i];
                 switch (C.Name)
                 {
                     case "article":
@@ -703,7 +703,7 @@ namespace IxroZa
 
             for (int i = 0; i < Controls.Count; i++)
             {
-                Control C = (Control)Controls[i];
+                Control C = Controls[i];
                 if (C.Name == "Numero_Demande")
                     MyOrder = C.Text;
             }
@@ -719,7 +719,7 @@ namespace IxroZa
                 case 6:
                     for (int i = 0; i < Controls.Count; i++)
                     {
-                        Control C = (Control)Controls[i];
+                        Control C = Controls[i];
 
                         switch(C.Name)
                         {
