@@ -904,7 +904,7 @@ namespace IxroZa
             bool needsProduct = LabelNeedsProduct();
 
         
-            if ((int)CConfig.Lot != 0 && !Tools.IsValidString(lot_title) && CProduct.NeedsLot(famille))
+            if (CConfig.Lot != CConfig.TypLot.NONE && !Tools.IsValidString(lot_title) && CProduct.NeedsLot(famille))
             {
                 MessageBox.Show("Choisissez un lot");
                 return null;

@@ -331,7 +331,7 @@ namespace IxroZa
     {
       // Photo mode 2 stores an image URL in Ref2 and shows it in the web browser. Mode 3 downloads
       // the URL into the picture box. Any other mode uses a photo file tied to m_ID.
-      if ((int)TelneRo.CConfig.Photo == 2)
+      if (TelneRo.CConfig.Photo == TelneRo.CConfig.PhotoDoc.DocWeb2)
       {
         CProduct P = userControlProperties1.GetProduct();
         if (P == null)
@@ -354,7 +354,7 @@ namespace IxroZa
         }
         userControlProperties1.SetRef2OnPhotoChange(P.Ref2);
       }
-      else if ((int)TelneRo.CConfig.Photo == 3)
+      else if (TelneRo.CConfig.Photo == TelneRo.CConfig.PhotoDoc.PhotoWeb3)
       {
         CProduct P = userControlProperties1.GetProduct();
         if (P == null)
@@ -541,7 +541,7 @@ namespace IxroZa
       }
 
       // Modes other than 1, 2 and 3 hide both the photo button and the browser.
-      if ((int)TelneRo.CConfig.Photo == 1)
+      if (TelneRo.CConfig.Photo == TelneRo.CConfig.PhotoDoc.PhotoNoResize1)
       {
         pictureBox1.Image = null;
         if (!m_Create)
@@ -553,7 +553,7 @@ namespace IxroZa
       }
       else
       {
-        if ((int)TelneRo.CConfig.Photo == 2)
+        if (TelneRo.CConfig.Photo == TelneRo.CConfig.PhotoDoc.DocWeb2)
         {
           pictureBox1.Visible = false;
           CProduct P = new CProduct();
@@ -563,7 +563,7 @@ namespace IxroZa
           if (P != null)
             CPhotoAlbum.WebPhotoLoad(P.Ref2, webBrowser1);
         }
-        else if ((int)TelneRo.CConfig.Photo == 3)
+        else if (TelneRo.CConfig.Photo == TelneRo.CConfig.PhotoDoc.PhotoWeb3)
         {
           pictureBox1.Visible = true;
           webBrowser1.Visible = false;

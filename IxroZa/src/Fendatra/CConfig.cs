@@ -121,7 +121,7 @@ namespace Fendatra
         /// <summary>
         /// Ten slots, filled by Open from the SOUS_STOCK section.
         /// </summary>
-        public static string[] SousStockNames = new string[10];
+        public static string[] SousStockNames = new string[MAX_SOUS_STOCKS];
         public static bool Trace = false;   //Traçabilité des entrées et sorties
         public static bool TTC = false;  //Montants TTC
         public static bool TVA = false;  //Montants TVA
