@@ -161,8 +161,7 @@ namespace IxroZa
 		{
 			string cod = GetNextRefrenceString();
 			Product.Ref[5] = cod;
-			string str = CConfBC.m_EAN_Header + Product.Ref[0] + Product.Ref[1] + Product.Ref[2] + Product.Ref[3] + Product.Ref[4];
-			return str;
+			return CConfBC.m_EAN_Header + Product.Ref[0] + Product.Ref[1] + Product.Ref[2] + Product.Ref[3] + Product.Ref[4];
 		}
 
 		private void UpdateVolume(CProduct Prod, int col)
@@ -1073,8 +1072,7 @@ namespace IxroZa
 		/// </summary>
 		private string GetNextReferenceLab()
 		{
-			string next = m_GSM.GetLastReferenceLab();
-			return next; 
+			return m_GSM.GetLastReferenceLab();
 		}
 		public string NextReference()
 		{

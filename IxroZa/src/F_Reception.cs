@@ -43,8 +43,7 @@ namespace IxroZa
 			lot.Nom = Serial;
 			lot.Qty = 1;
 			lot.Dlc = DateTime.Now;
-			int err = m_GSM.InsertLot(lot);
-			return err;
+			return m_GSM.InsertLot(lot);
 		}
 		
 		public void InitCallBack()

@@ -201,8 +201,7 @@ namespace IxroZa
         public List<string> GetOccupiedPlaces()
         {
             string sReq = "SELECT DISTINCT emplacement FROM t_places WHERE quantite > 0";
-            List<string> lst = GetMyList(sReq);
-            return lst;
+            return GetMyList(sReq);
         }
 
         public List<object> GetPlacesQuantityAndPicking(string reference)

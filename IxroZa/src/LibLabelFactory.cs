@@ -912,8 +912,7 @@ namespace IxroZa
 
             if (needsProduct)
             {
-                var plabel = SpecialLabel(GSM, reference, multiple, false, lot_title);
-                return plabel;
+                return SpecialLabel(GSM, reference, multiple, false, lot_title);
             }
             else
             {

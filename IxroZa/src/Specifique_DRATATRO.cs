@@ -387,8 +387,7 @@ namespace IxroZa
 			FendatraSFTP ftpConnection = new FendatraSFTP(CConfig.SFTP_URL, CConfig.SFTP_USER);
 			ftpConnection.SetPassword(CConfig.SFTP_PASSWORD);
 			ftpConnection.SetPort(CConfig.SFTP_PORT);
-			List<string> filesDownloaded = ftpConnection.GetFileNamesFromFTP("Dratatro");
-			return filesDownloaded;
+			return ftpConnection.GetFileNamesFromFTP("Dratatro");
 		}
 
 		public List<string> DownloadFilesFromFTP(string localFolder)
