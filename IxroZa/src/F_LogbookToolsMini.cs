@@ -232,8 +232,8 @@ namespace IxroZa
         }
         private void InsertNewMinis()
         {
-            String ttt = comboBoxCalculate.Text;
-            if (!Tools.IsValidString(ttt)) return;
+            String operation = comboBoxCalculate.Text;
+            if (!Tools.IsValidString(operation)) return;
             Decimal d1 = numericUpDownCalculate.Value;
             // A zero value does nothing for any operation, which also avoids dividing by zero.
             if (d1 == 0) return;
@@ -251,10 +251,10 @@ namespace IxroZa
                 Decimal result;
                 // Rounded up to a whole unit, then kept at least 1. Outputs 10 divided by 4 gives
                 // 2.5, then 3. Outputs 10 minus 12 gives -2, then 1.
-                if (ttt == DIVIDE) result = Math.Ceiling(outputs / d1);
-                else if (ttt == MULTIPLY) result = Math.Ceiling(outputs * d1);
-                else if (ttt == ADD) result = Math.Ceiling(outputs + d1);
-                else if (ttt == SUBSTRACT) result = Math.Ceiling(outputs - d1);
+                if (operation == DIVIDE) result = Math.Ceiling(outputs / d1);
+                else if (operation == MULTIPLY) result = Math.Ceiling(outputs * d1);
+                else if (operation == ADD) result = Math.Ceiling(outputs + d1);
+                else if (operation == SUBSTRACT) result = Math.Ceiling(outputs - d1);
                 else
                 {
                     continue;

@@ -593,7 +593,7 @@ namespace IxroZa
 
         public bool CheckIfProductIsOut(LibGSM m_GSM, string reference)
         {
-            bool tryme = false;
+            bool isOut = false;
 
             string strQueryOut;
             strQueryOut = "SELECT * FROM t_journal WHERE Reference = '" + SqlValue(reference) + "' AND Type = 'Entree'";
@@ -611,7 +611,7 @@ namespace IxroZa
             {
                 return true;
             }
-            return tryme;
+            return isOut;
         }
 
         public void GetIdForFacture(LibGSM m_GSM, string Client)
@@ -623,9 +623,9 @@ namespace IxroZa
             lstOut = m_GSM.ExecuteReader(strGetRef);
             foreach (object reference in lstOut)
             {
-                bool tryme = CheckIfProductIsOut(m_GSM, reference.ToString());
+                bool isOut = CheckIfProductIsOut(m_GSM, reference.ToString());
 
-                if (tryme == true)
+                if (isOut == true)
                 {
                     string strGetOutput;
                     strGetOutput = "SELECT ID FROM t_journal WHERE Reference = '" + SqlValue(reference) + "' AND Type = 'Sortie' AND Client LIKE '%" + SqlValue(Client) + "%'";
@@ -950,9 +950,9 @@ namespace IxroZa
                 bool dateUnique = false;
                 int nbJour = 0;
 
-                bool tryme = CHECKIFREFISOUT(m_GSM, lstReference.ToString(), Client);
+                bool isOut = CHECKIFREFISOUT(m_GSM, lstReference.ToString(), Client);
 
-                if (tryme)
+                if (isOut)
                 {
 
                     string strGetProductOut;
@@ -1091,7 +1091,7 @@ namespace IxroZa
 
         public bool CHECKIFREFISOUT(LibGSM m_GSM, string reference, string Client)
         {
-            bool tryme = false;
+            bool isOut = false;
 
             string strQueryOut;
             strQueryOut = "SELECT ID FROM t_journal WHERE Reference = '" + SqlValue(reference) + "' AND Type = 'Entree' AND Client LIKE '%" + SqlValue(Client) + "%'";
@@ -1106,9 +1106,9 @@ namespace IxroZa
             lstIn = m_GSM.ExecuteReader(strQueryIn);
 
             if (lstOut.Count > 0 && lstIn.Count > 0)
-                tryme = true;
+                isOut = true;
 
-            return tryme;
+            return isOut;
         }
 
         // Analse par produit
@@ -1190,9 +1190,9 @@ namespace IxroZa
 
             foreach (string designation in normalLst)
             {
-                bool tryme1 = true;
-                bool tryme2 = true;
-                bool tryme3 = true;
+                bool inStock = true;
+                bool hasInputs = true;
+                bool hasOutputs = true;
 
                 string strQuery;
                 strQuery = "SELECT ID FROM t_produits WHERE Designation = '" + SqlValue(designation) + "' AND Famille LIKE '%" + SqlValue(Client) + "%' AND Quantite > 0";
@@ -1201,9 +1201,9 @@ namespace IxroZa
                 lstReference = m_GSM.ExecuteReader(strQuery);
 
                 if (lstReference == null || lstReference.Count == 0)
-                    tryme1 = false;
+                    inStock = false;
                 else
-                    tryme1 = true;
+                    inStock = true;
 
                 // Entree //
                 string strQueryEntree;
@@ -1214,9 +1214,9 @@ namespace IxroZa
                 lstEntree = m_GSM.ExecuteReader(strQueryEntree);
 
                 if(lstEntree == null || lstEntree.Count == 0)
-                    tryme2 = false;
+                    hasInputs = false;
                 else
-                    tryme2 = true;
+                    hasInputs = true;
 
                 // Sortie //
                 string strQuerySortie;
@@ -1227,11 +1227,11 @@ namespace IxroZa
                 lstSortie = m_GSM.ExecuteReader(strQuerySortie);
 
                 if (lstSortie == null || lstSortie.Count == 0)
-                    tryme3 = false;
+                    hasOutputs = false;
                 else
-                    tryme3 = true;
+                    hasOutputs = true;
 
-                if (!tryme1 && !tryme2 && !tryme3)
+                if (!inStock && !hasInputs && !hasOutputs)
                 {
 
                 }

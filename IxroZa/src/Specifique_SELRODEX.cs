@@ -814,9 +814,9 @@ namespace IxroZa
             if (value != "")
             {
                 string[] strs = value.Split('=');
-                string final_thing = strs[0];
-                final_thing = final_thing.Trim();
-                id = Tools.ConvToInt(final_thing);
+                string idText = strs[0];
+                idText = idText.Trim();
+                id = Tools.ConvToInt(idText);
             }
             return id;
         }
