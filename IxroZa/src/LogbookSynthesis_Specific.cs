@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using srcSF = TelneRo.FendatraSelectForm;
 using FendatraSmtp = TALTALIX.FendatraSmtp;
 
 namespace IxroZa
@@ -270,7 +269,7 @@ namespace IxroZa
             SetRow(18);
             SetCol(3);
 
-            srcSF _selectionTarif = new srcSF();
+            FendatraSelectForm _selectionTarif = new FendatraSelectForm();
 
             int selectedPrice = 0;
 
@@ -1730,7 +1729,7 @@ namespace IxroZa
             modeImpression.Add("Synthèse prix d'achats");
             modeImpression.Add("Synthèse prix de vente");
 
-            srcSF _actionSelector = new srcSF();
+            FendatraSelectForm _actionSelector = new FendatraSelectForm();
             _actionSelector.Set(modeImpression);
             _actionSelector.SetRadio();
             _actionSelector.SetColors(CConfig.DesignColorWindow, CConfig.DesignColorButton);
