@@ -166,7 +166,7 @@ namespace IxroZa
 			if(Tools.IsValidString2(sPrice))
 				prod.PUA = Tools.ConvToDecimal2(sPrice);
 			
-			if(CConfig.Fifo==1)
+			if(CConfig.Fifo==CConfig.Fifos.FIFO_N1)
 				m_GSM.FifoWrite(prod.Reference, qtnew, prod.PUA);
 
 
