@@ -595,19 +595,19 @@ namespace IxroZa
         {
             bool isOut = false;
 
-            string strQueryOut;
-            strQueryOut = "SELECT * FROM t_journal WHERE Reference = '" + SqlValue(reference) + "' AND Type = 'Entree'";
+            string strQueryEntree;
+            strQueryEntree = "SELECT * FROM t_journal WHERE Reference = '" + SqlValue(reference) + "' AND Type = 'Entree'";
 
-            string strQueryIn;
-            strQueryIn = "SELECT * FROM t_journal WHERE Reference = '" + SqlValue(reference) + "' AND Type = 'Sortie'";
+            string strQuerySortie;
+            strQuerySortie = "SELECT * FROM t_journal WHERE Reference = '" + SqlValue(reference) + "' AND Type = 'Sortie'";
 
-            List<object> lstOut;
-            lstOut = m_GSM.ExecuteReader(strQueryOut);
+            List<object> lstEntree;
+            lstEntree = m_GSM.ExecuteReader(strQueryEntree);
 
-            List<object> lstIn;
-            lstIn = m_GSM.ExecuteReader(strQueryIn);
+            List<object> lstSortie;
+            lstSortie = m_GSM.ExecuteReader(strQuerySortie);
 
-            if(lstOut.Count > 0 && lstIn.Count > 0)
+            if(lstEntree.Count > 0 && lstSortie.Count > 0)
             {
                 return true;
             }
@@ -1093,19 +1093,19 @@ namespace IxroZa
         {
             bool isOut = false;
 
-            string strQueryOut;
-            strQueryOut = "SELECT ID FROM t_journal WHERE Reference = '" + SqlValue(reference) + "' AND Type = 'Entree' AND Client LIKE '%" + SqlValue(Client) + "%'";
+            string strQueryEntree;
+            strQueryEntree = "SELECT ID FROM t_journal WHERE Reference = '" + SqlValue(reference) + "' AND Type = 'Entree' AND Client LIKE '%" + SqlValue(Client) + "%'";
 
-            string strQueryIn;
-            strQueryIn = "SELECT ID FROM t_journal WHERE Reference = '" + SqlValue(reference) + "' AND Type = 'Sortie' AND Client LIKE '%" + SqlValue(Client) + "%'";
+            string strQuerySortie;
+            strQuerySortie = "SELECT ID FROM t_journal WHERE Reference = '" + SqlValue(reference) + "' AND Type = 'Sortie' AND Client LIKE '%" + SqlValue(Client) + "%'";
 
-            List<object> lstOut;
-            lstOut = m_GSM.ExecuteReader(strQueryOut);
+            List<object> lstEntree;
+            lstEntree = m_GSM.ExecuteReader(strQueryEntree);
 
-            List<object> lstIn;
-            lstIn = m_GSM.ExecuteReader(strQueryIn);
+            List<object> lstSortie;
+            lstSortie = m_GSM.ExecuteReader(strQuerySortie);
 
-            if (lstOut.Count > 0 && lstIn.Count > 0)
+            if (lstEntree.Count > 0 && lstSortie.Count > 0)
                 isOut = true;
 
             return isOut;
