@@ -1456,7 +1456,7 @@ namespace ELMERIA
         {
             int nb = 0;
             m_GP.Open(null);
-            int count = (int)m_GP.GetCount("t_contacts");
+            int count = m_GP.GetCount("t_contacts");
             for (int i=0;i< count;i++)
             {
                 CContact test = m_GP.GetContact(i);

@@ -36,7 +36,7 @@ namespace TALTALIX
 			// record.
 			if ( m_GP.GetCount("t_custom") == -1 )
 			{
-				Code = (int) m_GP.CreateTableCustom();
+				Code = m_GP.CreateTableCustom();
 				if ( Code == 0 )
 					m_GP.SetCustomized( true );
 				else

@@ -256,7 +256,7 @@ namespace TaltalixLib
 			DataGridViewRow row = DGV.DGV_GetSelectedRow(DGV1);
 			if (row == null) return;
 			int id = (int)row.Cells[0].Value;    // numtache
-			string objet = (string)row.Cells[2].Value.ToString(); // client
+			string objet = row.Cells[2].Value.ToString(); // client
 
 			bool res = Local.MyQuestion(this, "Voulez-vous supprimer la tâche ?" + objet,false);
 			if (!res) return;
