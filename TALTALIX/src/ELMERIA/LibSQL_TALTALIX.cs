@@ -162,24 +162,21 @@ namespace ELMERIA
         {
             string RQ = "SELECT ID FROM t_societes";
             RQ += " ORDER BY ID ASC";
-            List<object> MyList = ExecuteReader(RQ);
-            return MyList;
+            return ExecuteReader(RQ);
         }
 
         /**********************************************************************/
         public List<object> RecupContactList(int Id)
         {
             string RQ = "SELECT ID FROM t_contacts WHERE id_societe = " + Id.ToString();
-            List<object> MyList = ExecuteReader(RQ);
-            return MyList;
+            return ExecuteReader(RQ);
         }
 
         /**********************************************************************/
         public List<object> RecupActionList(int Id)
         {
             string RQ = "SELECT ID FROM t_actions WHERE id_societe = " + Id.ToString();
-            List<object> MyList = ExecuteReader(RQ);
-            return MyList;
+            return ExecuteReader(RQ);
         }
 
         /**********************************************************************/
@@ -741,8 +738,7 @@ namespace ELMERIA
         public List<object> RecupDocumentList()
         {
             string RQ = "SELECT ID FROM t_documents";
-            List<object> MyList = ExecuteReader(RQ);
-            return MyList;
+            return ExecuteReader(RQ);
         }
 
         /**********************************************************************/
@@ -1024,8 +1020,7 @@ namespace ELMERIA
         public List<object> RecupVenteList(int CompanyID)
         {
             string RQ = "SELECT ID FROM t_ventes WHERE id_societe =" + CompanyID.ToString();
-            List<object> MyList = ExecuteReader(RQ);
-            return MyList;
+            return ExecuteReader(RQ);
         }
 
         /**********************************************************************/
@@ -1129,8 +1124,7 @@ namespace ELMERIA
                 RQ += "  idSociete INTEGER , ";
                 RQ += "  Serial VARCHAR(32) , ";
                 RQ += "  Comment TEXT)";
-                int Res = base.NonQuery(RQ);
-                return Res;
+                return base.NonQuery(RQ);
             }
         }
 

@@ -284,16 +284,14 @@ namespace TALTALIX
 		//
 		private static string MakeHeaderGeo()
 		{
-			string Line = "adresse,cp,ville,pays,nom,activite,id,statut";
-			return Line;
+			return "adresse,cp,ville,pays,nom,activite,id,statut";
 		}
 		//
 		// For php files for Belnenor
 		//
 		private static string MakeHeaderGeoAuto()
 		{
-			string Line = "<?php //lattitude,longitude,nom";
-			return Line;
+			return "<?php //lattitude,longitude,nom";
 		}
 		//
 		// For php files for Belnenor

@@ -416,8 +416,7 @@ namespace TALTALIX
 
         public int BuildOutlook(CDocParams Doc, bool Auto)
         {
-            int iret = BuildOutlook(Doc.Model, Doc.Path, Doc.FileName, Auto);
-            return iret;
+            return BuildOutlook(Doc.Model, Doc.Path, Doc.FileName, Auto);
         }
         #endregion
 

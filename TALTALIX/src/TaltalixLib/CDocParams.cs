@@ -39,8 +39,7 @@ namespace TaltalixLib
         public static string GetPath(string Name)
         {
             // Unlike MyPath, this never creates the folder.
-            string DirName = Environment.CurrentDirectory + @"\" + Name + @"\";
-            return DirName;
+            return Environment.CurrentDirectory + @"\" + Name + @"\";
         }
         private static string GetDocumentName2(ELMERIA.CCompany Comp, string DocName)
         {   return TelneRo.CExcelDoc.GetNextDocumentName(DocName, Comp.id, Comp.Nom);
