@@ -145,12 +145,12 @@ namespace GSM
 			// tabs up by name.
 			InitTabPage();
 
-			Local.SetLocal(0);
+			Local.SetLocal((int)Local.LOC.FR);
 			// The presence of messages.txt alone selects the second language and renames the
 			// window title from GSM to SIM.
 			if (File.Exists(".\\messages.txt"))
 			{
-				Local.SetLocal(1);
+				Local.SetLocal((int)Local.LOC.EN);
 				SetLocalTexts();
 				Text = Text.Replace("GSM", "SIM");
 			}
@@ -555,8 +555,8 @@ namespace GSM
 			cmanager.SetColors(CConfig.DesignColorWindow, CConfig.DesignColorButton);
 			if (!Local.French())
 			{
-				cmanager.Set(Local.Text(285), Local.Text(286), Local.Text(287), Local.Text(288), Local.Text(273), Local.Text(284));
-				cmanager.SetChanging(Local.Text(344), Local.Text(345), Local.Text(346));
+				cmanager.Set(Local.Text((int)Local.GSM.USER), Local.Text((int)Local.GSM.PASSWORD), Local.Text((int)Local.GSM.CANCEL), Local.Text((int)Local.GSM.CHANGE), Local.Text((int)Local.GSM.LOGIN), Local.Text((int)Local.GSM.ERROR));
+				cmanager.SetChanging(Local.Text((int)Local.GSM.NEW), Local.Text((int)Local.GSM.REPEAT), Local.Text((int)Local.GSM.BAD));
 			}
 			if (CConfig.Trace)
 				CLog.Trace("Ligne de commande: " + Environment.CommandLine);
@@ -645,24 +645,24 @@ namespace GSM
 
 		private void SetLocalTexts()
 		{
-			MyMessage("Produits", 3, 6);
-			MyMessage("Fournisseurs", 312, 7);
-			MyMessage("Journal", 2, 2);
-			MyMessage("Inventaire", 348, 8);
-			MyMessage("Outils", 5, 10);
-			MyMessage("Emplacements", 484, 620);
-			buttonHelp.Text = Local.Text(411);
+			MyMessage("Produits", (int)Local.GSM.PRODUITS, (int)Local.GSM.TT_PRODUITS);
+			MyMessage("Fournisseurs", (int)Local.GSM.FOURNISSEURS, (int)Local.GSM.TT_FOURNISSEURS);
+			MyMessage("Journal", (int)Local.GSM.JOURNAL, (int)Local.GSM.JOURNAL);
+			MyMessage("Inventaire", (int)Local.GSM.INVENTAIRE, (int)Local.GSM.TT_INVENTAIRE);
+			MyMessage("Outils", (int)Local.GSM.OUTILS, (int)Local.GSM.TT_OUTILS);
+			MyMessage("Emplacements", (int)Local.GSM.EMPLACEMENTS, (int)Local.GSM.TT_EMPLACEMENTS);
+			buttonHelp.Text = Local.Text((int)Local.GSM.AIDER);
 			ToolTip TT = FendatraDesign.MyToolTip();
 			TT.SetToolTip(buttonHelp, "Please click here!");
-			MyMessage("Clients", 340, 341);
-			MyMessage("Etiquettes", 350, 351);
-			MyMessage("Affaires", 360, 361);
-			MyMessage("Locations", 426, 426);
-			MyMessage("Paniers", 537, 538);
-			MyMessage("Graphics", 590, 598);
-			MyMessage("Commandes", 600, 601);
-			MyMessage("WC", 612, 613);
-			MyMessage("Compositions", 617, 618);
+			MyMessage("Clients", (int)Local.GSM.CLIENTS, (int)Local.GSM.TT_CLIENTS);
+			MyMessage("Etiquettes", (int)Local.GSM.ETIQUETTES, (int)Local.GSM.TT_ETIQUETTES);
+			MyMessage("Affaires", (int)Local.GSM.AFFAIRES, (int)Local.GSM.TT_AFFAIRES);
+			MyMessage("Locations", (int)Local.GSM.LOCATIONS, (int)Local.GSM.LOCATIONS);
+			MyMessage("Paniers", (int)Local.GSM.PANIERS, (int)Local.GSM.TT_PANIERS);
+			MyMessage("Graphics", (int)Local.GSM.GRAPHIQUE, (int)Local.GSM.TT_GRAPHIQUE);
+			MyMessage("Commandes", (int)Local.GSM.COMMANDES, (int)Local.GSM.TT_COMMANDES);
+			MyMessage("WC", (int)Local.GSM.WOOCOMMERCE, (int)Local.GSM.TT_WOOCOMMERCE);
+			MyMessage("Compositions", (int)Local.GSM.COMPOSITIONS, (int)Local.GSM.TT_COMPOSITIONS);
 			MyMessage("Comptabilité", 627, 627);
 		}
 
