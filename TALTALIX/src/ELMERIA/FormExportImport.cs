@@ -193,9 +193,9 @@ namespace ELMERIA
 
             if (m_HTML)
                 radioButtonHTML.Visible = true;
-            radioButtonSELTARIX1.Visible = (m_Customized == 1);
-            radioButtonSELTARIX2.Visible = (m_Customized == 1);
-            radioButtonSELTARIX3.Visible = (m_Customized == 1);
+            radioButtonSELTARIX1.Visible = (m_Customized == (int)CConfigTALTALIX.Custom.SELTARIX);
+            radioButtonSELTARIX2.Visible = (m_Customized == (int)CConfigTALTALIX.Custom.SELTARIX);
+            radioButtonSELTARIX3.Visible = (m_Customized == (int)CConfigTALTALIX.Custom.SELTARIX);
             // Both map formats are offered only when a map URL is configured.
             radioButtonBatchGeoAuto.Visible = Tools.IsValidString(CConfigTALTALIX.GoogleMapUrl);
             radioButtonBatchGeo.Visible = Tools.IsValidString(CConfigTALTALIX.GoogleMapUrl);

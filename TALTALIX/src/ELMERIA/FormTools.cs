@@ -128,7 +128,7 @@ namespace ELMERIA
             // not "custom" is present.
             this.comboBoxTable.Items.Add("actions");
             this.comboBoxTable.Items.Add("contacts");
-            if ((int)CConfigTALTALIX.Customized != 0) this.comboBoxTable.Items.Add("custom");
+            if (CConfigTALTALIX.Customized != CConfigTALTALIX.Custom.NONE) this.comboBoxTable.Items.Add("custom");
             this.comboBoxTable.Items.Add("documents");
             this.comboBoxTable.Items.Add("societes");
             this.comboBoxTable.Items.Add("ventes");
@@ -170,7 +170,7 @@ namespace ELMERIA
                     return;
                 }
             }
-            m_GP.SetCustomized((int)CConfigTALTALIX.Customized != 0);
+            m_GP.SetCustomized(CConfigTALTALIX.Customized != CConfigTALTALIX.Custom.NONE);
             if (CConfigTALTALIX.GetIntValue("TALTALIX", "HTML", 0) != 0)
             {
                 m_HTML = true;

@@ -202,7 +202,7 @@ namespace TALTALIX
 
             // The custom labels are filled only for customized setups other than UNIVERSEL.
             // m_Data.Custom must then be non-null.
-            if (CConfigTALTALIX.Customized != 0 && CConfigTALTALIX.Customized != CConfigTALTALIX.Custom.UNIVERSEL)
+            if (CConfigTALTALIX.Customized != CConfigTALTALIX.Custom.NONE && CConfigTALTALIX.Customized != CConfigTALTALIX.Custom.UNIVERSEL)
             {
                 excel.Replace2("§LABEL1§", m_Data.Custom.champ00, true);
                 excel.Replace2("§LABEL2§", m_Data.Custom.champ01, true);
