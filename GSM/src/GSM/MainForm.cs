@@ -10,7 +10,7 @@ using IxroZa;
 using TelneRo;
 
 using CConfig = TelneRo.CConfig;
-using CContantGSM = IxroZa.CContactGSM;
+using CContactGSM = IxroZa.CContactGSM;
 using CManager = TelneRo.CManager;
 using CStarter = TelneRo.CStarter;
 using ObderoOld = OBDERO.LibObdero;
@@ -684,15 +684,15 @@ namespace GSM
 				Tools.Launcher(exe, true);
 			}
 			if (m_FirstRun == false) return;
-			string massage = "Créez un raccourci vers ";
-			massage += Environment.CurrentDirectory;
-			massage += "\\GSM.exe\r\net copiez le sur le bureau pour relancer GSM la prochaine fois";
+			string messageFr = "Créez un raccourci vers ";
+			messageFr += Environment.CurrentDirectory;
+			messageFr += "\\GSM.exe\r\net copiez le sur le bureau pour relancer GSM la prochaine fois";
 
 			string message = "Create a shortcut to ";
 			message += Environment.CurrentDirectory;
 			message += "\\SIM.exe\r\nand copy it to your desktop to restart SIM next time";
 
-			Local.MsgBox(massage, message);
+			Local.MsgBox(messageFr, message);
 		}
 		private int ChangeOBLAZA(string badge)
 		{
@@ -721,7 +721,7 @@ namespace GSM
 					if (retour == 0) return "false";
 				}
 			}
-			CContantGSM contact = MainTools.OBLAZAGetUserFromBadge(usr);
+			CContactGSM contact = MainTools.OBLAZAGetUserFromBadge(usr);
 			if (contact != null && contact.Societe != "")
 			{
 				m_GSM.SetDefaultConnection();

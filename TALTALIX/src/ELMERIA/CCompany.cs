@@ -139,7 +139,7 @@ namespace ELMERIA
         /// <summary>
         /// A company saved as XML (XmlSerializer of this class).
         /// </summary>
-        public CCompany DeSerialiaze(string Xml)
+        public CCompany Deserialize(string Xml)
         {
             XmlSerializer xs = new XmlSerializer(typeof(CCompany));
             using (StringReader sr = new StringReader(Xml))

@@ -1563,7 +1563,7 @@ namespace ELMERIA
             String readData = Persistant.GetAll(fileName);
 
             CCompany Test = new CCompany();
-            Test = Test.DeSerialiaze(readData);
+            Test = Test.Deserialize(readData);
             try
             {
                 m_GP.Open(null);

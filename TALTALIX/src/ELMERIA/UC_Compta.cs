@@ -782,10 +782,10 @@ namespace ELMERIA
                 }
             }
             m_GP.Close();
-            string strIfo = iCount.ToString() + " lignes\r\nTotal: " + dMontant.ToString();
+            string strInfo = iCount.ToString() + " lignes\r\nTotal: " + dMontant.ToString();
             if (m_Msg99)
-                strIfo = "Les ventes 99 sont ignorées\r\n" + strIfo;
-            MessageBox.Show(strIfo);
+                strInfo = "Les ventes 99 sont ignorées\r\n" + strInfo;
+            MessageBox.Show(strInfo);
         }
 
         private void rButtonTotalExpanses_Click(object sender, EventArgs e)

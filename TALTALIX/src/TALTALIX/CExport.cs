@@ -945,8 +945,8 @@ namespace TALTALIX
 				int id = (int)item.Cells[0].Value;
 				ELMERIA.CCompany Company = m_GP.GetCompany(id);
 				CCustom Custom = m_GP.GetCustom(id);
-				string StrComapny = CExport.MakeBelnenorLine(Company, Custom);
-				m_SW.WriteLine(StrComapny);
+				string StrCompany = CExport.MakeBelnenorLine(Company, Custom);
+				m_SW.WriteLine(StrCompany);
 				Number++;
 			}
 			m_GP.Close();
