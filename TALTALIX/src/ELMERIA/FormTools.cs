@@ -295,8 +295,7 @@ namespace ELMERIA
             DataGridViewSelectedRowCollection Row = DGV.SelectedRows;
             if (Row == null) return null;
             if (Row.Count == 0) return null;
-            DataGridViewRow Row2 = Row[0];
-            return (Row2);
+            return Row[0];
         }
 
         /// <summary>

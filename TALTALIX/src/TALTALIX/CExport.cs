@@ -874,8 +874,7 @@ namespace TALTALIX
 		}
 		public static int ExportHTML2(DataGridView DGVContacts, string DirPath, DataGridView DGVCompany)
 		{
-			int err = GridsToHTML2(DGVContacts, DirPath, DGVCompany);
-			return(err);
+			return GridsToHTML2(DGVContacts, DirPath, DGVCompany);
 		}
 		//
 		// FROM MAIN APP
@@ -897,8 +896,7 @@ namespace TALTALIX
 		}
 		private static string MakeHeaderBelnenor()
 		{
-			string Line = "ID; Groupe;"+CConfigTALTALIX.GetValue("Societes", "COL_SOCIETE") +";" + CConfigTALTALIX.GetValue("Societes", "COL_WEBSITE") + ";" + CConfigTALTALIX.GetValue("Societes", "COL_CA") + ";" + "No Devis;No Facture;Adresse Chantier; Resp de chantier; " + CConfigTALTALIX.GetValue("CUSTOM", "LABEL7") + ";" + CConfigTALTALIX.GetValue("CUSTOM", "LABEL8") + ";" + CConfigTALTALIX.GetValue("CUSTOM", "LABEL11") + ";"+ CConfigTALTALIX.GetValue("CUSTOM", "LABEL12") + ";" + CConfigTALTALIX.GetValue("CUSTOM", "LABEL13") + ";";
-			return (Line);
+			return "ID; Groupe;"+CConfigTALTALIX.GetValue("Societes", "COL_SOCIETE") +";" + CConfigTALTALIX.GetValue("Societes", "COL_WEBSITE") + ";" + CConfigTALTALIX.GetValue("Societes", "COL_CA") + ";" + "No Devis;No Facture;Adresse Chantier; Resp de chantier; " + CConfigTALTALIX.GetValue("CUSTOM", "LABEL7") + ";" + CConfigTALTALIX.GetValue("CUSTOM", "LABEL8") + ";" + CConfigTALTALIX.GetValue("CUSTOM", "LABEL11") + ";"+ CConfigTALTALIX.GetValue("CUSTOM", "LABEL12") + ";" + CConfigTALTALIX.GetValue("CUSTOM", "LABEL13") + ";";
 		}
 		private static string MakeBelnenorLine(ELMERIA.CCompany Company, CCustom Custom)
 		{
