@@ -479,17 +479,17 @@ namespace IxroZa
         private void CtrlClick(int row, int col)
         {
             string code;
-            if (Config.PALLET == (int)CConfig.Pallets.Atlantic_2 || Config.PALLET == (int)CConfig.Pallets.Bsi_3)
+            if (Config.PALLET == CConfig.Pallets.Atlantic_2 || Config.PALLET == CConfig.Pallets.Bsi_3)
             {
                 int colx = col - m_COLUMN_QTY;
                 if (colx >= 0 && colx < CConfig.SousStock + 2)
                 {
                     double pua = 1;
                     // Pour Atlantic
-                    if(Config.PALLET == (int)CConfig.Pallets.Atlantic_2)
+                    if(Config.PALLET == CConfig.Pallets.Atlantic_2)
                         pua = (double)DGV1.Rows[row].Cells[m_COLUMN_PUA].Value;
                     // Pour BSI
-                    if (Config.PALLET == (int)CConfig.Pallets.Bsi_3)
+                    if (Config.PALLET == CConfig.Pallets.Bsi_3)
                     {
                         string qty_per_plt = (string)DGV1.Rows[row].Cells[m_COLUMN_PUA - 1].Value;
                         pua = TelneRo.Tools.ConvToDouble(qty_per_plt);

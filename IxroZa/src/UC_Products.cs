@@ -362,14 +362,14 @@ namespace IxroZa
         private int RemoveProduct(CProduct Prod, FendatraMessageForm MyForm)
         {
             string strAAA = MyForm.GetString("Quantité", "", "Sortie du stock");
-            m_Moved = (decimal)Tools.ConvToDecimal(strAAA);
+            m_Moved = Tools.ConvToDecimal(strAAA);
             return m_GSM.Operation(Prod, -m_Moved);
         }
 
         private int AddProduct(CProduct Prod, FendatraMessageForm MyForm)
         {
             string strAAA = MyForm.GetString("Quantité", "", "Entrée");
-            m_Moved = (decimal)Tools.ConvToDecimal(strAAA);
+            m_Moved = Tools.ConvToDecimal(strAAA);
             return m_GSM.Operation(Prod, m_Moved);
         }
 
