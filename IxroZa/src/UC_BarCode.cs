@@ -202,8 +202,7 @@ PAS_VERTICAL=100";
             ToqueName += "_";
             string[] Words = Lab.line4.Split(' ');
             ToqueName += Words[0];
-            CLabel4 TLab = new CLabel4("", "", ToqueName, "", "", "");
-            return TLab;
+            return new CLabel4("", "", ToqueName, "", "", "");
         }
 
         private void ResetPosition()
@@ -540,8 +539,7 @@ PAS_VERTICAL=100";
                 MessageBox.Show("Lot introuvable");
                 return null;
             }
-            CLabel4 Lab = LibLabelFactory.MakeLabelForLot(GSM, (CLot)Obj);
-            return Lab;
+            return LibLabelFactory.MakeLabelForLot(GSM, (CLot)Obj);
         }
 
         protected virtual int GenerateListLabel(List<object> MyObj)
@@ -673,8 +671,7 @@ PAS_VERTICAL=100";
 
         public virtual int PrintLabel(string reference, string tableName)
         {
-            int retCode = 0;
-            return retCode;
+            return 0;
         }
 
         public int PrintLabel(string reference)

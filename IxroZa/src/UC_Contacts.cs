@@ -147,8 +147,7 @@ namespace IxroZa
                 if (CConfig.CUSTOM(CConfig.OEM.OBDERO_80))
                     if (m_TableName == "t_affaires")
                         m_TableName = "t_obdero";
-                var xx = GetSpecialRequest();
-                RefreshFromDB(xx);
+                RefreshFromDB(GetSpecialRequest());
             }
         }
 

@@ -169,9 +169,7 @@ namespace IxroZa
     public int DeleteMessages(int ID)
     {
       string cmd = "DELETE FROM t_messages WHERE ID=" + ID.ToString();
-      int rv = m_GSM.NonQuery(cmd);
-
-      return rv;
+      return m_GSM.NonQuery(cmd);
     }
 
     public void OpenMessage(int ID)

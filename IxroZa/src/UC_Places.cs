@@ -772,8 +772,7 @@ namespace IxroZa
             if (iRack == "") return null;
             if (iLevel == "") return null;
             int iiLevel = iLevel[0] - 'A';
-            CLocation L = new CLocation(iAlley, Tools.ConvToInt(iRack), iiLevel, iPosition);
-            return L;
+            return new CLocation(iAlley, Tools.ConvToInt(iRack), iiLevel, iPosition);
         }
 
         private string GetEmplacementFromCombos()

@@ -70,8 +70,7 @@ namespace IxroZa
 
         public decimal GetQty()
         {
-            decimal quantity = Tools.ConvToDecimal2(textBoxQty.Text);
-            return quantity;
+            return Tools.ConvToDecimal2(textBoxQty.Text);
         }
 
         public DateTime GetDLC()
@@ -81,15 +80,12 @@ namespace IxroZa
 
         public decimal GetPUA()
         {
-            decimal quantity = Tools.ConvToDecimal2(textBoxPUA.Text);
-            return quantity;
+            return Tools.ConvToDecimal2(textBoxPUA.Text);
         }
 
         public decimal GetPUV()
         {
-            decimal quantity = Tools.ConvToDecimal2(textBoxPUV.Text);
-            
-            return quantity;
+            return Tools.ConvToDecimal2(textBoxPUV.Text);
         }
 
         public decimal GetPUV(int puvSelection = 1)
@@ -106,9 +102,7 @@ namespace IxroZa
                     break;
             }
 
-            decimal quantity = Tools.ConvToDecimal2(sPUV);
-
-            return quantity;
+            return Tools.ConvToDecimal2(sPUV);
         }
 
         public DateTime GetMovementDate()
@@ -117,16 +111,14 @@ namespace IxroZa
             string[] datesPart = dt.Split('/');
             string tm = timePicker.Value.ToLongTimeString();
             string[] timesPart = tm.Split(':');
-            DateTime full = new DateTime(Tools.ConvToInt(datesPart[2]), Tools.ConvToInt(datesPart[1]), Tools.ConvToInt(datesPart[0]), Tools.ConvToInt(timesPart[0]), Tools.ConvToInt(timesPart[1]), Tools.ConvToInt(timesPart[2]));
-            return full;
+            return new DateTime(Tools.ConvToInt(datesPart[2]), Tools.ConvToInt(datesPart[1]), Tools.ConvToInt(datesPart[0]), Tools.ConvToInt(timesPart[0]), Tools.ConvToInt(timesPart[1]), Tools.ConvToInt(timesPart[2]));
         }
 
         public DateTime GetProprieteDate()
         {
             string dt = dateTimePickerProprietedate.Value.ToShortDateString();
             string[] datesPart = dt.Split('/');
-            DateTime dtTimePicker = new DateTime(Tools.ConvToInt(datesPart[2]), Tools.ConvToInt(datesPart[1]), Tools.ConvToInt(datesPart[0]));
-            return dtTimePicker;
+            return new DateTime(Tools.ConvToInt(datesPart[2]), Tools.ConvToInt(datesPart[1]), Tools.ConvToInt(datesPart[0]));
         }
 
         public string GetReference(string refNum = null)

@@ -762,8 +762,7 @@ namespace IxroZa
 
         private int ConvertExcelToCSV(string FileName)
         {
-            int rc = CExcelDoc.ConvertExcelToCSV(FileName, CConfig.SeparatorCSV, null);
-            return rc;
+            return CExcelDoc.ConvertExcelToCSV(FileName, CConfig.SeparatorCSV, null);
         }
 
         //////////////////////////////////////////////////////////////////////////////

@@ -1194,8 +1194,7 @@ namespace TelneRo
         {
             string ss = SelectSousStock();
 
-            int res = GetSousStockNum1N(ss);
-            return res; // or 0
+            return GetSousStockNum1N(ss); // or 0
         }
         public static int SelectSousStockIndex0N()
         {
