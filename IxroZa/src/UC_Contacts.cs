@@ -153,11 +153,11 @@ namespace IxroZa
 
         private string GetSpecialRequest()
         {
-            string qq = "";
+            string query = "";
             switch (CConfig.Custom)
             {
                 case CConfig.OEM.LUIS_ACME_78:
-                    qq = "SELECT * FROM " + m_TableName + " ORDER BY Societe ASC";
+                    query = "SELECT * FROM " + m_TableName + " ORDER BY Societe ASC";
                     break;
 
                 case CConfig.OEM.TALDATRO_73:
@@ -165,11 +165,11 @@ namespace IxroZa
                     {
                         case "t_fournisseurs":
                         case "t_clients":
-                            qq = "SELECT * FROM " + m_TableName + " ORDER BY Societe ASC";
+                            query = "SELECT * FROM " + m_TableName + " ORDER BY Societe ASC";
                             break;
 
                         case "t_affaires":
-                            qq = "SELECT * FROM " + m_TableName + " ORDER BY Sigle ASC";
+                            query = "SELECT * FROM " + m_TableName + " ORDER BY Sigle ASC";
                             break;
                     }
                     break;
@@ -178,24 +178,24 @@ namespace IxroZa
                     if (m_TableName == "t_obdero")
                     {
                         dossierToolStripMenuItem.Visible = true;
-                        qq = "select id, affaire, sigle, typeaffaire, DateLivraisonInitial, DateLivraisonModifiee, Livre from " + m_TableName + " WHERE Livre <> 'Attente' AND Livre <> 'Archive' ORDER BY ID DESC";
+                        query = "select id, affaire, sigle, typeaffaire, DateLivraisonInitial, DateLivraisonModifiee, Livre from " + m_TableName + " WHERE Livre <> 'Attente' AND Livre <> 'Archive' ORDER BY ID DESC";
                         if (checkBoxArchive.Checked)
-                            qq = "select id, affaire, sigle, typeaffaire, DateLivraisonInitial, DateLivraisonModifiee, Livre from " + m_TableName + " WHERE Livre = 'Archive' ORDER BY ID DESC";
+                            query = "select id, affaire, sigle, typeaffaire, DateLivraisonInitial, DateLivraisonModifiee, Livre from " + m_TableName + " WHERE Livre = 'Archive' ORDER BY ID DESC";
                         if (checkBoxAttente.Checked)
-                            qq = "select id, affaire, sigle, typeaffaire, DateLivraisonInitial, DateLivraisonModifiee, Livre from " + m_TableName + " WHERE Livre = 'Attente' ORDER BY ID DESC";
+                            query = "select id, affaire, sigle, typeaffaire, DateLivraisonInitial, DateLivraisonModifiee, Livre from " + m_TableName + " WHERE Livre = 'Attente' ORDER BY ID DESC";
                         if ((checkBoxAttente.Checked) && (checkBoxArchive.Checked))
-                            qq = "select id, affaire, sigle, typeaffaire, DateLivraisonInitial, DateLivraisonModifiee, Livre from " + m_TableName + " WHERE Livre <> '' ORDER BY ID DESC";
+                            query = "select id, affaire, sigle, typeaffaire, DateLivraisonInitial, DateLivraisonModifiee, Livre from " + m_TableName + " WHERE Livre <> '' ORDER BY ID DESC";
                     }
                     else
-                        qq = "select * from " + m_TableName + " ORDER BY ID DESC";
+                        query = "select * from " + m_TableName + " ORDER BY ID DESC";
                     break;
 
                 default:
-                    qq = "select * from " + m_TableName + " ORDER BY ID DESC";
+                    query = "select * from " + m_TableName + " ORDER BY ID DESC";
                     break;
             }
 
-            return qq;
+            return query;
         }
 
         private void PaintCellObderoDate(DataGridViewRow row, int colAffaireIndex)

@@ -46,14 +46,14 @@ namespace IxroZa
             string tiroir = "";
             if (emplacement != null && emplacement != "")
             {
-                string[] xxx = emplacement.Split('_');
+                string[] parts = emplacement.Split('_');
                 // "Tiroir_07_03" splits into "Tiroir", "07" and "03"; the first two rejoin as
                 // "Tiroir_07". Input with fewer than three parts leaves both boxes unset, and any
                 // parts after the third are ignored.
-                if (xxx.Length >= 3)
+                if (parts.Length >= 3)
                 {
-                    tiroir = xxx[0] + "_" + xxx[1];
-                    colonne = xxx[2];
+                    tiroir = parts[0] + "_" + parts[1];
+                    colonne = parts[2];
                 }
             }
             if (tiroir != "")

@@ -15,7 +15,7 @@ namespace IxroZa
     {
         private System.Windows.Forms.DataGridViewRow GetMyRow2(DataGridView table, int ID)
         {
-            System.Windows.Forms.DataGridViewRow dummy = null;
+            System.Windows.Forms.DataGridViewRow found = null;
 
             foreach (System.Windows.Forms.DataGridViewRow myRow in table.Rows)
             {
@@ -29,12 +29,12 @@ namespace IxroZa
                 }
                 if ((int)myRow.Cells[0].Value == ID)
                 {
-                    dummy = myRow;
+                    found = myRow;
                     break;
                 }
             }
 
-            return dummy;
+            return found;
         }
 
         private void ButtonOutput(bool Single)

@@ -361,15 +361,15 @@ namespace IxroZa
 
         private int RemoveProduct(CProduct Prod, FendatraMessageForm MyForm)
         {
-            string strAAA = MyForm.GetString("Quantité", "", "Sortie du stock");
-            m_Moved = Tools.ConvToDecimal(strAAA);
+            string qty = MyForm.GetString("Quantité", "", "Sortie du stock");
+            m_Moved = Tools.ConvToDecimal(qty);
             return m_GSM.Operation(Prod, -m_Moved);
         }
 
         private int AddProduct(CProduct Prod, FendatraMessageForm MyForm)
         {
-            string strAAA = MyForm.GetString("Quantité", "", "Entrée");
-            m_Moved = Tools.ConvToDecimal(strAAA);
+            string qty = MyForm.GetString("Quantité", "", "Entrée");
+            m_Moved = Tools.ConvToDecimal(qty);
             return m_GSM.Operation(Prod, m_Moved);
         }
 

@@ -643,23 +643,23 @@ namespace IxroZa
             {
                 if (Prod != null)
                 {
-                    string qq = Local.Text("Dispo", 439) + ": " + Prod.Quantite;
+                    string availability = Local.Text("Dispo", 439) + ": " + Prod.Quantite;
                     if (CConfig.Commande != 0)
                     {
-                        qq += Local.Text(" Commandé", " Ordered")
+                        availability += Local.Text(" Commandé", " Ordered")
                             + ": " + dqcom;
                     }
                     if (CConfig.Panier != 0)
                     {
-                        qq += "\r\n" + Local.Text(" Réservé", " Reserved")
+                        availability += "\r\n" + Local.Text(" Réservé", " Reserved")
                             + ": " + dqpan;
                     }
                     if (CConfig.CompoCustomizable == 2)
                     {
                         if (m_GSM.IsCompo(Prod.Reference))
-                            qq += "\r\nFabricable : " + m_GSM.GetQteManufacturable(Prod.Reference);
+                            availability += "\r\nFabricable : " + m_GSM.GetQteManufacturable(Prod.Reference);
                     }
-                    labelAvailable.Text = qq;
+                    labelAvailable.Text = availability;
                 }
             }
             if (CConfig.CUSTOM(CConfig.OEM.PRIVONEX_117))
@@ -667,18 +667,18 @@ namespace IxroZa
                 labelAvailable.Visible = true;
                 if (Prod != null)
                 {
-                    string qq = Local.Text("Dispo", 439) + ": " + Prod.Quantite;
+                    string availability = Local.Text("Dispo", 439) + ": " + Prod.Quantite;
                     if (CConfig.Commande != 0)
                     {
-                        qq += Local.Text(" Commandé", " Ordered")
+                        availability += Local.Text(" Commandé", " Ordered")
                             + ": " + dqcom;
                     }
                     if (CConfig.Panier != 0)
                     {
-                        qq += "\r\n" + Local.Text(" Réservé", " Reserved")
+                        availability += "\r\n" + Local.Text(" Réservé", " Reserved")
                             + ": " + dqpan;
                     }
-                    labelAvailable.Text = qq;
+                    labelAvailable.Text = availability;
                 }
             }
             switch (CConfig.Custom)

@@ -46,8 +46,8 @@ namespace IxroZa
                 if (e.KeyChar != '\r')
                     return;
                 string text;
-                Tuple<string, string, string> zzz = Specifique_EVRAVIA.PlaceChangedEvravia(comboBoxLocation.Text, m_GSM, false, false);
-                text = zzz.Item1;
+                Tuple<string, string, string> place = Specifique_EVRAVIA.PlaceChangedEvravia(comboBoxLocation.Text, m_GSM, false, false);
+                text = place.Item1;
                 if (text!=null)
                     comboBoxLocation.Text = text;
                 else comboBoxLocation.Text = "";

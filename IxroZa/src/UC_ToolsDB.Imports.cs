@@ -99,10 +99,10 @@ namespace IxroZa
             int err = m_GSM.Open();
 
             string req = "SELECT reference FROM t_produits WHERE quantite <> ";
-            for (int zz = 0; zz < CConfig.SousStock; zz++)
+            for (int i = 0; i < CConfig.SousStock; i++)
             {
-                req += "sst" + (zz + 1);
-                if (zz < CConfig.SousStock - 1) req += " + ";
+                req += "sst" + (i + 1);
+                if (i < CConfig.SousStock - 1) req += " + ";
             }
 
             List<object> lst = m_GSM.ExecuteReader(req);
