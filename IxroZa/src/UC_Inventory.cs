@@ -167,7 +167,7 @@ namespace IxroZa
             // Besoin d'un bouton si on veut personnaliser
             buttonReference.Text = CConfig.GetValue("Inventaire", "REF1", buttonReference.Text);
 
-            buttonBarcode.Visible = ((uint)CConfig.CodeBarre != 0);
+            buttonBarcode.Visible = (CConfig.CodeBarre != CConfig.BC.NONE);
 
             if (File.Exists("version5.txt") == true)
             {

@@ -176,7 +176,7 @@ namespace IxroZa
 
             buttonBatch.Visible = CConfig.Batch != 0;
             buttonOPN.Visible = CConfig.Batch != 0;
-            buttonBarCode.Visible = ((uint)CConfig.CodeBarre != 0);
+            buttonBarCode.Visible = (CConfig.CodeBarre != CConfig.BC.NONE);
             buttonCarts.Visible = CConfig.Panier > 0;
             buttonOrdered.Visible = CConfig.Commande != CConfig.CO.None;
             buttonSpecial.Visible = CConfig.ButtonSpecial != CConfig.ButtonS.NONE0;
