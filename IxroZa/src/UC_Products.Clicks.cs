@@ -501,7 +501,7 @@ namespace IxroZa
                     }
                     double qty = (double)DGV1.Rows[row].Cells[col].Value;
                     double nbpalets;
-                    nbpalets = nbpalets = (qty / pua);
+                    nbpalets = (qty / pua);
                     MessageBox.Show(nbpalets.ToString("0.0") + " Palets");
                     return;
                 }
@@ -640,7 +640,7 @@ namespace IxroZa
             double qty_qtp = (double)DGV1.Rows[row].Cells[m_COLUMN_QTY].Value;
             double qty_tot = (double)DGV1.Rows[row].Cells[m_COLUMN_QTY + 2].Value;
             double nbpalets, nbpalets2;
-            nbpalets = nbpalets = (qty_qtp / pua);
+            nbpalets = (qty_qtp / pua);
             nbpalets2 = nbpalets2 = (qty_tot / pua);
             MessageBox.Show("Nombre de palettes: " + (nbpalets).ToString("0.0") + " " + (nbpalets2).ToString("0.0"));
             return true;
