@@ -1127,8 +1127,7 @@ namespace IxroZa
             // Same quote doubling as the lookup. The return value is the NonQuery status, and any
             // nonzero value is shown by the caller.
             string query = "INSERT into t_batchs (line_) VALUES ('" + (Line ?? "").Replace("'", "''") + "')";
-            int R = m_GSM.NonQuery(query);
-            return R;
+            return m_GSM.NonQuery(query);
         }
 
         /// <summary>

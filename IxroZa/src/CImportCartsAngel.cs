@@ -410,8 +410,7 @@ namespace IxroZa
                 }
                 i++;
             }
-            string ret = commandLabel + "-" + commandLabel2 + "_" + commandNumber;
-            return ret;
+            return commandLabel + "-" + commandLabel2 + "_" + commandNumber;
         }
 
         /// <summary>

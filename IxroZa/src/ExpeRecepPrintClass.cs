@@ -5434,8 +5434,7 @@ namespace IxroZa
         private string GetNextFileNum(string file)
         {
             int Num = Persistant2.GetInt(file);
-            string FN = " #" + Num.ToString("00000");
-            return FN;
+            return " #" + Num.ToString("00000");
         }
 
 

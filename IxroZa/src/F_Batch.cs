@@ -330,8 +330,7 @@ namespace IxroZa
         }
         private int BatchHistoryAdd(string Line)
         {
-            int err = m_GSM.NonQuery("INSERT into t_batchs (line_) VALUES ('" + SqlText(Line) + "')");
-            return err;
+            return m_GSM.NonQuery("INSERT into t_batchs (line_) VALUES ('" + SqlText(Line) + "')");
         }
 
         private string DecodeKaplaPacking(string reference)
@@ -1131,8 +1130,7 @@ namespace IxroZa
             {
                 if (!CConfig.CUSTOM(CConfig.OEM.BRAROVAN_72))
                 {
-                    bool ok = Local.MyQuestion(this, "OK avec l'attribution des affaires", "OK with project assignement");
-                    return ok;
+                    return Local.MyQuestion(this, "OK avec l'attribution des affaires", "OK with project assignement");
                 }
                 return true;
             }

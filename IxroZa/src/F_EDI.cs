@@ -130,8 +130,7 @@ namespace IxroZa
         {
             if (picker.Checked)
             {
-                DateTime value = picker.Value;
-                return value;
+                return picker.Value;
             }
             else
                 return DateTime.MinValue;
