@@ -3645,7 +3645,7 @@ namespace IxroZa
 
             if (txt.Length != 12)
             {
-                System.Windows.Forms.MessageBox.Show("Numéro de telephone " + (string)txt + " incorrect\r\n+33123456789\r\nou\r\n0123456789");
+                System.Windows.Forms.MessageBox.Show("Numéro de telephone " + txt + " incorrect\r\n+33123456789\r\nou\r\n0123456789");
                 txt = "+33700000000";
             }
 

@@ -2893,7 +2893,7 @@ namespace IxroZa
             int err = 0;
             CColis colis = new CColis();
             colis.operation = idOrder;
-            colis.prix = (decimal)prod.PUA;
+            colis.prix = prod.PUA;
             colis.quantite = qte;
             colis.reference = reference;
 
