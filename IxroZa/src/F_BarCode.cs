@@ -300,10 +300,10 @@ namespace IxroZa
         }
         private void NewBarCodeCreate( string Ref)
         {
-            string s372 = Local.Text( "Nouveau", 33);
+            string newText = Local.Text( "Nouveau", 33);
             CProduct p = new CProduct();
             p.Reference = Ref;
-            p.Famille = s372;
+            p.Famille = newText;
             
             if (CConfig.CUSTOM(CConfig.OEM.PHONE))
             {
@@ -313,13 +313,13 @@ namespace IxroZa
                 p.Ref[0] = s;
             }
 
-            p.SousFamille = s372;
+            p.SousFamille = newText;
             if (checkBoxWeb.Checked)
             {
                 string uri = CConfig.Barcode_Data;
                 if (uri != null) Tools.Launcher(uri + Ref.ToString(), true);
             }
-            p.Designation = s372;
+            p.Designation = newText;
             if (CConfig.Ref2_Ref3)
             {
                 string[] barcodes = p.Reference.Split('_');
