@@ -4396,7 +4396,7 @@ namespace IxroZa
                 {
                     if (ModelFile.Contains("FA") || ModelFile.Contains("PF"))
                     {
-                        if ((int)CConfig.Photo > 0)
+                        if (CConfig.Photo > CConfig.PhotoDoc.None)
                         {
                             InsertPhotoKeepDefinition(Excel, ref_, Y_DATA, X_DATA, 70);
                             X_DATA++;

@@ -409,7 +409,7 @@ namespace IxroZa
 			{
 				sEntry+="\tAffectation";
 			}
-			if (CConfBC.m_Code128==33)
+			if (CConfBC.m_Code128==CBarCode2.TypeCode128.TYV_33)
 			{
 				sEntry=sEntry+"\t"+currentProduct.Ref2; 
 			}

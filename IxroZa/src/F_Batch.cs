@@ -2310,7 +2310,7 @@ namespace IxroZa
                 }
                 else Prod.Quantite = Prod.Quantite + Nb;
                 if (Prod.Quantite < 0) retVal = Color.Orange;
-                if (CConfig.Fifo == 1)
+                if (CConfig.Fifo == CConfig.Fifos.FIFO_N1)
                 {
                     if (Direction == ToDo.Out)
                     {
@@ -2320,7 +2320,7 @@ namespace IxroZa
                         Prod.PUA = puaVal;
                         // Nouveau calcul de PTA PTV
                         Prod.UpdateTotalPrices(Nb);
-                        if (CConfig.Fifo == 1) Prod.PUA = puaVal;
+                        if (CConfig.Fifo == CConfig.Fifos.FIFO_N1) Prod.PUA = puaVal;
                     }
                     if (Direction == ToDo.In)
                     {

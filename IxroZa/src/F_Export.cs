@@ -213,8 +213,8 @@ namespace IxroZa
                 radioButtonWeb5.Visible = TelneRo.CConfig.HTML;
                 radioButtonWebFamille.Visible = TelneRo.CConfig.HTML;
                 radioButtonInventory.Visible = TelneRo.CConfig.Placement > 0;
-                radioButtonXlsxPictures.Visible = (int)(TelneRo.CConfig.Photo) != 0;
-                radioButtonXlsPictures.Visible = (int)(TelneRo.CConfig.Photo) != 0;
+                radioButtonXlsxPictures.Visible = TelneRo.CConfig.Photo != TelneRo.CConfig.PhotoDoc.None;
+                radioButtonXlsPictures.Visible = TelneRo.CConfig.Photo != TelneRo.CConfig.PhotoDoc.None;
 	        }
 
             radioButtonWCDif.Visible = false;
