@@ -131,9 +131,7 @@ namespace IxroZa
                     msg.AddRecipientTo(tmpto[i]);
             }
             msg.AddAttachment(attached);
-            int code = msg.SendMailWithNotice(subject, message);
-
-            return code;
+            return msg.SendMailWithNotice(subject, message);
         }
 
         //------------------------------------------------------------------------------

@@ -566,9 +566,7 @@ namespace IxroZa
 
         private int UpdateLotQty()
         {
-            int result = 0;
-
-            return result;
+            return 0;
         }
 
         private int InsertLogbook()

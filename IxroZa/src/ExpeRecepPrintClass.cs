@@ -2197,9 +2197,7 @@ namespace IxroZa
 
         private decimal PriceTVA(decimal P, decimal Taux)
         {
-            decimal PR;
-            PR = P * ((100 + Taux) / 100);
-            return PR;
+            return P * ((100 + Taux) / 100);
         }
 
         private void PrintPrice3(decimal Qty, decimal PU, decimal CustomTVA = 0)

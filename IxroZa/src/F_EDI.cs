@@ -187,9 +187,7 @@ namespace IxroZa
 
         private int SendToFTP()
         {
-            int ret = 0;
-
-            return ret;
+            return 0;
         }
 
         private void MoveFile()
