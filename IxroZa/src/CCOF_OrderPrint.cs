@@ -87,7 +87,7 @@ namespace IxroZa
             if (CConfig.Commande == CConfig.CO.Obdero_16)
                 FileName = FileName + "_" + Name;
             if (CConfig.Commande == CConfig.CO.SELTANOR_26)
-                FileName = "BC_" + Name.Replace("/", "-");      // cf ticket SELTANOR #128920
+                FileName = "BC_" + Name.Replace("/", "-");
             if (CConfig.Commande == CConfig.CO.DALSANIX_30)
                 FileName = supplier + "_" + dateTime.ToString("MM-yyyy") + "_" + sNum;
 
