@@ -864,9 +864,9 @@ namespace IxroZa
             string s2;
             try
             {
-                System.Messaging.Message test = mq.Receive(new TimeSpan(0, 0, 3));
-                test.Formatter = new XmlMessageFormatter(new Type[] { typeof(string) });
-                s2 = test.Body.ToString();
+                System.Messaging.Message received = mq.Receive(new TimeSpan(0, 0, 3));
+                received.Formatter = new XmlMessageFormatter(new Type[] { typeof(string) });
+                s2 = received.Body.ToString();
             }
             catch
             {
