@@ -259,7 +259,7 @@ namespace IxroZa
                 {
                     dataGridView1.Columns[COL_AFFAIRE].HeaderText = "Panier";
                 }
-                if (CConfig.Lot != 0) if (CConfig.Placement > 0)
+                if (CConfig.Lot != CConfig.TypLot.NONE) if (CConfig.Placement > 0)
                         dataGridView1.Columns.Add(COL_PLACE, "Lot");
                     else dataGridView1.Columns.Add(COL_PLACE, COL_PLACE);
                 if (CConfig.ErrorOnBatch != 0) dataGridView1.Columns.Add(COL_ERROR, COL_ERROR);
@@ -700,7 +700,7 @@ namespace IxroZa
 
                     if (CConfig.Client) P.Client = sClient;
                     if (CConfig.Affaire) P.Project = sAffaire;
-                    if (CConfig.Lot != 0) sLot = tmp[idx + 3];
+                    if (CConfig.Lot != CConfig.TypLot.NONE) sLot = tmp[idx + 3];
                     if (CConfig.NumeroSerie != 0) sLot = tmp[idx + 4];
 
                     switch (tmp[idx])
@@ -1494,7 +1494,7 @@ namespace IxroZa
                     string serie = null;
                     if (CConfig.NumeroSerie != 0 && CConfig.NumeroSerie != 4)
                         serie = COL_SERIE;
-                    else if (CConfig.Lot != 0 && product.NeedsLot())
+                    else if (CConfig.Lot != CConfig.TypLot.NONE && product.NeedsLot())
                         serie = COL_PLACE;
                     if (serie != null)
                     {
@@ -1543,7 +1543,7 @@ namespace IxroZa
 
                     if (CConfig.Custom == CConfig.OEM.HELIOS_30) CConfig.LoginUser = lastLogin;
                     if (CConfig.CUSTOM(CConfig.OEM.OBLAZA_76)) CConfig.LoginUser = lastLogin;
-                    if ((CConfig.NumeroSerie == 0 && CConfig.Lot == 0) || !product.NeedsLot())
+                    if ((CConfig.NumeroSerie == 0 && CConfig.Lot == CConfig.TypLot.NONE) || !product.NeedsLot())
                     {
                         if (CConfig.Custom == CConfig.OEM.HELIOS_30)
                         {

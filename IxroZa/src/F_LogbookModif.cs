@@ -697,7 +697,7 @@ namespace IxroZa
                 if (CConfig.Maxi != 0)
                     xlDoc.WriteDecimal(y, x++, prod.Maxi);
 
-                if (CConfig.ProprieteDate || CConfig.Lot != 0)
+                if (CConfig.ProprieteDate || CConfig.Lot != CConfig.TypLot.NONE)
                     xlDoc.Write2(y, x++, prod.ProprieteDate.ToString());
 
                 // EMPLACEMENT
