@@ -489,7 +489,7 @@ namespace IxroZa
                     count = ExportCart();
                     count = ExportMouvements();
                 }
-                if (CConfig.Placement > 0)
+                if (CConfig.Placement > CConfig.Placements.Standard)
                     count = ExportPlaces();
             }
             else {

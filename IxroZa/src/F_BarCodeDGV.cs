@@ -52,7 +52,7 @@ namespace IxroZa
             DGV1.Columns["Client"].Visible = CConfig.Client;
             DGV1.Columns["Affaire"].Visible = CConfig.Affaire;
             DGV1.Columns["SousStock"].Visible = (CConfig.SousStock != 0);
-            DGV1.Columns["Emplacement"].Visible = (CConfig.Placement != 0);
+            DGV1.Columns["Emplacement"].Visible = (CConfig.Placement != CConfig.Placements.Standard);
         }
 
         private void InsertRowInDGV(string moveType, CProduct prod)

@@ -70,7 +70,7 @@ namespace IxroZa
 			labelClient.Visible = comboBoxClient.Visible = buttonClient.Visible = CConfig.Client;
 			labelProject.Visible = comboBoxProject.Visible = CConfig.Affaire;
 			labelSousStock.Visible = comboBoxSousStock.Visible = CConfig.SousStock != 0;
-			labelPlace.Visible = comboBoxPlace.Visible = CConfig.Placement != 0;
+			labelPlace.Visible = comboBoxPlace.Visible = CConfig.Placement != CConfig.Placements.Standard;
 			labelFamily.Visible = comboBoxFamily.Visible = CConfig.NumeroSerie == 3;
 			labelQty.Visible = textBoxQty.Visible = CConfig.CodeBarre == CConfig.BC.QTY_4;
 			labelCustom1.Visible = comboBoxCustom1.Visible = labelCustom2.Visible = comboBoxCustom2.Visible = buttonCustom1.Visible = false;

@@ -236,7 +236,7 @@ namespace IxroZa
                 dataGridView1.Columns.Add(COL_BADGE, COL_BADGE);
                 dataGridView1.Columns.Add(COL_AFFAIRE, COL_AFFAIRE);
                 if (CConfig.NumeroSerie != 0) dataGridView1.Columns.Add(COL_SERIE, COL_SERIE);
-                if (CConfig.Placement > 0 || CConfig.BatchPlacement)
+                if (CConfig.Placement > CConfig.Placements.Standard || CConfig.BatchPlacement)
                     dataGridView1.Columns.Add(COL_PLACE, COL_PLACE);
 
                 if (CConfig.Custom == CConfig.OEM.HELIOS_61)
@@ -259,7 +259,7 @@ namespace IxroZa
                 {
                     dataGridView1.Columns[COL_AFFAIRE].HeaderText = "Panier";
                 }
-                if (CConfig.Lot != CConfig.TypLot.NONE) if (CConfig.Placement > 0)
+                if (CConfig.Lot != CConfig.TypLot.NONE) if (CConfig.Placement > CConfig.Placements.Standard)
                         dataGridView1.Columns.Add(COL_PLACE, "Lot");
                     else dataGridView1.Columns.Add(COL_PLACE, COL_PLACE);
                 if (CConfig.ErrorOnBatch != 0) dataGridView1.Columns.Add(COL_ERROR, COL_ERROR);
@@ -685,7 +685,7 @@ namespace IxroZa
                     P.Quantite = Tools.ConvToDecimal3(tmp[idx + 2]);
                     m_Convert = Tools.ConvToDecimal3(CConfig.GetValue("BATCH_OPH_01", "CONVERT"));
                     if (m_Convert != 0) P.Quantite = Tools.ConvToDecimal3(tmp[idx + 2]) / m_Convert;
-                    if ((CConfig.Placement > 0 || CConfig.BatchPlacement) && tmp.Length > (idx + 3))
+                    if ((CConfig.Placement > CConfig.Placements.Standard || CConfig.BatchPlacement) && tmp.Length > (idx + 3))
                     {
                         if (CConfig.Custom == CConfig.OEM.HELIOS_61)
                         {
@@ -1482,7 +1482,7 @@ namespace IxroZa
                     if (CConfig.Custom == CConfig.OEM.DOUBLE_SCAN_20) product.Ref[0] = product.Project;
                     if (CConfig.Client) product = GetClientInformation(product, DGVRowIndex);
 
-                    if (CConfig.Placement > 0 || CConfig.BatchPlacement)
+                    if (CConfig.Placement > CConfig.Placements.Standard || CConfig.BatchPlacement)
                     {
                         string sEmplacement = (string)dataGridView1.Rows[DGVRowIndex].Cells[COL_PLACE].Value;
                         if (Tools.IsValidString(sEmplacement))
@@ -1607,7 +1607,7 @@ namespace IxroZa
                         m_Changes++;
 
                         // if placement : update quantité si c'est un mouvement avec emplacement
-                        if (CConfig.Placement > 0)
+                        if (CConfig.Placement > CConfig.Placements.Standard)
                         {
                             switch (todo)
                             {

@@ -166,7 +166,7 @@ namespace IxroZa
             }
 
             // ajout de la colonne des emplacements si besoin (on est hors du massif)
-            if (CConfig.Placement > 0)
+            if (CConfig.Placement > CConfig.Placements.Standard)
                 AddPlacesColumn();
 
 
@@ -397,7 +397,7 @@ namespace IxroZa
 
                 int rowError;
 
-                if(CConfig.Placement > 0)
+                if(CConfig.Placement > CConfig.Placements.Standard)
                 {
                     productPlace = row.Cells["Place"].Value.ToString();
 
@@ -434,7 +434,7 @@ namespace IxroZa
             m_GSM.Open();
 
             // si le massif gère les emplacements et exception
-            if (CConfig.Placement > 0)
+            if (CConfig.Placement > CConfig.Placements.Standard)
             {
                 productPlace = m_CompoDestination; // recupéré avant au début de la commande
 
@@ -594,7 +594,7 @@ namespace IxroZa
             }
 
             // Save place destination
-            if (CConfig.Placement > 0)
+            if (CConfig.Placement > CConfig.Placements.Standard)
             {
                 m_CompoDestination = GetDestinationPlace(m_CompoName);
 
@@ -777,7 +777,7 @@ namespace IxroZa
             row.Cells["Designation"].Value = prod.Designation; // pas vraiment utile car on repasse par la liste plus loin mais mieux comme ça
 
             // Ajout d'emplacement si besoin pour la valeur insérée (ou même s'il n'y a qu'une colonne qui n'est pas valable pour la nouvelle référence insérée)
-            if (CConfig.Placement > 0)
+            if (CConfig.Placement > CConfig.Placements.Standard)
             {
                 m_GSM.Open();
 

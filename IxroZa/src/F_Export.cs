@@ -212,7 +212,7 @@ namespace IxroZa
                 radioButtonWeb4.Visible = TelneRo.CConfig.HTML;
                 radioButtonWeb5.Visible = TelneRo.CConfig.HTML;
                 radioButtonWebFamille.Visible = TelneRo.CConfig.HTML;
-                radioButtonInventory.Visible = TelneRo.CConfig.Placement > 0;
+                radioButtonInventory.Visible = TelneRo.CConfig.Placement > TelneRo.CConfig.Placements.Standard;
                 radioButtonXlsxPictures.Visible = TelneRo.CConfig.Photo != TelneRo.CConfig.PhotoDoc.None;
                 radioButtonXlsPictures.Visible = TelneRo.CConfig.Photo != TelneRo.CConfig.PhotoDoc.None;
 	        }
