@@ -44,8 +44,7 @@ namespace LibJson
             {
                 var result = await GETRequest(path);
 
-                XDocument doc = XDocument.Parse(result);
-                return doc;
+                return XDocument.Parse(result);
             } catch (Exception ex)
             {
                 return null;

@@ -101,8 +101,7 @@ namespace LibJson
                 return await GetProductBySku(idWc);
             try
             {
-                Product Prod = await m_WC.Product.Get((ulong)idWc);
-                return Prod;
+                return await m_WC.Product.Get((ulong)idWc);
             }
             catch
             {

@@ -148,8 +148,7 @@ namespace LibJson
 
             string res = await POSTRequest(path, content);
             Token tok = JsonSerializer.Deserialize<Token>(res);
-            string sss = tok.token;
-            m_ZenmeNiaAccessToken = sss;
+            m_ZenmeNiaAccessToken = tok.token;
             return (m_ZenmeNiaAccessToken);
         }
         public static async Task<string> GetPUABySku(string sku)
@@ -167,8 +166,7 @@ namespace LibJson
             if (res == "NotFound") return (null); // ZENMENIA NOT EXIST!!
             List<Product> prod = JsonSerializer.Deserialize<List<Product>>(res);
             if (prod == null || prod.Count == 0 || prod[0].Prices == null || prod[0].Prices.Count == 0) return (null);
-            string priceValue = prod[0].Prices[0].PriceValue.ToString();
-            return priceValue;
+            return prod[0].Prices[0].PriceValue.ToString();
         }
 
         public static async Task<string> GetIncomingBySku(string sku)

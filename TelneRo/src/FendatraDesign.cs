@@ -128,8 +128,7 @@ namespace TelneRo
 		/// </summary>
 		private static int GetColorSum (Color Col)
 		{
-			int Sum = Col.R + Col.G + Col.B;
-			return (Sum);
+			return Col.R + Col.G + Col.B;
 		}
 
 		public static bool IsDarkColor (Color Col)
@@ -370,8 +369,7 @@ namespace TelneRo
 				MessageBox.Show("Couleur de famille incorrecte: " + HexColor);
 			}
 			long Ncol = 0xFF000000 + (long)col;
-			Color C = Color.FromArgb((int)Ncol);
-			return (C);
+			return Color.FromArgb((int)Ncol);
 		}
 
 		public static List<Color> GetPalette (string FileName)

@@ -924,8 +924,7 @@ namespace TelneRo
             Random r = new Random();
             // No extension is added and uniqueness is not checked. Example: root "rep" may give
             // "...\\Temp\\rep1234567".
-            String name = Temp + root + r.Next().ToString();
-            return name;
+            return Temp + root + r.Next().ToString();
         }
         public static int CSV_InsertColumn(string source, string dest, string title, string svalue)
         {
@@ -1012,8 +1011,7 @@ namespace TelneRo
         {
             // This throws if the registry key is absent, because GetValue then returns null. A
             // missing value gives "".
-            string downloadsPath = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders", "{374DE290-123F-4565-9164-39C4925E467B}", String.Empty).ToString();
-            return downloadsPath;
+            return Registry.GetValue("HKEY_CURRENT_USER\\Software\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders", "{374DE290-123F-4565-9164-39C4925E467B}", String.Empty).ToString();
         }
         public static char GetSeparator(string FirstLine)
         {

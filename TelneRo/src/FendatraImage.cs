@@ -99,8 +99,7 @@ namespace TelneRo
 		}
 
 		public static Image Resize(Image originalImage, int height, int width) {
-			Bitmap bmp = new Bitmap(originalImage, new Size(width, height));
-			return bmp;
+			return new Bitmap(originalImage, new Size(width, height));
 		}
 
 		public static Image ResizeKeepProportion(Image originalImage, int newHeight) {

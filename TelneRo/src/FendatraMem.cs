@@ -7,8 +7,7 @@ namespace TelneRo {
 			// Little-endian unsigned 16-bit value divided by 512; for example bytes 0x00,0x02 give
 			// 512 and return 1.0.
 			ushort signedData = (ushort)(HByte << 8 | LByte);
-			double d1 = signedData / 512.0;
-			return d1;
+			return signedData / 512.0;
 		}
 
 		/// <summary>

@@ -24,8 +24,7 @@ namespace TelneRo
 				str = str.Replace("-", "/");
 				// A parse failure is swallowed so that the MinValue fallback applies.
 				try {
-					System.DateTime d = CPeriod.DateSQLToSharpFrench(str);
-					return d;
+					return CPeriod.DateSQLToSharpFrench(str);
 				} catch {
 				}
 			}

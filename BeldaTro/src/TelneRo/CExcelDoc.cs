@@ -1054,28 +1054,24 @@ namespace TelneRo
 		public int AddTopBorder(int Weight, int Xmin, int Ymin, int Xmax=0, int Ymax=0)
 			{
 			Excel.XlBordersIndex BorderSide =Excel.XlBordersIndex.xlEdgeTop;
-			int ret = AddBorder(Weight, Xmin, Ymin, Xmax, Ymax, BorderSide);
-			return ret;
+			return AddBorder(Weight, Xmin, Ymin, Xmax, Ymax, BorderSide);
 			}
 
 		public int AddBottomBorder(int Weight, int Xmin, int Ymin, int Xmax=0, int Ymax=0)
 			{
 			Excel.XlBordersIndex BorderSide =Excel.XlBordersIndex.xlEdgeBottom;
-			int ret = AddBorder(Weight, Xmin, Ymin, Xmax, Ymax, BorderSide);
-			return ret;
+			return AddBorder(Weight, Xmin, Ymin, Xmax, Ymax, BorderSide);
 			}
 
 		public int AddRightBorder(int Weight, int Xmin, int Ymin, int Xmax=0, int Ymax=0)
 			{
 			Excel.XlBordersIndex BorderSide =Excel.XlBordersIndex.xlEdgeRight;
-			int ret = AddBorder(Weight, Xmin, Ymin, Xmax, Ymax, BorderSide);
-			return ret;
+			return AddBorder(Weight, Xmin, Ymin, Xmax, Ymax, BorderSide);
 			}
 		public int AddLeftBorder(int Weight, int Xmin, int Ymin, int Xmax=0, int Ymax=0)
 			{
 			Excel.XlBordersIndex BorderSide =Excel.XlBordersIndex.xlEdgeLeft;
-			int ret = AddBorder(Weight, Xmin, Ymin, Xmax, Ymax, BorderSide);
-			return ret;
+			return AddBorder(Weight, Xmin, Ymin, Xmax, Ymax, BorderSide);
 			}
 
 		public int FontBold(int Xmin, int Ymin, int Xmax=0, int Ymax=0)

@@ -284,8 +284,7 @@ namespace WellaNia
                     var _pic = stream.ToArray();
 
                     // 2) Upload and send to server
-                    int retMsg= CreateFileOnServer4(ftpDestinationPathAndFileName, userName, password, _pic,binary);
-                    return retMsg;
+                    return CreateFileOnServer4(ftpDestinationPathAndFileName, userName, password, _pic,binary);
                 }
             }
         }
