@@ -178,7 +178,7 @@ namespace TelneRo
 			excelWhole.Close(true, Type.Missing, Type.Missing);
 			excel.Quit();
 
-			long ms=2*(long)excelFile.Length/1000;
+			long ms=2*excelFile.Length/1000;
 			if(ms >0)
 				{
 				FendatraProcess.Sleep((int)ms);
@@ -458,7 +458,7 @@ namespace TelneRo
 					}
 				Name = ws.Name;
 				}
-			return (Excel.Worksheet)ws;
+			return ws;
 			}
 		/// <summary>
 		/// Cette procédure copie un document Excel à partir du fichier MODELE.XLS (fixé) dans le fichier destination FileName.
