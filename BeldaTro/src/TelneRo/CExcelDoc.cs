@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using system = System.String;
 using TelneRo;
 using System.Reflection;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -19,7 +18,7 @@ namespace TelneRo
 		private Excel.Workbooks m_Workbooks;
 		private Excel.Workbook m_Workbook;
 	public string m_Message="";
-	public system m_FileName=null;
+	public string m_FileName=null;
 	public int m_ExcelSheetNumber=1; // Feuille à exporter
 	static public string m_CSV_FILE;
 	static public string m_Sysabex_File;
@@ -44,12 +43,12 @@ namespace TelneRo
 		}
 
 		// Position (ligne, colonne) de la première cellule contenant What, (0, 0) si absente
-		public Tuple<int, int> GetRange(system What)
+		public Tuple<int, int> GetRange(string What)
 		{
-			system A0 = FindRange(What);
+			string A0 = FindRange(What);
 			if(A0 == "")
 				return new Tuple<int, int>(0, 0);
-			system[] Lst = A0.Replace("R", "").Replace("L", "").Split('C');
+			string[] Lst = A0.Replace("R", "").Replace("L", "").Split('C');
 			return new Tuple<int, int>(Tools.ConvToInt(Lst[0]), Tools.ConvToInt(Lst[1]));
 		}
 
@@ -107,7 +106,7 @@ namespace TelneRo
 		}
 
 
-		static public int ConvertExcelToCSV(system FileName, char Separator, system sheetName=null)
+		static public int ConvertExcelToCSV(string FileName, char Separator, string sheetName=null)
 		{
 			m_CSV_FILE = FendatraFile.GetTempName("import")+".csv";
 			Cursor.Current = Cursors.WaitCursor;
@@ -122,7 +121,7 @@ namespace TelneRo
 				{
 				// Première feuille ou feuille nommée
 				CExcelDoc xx = new CExcelDoc();
-				system FnSeparator = m_CSV_FILE +"_"; // Le XLS2CSV crée des CSV avec \t
+				string FnSeparator = m_CSV_FILE +"_"; // Le XLS2CSV crée des CSV avec \t
 				if(sheetName != null)
 					vret = xx.ConvertFromXlsToCsv2(FileName, FnSeparator, sheetName);
 				else
@@ -147,7 +146,7 @@ namespace TelneRo
 			return vret;
 		}
 
-		static public int ConvertFromXlsToCsv(system src, system dest)
+		static public int ConvertFromXlsToCsv(string src, string dest)
 		{
 			// delete the file if it exists
 			FileInfo excelFile = new FileInfo(src);
@@ -189,14 +188,14 @@ namespace TelneRo
 		/// Cette procédure est pour le traitement des fichiers venant de l'ISYS export CSV
 		/// des fichier ouvert par excel à cause d'un mauvais isolteur appliqué.
 		/// </summary>
-		public int ConvertFromXlsToCsv(system dest, OpenFileDialog Dialog)
+		public int ConvertFromXlsToCsv(string dest, OpenFileDialog Dialog)
 		{
-			system SourceFile = Dialog.FileName;
+			string SourceFile = Dialog.FileName;
 			return ConvertFromXlsToCsv(SourceFile, dest);
 		}
 
 
-		static public int ConvertFromXlsToCsv3(system src, system dest, bool semicol=false)
+		static public int ConvertFromXlsToCsv3(string src, string dest, bool semicol=false)
 		{
 			// delete the file if it exists
 			FileInfo excelFile = new FileInfo(src);
@@ -241,7 +240,7 @@ namespace TelneRo
         /// <summary>
         /// Exporte la feuille « FORMULAIRE KTL » en texte Unicode.
         /// </summary>
-        public int ConvertFromXlsToCsvSysabex(system CompleteFilePath, system dest)
+        public int ConvertFromXlsToCsvSysabex(string CompleteFilePath, string dest)
 		{
 			if (File.Exists(dest))
 				File.Delete(dest);
@@ -273,7 +272,7 @@ namespace TelneRo
 			return 0;
 		}
 
-		static public int ConvertFromCsvToXls(system src, system dest, system SEP)
+		static public int ConvertFromCsvToXls(string src, string dest, string SEP)
 		{
 			Excel.Application oXL;
 			Excel.Workbook oWB;
@@ -291,7 +290,7 @@ namespace TelneRo
 			//Désactiver les alertes d'Excel
 			oXL.DisplayAlerts = false;
 			//Enregistrer le classeur
-			system ext = Path.GetExtension(dest);
+			string ext = Path.GetExtension(dest);
 			switch(ext)
 			{
 			case ".xlsx":
@@ -311,7 +310,7 @@ namespace TelneRo
 		}
 		
 		
-		static public int ConvertXlsToPdf(system sourceXls, system destinationPdf)
+		static public int ConvertXlsToPdf(string sourceXls, string destinationPdf)
 		{
 			CExcelDoc x = new CExcelDoc();
 			x.OpenExcelDocument(sourceXls);
@@ -321,7 +320,7 @@ namespace TelneRo
 			return 0;
 		}
 
-		static public system FilterFilePath(system str)
+		static public string FilterFilePath(string str)
 			{
 			str = str.Replace("'", "");
 			str = str.Replace(" ", "");
@@ -334,7 +333,7 @@ namespace TelneRo
 			return str;
 			}
 
-		static public system FilterFilePath(system str,int Len)
+		static public string FilterFilePath(string str,int Len)
 			{
 			str = str.Replace("'", "");
 			str = str.Replace(" ", "");
@@ -352,7 +351,7 @@ namespace TelneRo
 			m_ExcelApp.Visible = show;
 		}
 
-		public bool Find(system What)
+		public bool Find(string What)
 			{
 			try
 				{
@@ -363,7 +362,7 @@ namespace TelneRo
 			return false;
 			}
 
-		public bool Find2(system What)
+		public bool Find2(string What)
 			{
 			try
 				{
@@ -377,7 +376,7 @@ namespace TelneRo
 			return false;
 			}
 
-		public int Replace(system Before, system After, bool showSheet=true)
+		public int Replace(string Before, string After, bool showSheet=true)
 			{
 			m_ExcelApp.UserControl = true;
 			m_ExcelApp.Visible = showSheet;
@@ -395,7 +394,7 @@ namespace TelneRo
 			return ret;
 			}
 
-		public int Replace2(system Before, system After, bool showSheet=true)
+		public int Replace2(string Before, string After, bool showSheet=true)
 			{
 			if(! Find(Before))
 				return 0;
@@ -407,7 +406,7 @@ namespace TelneRo
 				return Replace(Before, After, showSheet);
 			}
 		
-		private system FindRange(system What)
+		private string FindRange(string What)
 			{
 			Excel.Range R = m_ExcelApp.Cells.Find(What, MSV, MSV, MSV, MSV, Excel.XlSearchDirection.xlNext, true, true, MSV);
 			if(R != null)
@@ -421,16 +420,16 @@ namespace TelneRo
         /// Le remplacement des cellules dont les textes dépassent 255 caractères ne fonctionne pas
         /// alors on écrit simplement la nouvelle chaîne.
         /// </summary>
-        public int ReplaceLongText(system Before, system After, bool showSheet = true)
+        public int ReplaceLongText(string Before, string After, bool showSheet = true)
         {
             m_ExcelApp.UserControl = true;
             m_ExcelApp.Visible = showSheet;
-            system A0 = FindRange(Before);
+            string A0 = FindRange(Before);
             if (A0 != "")
             {
                 A0 = A0.Replace("R", "");
                 A0 = A0.Replace("L", "");
-                system[] Lst = A0.Split('C');
+                string[] Lst = A0.Split('C');
                 int X = Tools.ConvToInt(Lst[0]);
                 int Y = Tools.ConvToInt(Lst[1]);
                 if (X > 0 && Y > 0)
@@ -440,13 +439,13 @@ namespace TelneRo
         }
 
 
-        public Excel.Worksheet SearchSheet(system SheetName)
+        public Excel.Worksheet SearchSheet(string SheetName)
 			{
 			Excel.Worksheet ws = (Microsoft.Office.Interop.Excel.Worksheet)this.m_Workbook.ActiveSheet;
 			Excel.Sheets Sheets = this.m_Workbook.Worksheets;
 			ws = (Excel.Worksheet)Sheets[1];
-			system Index = ws.Index.ToString();
-			system Name = ws.Name;
+			string Index = ws.Index.ToString();
+			string Name = ws.Name;
 			while(Name != SheetName)
 				{
 				Index = ws.Index.ToString();
@@ -464,7 +463,7 @@ namespace TelneRo
 		/// Cette procédure copie un document Excel à partir du fichier MODELE.XLS (fixé) dans le fichier destination FileName.
 		/// </summary>
 		/// <param name="Name">Destination</param>
-		public int CopyFromModel(Form Window, system Name)
+		public int CopyFromModel(Form Window, string Name)
 			{
 
 			if(File.Exists(Name))
@@ -495,7 +494,7 @@ namespace TelneRo
 			return 0;
 			}
 
-		public int CopyFromModel(system ModelName, system Name)
+		public int CopyFromModel(string ModelName, string Name)
 			{
 			if(File.Exists(Name))
 				{
@@ -509,7 +508,7 @@ namespace TelneRo
 				}
 			else
 				{
-				system ParentDir = Path.GetDirectoryName(Name);
+				string ParentDir = Path.GetDirectoryName(Name);
 				if(! Directory.Exists(ParentDir))
 					{
 					m_Message = Local.Msg("Le dossier n'existe pas: ", "Folder does not exist: ", ParentDir);
@@ -537,7 +536,7 @@ namespace TelneRo
 			}
 			
 			
-		public int CreateExcelFile(system FileName, system Path=null)
+		public int CreateExcelFile(string FileName, string Path=null)
 		{
 			int ret = 1;
 			if(Path == null)Path = System.Environment.CurrentDirectory+"\\";
@@ -560,7 +559,7 @@ namespace TelneRo
 			return ret;
 		}
 
-		 private void Export(Excel.Worksheet Worksheet, int x, int y, system Text)
+		 private void Export(Excel.Worksheet Worksheet, int x, int y, string Text)
 			 {
 			 if(Worksheet == null)
 				{
@@ -570,7 +569,7 @@ namespace TelneRo
 			 }
 
 	
-		public int StartExcelDocument(Form Window, system FileName)
+		public int StartExcelDocument(Form Window, string FileName)
 			{
 			m_FileName = FileName;
 			int Error = CopyFromModel(Window, m_FileName);
@@ -598,7 +597,7 @@ namespace TelneRo
 			return 0;
 			}
 
-		public int OpenExcelDocument(system FileName)
+		public int OpenExcelDocument(string FileName)
 			{
 			m_FileName = FileName;
 			object Value = System.Reflection.Missing.Value;
@@ -621,7 +620,7 @@ namespace TelneRo
 			return 0;
 			}
 
-		public int OpenExcelDocument2(system FileName, bool show=false)
+		public int OpenExcelDocument2(string FileName, bool show=false)
 		{
 			object Value = System.Reflection.Missing.Value;
 			m_ExcelApp = (Excel.Application)Activator.CreateInstance(ExcelClass(new Guid("00024500-0000-0000-C000-000000000046")));
@@ -649,7 +648,7 @@ namespace TelneRo
 		}
 
 
-		public int StartExcelDocument(system Modele, system FileName)
+		public int StartExcelDocument(string Modele, string FileName)
 		{
 			m_FileName = FileName;
 			int ret = CopyFromModel(Modele, m_FileName);
@@ -661,7 +660,7 @@ namespace TelneRo
 			return OpenExcelDocument(m_FileName);
 		}
 
-		public int StartExcelDocument2(system Modele, system FileName, system Ext = ".xls", bool visible=false)
+		public int StartExcelDocument2(string Modele, string FileName, string Ext = ".xls", bool visible=false)
 		{
 			if(FileName.Contains(Ext))
 			{
@@ -683,7 +682,7 @@ namespace TelneRo
 		/// <summary>
 		/// Ouvre le document FileName dans une nouvelle instance d'Excel et sélectionne la feuille Feuil1
 		/// </summary>
-		public int ContinueDocument(Form Window, system FileName)
+		public int ContinueDocument(Form Window, string FileName)
 			{
 			m_FileName = FileName;
 			m_ExcelApp = (Excel.Application)Activator.CreateInstance(ExcelClass(new Guid("00024500-0000-0000-C000-000000000046")));
@@ -706,7 +705,7 @@ namespace TelneRo
 			return 0;
 			}
 
-		public int SetWorksheet(system worksheet)
+		public int SetWorksheet(string worksheet)
 			{
 			int ret = 0;
 			if(m_ExcelApp == null || m_Workbook == null)
@@ -732,7 +731,7 @@ namespace TelneRo
 		/// </summary>
 		/// <param name="sourceSheet">Feuille Source</param>
 		/// <param name="destSheet">Nom de la nouvelle feuille, ("" sinon)</param>
-		public int DuplicateWorkSheet(system sourceSheet, system destSheet, bool visible=true)
+		public int DuplicateWorkSheet(string sourceSheet, string destSheet, bool visible=true)
 			{
 			int ret = 0;
 			Excel.Worksheet ws = SearchSheet(sourceSheet);
@@ -758,7 +757,7 @@ namespace TelneRo
 		/// Masque une feuille
 		/// </summary>
 		/// <param name="SheetName">Nom de la feuille originale</param>
-		public int HideSheet(system SheetName, bool noShow=true)
+		public int HideSheet(string SheetName, bool noShow=true)
 			{
 			int ret = 0;
 			Excel.Worksheet ws = SearchSheet(SheetName);
@@ -790,16 +789,16 @@ namespace TelneRo
 			return 0;
 			}
 		
-		public static system MyPath2(string SubDir)
+		public static string MyPath2(string SubDir)
 		{
-			system myPath = System.Environment.CurrentDirectory+"\\"+SubDir+"\\";
+			string myPath = System.Environment.CurrentDirectory+"\\"+SubDir+"\\";
 			if(! Directory.Exists(myPath))
 			{
 				return null;
 			}
 			return myPath;
 		}
-		public int WriteExcelFormula(int X, int Y, system formula)
+		public int WriteExcelFormula(int X, int Y, string formula)
 		{
 			if(myExcelWorksheet == null)	
 				{
@@ -816,7 +815,7 @@ namespace TelneRo
 			return 0;
 		}
 
-		public int WriteExcelString(int X, int Y, system str)
+		public int WriteExcelString(int X, int Y, string str)
 			{
 			if(myExcelWorksheet == null)	
 				{
@@ -833,7 +832,7 @@ namespace TelneRo
 			return 0;
 			}
 
-		public int WriteExcelDocument(int X, int Y, system str)
+		public int WriteExcelDocument(int X, int Y, string str)
 			{
 			if(myExcelWorksheet == null)	
 				{
@@ -859,7 +858,7 @@ namespace TelneRo
 			myExcelWorksheet.Cells[Y, X]=Val;
 			return 0;
 			}
-		public int Write(int row, int column, system str)
+		public int Write(int row, int column, string str)
 			{
 			if(myExcelWorksheet == null)	
 				{
@@ -880,7 +879,7 @@ namespace TelneRo
         /// Enregistre la valeur en double avec sous la forme 12.6 ou 0.25
         /// Puis tout certaines cellules sa peuvent bloquer en simple Write()
         /// </summary>
-        public int Write2(int row, int column, system str)
+        public int Write2(int row, int column, string str)
         {
             if (myExcelWorksheet == null)
             {
@@ -909,7 +908,7 @@ namespace TelneRo
 			return 0;
 		}
 
-		public int WriteDecimal(int row, system column, decimal dec)
+		public int WriteDecimal(int row, string column, decimal dec)
 		{
 			if( myExcelWorksheet==null )return 1;
 			try 
@@ -958,12 +957,12 @@ namespace TelneRo
 			return 0;
 			}
 
-		public int Write(Point P, system str)
+		public int Write(Point P, string str)
 			{
 			return Write(P.Y, P.X, str);
 			}
 
-		public int Write(system CellName, system str)
+		public int Write(string CellName, string str)
 			{
 			if(myExcelWorksheet == null)	
 				{
@@ -1145,7 +1144,7 @@ namespace TelneRo
 			}
 
 		
-		public int InsertImage(system FileName, int X, int Y)
+		public int InsertImage(string FileName, int X, int Y)
 			{
 			int ret = 0;
 			try
@@ -1163,15 +1162,15 @@ namespace TelneRo
 			return ret;
 			}
 
-		public int InsertImage(System.Drawing.Bitmap bmp, system what, bool centerInCell=false)
+		public int InsertImage(System.Drawing.Bitmap bmp, string what, bool centerInCell=false)
 			{
 			int ret = 0;
-			system A0 = FindRange(what);
+			string A0 = FindRange(what);
 			if(A0 != "")
 				{
 				A0 = A0.Replace("R", "");
 				A0 = A0.Replace("L", "");
-				system[] Lst = A0.Split('C');
+				string[] Lst = A0.Split('C');
 				int row = Tools.ConvToInt(Lst[0]);
 				int column = Tools.ConvToInt(Lst[1]);
 				if(row > 0 && column > 0)
@@ -1185,7 +1184,7 @@ namespace TelneRo
 		/// <summary>
 		/// Procédure sans effet : seul le chemin complet de l'image est calculé.
 		/// </summary>
-		public int InsertImageKeepDefinitionAndProportion(system imagePath, int row, int col, int height)
+		public int InsertImageKeepDefinitionAndProportion(string imagePath, int row, int col, int height)
 			{
 			int ret = 0;
 
@@ -1222,35 +1221,35 @@ namespace TelneRo
 		/// </summary>
 		/// <param name="Src">Modèle</param>
 		/// <param name="Dest">Destination</param>
-		public int CloneExcelDocument(system Src, system Dest)
+		public int CloneExcelDocument(string Src, string Dest)
 			{
 			return StartExcelDocument(Src, Dest);
 			}
 
-		public int CloneExcelDocument2(system Model, int ID_Op)
+		public int CloneExcelDocument2(string Model, int ID_Op)
 			{
-			system strID = ID_Op.ToString("#0000");
+			string strID = ID_Op.ToString("#0000");
 			m_FileName = $@"{System.Environment.CurrentDirectory}\{Model}{strID}.xlsx";
 			return CloneExcelDocument(Model+".xlsx", m_FileName);
 			}
 
-		public int CloneExcelDocument2xls(system Model, int ID_Op)
+		public int CloneExcelDocument2xls(string Model, int ID_Op)
 			{
-			system strID = ID_Op.ToString("#0000");
+			string strID = ID_Op.ToString("#0000");
 			m_FileName = $@"{System.Environment.CurrentDirectory}\{Model}{strID}.xls";
 			return CloneExcelDocument(Model+".xls", m_FileName);
 			}
 
-		public int CloneExcelDocument3(system Model, int ID_Op, system EndString)
+		public int CloneExcelDocument3(string Model, int ID_Op, string EndString)
 			{
-			system strID = ID_Op.ToString("#0000");
+			string strID = ID_Op.ToString("#0000");
 			m_FileName = $@"{System.Environment.CurrentDirectory}\{Model}{strID}{EndString}.xlsx";
 			return CloneExcelDocument(Model+".xlsx", m_FileName);
 			}
 
-		public int CloneExcelDocument3xls(system Model, int ID_Op, system EndString)
+		public int CloneExcelDocument3xls(string Model, int ID_Op, string EndString)
 			{
-			system strID = ID_Op.ToString("#0000");
+			string strID = ID_Op.ToString("#0000");
 			m_FileName = $@"{System.Environment.CurrentDirectory}\{Model}{strID}{EndString}.xls";
 			return CloneExcelDocument(Model+".xls", m_FileName);
 			}
@@ -1405,7 +1404,7 @@ namespace TelneRo
 				}
 			}
 
-		public static void PrintMyExcelFile(system CompleteFilePath)
+		public static void PrintMyExcelFile(string CompleteFilePath)
 		{
 			Excel.Application excel =
 					  (Excel.Application)Activator.CreateInstance(
@@ -1443,7 +1442,7 @@ namespace TelneRo
 			}
 			return xl;
 		}
-		private void AddSheet(system FileName)
+		private void AddSheet(string FileName)
 			{
 			Excel.Workbook workbook = m_ExcelApp.Workbooks.Add(Type.Missing);
 			Excel.Worksheet ws = workbook.ActiveSheet as Excel.Worksheet;
@@ -1484,13 +1483,13 @@ namespace TelneRo
 		/// on cache l'affichage. Lors du close l'affichage de l'application est restauré.
 		/// </summary>
 		/// <param name="SourceFile"></param>
-		public void MergeAdd(system SourceFile)
+		public void MergeAdd(string SourceFile)
 			{
 			// Les fichiers csv ne sont pas correctement interprétés il faut donc les convertir en xlsx
 			bool del = false;
 			if(SourceFile.Contains(".csv"))
 				{
-				system newpath = SourceFile.Replace(".csv", ".xlsx");
+				string newpath = SourceFile.Replace(".csv", ".xlsx");
 				ConvertFromCsvToXls(SourceFile, newpath, ";");
 				SourceFile = newpath;
 				del = true;
@@ -1506,7 +1505,7 @@ namespace TelneRo
 				System.IO.File.Delete(SourceFile);
 			}
 
-		public void MergeClose(system Destination=null)
+		public void MergeClose(string Destination=null)
 			{
 			if(Destination != null)
 				m_Workbook.SaveAs(Destination, Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,
@@ -1520,7 +1519,7 @@ namespace TelneRo
 		
 		
 		
-		public system ReadCell(int row, int col)
+		public string ReadCell(int row, int col)
 			{
 			if (myExcelWorksheet.Cells[row, col].Value2 != null)
 				return myExcelWorksheet.Cells[row, col].Value2.ToString();
@@ -1670,7 +1669,7 @@ namespace TelneRo
             company = MyFilter(company);
             FileName = FileName.Replace(".", $"_{company}.");
             int val;
-            system s = Persistant.Get("NextDocument.txt");
+            string s = Persistant.Get("NextDocument.txt");
             try
             {
                 val = Convert.ToInt32(s);
@@ -1686,7 +1685,7 @@ namespace TelneRo
         public static string GetNextDocumentNumber()
         {
             int val;
-            system s = Persistant.Get("NextDocument.txt");
+            string s = Persistant.Get("NextDocument.txt");
             try
             {
                 val = Convert.ToInt32(s);
