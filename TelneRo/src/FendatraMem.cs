@@ -6,8 +6,8 @@ namespace TelneRo {
 		public static double bytesToDouble(byte LByte, byte HByte) {
 			// Little-endian unsigned 16-bit value divided by 512; for example bytes 0x00,0x02 give
 			// 512 and return 1.0.
-			ushort signedData = (ushort)(HByte << 8 | LByte);
-			return signedData / 512.0;
+			ushort unsignedData = (ushort)(HByte << 8 | LByte);
+			return unsignedData / 512.0;
 		}
 
 		/// <summary>
@@ -22,10 +22,10 @@ namespace TelneRo {
 		/// </summary>
 		public static uint bytesToDWord(byte b1, byte b2, byte b3, byte b4) {
 			// Little-endian: b1 is the lowest byte, so 01 00 00 00 gives 1.
-			ushort H = (ushort)(b2 << 8 | b1);
-			ushort L = (ushort)(b4 << 8 | b3);
+			ushort Low = (ushort)(b2 << 8 | b1);
+			ushort High = (ushort)(b4 << 8 | b3);
 
-			return (uint)(L << 16) + H;
+			return (uint)(High << 16) + Low;
 		}
 
 		public static uint bytesToSignature(byte b1, byte b2, byte b3, byte b4) {

@@ -120,12 +120,12 @@ namespace TelneRo
 			else
 				{
 				// Première feuille ou feuille nommée
-				CExcelDoc xx = new CExcelDoc();
+				CExcelDoc excelDoc = new CExcelDoc();
 				string FnSeparator = m_CSV_FILE +"_"; // Le XLS2CSV crée des CSV avec \t
 				if(sheetName != null)
-					vret = xx.ConvertFromXlsToCsv2(FileName, FnSeparator, sheetName);
+					vret = excelDoc.ConvertFromXlsToCsv2(FileName, FnSeparator, sheetName);
 				else
-					vret = xx.ConvertFromXlsToCsv2(FileName, FnSeparator);
+					vret = excelDoc.ConvertFromXlsToCsv2(FileName, FnSeparator);
 
 				if(vret != 0)
 					MessageBox.Show("Cannot create: "+FnSeparator);
