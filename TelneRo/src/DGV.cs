@@ -245,14 +245,14 @@ namespace TelneRo
             // The count is the number of pieces after splitting on '\n', so text ending with a
             // newline counts one extra.
             string[] lines = mystring.Split('\n');
-            int iFail = 0;
+            int lineCount = 0;
 
             foreach (string line in lines)
             {
-                iFail++;
+                lineCount++;
             }
 
-            return iFail;
+            return lineCount;
 
         }
 
@@ -269,15 +269,15 @@ namespace TelneRo
             if (mystring.Length == 0) return 0;
 
             string[] lines = mystring.Split('\n');
-            int iFail = 0;
+            int lineCount = 0;
 
-            foreach (string line in lines) iFail++;
+            foreach (string line in lines) lineCount++;
            
          
             // Room is made by inserting one new row per line at the target, pushing existing rows
             // down. "a\tb\r\nc\td\r\n" splits into three lines, the last empty, so three rows are
             // inserted.
-            DGV.Rows.Insert(row , iFail);
+            DGV.Rows.Insert(row , lineCount);
 
             foreach (string line in lines)
             {
@@ -331,7 +331,7 @@ namespace TelneRo
 
             // Clearing makes a repeated paste return 0 at the length check.
             Clipboard.Clear();
-            return iFail;
+            return lineCount;
         }
 
 
