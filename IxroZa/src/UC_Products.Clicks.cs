@@ -641,7 +641,7 @@ namespace IxroZa
             double qty_tot = (double)DGV1.Rows[row].Cells[m_COLUMN_QTY + 2].Value;
             double nbpalets, nbpalets2;
             nbpalets = (qty_qtp / pua);
-            nbpalets2 = nbpalets2 = (qty_tot / pua);
+            nbpalets2 = (qty_tot / pua);
             MessageBox.Show("Nombre de palettes: " + (nbpalets).ToString("0.0") + " " + (nbpalets2).ToString("0.0"));
             return true;
         }
