@@ -18,7 +18,7 @@ namespace IxroZa
             dateTimePickerStart = new DateTimePicker();
             dateTimePickerEnd = new DateTimePicker();
             dateTimePickerStart.Width = dateTimePickerEnd.Width = 150;
-            dateTimePickerStart.Value = DateTime.Today.AddDays(-(int)DateTime.Today.DayOfWeek + 1);
+            dateTimePickerStart.Value = DateTime.Today.AddDays(-((int)DateTime.Today.DayOfWeek + 6) % 7);
             dateTimePickerEnd.Value = dateTimePickerStart.Value.AddDays(6);
             panelSearch.Controls.Add(dateTimePickerStart);
             panelSearch.Controls.Add(dateTimePickerEnd);
