@@ -8,7 +8,7 @@ using Xunit;
 namespace GSM.Tests
 {
 	/// <summary>
-	/// Devices and mail (issue 16): the OPN2001 reader through its stand-in, the stock alarm mail and
+	/// Devices and mail: the OPN2001 reader through its stand-in, the stock alarm mail and
 	/// TelneRo.Mail on the local SMTP server of db/services.sh (GSM.ini [MAIL], mails in /var/mail/gsm/new).
 	/// </summary>
 	[Collection("CConfig")]

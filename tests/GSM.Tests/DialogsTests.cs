@@ -668,7 +668,7 @@ namespace GSM.Tests
 			Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
 			Assert.NotNull(CConfig.GetValue("BATCH_OPN2001_01", "COMPORT"));
 			Opticon.csp2.Packets.Clear();
-			Opticon.csp2.Packets.Add("IXDT-32");
+			Opticon.csp2.Packets.Add("OPN-32");
 			Form window = new Form();
 			object code = null;
 			Timer t = Answer(f =>
@@ -681,7 +681,7 @@ namespace GSM.Tests
 			{
 				UC_Inventory uc = LocalBase.Show(window, new UC_Inventory());
 				typeof(UC_Inventory).GetMethod("buttonBatch_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(uc, new object[] { null, EventArgs.Empty });
-				Assert.Equal("IXDT-32", code);
+				Assert.Equal("OPN-32", code);
 			}
 			finally
 			{

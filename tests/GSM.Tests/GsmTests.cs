@@ -140,31 +140,31 @@ namespace GSM.Tests
 		public void DailyAlarms_MailTheirFileOnceAndReleaseIt()
 		{
 			ZentaLin.LibSQL db = Base();
-			db.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite, Mini) VALUES ('GSM08-T', 'Alarme', 1, 5)");
+			db.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite, Mini) VALUES ('ALARM-T', 'Alarme', 1, 5)");
 			try
 			{
 				// another half-day than the last backup: the start runs its daily work
 				Start("ALARME=1\r\n[ALARME]\r\nMAIL=alarm@localhost\r\n[ORDERS]\r\nSMTP=127.0.0.1\r\nPort=25\r\nEmetteur=gsm@localhost\r\n", UInt32.MaxValue, "1");
 				string file = Path.Combine(m_Work, "DOC", "Alarmes_" + DateTime.Now.ToString("yyyyMMdd") + ".csv");
-				Assert.Contains("GSM08-T", File.ReadAllText(file));
+				Assert.Contains("ALARM-T", File.ReadAllText(file));
 				using (File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
 			}
-			finally { db.NonQuery("DELETE FROM t_produits WHERE Reference = 'GSM08-T'"); db.Close(); }
+			finally { db.NonQuery("DELETE FROM t_produits WHERE Reference = 'ALARM-T'"); db.Close(); }
 		}
 
 		[Fact]
 		public void MonthlyAlarms_AreMailedForAUserWithoutTheToolsPage()
 		{
 			ZentaLin.LibSQL db = Base();
-			db.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite, Mini) VALUES ('GSM08-M', 'Alarme', 1, 5)");
+			db.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite, Mini) VALUES ('ALARM-M', 'Alarme', 1, 5)");
 			try
 			{
 				// SYNTHESE=38: alarms at the first start of a month; rights: inventory only (no bit 4)
 				Start("ALARME=1\r\nSYNTHESE=38\r\n[ALARME]\r\nMAIL=alarm@localhost\r\n[ORDERS]\r\nSMTP=127.0.0.1\r\nPort=25\r\nEmetteur=gsm@localhost\r\n", 1u << 3);
-				Assert.Contains("GSM08-M", File.ReadAllText(Path.Combine(m_Work, "DOC", "Alarmes_" + DateTime.Now.ToString("yyyyMMdd") + ".csv")));
+				Assert.Contains("ALARM-M", File.ReadAllText(Path.Combine(m_Work, "DOC", "Alarmes_" + DateTime.Now.ToString("yyyyMMdd") + ".csv")));
 				Assert.Equal(DateTime.Now.Month, Persistant2.GetInt("DernierMois.txt"));
 			}
-			finally { db.NonQuery("DELETE FROM t_produits WHERE Reference = 'GSM08-M'"); db.Close(); }
+			finally { db.NonQuery("DELETE FROM t_produits WHERE Reference = 'ALARM-M'"); db.Close(); }
 		}
 
 		[Fact]

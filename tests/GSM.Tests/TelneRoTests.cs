@@ -243,7 +243,7 @@ namespace GSM.Tests
 		public void AbandonAtTheLoginEndsTheStartQuietly()
 		{
 			string old = Environment.CurrentDirectory;
-			string dir = Path.Combine(Path.GetTempPath(), "gsm02_" + Guid.NewGuid().ToString("N"));
+			string dir = Path.Combine(Path.GetTempPath(), "gsm_login_" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			string connection = File.ReadAllLines(LocalBase.Ini()).First(l => l.StartsWith("CONNECTION="));
 			File.WriteAllText(Path.Combine(dir, "GSM.ini"), "[DIVERS]\r\n" + connection + "\r\nLOGIN=1\r\nOUTILS=0\r\n");
