@@ -310,10 +310,9 @@ namespace Cash
                 // V2.1.0 R452 H372 / Fiche  - La somme des encaissements est inferieure à celle du ticket, le complément est reporté sur la carte
                 if (TotalTOT != m_Ticket.CCB + m_Ticket.Cash + m_Ticket.Credit + m_Ticket.GiftCard + m_Ticket.Fidelity + m_Ticket.Check)
                 {
-                    // Overwrites CCB with the gap between the total and the other payments. The
-                    // CCB amount already stored is subtracted too, so only a CCB of 0 on entry
-                    // leaves just the remaining balance on the card.
-                    m_Ticket.CCB = TotalTOT - m_Ticket.CCB - m_Ticket.Cash - m_Ticket.Credit - m_Ticket.GiftCard - m_Ticket.Fidelity - m_Ticket.Check;
+                    // Sets CCB to the total less the other payments, so the CCB amount already
+                    // stored is kept and the remaining balance is added to it.
+                    m_Ticket.CCB = TotalTOT - m_Ticket.Cash - m_Ticket.Credit - m_Ticket.GiftCard - m_Ticket.Fidelity - m_Ticket.Check;
                 }
                 Dictionary<string, decimal> PL = m_Ticket.GetPaymentList();
                 

@@ -191,6 +191,23 @@ namespace GSM.Tests
 			Assert.InRange(bottom - top + 1, 8, 10);
 		}
 
+		// Till receipt (CPrint) paid by card with other modes short of the total: the card amount given is kept and the rest added to it
+		[Fact]
+		public void CardReceipt_KeepsTheCardAmountGiven_AndAddsTheRestToIt()
+		{
+			System.Windows.Forms.DataGridView dgv = new System.Windows.Forms.DataGridView();
+			dgv.Columns.Add("Article", "Article");
+			dgv.Columns.Add("Designation", "Designation");
+			dgv.Columns.Add("Quantite", "Quantité");
+			dgv.Columns.Add("Final", "Final");
+			dgv.Rows.Add("R1", "Vis", "3", "30");
+			Cash.CashTools.CTicketData ticket = new Cash.CashTools.CTicketData { ModeReglement = Cash.CashTools.Reglement.Card, CCB = 20, Cash = 5 };
+			Cash.CPrint print = new Cash.CPrint();
+			print.Set(dgv, ticket);
+			print.PrintWithGraphicsStandard(false);
+			Assert.Equal(25m, ticket.CCB);
+		}
+
 		// Bordereau: the slip shows the number its counter holds; the caller advances it once the slip is made
 		[Fact]
 		public void SlipNumber_IsTheCounter_WhichThePrintLeavesToItsCaller()
