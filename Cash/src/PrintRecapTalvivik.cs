@@ -206,6 +206,15 @@ namespace Cash
                 Excel.WriteDecimal(row, 10, totalHT);
                 Excel.WriteDecimal(row, 11, totalHT);
                 Excel.Write2(row, 15, tp_Type.ToString());
+                // The line adds to the summary row whose rate is its TTC over HT, the multiplier
+                // form of tx_TVA: for example 120.00 over 100.00 is 1.2, the 20% row.
+                decimal tauxLigne = totalHT != 0 ? Math.Round(totalTTC / totalHT, 4) : 0;
+                if (tvaTaux1 != "" && tauxLigne == Tools.ConvToDecimal(tvaTaux1))
+                    IncrementRecapTalvivik(recap1Global, totalHT, totalTTC, totalTTC - totalHT, remiseValue, tp_Type, ticket);
+                else if (tvaTaux2 != "" && tauxLigne == Tools.ConvToDecimal(tvaTaux2))
+                    IncrementRecapTalvivik(recap2Global, totalHT, totalTTC, totalTTC - totalHT, remiseValue, tp_Type, ticket);
+                else if (tvaTaux3 != "" && tauxLigne == Tools.ConvToDecimal(tvaTaux3))
+                    IncrementRecapTalvivik(recap3Global, totalHT, totalTTC, totalTTC - totalHT, remiseValue, tp_Type, ticket);
                 row += 1;
             }
 

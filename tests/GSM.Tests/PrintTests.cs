@@ -208,6 +208,60 @@ namespace GSM.Tests
 			Assert.Equal(25m, ticket.CCB);
 		}
 
+		// Till recap export (RecapCASH): each sale line counts in the summary row of its VAT rate (rows 9 to 11)
+		[Fact]
+		public void CashRecap_EachLineCountsInTheSummaryRowOfItsRate()
+		{
+			string oldDir = System.Environment.CurrentDirectory;
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "recap_" + System.Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(dir);
+			bool multi = Cash.CCashConfig.MultiTVA;
+			string tva1 = Cash.CCashConfig.MultiTVA1, tva2 = Cash.CCashConfig.MultiTVA2, tva3 = Cash.CCashConfig.MultiTVA3;
+			try
+			{
+				System.Environment.CurrentDirectory = dir;
+				CConfig.Connection = System.Environment.GetEnvironmentVariable("GSM_TEST_DB")
+					?? "Server=127.0.0.1;Port=3306;Database=gsm;Uid=gsm;Pwd=gsm;SslMode=None;Convert Zero Datetime=True;CharSet=utf8mb4";
+				using (var wb = new ClosedXML.Excel.XLWorkbook()) { wb.AddWorksheet("Recap"); wb.SaveAs("RecapCASH_.xlsx"); }
+				Cash.CCashConfig.MultiTVA = true;
+				Cash.CCashConfig.MultiTVA1 = "5,5%";
+				Cash.CCashConfig.MultiTVA2 = "20%";
+				Cash.CCashConfig.MultiTVA3 = "";
+				new Cash.PrintRecapTalvivik().PrintSynthesis_TALVIVIK(
+					"SELECT '2024-03-01 10:00:00', 'T7', 'V1', 'C1', 'Cl1', 'Vis', 2, 24, 20, 'CASH_7', 'CASH Espèces'"
+					+ " UNION ALL SELECT '2024-03-01 10:00:00', 'T7', 'V1', 'C1', 'Cl1', 'Pain', 1, 10.55, 10, 'CASH_7', 'CASH Espèces'"
+					+ " UNION ALL SELECT '2024-03-01 11:00:00', 'T8', 'V1', 'C1', 'Cl1', 'Clou', 1, 12, 10, 'CASH_8', 'CASH Chèque'",
+					new System.DateTime(2024, 3, 1), new System.DateTime(2024, 3, 2));
+				// the shown workbook is written once the program is idle
+				for (System.DateTime end = System.DateTime.Now.AddSeconds(1); System.DateTime.Now < end; ) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+				using (var wb = new ClosedXML.Excel.XLWorkbook(System.IO.Directory.GetFiles("DOC", "RecapCASH*.xlsx")[0]))
+				{
+					var ws = wb.Worksheet(1);
+					// 5.5 %: ticket T7, HT 10, VAT 0.55, TTC 10.55 in cash
+					Assert.Equal("1", ws.Cell(9, 2).GetString());
+					Assert.Equal(10m, ws.Cell(9, 3).GetValue<decimal>());
+					Assert.Equal(0.55m, ws.Cell(9, 5).GetValue<decimal>());
+					Assert.Equal(10.55m, ws.Cell(9, 6).GetValue<decimal>());
+					Assert.Equal(10.55m, ws.Cell(9, 8).GetValue<decimal>());
+					// 20 %: tickets T7 and T8, HT 30, VAT 6, TTC 36 of which 24 in cash and 12 by cheque
+					Assert.Equal("2", ws.Cell(10, 2).GetString());
+					Assert.Equal(30m, ws.Cell(10, 3).GetValue<decimal>());
+					Assert.Equal(6m, ws.Cell(10, 5).GetValue<decimal>());
+					Assert.Equal(36m, ws.Cell(10, 6).GetValue<decimal>());
+					Assert.Equal(24m, ws.Cell(10, 8).GetValue<decimal>());
+					Assert.Equal(12m, ws.Cell(10, 9).GetValue<decimal>());
+					Assert.Equal("0", ws.Cell(11, 2).GetString());
+				}
+			}
+			finally
+			{
+				Cash.CCashConfig.MultiTVA = multi;
+				Cash.CCashConfig.MultiTVA1 = tva1; Cash.CCashConfig.MultiTVA2 = tva2; Cash.CCashConfig.MultiTVA3 = tva3;
+				System.Environment.CurrentDirectory = oldDir;
+				try { System.IO.Directory.Delete(dir, true); } catch { }
+			}
+		}
+
 		// Bordereau: the slip shows the number its counter holds; the caller advances it once the slip is made
 		[Fact]
 		public void SlipNumber_IsTheCounter_WhichThePrintLeavesToItsCaller()
