@@ -78,9 +78,8 @@ namespace Cash
             if (!System.IO.File.Exists(FileName))
                 return;
 
-            // The file is read as UTF-7 with no BOM detection, so header and footer text files
-            // must be saved in that encoding for accented characters to come out right.
-            System.IO.StreamReader SR = new System.IO.StreamReader(FileName, System.Text.Encoding.UTF7, false);
+            // The file is read as UTF-8, as the other receipt formats read the header and footer.
+            System.IO.StreamReader SR = new System.IO.StreamReader(FileName, System.Text.Encoding.UTF8, false);
             while (!SR.EndOfStream)
             {
                 LP.AddLineX(X, SR.ReadLine(),true);
