@@ -293,6 +293,7 @@ namespace IxroZa
 										Prod.Quantite += Quantity;
 										Prod.UpdateTotalPrices(0);
 										Prod.Project = tokens[3];
+										StatusOfGSM = m_GSM.UpdateProduct(Prod);
 										if (StatusOfGSM == 0)
 										{
 											string Commentaire = null; Client = null;

@@ -259,12 +259,14 @@ namespace GSM.Tests
             finally { o.Dispose(); CConfig.Open(LocalBase.Ini()); }
         }
 
-        [Fact]
-        public void VellarixImport_LogsAnAddedQuantityAsAnInput()
+        [Theory]
+        [InlineData("Reference;Quantite", "{0};3")]
+        [InlineData("Operation;Reference;Quantite;Affaire;Commande;Belvofen", "I;{0};3;AFF;CMD")]
+        public void VellarixImport_LogsAnAddedQuantityAsAnInput(string Header, string Line)
         {
-            // a "Reference;Quantite" reader file adds the quantity and logs an "Entree"
+            // a "Reference;Quantite" reader file or an "I" line of the Belvofen layout adds the quantity and logs an "Entree"
             string file = Path.Combine(Path.GetTempPath(), m_Ref + ".csv");
-            File.WriteAllLines(file, new[] { "Reference;Quantite", m_Ref + ";3" });
+            File.WriteAllLines(file, new[] { Header, string.Format(Line, m_Ref) });
             System.Windows.Forms.Timer t = CloseMessages();
             try
             {
