@@ -375,7 +375,7 @@ namespace IxroZa
                         if (!Local.French()) q = Local.Text(444) + " " + Ref + "\r\n" + Local.Text(445);
 
                         bool ok = false;
-                        if (CConfig.CreateBarcode == CConfig.CreateBC.QUANEDOR_5) Local.MyQuestionCancel(this, q);
+                        if (CConfig.CreateBarcode == CConfig.CreateBC.QUANEDOR_5) ok = Local.MyQuestionCancel(this, q) == DialogResult.Yes;
                         else ok = Local.MyQuestion(this, q, false);
                         if (!ok)
                             return 4;

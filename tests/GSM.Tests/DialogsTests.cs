@@ -233,6 +233,39 @@ namespace GSM.Tests
 			}
 		}
 
+		[Fact]
+		public void BarCodeEntry_UnknownCodeAnsweredYesToTheCancelQuestionIsCreated()
+		{
+			// CREATE_BARCODE=5 asks Oui/Non/Annuler for an unknown code: Oui creates the reference
+			string tag = "DLG" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = BeginScan(tag, "CREATE_BARCODE=5");
+			gsm.Open();
+			gsm.NonQuery("DELETE FROM t_produits WHERE Reference = '" + tag + "'");
+			gsm.Close();
+			Timer t = new Timer { Interval = 200 };
+			t.Tick += (s, e) =>
+			{
+				foreach (Form w in Application.OpenForms.Cast<Form>().Where(x => x.Visible && !(x is ScanForm)).ToList())
+					if (w.GetType().Name == "MessageBoxForm") w.DialogResult = DialogResult.Yes; else w.Close();
+			};
+			t.Start();
+			try
+			{
+				ScanForm f = new ScanForm();
+				f.Init(gsm);
+				f.Show();
+				f.Scan(tag);
+				f.Close();
+				gsm.Open();
+				Assert.NotNull(gsm.GetProductByReference(tag));
+			}
+			finally
+			{
+				t.Dispose();
+				EndScan(gsm, tag);
+			}
+		}
+
 		// The batch screen (OPN reader) on the local base, the reader holding one Code; Inventory as from the inventory page.
 		static F_Batch ShowBatch(string Code, bool Inventory)
 		{
