@@ -92,11 +92,11 @@ namespace IxroZa
             return d;
         }
 
-        private void Save()
+        private int Save()
         {
             COperation d = FormToData();
             if (d == null)
-                return;
+                return 1;
             int err = m_GSM.Open();
             // An id of 0 inserts a new row, and any other id updates that row.
             if (m_OperationID == 0)
@@ -109,6 +109,7 @@ namespace IxroZa
             if (err != 0)
                 m_GSM.Error();
             m_GSM.Close();
+            return err;
         }
 
         private void buttonSave_Click( object sender, EventArgs e )
@@ -259,9 +260,10 @@ namespace IxroZa
 
         private void buttonExecute_Click(object sender, EventArgs e)
         {
-            // The order is saved before components are consumed, so the stored order matches what
+            // Components are consumed only once the order is saved, so the stored order matches what
             // was executed.
-            Save();
+            if (Save() != 0)
+                return;
             UC_Compositions Compositions = new UC_Compositions();
             decimal qty = TelneRo.Tools.ConvToDecimal2(textBoxQty.Text);
             Compositions.CompositionCreate(m_GSM, m_GSM_CP, comboBoxReference.Text, qty, false, textBoxOperationNum.Text);

@@ -68,6 +68,26 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void Execute_WithANumberThatIsNoInteger_TakesNoComponentOutOfStock()
+        {
+            // "Exécuter" of the order dialog: the number "x" is refused ("Numéro ou quantité incorrecte"), so nothing moves
+            foreach (string p in new[] { "K 0", "C1 10" })
+                m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite, PUA) VALUES ('" + m_Tag + p.Split(' ')[0] + "', 'Test', " + p.Split(' ')[1] + ", 1)");
+            m_DB.NonQuery("INSERT INTO t_compos (Composition, Composant, Nombre) VALUES ('" + m_Tag + "K', '" + m_Tag + "C1', 2)");
+            OperationForm f = new OperationForm();
+            f.Set(0, 0, false, true);
+            f.Show();
+            f.Controls.Find("comboBoxReference", true)[0].Text = m_Tag + "K";
+            f.Controls.Find("textBoxOperationNum", true)[0].Text = "x";
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) => { foreach (Form w in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name == "MessageBoxForm").ToList()) w.Close(); };
+            t.Start();
+            try { typeof(OperationForm).GetMethod("buttonExecute_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty }); }
+            finally { t.Dispose(); f.Dispose(); }
+            Assert.Equal(10, Qty("C1"));
+        }
+
+        [Fact]
         public void LaunchCustomizable_TakesOutTheComponentsForTheOrderedQuantity_OfARecipeWithATarget()
         {
             // The recipe makes 2 K (row CIBLE) from 4 C1; an order of 3 K takes out 6 C1.
