@@ -30,6 +30,7 @@ namespace GSM.Tests
             m_Window.Dispose();
             m_DB.NonQuery("DELETE FROM t_produits WHERE reference LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_affaires WHERE societe LIKE '" + m_Tag + "%'");
+            m_DB.NonQuery("DELETE FROM t_obdero WHERE societe LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_documents WHERE nom LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_inventaire WHERE reference LIKE '" + m_Tag + "%'");
             m_DB.NonQuery("DELETE FROM t_journal WHERE reference LIKE '" + m_Tag + "%'");
@@ -69,6 +70,24 @@ namespace GSM.Tests
             Application.DoEvents();
             Assert.Equal(1, uc.Grid.Rows.Count);
             Assert.Equal(m_Tag + "A", Convert.ToString(uc.Grid.Rows[0].Cells["Societe"].Value));
+        }
+
+        // An OBDERO affaire (t_obdero) whose company, number and address hold an apostrophe: written, found by its number, changed.
+        [Fact]
+        public void ObderoAffaire_WithApostrophes_IsInsertedReadAndUpdated()
+        {
+            OBDERO.LibObdero lib = new OBDERO.LibObdero();
+            if (lib.GetCount("t_obdero") == -1) Assert.Equal(0, lib.CreateTableAffaire());
+            OBDERO.CAffaire aff = new OBDERO.CAffaire();
+            aff.Societe = m_Tag + " l'Atelier"; aff.Affaire = m_Tag + "-d'Arc"; aff.ville = "L'Isle-Adam";
+            Assert.Equal(0, lib.InsertAffaire(aff));
+            aff = lib.GetAffaire(m_Tag + "-d'Arc");
+            Assert.Equal(m_Tag + " l'Atelier", aff.Societe);
+            aff.adresse = "2 rue de l'Église"; aff.DateFinProd = new DateTime(2024, 5, 17);
+            Assert.Equal(0, lib.UpdateAffaire(aff));
+            aff = lib.GetAffaire(m_Tag + "-d'Arc");
+            Assert.Equal(new[] { "2 rue de l'Église", "L'Isle-Adam" }, new[] { aff.adresse, aff.ville });
+            Assert.Equal(new[] { new DateTime(2024, 5, 17), DateTime.Today }, new[] { aff.DateFinProd, aff.LastModif });
         }
 
         [Fact]

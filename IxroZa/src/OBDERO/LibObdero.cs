@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Common;
+using System.Data.OleDb;
+using MySql.Data.MySqlClient;
 
 
 using System.Windows.Forms;
@@ -13,22 +16,34 @@ namespace OBDERO
         {
             string sql = "INSERT into t_obdero (affaire, Societe, sigle,  adresse, cp, pays, ville, livre) VALUES(";
 
-            sql = sql + "'" + aff.Affaire + "',";
-            sql = sql + "'" + aff.Societe + "',";
-            sql = sql + "'" + aff.Sigle + "',";
-            sql = sql + "'" + aff.adresse + "',";
-            sql = sql + "'" + aff.cp + "',";
-            sql = sql + "'" + aff.pays + "',";
-            sql = sql + "'" + aff.ville + "',";
-            sql = sql + "'" + aff.livre + "')";
-            return NonQuery(sql);
+            sql = sql + "@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7)";
+            return Exec(sql, aff.Affaire, aff.Societe, aff.Sigle, aff.adresse, aff.cp, aff.pays, aff.ville, aff.livre);
+        }
+        // Runs Sql whose values are @p0, @p1 ... (LibSQL.Command) on a connection of its own: 0, or 1 with the error in ErrorMsg
+        int Exec(string Sql, params object[] Values)
+        {
+            string cs = GetConnexionString();
+            try
+            {
+                using (DbConnection c = GetEngine(cs) == Engine.MYSQL ? (DbConnection)new MySqlConnection(cs) : new OleDbConnection(cs))
+                {
+                    c.Open();
+                    Command(c, Sql, Values).ExecuteNonQuery();
+                }
+                return 0;
+            }
+            catch (Exception e)
+            {
+                m_ErrorMsg = e.Message;
+                return 1;
+            }
         }
         public CAffaire GetAffaire(string aff)
         {
             //
             // Renvoie une affaire a partir de son numéro... null si pas trouvée
 
-            List<Object> lst = ExecReadLine("SELECT * FROM t_obdero WHERE affaire = '" + aff + "'");
+            object[] lst = GetFromLabel("t_obdero", aff, "affaire");
             if (lst == null) return null;
 
             CAffaire aa = new CAffaire();
@@ -124,40 +139,40 @@ namespace OBDERO
         public int UpdateAffaire(CAffaire Aff)
         {
             string sql = "UPDATE t_obdero SET ";
-            sql = sql + "societe = '" + Aff.Societe + "', ";
-            sql = sql + "sigle = '" + Aff.Sigle + "', ";
-            sql = sql + "adresse = '" + Aff.adresse + "', ";
-            sql = sql + "ville = '" + Aff.ville + "', ";
-            sql = sql + "cp = '" + Aff.cp  + "', ";
-            sql = sql + "pays = '" + Aff.pays  + "', ";
-            sql = sql + "affaire = '" + Aff.Affaire  + "', ";
-            sql = sql + "DateLivraisonInitial = '" + Aff.DateLivraisonInitial.ToString()  + "', ";
-            sql = sql + "DateLivraisonModifiee = '" + Aff.DateLivraisonModifiee.ToString()  + "', ";
-            sql = sql + "DateDossierProd = '" + Aff.DateDossierProd.ToString()  + "', ";
-            sql = sql + "DateDossierAcier = '" + Aff.DateDossierAcier.ToString()  + "', ";
-            sql = sql + "DateDebutAcier = '" + Aff.DateDebutAcier.ToString()  + "', ";
-            sql = sql + "DateDebutProd = '" + Aff.DateDebutProd.ToString()  + "', ";
-            sql = sql + "DateFinProd = '" + Aff.DateFinProd.ToString()  + "', ";
-            sql = sql + "LivraisonAcier = '" + Aff.LivraisonAcier.ToString()  + "', ";
-            sql = sql + "LivraisonProfile = '" + Aff.LivraisonProfile.ToString()  + "', ";
-            sql = sql + "LivraisonCouverture = '" + Aff.LivraisonCouverture.ToString()  + "', ";
-            sql = sql + "LivraisonPanneaux = '" + Aff.LivraisonPanneaux.ToString()  + "', ";
-            sql = sql + "LivraisonMenuiserie = '" + Aff.LivraisonMenuiserie.ToString()  + "', ";
-            sql = sql + "LivraisonPlancher = '" + Aff.LivraisonPlancher.ToString()  + "', ";
-            sql = sql + "module1 = '" + Aff.module1  + "', ";
-            sql = sql + "module2 = '" + Aff.module2  + "', ";
-            sql = sql + "module3 = '" + Aff.module3  + "', ";
-            sql = sql + "module4 = '" + Aff.module4  + "', ";
-            sql = sql + "module5 = '" + Aff.module5  + "', ";
-            sql = sql + "module6 = '" + Aff.module6  + "', ";
-            sql = sql + "module7 = '" + Aff.module7  + "', ";
-            sql = sql + "module8 = '" + Aff.module8  + "', ";
-            sql = sql + "typeaffaire = '" + Aff.typeaffaire  + "', ";
-            sql = sql + "livre = '" + Aff.livre  + "', ";
-            sql = sql + "LastModif = '" + DateTime.Now.ToString() + "' ";
+            sql = sql + "societe = @p0, ";
+            sql = sql + "sigle = @p1, ";
+            sql = sql + "adresse = @p2, ";
+            sql = sql + "ville = @p3, ";
+            sql = sql + "cp = @p4, ";
+            sql = sql + "pays = @p5, ";
+            sql = sql + "affaire = @p6, ";
+            sql = sql + "DateLivraisonInitial = @p7, ";
+            sql = sql + "DateLivraisonModifiee = @p8, ";
+            sql = sql + "DateDossierProd = @p9, ";
+            sql = sql + "DateDossierAcier = @p10, ";
+            sql = sql + "DateDebutAcier = @p11, ";
+            sql = sql + "DateDebutProd = @p12, ";
+            sql = sql + "DateFinProd = @p13, ";
+            sql = sql + "LivraisonAcier = @p14, ";
+            sql = sql + "LivraisonProfile = @p15, ";
+            sql = sql + "LivraisonCouverture = @p16, ";
+            sql = sql + "LivraisonPanneaux = @p17, ";
+            sql = sql + "LivraisonMenuiserie = @p18, ";
+            sql = sql + "LivraisonPlancher = @p19, ";
+            sql = sql + "module1 = @p20, ";
+            sql = sql + "module2 = @p21, ";
+            sql = sql + "module3 = @p22, ";
+            sql = sql + "module4 = @p23, ";
+            sql = sql + "module5 = @p24, ";
+            sql = sql + "module6 = @p25, ";
+            sql = sql + "module7 = @p26, ";
+            sql = sql + "module8 = @p27, ";
+            sql = sql + "typeaffaire = @p28, ";
+            sql = sql + "livre = @p29, ";
+            sql = sql + "LastModif = @p30 ";
             sql = sql + "WHERE id =" + Aff.ID.ToString();
 
-            return NonQuery(sql);
+            return Exec(sql, Aff.Societe, Aff.Sigle, Aff.adresse, Aff.ville, Aff.cp, Aff.pays, Aff.Affaire, Aff.DateLivraisonInitial, Aff.DateLivraisonModifiee, Aff.DateDossierProd, Aff.DateDossierAcier, Aff.DateDebutAcier, Aff.DateDebutProd, Aff.DateFinProd, Aff.LivraisonAcier, Aff.LivraisonProfile, Aff.LivraisonCouverture, Aff.LivraisonPanneaux, Aff.LivraisonMenuiserie, Aff.LivraisonPlancher, Aff.module1, Aff.module2, Aff.module3, Aff.module4, Aff.module5, Aff.module6, Aff.module7, Aff.module8, Aff.typeaffaire, Aff.livre, DateTime.Now);
         }
 
     }
