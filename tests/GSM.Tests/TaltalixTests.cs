@@ -513,6 +513,24 @@ namespace GSM.Tests
             m_GP.NonQuery("DROP TABLE t_webcounters");
         }
 
+        // Geocoder export (google.php): each company is one double-quoted PHP string of the array
+        [Fact]
+        public void GeoAutoExport_QuotesInANameStayInsideItsPhpString()
+        {
+            DataGridView companies = new DataGridView { AllowUserToAddRows = false };
+            foreach (string col in new[] { "id", "nom", "Latitude", "Longitude", "Activite", "Adresse", "Cp", "Ville" })
+                companies.Columns.Add(col, col);
+            companies.Rows.Add(12, "Garage \"Le Relais\"", "45,5", "5,9", "Négoce", "1 rue A", "73000", "Chambéry");
+            string file = Path.Combine(Path.GetTempPath(), m_Name + ".php");
+            string url = CConfigTALTALIX.GoogleMapUrl;
+            CConfigTALTALIX.GoogleMapUrl = null;
+            System.Windows.Forms.Timer t = Answer();
+            try { TALTALIX.CExport.ExportCSV(new DataGridView(), file, TALTALIX.CExport.ExportMode.GeocodeurAuto, companies); }
+            finally { t.Stop(); CConfigTALTALIX.GoogleMapUrl = url; }
+            Assert.Contains("\"45.5,5.9,Garage \\\"Le Relais\\\",Négoce,1 rue A,73000,Chambéry\"", File.ReadAllText(file));
+            File.Delete(file);
+        }
+
         [Fact]
         public void HtmlExportUpload_SendsEachFileOfTheFolder()
         {

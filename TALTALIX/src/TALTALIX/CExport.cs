@@ -366,9 +366,11 @@ namespace TALTALIX
 					object Value3 = row1.Cells["Ville"].Value;
 					if (!Tools.IsValidString2(Value1)) Value1 = "";
 					// Rows without both coordinates are skipped; a missing activity becomes
-					// "divers" and a missing address becomes empty.
-					Line = Line + "\"" + objLat.ToString() + ";" + objLon.ToString() + ";" + row1.Cells[1].Value.ToString();
-					Line += ";" + Value.ToString() + ";" + Value1.ToString() + ";" + Value2.ToString() + ";" + Value3?.ToString() + "\"";
+					// "divers" and a missing address becomes empty. The entry is a double-quoted PHP
+					// string, so its backslashes, double quotes and dollars are escaped.
+					string Entry = objLat.ToString() + ";" + objLon.ToString() + ";" + row1.Cells[1].Value.ToString();
+					Entry += ";" + Value.ToString() + ";" + Value1.ToString() + ";" + Value2.ToString() + ";" + Value3?.ToString();
+					Line = Line + "\"" + Entry.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("$", "\\$") + "\"";
 				}
 			}
 			// Here commas become dots (decimal commas in coordinates, for example "48,85" gives
