@@ -59,7 +59,7 @@ namespace IxroZa
         }
 
         // 0 ou 1 (erreur dans ErrorMsg)
-        int Exec(string Sql, params object[] Values) { return RunP('A', Sql, Values, c => { c.ExecuteNonQuery(); return 0; }, 1); }
+        protected int Exec(string Sql, params object[] Values) { return RunP('A', Sql, Values, c => { c.ExecuteNonQuery(); return 0; }, 1); }
         int ExecB(string Sql, params object[] Values) { return RunP('B', Sql, Values, c => { c.ExecuteNonQuery(); return 0; }, 1); }
         object Scalar(string Sql, params object[] Values) { return RunP<object>('A', Sql, Values, c => c.ExecuteScalar(), null); }
 

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
-using System.Data.OleDb;
-using MySql.Data.MySqlClient;
 
 
 using System.Windows.Forms;
@@ -18,25 +15,6 @@ namespace OBDERO
 
             sql = sql + "@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7)";
             return Exec(sql, aff.Affaire, aff.Societe, aff.Sigle, aff.adresse, aff.cp, aff.pays, aff.ville, aff.livre);
-        }
-        // Runs Sql whose values are @p0, @p1 ... (LibSQL.Command) on a connection of its own: 0, or 1 with the error in ErrorMsg
-        int Exec(string Sql, params object[] Values)
-        {
-            string cs = GetConnexionString();
-            try
-            {
-                using (DbConnection c = GetEngine(cs) == Engine.MYSQL ? (DbConnection)new MySqlConnection(cs) : new OleDbConnection(cs))
-                {
-                    c.Open();
-                    Command(c, Sql, Values).ExecuteNonQuery();
-                }
-                return 0;
-            }
-            catch (Exception e)
-            {
-                m_ErrorMsg = e.Message;
-                return 1;
-            }
         }
         public CAffaire GetAffaire(string aff)
         {
