@@ -703,7 +703,7 @@ namespace IxroZa.Other
             int Count = Persistant.Increment(PRIVONEX_FILE);
             string destFile = System.IO.Directory.GetCurrentDirectory() + "\\DOC\\PRIVONEX_" + Count.ToString("000") + ".xlsx";
             // File.Copy without the overwrite flag throws if this file already exists.
-            System.IO.File.Copy(PRIVONEX_FILE, destFile);
+            System.IO.File.Copy("PRIVONEX.xlsx", destFile);
 
             // Ouverture de l'objet Report
             CExcelDoc xls = new CExcelDoc();
