@@ -533,7 +533,7 @@ namespace IxroZa
                 nouveauToolStripMenuItem.Text = Local.Text(33);
                 labelToolStripMenuItem.Text = Local.Text(350);
 
-                if (dataGridView1.Columns.Count < 10)
+                if (dataGridView1.Columns.Count < 11)
                     return;
                 dataGridView1.Columns[1].HeaderText = Local.Text(192);
                 dataGridView1.Columns[2].HeaderText = Local.Text(193);

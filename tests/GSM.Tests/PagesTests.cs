@@ -190,6 +190,27 @@ namespace GSM.Tests
             Assert.True(Lists(uc.Grid, "Societe", m_Tag + "C"));
         }
 
+        // In English a list of ten columns (a view of the clients) loads without an error and lists its rows.
+        [Fact]
+        public void Contacts_InEnglish_AListOfTenColumns_Loads()
+        {
+            string view = "v_" + m_Tag;
+            m_DB.NonQuery("CREATE VIEW " + view + " AS SELECT ID, Societe, Sigle, Web, Adresse, Code, Ville, Pays, Nom, Prenom FROM t_clients");
+            m_DB.NonQuery("INSERT INTO t_clients (Societe, Ville) VALUES ('" + m_Tag + "E', 'Metz')");
+            Exception thrown = null;
+            System.Threading.ThreadExceptionEventHandler failed = (s, e) => thrown = e.Exception;
+            Application.ThreadException += failed;
+            Local.SetLocal(1);
+            try
+            {
+                Customers uc = Show(new Customers { m_TableName = view });
+                Assert.Null(thrown);
+                Assert.Equal(10, uc.Grid.Columns.Count);
+                Assert.True(Lists(uc.Grid, "Societe", m_Tag + "E"));
+            }
+            finally { Application.ThreadException -= failed; Local.SetLocal(0); FendatraText.ResetTexts(); m_DB.NonQuery("DROP VIEW " + view); }
+        }
+
         // "Export" > "Export Serveur" of the Clients page: the clients are copied into the base of GSM.ini Connection2.
         [Fact]
         public void Customers_ServerExport_CopiesTheClientsToTheSecondBase()
