@@ -69,7 +69,7 @@ namespace IxroZa
 						PrevNOF = NOF;
 						Col = 2;
 					}
-					if (PrevCOL > 1) Line = ((PrevCOL-1)*2)+1;
+					Line = (PrevCOL > 1) ? ((PrevCOL-1)*2)+2 : 1;
 				}
 				
 				if (PrevCOL < 2) Doc.WriteExcelString(Line++, Col, Lines[0].ToString());

@@ -130,6 +130,27 @@ namespace GSM.Tests
             Assert.Equal(new[] { 15.0, 22.0 }, new[] { 1, 4 }.Select(i => Convert.ToDouble(row.Cells[i].Value)));
         }
 
+        // "Export" of the forecast trace: each day on its own row from the second, the first reference in
+        // columns 1-3 (day, reference, quantity), the next reference in the two columns after them.
+        [Fact]
+        public void Previsions_Export_WritesEachReferenceFromTheTopRowBesideThePreviousOne()
+        {
+            ListBox trace = new ListBox();
+            trace.Items.AddRange(new object[] { "01/03/2025;" + m_Tag + "A;5;", "02/03/2025;" + m_Tag + "A;7;", "01/03/2025;" + m_Tag + "B;3;" });
+            string file = Path.Combine(Environment.CurrentDirectory, "DOC", "Previsions" + Persistant.GetInt("Previsions.txt").ToString("00000") + ".xlsx");
+            // The export opens the file at the end: the message that no program opens it here is closed.
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name == "MessageBoxForm").ToList()) f.Close(); };
+            t.Start();
+            try { Assert.Equal(0, new PrintPrevisionsExcel().PrintPrevisionsExel(trace)); }
+            finally { t.Stop(); }
+            CExcelDoc xl = new CExcelDoc();
+            Assert.Equal(0, xl.OpenExcelDocument(file));
+            Assert.Equal(new[] { "01/03/2025", m_Tag + "A", "5", m_Tag + "B", "3" }, Enumerable.Range(1, 5).Select(c => xl.ReadCell(2, c)));
+            Assert.Equal(new[] { "02/03/2025", m_Tag + "A", "7", "" }, Enumerable.Range(1, 4).Select(c => xl.ReadCell(3, c)));
+            xl.CloseExcelDocument(false);
+        }
+
         [Fact]
         public void Documents_SearchByName_ListsOnlyThatDocument()
         {
