@@ -662,7 +662,7 @@ namespace IxroZa
         {
             int count = Persistant.Increment(PRIVONEX_FILE);
             string reportName = Directory.GetCurrentDirectory() + "\\DOC\\PRIVONEX_" + count.ToString("000") + ".xlsx";
-            File.Copy(PRIVONEX_FILE, reportName);
+            File.Copy("PRIVONEX.xlsx", reportName);
 
             CExcelDoc excelDocument = new CExcelDoc();
             int ret = excelDocument.OpenExcelDocument(reportName);
