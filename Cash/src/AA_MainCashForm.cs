@@ -639,14 +639,18 @@ namespace Cash
 
         private void MainCashForm_Load(object sender, EventArgs e)
         {
-            // After a cancelled login, entry is disabled. The application exits only if some
-            // rights are set.
+            // After a cancelled login, entry is disabled and, as no rights are set, the
+            // application exits before the till opens: no basket save or cash count on the way out.
             if (m_AbortBadLogin)
             {
                 buttonValid.Enabled = false;
                 buttonValid.Text = "Interdit";
-                if (CCashConfig.LoginRights != 0)
+                if (CCashConfig.LoginRights == 0)
+                {
+                    m_Closing = true;
                     Application.Exit();
+                    return;
+                }
             }
 
             int ok = CCashConfig.Open(".\\GSM.ini");
