@@ -604,6 +604,11 @@ namespace Cash
 			col = DGV1.Columns["Prix HT"];
 			if (col != null) col.Name = "Prix";
 
+			// Saved with FRENCH=0, the header holds the English texts of RenameColumns, so the
+			// columns take back the names Init gives them, in the same order.
+			string[] names = { "Article", "Designation", "Prix", "Quantité", "HT", "TVA", "TTC", "Remise", "Final" };
+			if (!CCashConfig.French) for (int n = 0; n < names.Length && n < DGV1.Columns.Count; n++) DGV1.Columns[n].Name = names[n];
+
 			ListOK = true;
 
 			if (m_EventHandler != null) m_EventHandler();

@@ -365,6 +365,22 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void BasketSavedWithEnglishHeadersLoadsBack()
+        {
+            Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\nLIST=1\r\nFRENCH=0\r\n");
+            UC_DataGrid grid = new UC_DataGrid();
+            grid.Init(new LibGSM(), null);
+            grid.ApendToDataGrid(new CProduct { Reference = "R1", Designation = "D1", PUV = 12 }, 2);
+            Call(grid, "buttonListSave_Click", null, EventArgs.Empty);
+            grid.Clear();
+            ((ComboBox)typeof(UC_DataGrid).GetField("comboBox1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid)).Text = "0001";
+            Answering(IsMessage, w => w.Close(), () => Call(grid, "buttonLoad_Click", null, EventArgs.Empty));
+            // the till's totals after the load
+            Assert.Equal(24m, grid.GetTotalFromGrid("TTC"));
+            Assert.Equal(20m, grid.GetTotalFromGrid("HT"));
+        }
+
+        [Fact]
         public void TillTotalFollowsTheBasketAfterAMissingList()
         {
             AA_MainCashForm f = Till("COL_TTC=PUV\r\nPRINT_TVA=20\r\nLIST=1\r\n");
