@@ -51,6 +51,11 @@ namespace GSM.Tests
 			string[] lines = File.ReadAllLines(CExcelDoc.m_CSV_FILE);
 			Assert.Equal("00123;Durand", lines[0]);
 			Assert.Equal(12.5.ToString() + ";", lines[1]);
+
+			// A workbook that cannot be read gives an error code after its message, not a crash.
+			int ret = 0;
+			TelneRoTests.RunUI(() => ret = CExcelDoc.ConvertExcelToCSV(Path.Combine(m_Dir, "absent.xlsx"), ';'), f => f.Close());
+			Assert.NotEqual(0, ret);
 		}
 
 		[Fact]

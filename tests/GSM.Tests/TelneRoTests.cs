@@ -27,7 +27,7 @@ namespace GSM.Tests
 		/// Runs action on a UI thread; every 200 ms each open form of that thread not seen yet is handed to drive
 		/// (a window another test left open belongs to another thread).
 		/// </summary>
-		static void RunUI(Action action, Action<Form> drive)
+		internal static void RunUI(Action action, Action<Form> drive)
 		{
 			Exception err = null;
 			Thread t = new Thread(() => {

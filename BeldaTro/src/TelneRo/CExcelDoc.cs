@@ -128,9 +128,15 @@ namespace TelneRo
 					vret = excelDoc.ConvertFromXlsToCsv2(FileName, FnSeparator);
 
 				if(vret != 0)
+					{
 					MessageBox.Show("Cannot create: "+FnSeparator);
+					return vret;
+					}
 				if(! File.Exists(FnSeparator))
+					{
 					MessageBox.Show("Error: "+FnSeparator);
+					return 1;
+					}
 				CSV_RemoveNewLine(FnSeparator, FnSeparator+".csv", '\t');
 				// Lire le fichier Excel avec tabulations supprimer les sauts de ligne et remplacer les tabs par des séparateurs
 				StreamReader SR = new StreamReader(FnSeparator+".csv");
