@@ -565,7 +565,7 @@ namespace TelneRo
 
                 if (obj == null) 
                 {
-                    str += Tools.ConvToString(obj);
+                    str += Tools.ConvToString(obj) + sep;
                 }
 
                 else

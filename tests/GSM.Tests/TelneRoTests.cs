@@ -218,6 +218,16 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void GridCsvKeepsTheColumnsOfAnEmptyCell()
+		{
+			DataGridView grid = new DataGridView { ColumnCount = 3, AllowUserToAddRows = false };
+			grid.Rows.Add("a", null, "c");
+			string file = TempFile();
+			Assert.Equal(0, DGV.DGV_CopyToCSV(file, grid));
+			Assert.Equal("a;;c;", File.ReadAllLines(file)[0]);
+		}
+
+		[Fact]
 		public void XCopyKeepsThePathsBelowTheSourceFolder()
 		{
 			string src = TempFile(), dst = TempFile();
