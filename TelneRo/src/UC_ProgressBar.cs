@@ -27,6 +27,7 @@ namespace TelneRo
         {
             m_ParentControl = parent;
             parent.Controls.Add(this);
+            m_ParentControl.UseWaitCursor = true;
             progressBar1.Minimum = 0;
             progressBar1.Maximum = end;
             progressBar1.Step = 1;
@@ -41,7 +42,6 @@ namespace TelneRo
 
             this.Dock = DockStyle.Bottom;
             this.BringToFront();
-            m_ParentControl.UseWaitCursor = true;
 
             // Lets the bar paint while the caller keeps the UI thread busy.
             Application.DoEvents();

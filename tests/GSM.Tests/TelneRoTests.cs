@@ -228,6 +228,14 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void ProgressBarWithNothingToDoLeavesNoWaitCursor()
+		{
+			Panel parent = new Panel();
+			new UC_ProgressBar().Set(parent, 0);
+			Assert.False(parent.UseWaitCursor);
+		}
+
+		[Fact]
 		public void XCopyKeepsThePathsBelowTheSourceFolder()
 		{
 			string src = TempFile(), dst = TempFile();
