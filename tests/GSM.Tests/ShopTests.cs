@@ -150,6 +150,15 @@ namespace GSM.Tests
 			WellaNia.CFtp.SetParams(CConfig.HTML_FTP, CConfig.HTML_USER, CConfig.HTML_PASS);
 			WellaNia.CFtp.DeleteFileOnServer(m_Tag + ".csv");
 			File.Delete(file);
+
+			// A picture goes up byte for byte.
+			byte[] jpg = { 0xFF, 0xD8, 0xFF, 0xE0, 0x00, 0x10, 0x4A, 0x46, 0xC3, 0xFF, 0xD9 };
+			file = Path.Combine(Path.GetTempPath(), m_Tag + ".jpg");
+			File.WriteAllBytes(file, jpg);
+			Assert.Equal(0, LibGSM_Export.SendFile(file, CConfig.HTML_FTP, CConfig.HTML_USER, CConfig.HTML_PASS));
+			Assert.Equal(jpg, new WebClient().DownloadData(CConfig.HTML_URL + m_Tag + ".jpg"));
+			WellaNia.CFtp.DeleteFileOnServer(m_Tag + ".jpg");
+			File.Delete(file);
 		}
 	}
 }

@@ -73,7 +73,8 @@ namespace WellaNia
         {
             Byte[] byteBuffer = null;
             bool isGif = false;
-            if (LocalFileName.Contains(".gif")) { isGif = true; }
+            // Only the text files (csv, html) are read as text and sent in UTF-8; any other file, a gif or a jpg, is sent byte for byte.
+            if (!LocalFileName.EndsWith(".csv") && !LocalFileName.EndsWith(".html")) { isGif = true; }
             try
             {
                 if (isGif)
