@@ -323,7 +323,7 @@ namespace GSM
 			{
 				if (CConfig.CUSTOM(CConfig.OEM.SELLETOR))
 				{
-					MyManager.SetUser(myargs[1]);
+					if (myargs.Length > 1) MyManager.SetUser(myargs[1]);
 					Persistant2.Set("DernierUtilisateur.txt", MyManager.GetUser());
 				}
 				else Text += " " + MyManager.GetUser();
