@@ -332,7 +332,7 @@ namespace IxroZa
 
       string r = tab[0]; // reference
 
-      string q = tab[2]; // quantity
+      string q = tab[1]; // quantity
       decimal qte = Tools.ConvToDecimal2(q);
       entree.quantite = -qte;
       entree.reference = r;

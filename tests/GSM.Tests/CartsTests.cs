@@ -179,6 +179,21 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void BraretecImport_BooksTheLastColumnAsTheQuantity()
+        {
+            // Paniers > Importer ([DIVERS] ImportCart=18): the PDF text copied to the clipboard ends each E2-TEF line with its price then its quantity
+            m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite) VALUES ('" + m_Tag + "A', 'Test', 10)");
+            string text = "\r\n\r\n\r\n\r\n\r\nClient livre :   " + m_Tag + "\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n" + m_Tag + "A Vis E2-TEF 12,50 3\r\n";
+            Timer clip = new Timer { Interval = 50 };
+            clip.Tick += (s, e) => { if (Application.OpenForms.Cast<Form>().Any(f => f.Modal) && !Clipboard.ContainsText()) Clipboard.SetText(text); };
+            clip.Start();
+            try { Import(CConfig.ImportCartFormat.BRARETEC18, OrderPdf("Bon")); }
+            finally { clip.Dispose(); }
+            int cart = Convert.ToInt32(m_DB.GetValue("SELECT ID FROM t_paniers WHERE Nom = '" + m_Tag + "'"));
+            Assert.Equal(-3, Convert.ToDouble(m_DB.GetValue("SELECT Quantite FROM t_mouvements WHERE id_cart = " + cart)));
+        }
+
+        [Fact]
         public void Select_SaveOnASubStockWithoutCarts_ClosesWithoutACart()
         {
             // a sub-stock with no saved cart leaves the grid empty; Enregistrer closes as Abandonner
