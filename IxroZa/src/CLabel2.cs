@@ -520,13 +520,12 @@ namespace IxroZa
                     {
                         Barcode = Barcode + BarcodeLib.CEan13.ChecksumDigit2(Barcode);
                     }
-                    // Layouts 5 to 8 use the configured coordinates as they are; Position is not
-                    // added.
-                    g.DrawString(Text1, F_Bold1, brush, CConfBC.X1, CConfBC.Y1);
-                    g.DrawString(Text2, F_Light1, brush, CConfBC.X2, CConfBC.Y2);
+                    // Layouts 5 to 8 add Position to the configured coordinates.
+                    g.DrawString(Text1, F_Bold1, brush, CConfBC.X1 + Position.X, CConfBC.Y1 + Position.Y);
+                    g.DrawString(Text2, F_Light1, brush, CConfBC.X2 + Position.X, CConfBC.Y2 + Position.Y);
 
-                    Ean.XPos = CConfBC.X3;
-                    Ean.YPos = CConfBC.Y3;
+                    Ean.XPos = CConfBC.X3 + Position.X;
+                    Ean.YPos = CConfBC.Y3 + Position.Y;
                     Ean.Height = CConfBC.m_Hauteur;
                     Ean.Width = CConfBC.m_Largeur;
                     Ean.DrawEan(g, Barcode, true);
@@ -542,12 +541,12 @@ namespace IxroZa
                     {
                         Barcode = Barcode + BarcodeLib.CEan13.ChecksumDigit2(Barcode);
                     }
-                    g.DrawString(Text1, F_Bold1, brush, CConfBC.X1, CConfBC.Y1);
-                    g.DrawString(Text2, F_Light1, brush, CConfBC.X2, CConfBC.Y2);
+                    g.DrawString(Text1, F_Bold1, brush, CConfBC.X1 + Position.X, CConfBC.Y1 + Position.Y);
+                    g.DrawString(Text2, F_Light1, brush, CConfBC.X2 + Position.X, CConfBC.Y2 + Position.Y);
 
                     
-                    Ean.XPos = CConfBC.X3;
-                    Ean.YPos = CConfBC.Y3;
+                    Ean.XPos = CConfBC.X3 + Position.X;
+                    Ean.YPos = CConfBC.Y3 + Position.Y;
                     Ean.Height = CConfBC.m_Hauteur;
                     Ean.Width = CConfBC.m_Largeur;
                     Ean.DrawEan(g, Barcode, false);
@@ -563,11 +562,11 @@ namespace IxroZa
                     {
                         Barcode = Barcode + BarcodeLib.CEan13.ChecksumDigit2(Barcode);
                     }
-                    g.DrawString(Text1, F_Light1, brush, CConfBC.X1, CConfBC.Y1);
-                    g.DrawString(Text2, F_Light1, brush, CConfBC.X2, CConfBC.Y2);
+                    g.DrawString(Text1, F_Light1, brush, CConfBC.X1 + Position.X, CConfBC.Y1 + Position.Y);
+                    g.DrawString(Text2, F_Light1, brush, CConfBC.X2 + Position.X, CConfBC.Y2 + Position.Y);
 
-                    Ean.XPos = CConfBC.X3;
-                    Ean.YPos = CConfBC.Y3;
+                    Ean.XPos = CConfBC.X3 + Position.X;
+                    Ean.YPos = CConfBC.Y3 + Position.Y;
                     Ean.Height = CConfBC.m_Hauteur;
                     Ean.Width = CConfBC.m_Largeur;
                     Ean.DrawEan(g, Barcode, false);
@@ -583,11 +582,11 @@ namespace IxroZa
                     {
                         Barcode = Barcode + BarcodeLib.CEan13.ChecksumDigit2(Barcode);
                     }
-                    g.DrawString(Text1, F_Bold1, brush, CConfBC.X1, CConfBC.Y1);
-                    g.DrawString(Text2, F_Light1, brush, CConfBC.X2, CConfBC.Y2);
+                    g.DrawString(Text1, F_Bold1, brush, CConfBC.X1 + Position.X, CConfBC.Y1 + Position.Y);
+                    g.DrawString(Text2, F_Light1, brush, CConfBC.X2 + Position.X, CConfBC.Y2 + Position.Y);
 
-                    Ean.XPos = CConfBC.X3;
-                    Ean.YPos = CConfBC.Y3;
+                    Ean.XPos = CConfBC.X3 + Position.X;
+                    Ean.YPos = CConfBC.Y3 + Position.Y;
                     Ean.Height = CConfBC.m_Hauteur;
                     Ean.Width = CConfBC.m_Largeur;
                     Ean.DrawEan(g, Barcode, false);

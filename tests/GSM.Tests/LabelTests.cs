@@ -64,6 +64,21 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void Ean13Label_IsDrawnAtItsOwnPlaceOnTheSheet()
+		{
+			// a sheet of EAN labels (CodeEAN=5): a label one step down the page is drawn there, not over the first one
+			CConfBC.Open(Ini("[Etiquette]\r\nCode128=0\r\nCodeEAN=5\r\nX1=20\r\nY1=5\r\nX2=20\r\nY2=20\r\nX3=20\r\nY3=40\r\nHauteur=60\r\nLargeur=300\r\n"), "Etiquette", false);
+			Bitmap B = new Bitmap(500, 300);
+			using (Graphics G = Graphics.FromImage(B))
+			{
+				G.Clear(Color.White);
+				Assert.Equal(0, LabelManager.DrawLabel(G, new CLabel4("Vis", "Inox", "370083950001", ""), new PointF(0, 150)));
+			}
+			Assert.False(Ink(B, 0, 0, 500, 150));
+			Assert.Equal("3700839500012", Read(B));
+		}
+
+		[Fact]
 		public void LabelList_PrintsEachTextOnItsOwnLabel()
 		{
 			// Etiquettes page, list from Etiquette.csv (Ctrl: no file dialog), simulation into the page's image

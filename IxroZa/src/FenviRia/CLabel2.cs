@@ -727,14 +727,14 @@ public static class CLabel2
 			if(Barcode.Length == 12)
 				Barcode += CEan13.ChecksumDigit2(Barcode);
 
-			// Layouts 5, 6, 7, 8 and 11 use the configured coordinates without adding Position,
-			// unlike the 39, 128 and 2D drawers.
-			g.DrawString(Text1, FendatraImage.MonoFont(g, F_LINE1), brush, CConfBC.X1, CConfBC.Y1);
+			// Layouts 5, 6, 7, 8 and 11 add Position to the configured coordinates, as the 39,
+			// 128 and 2D drawers do.
+			g.DrawString(Text1, FendatraImage.MonoFont(g, F_LINE1), brush, CConfBC.X1 + Position.X, CConfBC.Y1 + Position.Y);
 
-			g.DrawString(Text2, FendatraImage.MonoFont(g, F_LINE2), brush, CConfBC.X2, CConfBC.Y2);
+			g.DrawString(Text2, FendatraImage.MonoFont(g, F_LINE2), brush, CConfBC.X2 + Position.X, CConfBC.Y2 + Position.Y);
 
-			BC.XPos = CConfBC.X3;
-			BC.YPos = CConfBC.Y3;
+			BC.XPos = CConfBC.X3 + Position.X;
+			BC.YPos = CConfBC.Y3 + Position.Y;
 			BC.Height = CConfBC.m_Hauteur;
 			BC.Width = CConfBC.m_Largeur;
 
@@ -749,12 +749,12 @@ public static class CLabel2
 			if(Barcode.Length == 12)
 				Barcode += CEan13.ChecksumDigit2(Barcode);
 
-			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Bold1), brush, CConfBC.X1, CConfBC.Y1);
+			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Bold1), brush, CConfBC.X1 + Position.X, CConfBC.Y1 + Position.Y);
 
-			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Light1), brush, CConfBC.X2, CConfBC.Y2);
+			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Light1), brush, CConfBC.X2 + Position.X, CConfBC.Y2 + Position.Y);
 
-			BC.XPos = CConfBC.X3;
-			BC.YPos = CConfBC.Y3;
+			BC.XPos = CConfBC.X3 + Position.X;
+			BC.YPos = CConfBC.Y3 + Position.Y;
 			BC.Height = CConfBC.m_Hauteur;
 			BC.Width = CConfBC.m_Largeur;
 
@@ -768,12 +768,12 @@ public static class CLabel2
 			if(Barcode.Length == 12)
 				Barcode += CEan13.ChecksumDigit2(Barcode);
 
-			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Light1), brush, CConfBC.X1, CConfBC.Y1);
+			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Light1), brush, CConfBC.X1 + Position.X, CConfBC.Y1 + Position.Y);
 
-			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Light1), brush, CConfBC.X2, CConfBC.Y2);
+			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Light1), brush, CConfBC.X2 + Position.X, CConfBC.Y2 + Position.Y);
 
-			BC.XPos = CConfBC.X3;
-			BC.YPos = CConfBC.Y3;
+			BC.XPos = CConfBC.X3 + Position.X;
+			BC.YPos = CConfBC.Y3 + Position.Y;
 			BC.Height = CConfBC.m_Hauteur;
 			BC.Width = CConfBC.m_Largeur;
 
@@ -787,12 +787,12 @@ public static class CLabel2
 			if(Barcode.Length == 12)
 				Barcode += CEan13.ChecksumDigit2(Barcode);
 
-			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Bold1), brush, CConfBC.X1, CConfBC.Y1);
+			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Bold1), brush, CConfBC.X1 + Position.X, CConfBC.Y1 + Position.Y);
 
-			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Light1), brush, CConfBC.X2, CConfBC.Y2);
+			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Light1), brush, CConfBC.X2 + Position.X, CConfBC.Y2 + Position.Y);
 
-			BC.XPos = CConfBC.X3;
-			BC.YPos = CConfBC.Y3;
+			BC.XPos = CConfBC.X3 + Position.X;
+			BC.YPos = CConfBC.Y3 + Position.Y;
 			BC.Height = CConfBC.m_Hauteur;
 			BC.Width = CConfBC.m_Largeur;
 
@@ -819,12 +819,12 @@ public static class CLabel2
 			if(Barcode.Length == 12)
 				Barcode += CEan13.ChecksumDigit2(Barcode);
 
-			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Bold1), brush, CConfBC.X1, CConfBC.Y1);
+			g.DrawString(Text1, FendatraImage.MonoFont(g, F_Bold1), brush, CConfBC.X1 + Position.X, CConfBC.Y1 + Position.Y);
 
-			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Bold2), brush, CConfBC.X2, CConfBC.Y2);
+			g.DrawString(Text2, FendatraImage.MonoFont(g, F_Bold2), brush, CConfBC.X2 + Position.X, CConfBC.Y2 + Position.Y);
 
-			BC.XPos = CConfBC.X3;
-			BC.YPos = CConfBC.Y3;
+			BC.XPos = CConfBC.X3 + Position.X;
+			BC.YPos = CConfBC.Y3 + Position.Y;
 			BC.Height = CConfBC.m_Hauteur;
 			BC.Width = CConfBC.m_Largeur;
 
