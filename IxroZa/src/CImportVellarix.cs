@@ -300,7 +300,8 @@ namespace IxroZa
 											if (TelneRo.CConfig.LogbookColumns > 0)
 											{
 												Commentaire = tokens[4];
-												Client = tokens[5];
+												if (tokens.Length > 5)
+													Client = tokens[5];
 											}
 											string ss = null;
 											if (TelneRo.CConfig.SousStock != 0) // Si on a la gestion du sous-stock on met le premier sous stock

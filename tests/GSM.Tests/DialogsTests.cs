@@ -958,6 +958,34 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void BatchReader_BelvofenLineWithoutItsSixthColumnIsLoggedWithItsOrder()
+		{
+			// Produits > Batch reads a Belvofen file of five columns with [JOURNAL] OPTION=1: the order goes to User1
+			string tag = "DLV" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			Product(gsm, tag);
+			CConfig.LogbookColumns = 1;
+			string file = Path.Combine(Path.GetTempPath(), tag + ".csv");
+			File.WriteAllLines(file, new[] { "Operation;Reference;Quantite;Affaire;Commande;Belvofen", "I;" + tag + ";3;AFF;CMD" });
+			Timer t = Answer(f => { });
+			try
+			{
+				CImportVellarix.Set(gsm);
+				Assert.Equal(0, CImportVellarix.InputVellarix(file));
+				gsm.Open();
+				Assert.Equal("CMD", gsm.GetValue("SELECT User1 FROM t_journal WHERE Reference = '" + tag + "'"));
+				gsm.Close();
+			}
+			finally
+			{
+				t.Dispose();
+				File.Delete(file);
+				File.Delete(file.Replace(".csv", "_LOG.txt"));
+				Clean(gsm, tag);
+			}
+		}
+
+		[Fact]
 		public void BatchPallets_APalletWithoutItsEntryIsLeftOutOfTheRead()
 		{
 			// Pallet mode: a read code whose entry is not in the logbook is reported and no row is made for it
