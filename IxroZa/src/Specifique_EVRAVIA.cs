@@ -153,6 +153,18 @@ namespace IxroZa
                     var res = PlaceChangedEvravia(place, m_GSM, true, false);
                     if (res != null)
                         formattedPlace = res.Item1;
+                    else
+                    {
+                        foreach (CSelectPlace selPlace in selecteds)
+                        {
+                            CProduct p = m_GSM.GetProductByReference(selPlace.reference);
+                            m_GSM.Operation(p, selPlace.qty, m_Affaire);
+                            m_GSM.UpdatePlacements(p.Reference, selPlace.emplacement, selPlace.qty);
+                        }
+                        MessageBox.Show("Compo annulée");
+                        m_GSM.Close();
+                        return;
+                    }
                 }
 
                 CProduct productMajed = m_GSM.GetProductByReference(reference);

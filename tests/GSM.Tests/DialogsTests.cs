@@ -986,6 +986,56 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void EvraviaComposition_DestinationListClosedWithoutAChoice_GivesTheComponentBack()
+		{
+			// the component's place is taken, then the list of destination places is closed without a choice:
+			// the composition is cancelled at once and the component keeps its stock
+			string tag = "DLC" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			Product(gsm, tag);
+			Product(gsm, tag + "K");
+			gsm.Open();
+			gsm.NonQuery("INSERT INTO t_places (Reference, Emplacement, Quantite) VALUES ('" + tag + "', 'A1', 10)");
+			gsm.NonQuery("INSERT INTO t_compos (Composition, Composant, Nombre) VALUES ('" + tag + "K', '" + tag + "', 2)");
+			gsm.NonQuery("INSERT INTO t_custom_places (place, reference) VALUES ('S_M_" + tag + "', '')");
+			gsm.NonQuery("INSERT INTO t_emplacements (Site, Magasin, Emplacement, Statut) VALUES ('S', 'M', '" + tag + "', 'DISPO')");
+			gsm.Close();
+			HashSet<Form> lists = new HashSet<Form>();
+			Timer t = Answer(f =>
+			{
+				if (f is F_SelectPlace) f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+				else if (f is FendatraMessageForm) { f.Controls.Find("textBox1", true)[0].Text = tag; ((Button)f.Controls.Find("buttonYes", true)[0]).PerformClick(); }
+				else if (f is F_CustomSelect && lists.Add(f) && lists.Count > 1)
+				{
+					// (without the cancel the list comes back: pick the place to get out)
+					f.Controls.Find("panel1", true)[0].Controls.OfType<RadioButton>().First().Checked = true;
+					((Button)f.Controls.Find("buttonValid", true)[0]).PerformClick();
+				}
+				else if (f.Modal) f.Close();
+			});
+			try
+			{
+				Specifique_EVRAVIA.ExecuteCompo(gsm, tag + "K", 1, "");
+				gsm.Open();
+				Assert.Equal(1, lists.Count);
+				Assert.Equal(10, gsm.GetProductByReference(tag).Quantite);
+				Assert.Equal(10, gsm.GetBoxByLocation("A1", tag).quantite);
+				gsm.Close();
+			}
+			finally
+			{
+				t.Dispose();
+				gsm.Open();
+				gsm.NonQuery("DELETE FROM t_compos WHERE Composition = '" + tag + "K'");
+				gsm.NonQuery("DELETE FROM t_custom_places WHERE place = 'S_M_" + tag + "'");
+				gsm.NonQuery("DELETE FROM t_emplacements WHERE Emplacement = '" + tag + "'");
+				gsm.Close();
+				Clean(gsm, tag + "K");
+				Clean(gsm, tag);
+			}
+		}
+
+		[Fact]
 		public void BatchPallets_APalletWithoutItsEntryIsLeftOutOfTheRead()
 		{
 			// Pallet mode: a read code whose entry is not in the logbook is reported and no row is made for it
