@@ -266,13 +266,13 @@ namespace Cash
             {
                 PD.AddTextX(m_M1, "TOTAL : ",        false);
                 PD.AddTextX(m_M3, " " + CashTools.DV(TotalTTC, true), false);
-                // Flips the ticket's own RemiseGlobale to negative for display; the change is kept
-                // on m_Ticket, so a later call on the same ticket subtracts a negative value and
-                // raises the total.
-                if (m_Ticket.RemiseGlobale > 0) m_Ticket.RemiseGlobale = -m_Ticket.RemiseGlobale;
+                // Flips a copy of RemiseGlobale to negative for display; the ticket keeps its
+                // value, so a second print of it gives the same total.
+                decimal Remise = m_Ticket.RemiseGlobale;
+                if (Remise > 0) Remise = -Remise;
                 PD.AddLine("", false);
                 PD.AddTextX(m_M1, "REMISE : ",      false);
-                PD.AddTextX(m_M3, CashTools.DV(m_Ticket.RemiseGlobale, true), false);
+                PD.AddTextX(m_M3, CashTools.DV(Remise, true), false);
                 PD.AddLine("", false);
             }
             PD.AddTextX(m_M1, "TOTAL A PAYER",            true);
@@ -542,10 +542,11 @@ namespace Cash
             {
                 PD.AddTextX(m_M1, "TOTAL : ",        false);
                 PD.AddTextX(m_M3, " " + CashTools.DV(TotalTTC, true), false);
-                if (m_Ticket.RemiseGlobale > 0) m_Ticket.RemiseGlobale = -m_Ticket.RemiseGlobale;
+                decimal Remise = m_Ticket.RemiseGlobale;
+                if (Remise > 0) Remise = -Remise;
                 PD.AddLine("", false);
                 PD.AddTextX(m_M1, "REMISE : ",      false);
-                PD.AddTextX(m_M3, CashTools.DV(m_Ticket.RemiseGlobale, true), false);
+                PD.AddTextX(m_M3, CashTools.DV(Remise, true), false);
                 PD.AddLine("", false);
             }
             // V4.1

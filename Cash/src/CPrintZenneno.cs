@@ -186,15 +186,16 @@ namespace Cash
 			{
 				cLinePrinter.AddTextX(this.m_M1, "TOTAL : ", false);
 				cLinePrinter.AddTextX(this.m_M3, " " + CashTools.DV(totalTTC, true), false);
-				// The global discount is stored as a negative value on the ticket so the REMISE
-				// line shows with a minus sign; this changes the ticket itself.
-				if (this.m_Ticket.RemiseGlobale > 0m)
+				// The global discount is shown as a negative copy so the REMISE line has a minus
+				// sign; the ticket keeps its value, so a duplicate or reprint gives the same total.
+				decimal discount = this.m_Ticket.RemiseGlobale;
+				if (discount > 0m)
 				{
-					this.m_Ticket.RemiseGlobale = -this.m_Ticket.RemiseGlobale;
+					discount = -discount;
 				}
 				cLinePrinter.AddLine("", false);
 				cLinePrinter.AddTextX(this.m_M1, "REMISE : ", false);
-				cLinePrinter.AddTextX(this.m_M3, CashTools.DV(this.m_Ticket.RemiseGlobale, true), false);
+				cLinePrinter.AddTextX(this.m_M3, CashTools.DV(discount, true), false);
 				cLinePrinter.AddLine("", false);
 			}
 			cLinePrinter.AddTextX(this.m_M1, "TOTAL HT", false);

@@ -485,6 +485,37 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void TicketPrintedAgainKeepsTheGlobalDiscountOffTheTotal()
+        {
+            Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\n");
+            UC_DataGrid grid = new UC_DataGrid();
+            grid.Init(new LibGSM(), null);
+            grid.ApendToDataGrid(new CProduct { Reference = "R1", Designation = "Marteau", PUV = 15 }, 2);
+            CashTools.CTicketData ticket = new CashTools.CTicketData { ID = m_Sale, Total = 25, TTC = 25, CCB = 25, RemiseGlobale = 5 };
+            F_PrintTicket f = new F_PrintTicket();
+            f.Set(grid.DGV1, ticket);
+            f.Show();
+            Ctl<CheckBox>(f, "checkBoxPreview").Checked = true;
+            Ctl<RadioButton>(f, "radioButtonTwoTickets").Checked = true;
+            var shown = new System.Collections.Generic.List<string>();
+            foreach (int format in new[] { 12, 12, 15 })   // format 12: "Double" then "Imprimer"; 15: two tickets
+            {
+                CCashConfig.Print_Format = format;
+                Answering(w => w is PrintPreviewDialog, w => shown.Add(PreviewText(w)), () => Call(f, "PrintTicket"));
+            }
+            f.Close();
+            // the standard ticket reads a grid of its own columns
+            DataGridView dgv = new DataGridView();
+            foreach (string column in new[] { "Article", "Designation", "Quantité", "Final" }) dgv.Columns.Add(column, column);
+            dgv.Rows.Add("R1", "Marteau", "2", "30");
+            CPrint standard = new CPrint();
+            standard.Set(dgv, new CashTools.CTicketData { ID = m_Sale, RemiseGlobale = 5 });
+            Answering(w => w is PrintPreviewDialog, w => shown.Add(PreviewText(w)), () => { standard.PrintWithGraphicsStandard(true); standard.PrintWithGraphicsStandard(true); });
+            Assert.Equal(6, shown.Count);
+            Assert.All(shown, s => Assert.Matches(@"\|TOTAL A PAYER\| *25(\.0)? EUR\|", s));
+        }
+
+        [Fact]
         public void Format3TicketGoesToThePrinterAfterItsPreview()
         {
             Config("COL_TTC=PUV\r\nPRINT_TVA=20\r\nPRINT_FORMAT=3\r\n");
