@@ -34,7 +34,7 @@ namespace Cash
         CashLog m_NF525;
         private Label labelAlreadyCancelled;
         private Button buttonResell;
-        List<COutputGSM> m_Outputs;
+        List<COutputGSM> m_Outputs = new List<COutputGSM>();
 
 
         string m_Emplacement = "";
@@ -115,7 +115,7 @@ namespace Cash
 
                 return 1;
             }
-            // The list is created only once log lines have been found.
+            // The list starts again empty once log lines have been found.
             m_Outputs = new List<COutputGSM>();
 
             m_GSM.Open(null);

@@ -724,6 +724,28 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void ResellOfASaleWhoseLinesAreMissingAddsNothing()
+        {
+            foreach (Form left in Application.OpenForms.Cast<Form>().ToList()) left.Dispose();   // the resale takes the first window as the till
+            AA_MainCashForm till = Till("COL_TTC=PUV\r\n");
+            try
+            {
+                LibGSM gsm = new LibGSM();
+                gsm.SetConnexionString(Conn);
+                F_SaleDetail f = new F_SaleDetail();
+                f.Set(gsm, m_Sale);   // no journal line for this sale
+                Answering(IsMessage, w => w.Close(), () => f.Show());
+                Answering(IsMessage, w => w.DialogResult = DialogResult.Yes, () => Call(f, "buttonResell_Click", null, EventArgs.Empty));
+                Assert.True(f.IsDisposed);
+                Assert.Equal(0, till.userControlPanier.DGV1.RowCount);
+            }
+            finally
+            {
+                till.Dispose();
+            }
+        }
+
+        [Fact]
         public void SaleDetailTakesTheClientOfItsOwnSale()
         {
             string reference = "CJ" + m_Sale;
