@@ -421,14 +421,14 @@ namespace IxroZa
 
         private void buttonEmplacement_Click(object sender, System.EventArgs e)
         {
-            RefreshFromDB(REFRESH_REQ + " AND Emplacement like '%" + comboBoxEmplacement.Text.Replace("'", "''") + "%'");
+            RefreshFromDB(REFRESH_REQ + " AND t_inventaire.Emplacement like '%" + comboBoxEmplacement.Text.Replace("'", "''") + "%'");
             TelneRo.Tools.UpdateCombo(comboBoxEmplacement); 
 			TelneRo.Tools.SaveComboBox(comboBoxEmplacement, m_FileComboEmplacement);
         }
 
         private void buttonDesignation_Click(object sender, System.EventArgs e)
         {
-            RefreshFromDB(REFRESH_REQ + " AND Designation like '%" + comboBoxDesignation.Text.Replace("'", "''") + "%'");
+            RefreshFromDB(REFRESH_REQ + " AND t_inventaire.Designation like '%" + comboBoxDesignation.Text.Replace("'", "''") + "%'");
             TelneRo.Tools.UpdateCombo(comboBoxDesignation); 
 			TelneRo.Tools.SaveComboBox(comboBoxDesignation, m_FileComboDesignation);
         }
@@ -436,7 +436,7 @@ namespace IxroZa
   
         private void buttonReference_Click(object sender, System.EventArgs e)
         {
-            RefreshFromDB(REFRESH_REQ + " AND Reference like '%" + comboBoxReference.Text.Replace("'", "''") + "%'");
+            RefreshFromDB(REFRESH_REQ + " AND t_inventaire.Reference like '%" + comboBoxReference.Text.Replace("'", "''") + "%'");
             TelneRo.Tools.UpdateCombo(comboBoxReference);
             TelneRo.Tools.SaveComboBox(comboBoxReference, m_FileComboReference);
         }
