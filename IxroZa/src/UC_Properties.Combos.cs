@@ -521,6 +521,10 @@ namespace IxroZa
                 case 3:
                     prod = m_GSM.GetProductByRef3(txt);
                     break;
+
+                case 4:
+                    prod = m_GSM.GetProductByRef4(txt);
+                    break;
             }
             UpdateProductDisplay(prod);
             m_GSM.Close();

@@ -172,6 +172,25 @@ namespace GSM.Tests
             finally { i.Dispose(); CConfig.Open(LocalBase.Ini()); }
         }
 
+        // "Entrée" with [DIVERS] COLUMN=3: a Ref4 typed and validated shows its product.
+        [Fact]
+        public void InputForm_Ref4ShowsItsProduct()
+        {
+            Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+            CConfig.Nogo = false;
+            CConfig.Option = 3;
+            m_GSM.NonQuery("UPDATE t_produits SET Ref4 = 'R4" + m_Ref + "' WHERE Reference = '" + m_Ref + "'");
+            MoveIn i = new MoveIn();
+            try
+            {
+                i.SetCurrentProduct(m_Prod.Id);
+                i.Show();
+                i.Props.comboBoxRef4.m_CallBackKeyPressed("R4" + m_Ref);
+                Assert.Equal(m_Ref, i.Props.comboBoxReference.GetText());
+            }
+            finally { i.Dispose(); CConfig.Open(LocalBase.Ini()); }
+        }
+
         // "Entrée" with [DIVERS] Fifo=1 on a base without t_fifo: the entry is written there with its PUA.
         [Fact]
         public void InputForm_WithFifo_WritesTheEntryOnABaseWithoutTheTable()
