@@ -762,8 +762,12 @@ namespace IxroZa
 
             sel.ShowDialog();
             string choice1 = null;
+            // Machines, Techs and Jobs are listed only when enabled: the index skips the missing ones.
+            int choice = sel.GetResult();
+            if (choice >= 3 && !CConfig.Machines) choice++;
+            if (choice >= 4 && !CConfig.Techs) choice++;
 
-            switch (sel.GetResult())
+            switch (choice)
 
             {
                 case 0: choice1 = "t_fournisseurs"; break;

@@ -271,6 +271,21 @@ namespace GSM.Tests
 			}
 		}
 
+		// "Contacts" import with [DIVERS] MACHINE=0: "Techs" picked fills t_techs.
+		[Fact]
+		public void ContactsImport_TechsWithoutMachines_FillsTheTechs()
+		{
+			CConfig.Machines = false;
+			CConfig.Techs = true;
+			string file = TempFile("techs.csv", m_Tag + ";TC;;1 rue;75001;Paris;France;Martin;Paul;Tech;0102;;p@x.fr;");
+			try
+			{
+				Click(new UC_ToolsDB(), "buttonImportContacts_Click", f => Choose(f, 4) || OpenFile(f, file));
+				Assert.Equal(1, Tools.ConvToInt(m_GSM.GetValue("SELECT COUNT(*) FROM t_techs WHERE Societe = '" + m_Tag + "'")));
+			}
+			finally { foreach (string t in new[] { "t_techs", "t_machines" }) m_GSM.NonQuery("DELETE FROM " + t + " WHERE Societe = '" + m_Tag + "'"); }
+		}
+
 		// "Fifo" > "RAZ" answered Yes: t_fifo is left empty.
 		[Fact]
 		public void Fifo_Raz_EmptiesTheTable()
