@@ -387,7 +387,7 @@ namespace IxroZa
                         m_GSM.NonQuery(SQL2);
                     }
 
-                    if (fcolumn < cols.Length - 1) { Local.MsgBox("Pas assez de colonnes", "Not enough columns"); continue; }
+                    if (fcolumn + CConfig.Destination > cols.Length) { Local.MsgBox("Pas assez de colonnes", "Not enough columns"); continue; }
 
                     if (CConfig.Destination > 0) log.Destination1 = cols[fcolumn++];
                     if (CConfig.Destination > 1) log.Destination2 = cols[fcolumn++];

@@ -271,6 +271,20 @@ namespace GSM.Tests
 			}
 		}
 
+		// "Journal" import with [DIVERS] Destination=2: a line holding both destinations is written with them.
+		[Fact]
+		public void LogbookImport_LineWithItsDestinations_IsWritten()
+		{
+			CConfig.Destination = 2;
+			string file = TempFile("journal.csv", "1;01/03/2024;Entree;c;FAM;0;" + m_Tag + ";Vis;F;10;5;1;A1;2;20;3;30;admin;D1;D2");
+			try
+			{
+				Answer(f => false, () => new UC_ToolsDB().InputLogbookCSV(file));
+				Assert.Equal("D1|D2", string.Join("|", m_GSM.ExecuteReader("SELECT CONCAT(Destination1, '|', Destination2) FROM t_journal WHERE Reference = '" + m_Tag + "'")));
+			}
+			finally { m_GSM.NonQuery("DELETE FROM t_journal WHERE Reference = '" + m_Tag + "'"); }
+		}
+
 		// "Contacts" import with [DIVERS] MACHINE=0: "Techs" picked fills t_techs.
 		[Fact]
 		public void ContactsImport_TechsWithoutMachines_FillsTheTechs()
