@@ -412,6 +412,7 @@ namespace IxroZa
             }
 
             m_GSM.Close();
+            m_ImportCount--;
             Local.MsgBox(m_ImportCount.ToString() + " lignes importées avec succès", m_ImportCount.ToString() + Local.Text(446));
 
             return ret;

@@ -285,6 +285,20 @@ namespace GSM.Tests
 			finally { m_GSM.NonQuery("DELETE FROM t_journal WHERE Reference = '" + m_Tag + "'"); }
 		}
 
+		// "Journal" import of one line: the closing message counts one line.
+		[Fact]
+		public void LogbookImport_CountsTheLinesWritten()
+		{
+			string file = TempFile("journal.csv", "1;01/03/2024;Entree;c;FAM;0;" + m_Tag + ";Vis;F;10;5;1;A1;2;20;3;30;admin");
+			List<string> texts = new List<string>();
+			try
+			{
+				Answer(f => { texts.Add(Convert.ToString(f.GetType().GetField("msgbox_text", F)?.GetValue(f))); return false; }, () => new UC_ToolsDB().InputLogbookCSV(file));
+				Assert.Contains(texts, t => t.StartsWith("1 lignes"));
+			}
+			finally { m_GSM.NonQuery("DELETE FROM t_journal WHERE Reference = '" + m_Tag + "'"); }
+		}
+
 		// "Contacts" import with [DIVERS] MACHINE=0: "Techs" picked fills t_techs.
 		[Fact]
 		public void ContactsImport_TechsWithoutMachines_FillsTheTechs()
