@@ -401,6 +401,7 @@ namespace IxroZa
             dlg1.ShowDialog();
             string FilePath = dlg1.FileName;
             int err = CExcelDoc.ConvertExcelToCSV(FilePath, ';');
+            if (err != 0) { m_GSM.Close(); return; }
             StreamReader sr = new StreamReader(CExcelDoc.m_CSV_FILE, Encoding.UTF7);
             while (!sr.EndOfStream)
             {

@@ -668,7 +668,11 @@ namespace IxroZa
             // Convert to CSV
             int ret = CExcelDoc.ConvertExcelToCSV(FileName, ';', null);
 
-            if (ret != 0) MessageBox.Show("Problème avec la convertion du fichier");
+            if (ret != 0)
+            {
+                MessageBox.Show("Problème avec la convertion du fichier");
+                return FileName;
+            }
 
             // read the CSV
             StreamReader file = new StreamReader(CExcelDoc.m_CSV_FILE);

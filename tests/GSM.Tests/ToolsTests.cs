@@ -244,6 +244,8 @@ namespace GSM.Tests
 			{
 				Click(new UC_ToolsDB(), "buttonPlacesImport_Click", f => OpenFile(f, file));
 				Assert.Equal("4,2|0,6", string.Join("|", m_GSM.ExecuteReader("SELECT CONCAT(p80, ',', p100) FROM t_custom_places WHERE salle = '" + m_Tag + "' ORDER BY ID")));
+				// "Spécial" (journal import) with its file dialog cancelled: nothing is read, nothing stops.
+				Click(new UC_ToolsDB(), "ButtonSpecial_Click", f => false);
 			}
 			finally { m_GSM.NonQuery("DELETE FROM t_custom_places WHERE salle = '" + m_Tag + "'"); }
 		}
