@@ -324,6 +324,22 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void Kanban_OpensWithTheSavedActiveFilterApplied()
+        {
+            if (m_GP.GetCount("t_kanban") == -1)
+                m_GP.CreateTableKanban();
+            Assert.Equal(0, m_GP.InsertKanban("05/03/2024", m_Name, "Devis", "1.A faire", "Paul"));
+            Assert.Equal(0, m_GP.InsertKanban("05/03/2024", m_Name, "Devis", "5.Fait", "Paul"));
+            TelneRo.Persistant2.Set("kabanradio.txt", "active");
+            F_Kanban f = new F_Kanban();
+            Call(f, "F_Kanban_Load", f, EventArgs.Empty);
+            TelneRo.Persistant2.Set("kabanradio.txt", "all");
+            m_GP.NonQuery("DELETE FROM t_kanban WHERE Societe = '" + m_Name + "'");
+            Assert.Equal(new[] { "1.A faire" }, Field<DataGridView>(f, "DGV1").Rows.Cast<DataGridViewRow>()
+                .Where(r => m_Name.Equals(r.Cells["Societe"].Value)).Select(r => r.Cells["Statut"].Value));
+        }
+
+        [Fact]
         public void Unsubscribe_MarksTheAddressOutOfTheMailingLists()
         {
             CContact k = new CContact { nom = m_Name, mail = m_Name + "@client.example", listes = "ab" };

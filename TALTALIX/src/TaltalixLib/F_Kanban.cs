@@ -104,7 +104,6 @@ namespace TaltalixLib
 			CConfigTALTALIX.ChangeAppearance(this);
 
 			DGV1.ReadOnly = true;
-			RefreshFromDB(m_reqSelect);
 
 			// The stored choice restores the radio button. Any other value leaves none checked,
 			// which shows all rows.
@@ -121,6 +120,8 @@ namespace TaltalixLib
 					radioButtonArchives.Checked = true;
 					break;
 			}
+			// Loaded once the stored choice is restored, so its filter applies.
+			RefreshFromDB(m_reqSelect);
 		}
 
 		#region Gestion de la BDD
