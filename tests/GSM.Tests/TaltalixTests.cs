@@ -340,6 +340,18 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void Duplicates_KeepTwoContactsWithoutMail()
+        {
+            int id = NewCompany();
+            for (int i = 0; i < 2; i++)
+                Assert.Equal(0, m_GP.UpdateContact(new CContact { nom = m_Name, mail = "", id_societe = id }));
+            System.Windows.Forms.Timer t = Answer();
+            Call(new UserControlToolsGen(), "buttonDoublons_Click", null, EventArgs.Empty);
+            t.Stop();
+            Assert.Equal(2, Convert.ToInt32(m_GP.GetValue("SELECT COUNT(*) FROM t_contacts WHERE nom = '" + m_Name + "'")));
+        }
+
+        [Fact]
         public void Unsubscribe_MarksTheAddressOutOfTheMailingLists()
         {
             CContact k = new CContact { nom = m_Name, mail = m_Name + "@client.example", listes = "ab" };

@@ -241,7 +241,7 @@ namespace ELMERIA
                     foreach (int tt in alContact)
                     {
                         CContact obj = m_GP.GetContact(tt);
-                        if (obj.mail == oldMail)
+                        if (Tools.IsValidString(obj.mail) && obj.mail == oldMail)
                             m_GP.Delete("t_contacts", (uint)obj.id); // remove duplicate
                         oldMail = obj.mail;
                     }
