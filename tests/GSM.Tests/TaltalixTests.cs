@@ -46,6 +46,7 @@ namespace GSM.Tests
             m_GP.NonQuery("DELETE FROM t_contacts WHERE nom = '" + m_Name + "'");
             m_GP.NonQuery("DELETE FROM t_societes WHERE nom = '" + m_Name + "'");
             m_GP.NonQuery("DELETE FROM t_ventes WHERE commentaire = '" + m_Name + "'");
+            m_GP.NonQuery("DELETE FROM t_produits WHERE Produit = '" + m_Name + "'");
             m_GP.Close();
         }
 
@@ -594,6 +595,23 @@ namespace GSM.Tests
             t.Stop();
             f.Close();
             Assert.Contains(m_Name, m_Closed);
+        }
+
+        [Fact]
+        public void QueryByProduct_ListsTheCompaniesOfTheProduct()
+        {
+            int id = NewCompany();
+            Assert.Equal(0, m_GP.NonQuery("INSERT INTO t_produits (Produit, id_societe) VALUES ('" + m_Name + "', " + id + ")"));
+            FormSelection f = new FormSelection();
+            f.Show();
+            Field<CheckBox>(f, "checkBoxRequeteAuto").Checked = true;
+            Field<CheckBox>(f, "checkBoxProduit").Checked = true;
+            Field<ListBox>(f, "listBoxProduit").SelectedItem = m_Name;
+            System.Windows.Forms.Timer t = Answer();
+            Call(f, "buttonSearch_Click", f, EventArgs.Empty);
+            t.Stop();
+            Assert.Contains(Field<DataGridView>(f, "dataGridView1").Rows.Cast<DataGridViewRow>(), r => m_Name.Equals(r.Cells["nom"].Value));
+            f.Close();
         }
 
         [Fact]

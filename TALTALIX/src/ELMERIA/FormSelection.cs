@@ -198,17 +198,16 @@ namespace ELMERIA
         {
            
             // Requete totalisante
-            if (checkBoxTotalSales.Checked) m_LastReq = "SELECT SUM(t_ventes.reel) FROM t_ventes, t_societes WHERE t_ventes.id_societe = t_societes.id AND ";
+            if (checkBoxTotalSales.Checked) m_LastReq = "SELECT SUM(t_ventes.reel) FROM t_ventes, t_societes" + (checkBoxProduit.Checked ? ", t_produits" : "") + " WHERE t_ventes.id_societe = t_societes.id AND ";
             else
             { 
                 m_LastReq = "SELECT t_societes.id, nom, status, adresse, cp, ville, activite";
                 if (checkBoxCA.Checked) m_LastReq += ", ca";
                 if (checkBoxProduit.Checked) m_LastReq += ", produit";
-                m_LastReq += " FROM t_societes WHERE ";
+                m_LastReq += checkBoxProduit.Checked ? " FROM t_societes, t_produits WHERE " : " FROM t_societes WHERE ";
             }
                 
-            // Joins t_produits through the WHERE clause; the FROM clause built above lists only
-            // t_societes.
+            // Joins t_produits, listed in the FROM clause built above, through the WHERE clause.
             if (checkBoxProduit.Checked) m_LastReq += "  (t_societes.id = t_produits.id_societe) AND";
             
             m_LastReq += " (";
