@@ -615,6 +615,25 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void QueryWithMails_DoubleClickOpensTheCompany()
+        {
+            int id = NewCompany();
+            Assert.Equal(0, m_GP.UpdateContact(new CContact { nom = m_Name, mail = m_Name + "@client.example", id_societe = id }));
+            FormSelection f = new FormSelection();
+            f.Show();
+            Field<TextBox>(f, "textBoxRequest").Text = "SELECT t_societes.id, nom FROM t_societes WHERE nom = '" + m_Name + "';";
+            Field<CheckBox>(f, "checkBoxEmails").Checked = true;
+            Call(f, "buttonSearch_Click", f, EventArgs.Empty);
+            DataGridView g = Field<DataGridView>(f, "dataGridView1");
+            g.CurrentCell = g.Rows[0].Cells[2];
+            System.Windows.Forms.Timer t = Answer();
+            Call(g, "OnCellDoubleClick", new DataGridViewCellEventArgs(2, 0));
+            t.Stop();
+            f.Close();
+            Assert.Contains(m_Name, m_Closed);
+        }
+
+        [Fact]
         public void MailingList_LeavesOutUnsubscribedAndDoubleAddresses()
         {
             string mail = m_Name + "@client.example";

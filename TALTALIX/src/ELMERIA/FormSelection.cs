@@ -496,9 +496,11 @@ namespace ELMERIA
             int Index = Row.Index;
             EditForm.SetColors(this.BackColor, buttonDelete.BackColor);
 
-            // Column 0 must hold the int company id, as produced by the built queries. Any other
-            // type makes this cast throw.
-            EditForm.SetID((int)Row.Cells[0].Value);
+            // The company id is the int of column 0, or of column 1 after the mail column that the
+            // eMails box puts first. A grid without it, such as the sales total, opens nothing.
+            int IdCol = dataGridView1.Columns[0].Name == "mail" ? 1 : 0;
+            if (!(Row.Cells[IdCol].Value is int)) return;
+            EditForm.SetID((int)Row.Cells[IdCol].Value);
 
 
             this.RunEditWindow(EditForm);
