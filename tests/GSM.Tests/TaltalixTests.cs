@@ -634,6 +634,21 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void SavedQuery_OpensWithItsAccents()
+        {
+            string file = Path.Combine(Path.GetTempPath(), m_Name + ".req");
+            File.WriteAllText(file, "SELECT * FROM t_societes WHERE ville = 'Chambéry'");
+            FormSelection f = new FormSelection();
+            f.Show();
+            System.Windows.Forms.Timer t = Answer(file);
+            Call(f, "buttonOuvrir_Click", f, EventArgs.Empty);
+            t.Stop();
+            f.Close();
+            File.Delete(file);
+            Assert.Equal("SELECT * FROM t_societes WHERE ville = 'Chambéry'", Field<TextBox>(f, "textBoxRequest").Text);
+        }
+
+        [Fact]
         public void MailingList_LeavesOutUnsubscribedAndDoubleAddresses()
         {
             string mail = m_Name + "@client.example";

@@ -341,9 +341,9 @@ namespace ELMERIA
             string FileName = openFileDialog1.FileName;
             try
             {
-                // Saved requests are written with StreamWriter's default UTF-8 encoding but are
-                // read back as UTF-7, so any non-ASCII characters may read back differently.
-                StreamReader myStream = new StreamReader(FileName, Encoding.UTF7);
+                // Saved requests are written with StreamWriter's default UTF-8 encoding and are
+                // read back the same way.
+                StreamReader myStream = new StreamReader(FileName, Encoding.UTF8);
                 if (myStream != null)
                 {
                     m_LastReq = myStream.ReadToEnd();
