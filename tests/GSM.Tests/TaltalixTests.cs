@@ -389,7 +389,7 @@ namespace GSM.Tests
             m_GP.NonQuery("DELETE FROM t_bank WHERE societe = '" + m_Name + "'");
         }
 
-        // Answers what the CRM tools open (Yes to a question, the file to an open dialog, closes the
+        // Answers what the CRM tools open (Yes to a question, the file to an open or save dialog, closes the
         // other boxes) and keeps the titles of the windows closed
         readonly System.Collections.Generic.List<string> m_Closed = new System.Collections.Generic.List<string>();
         // The file dialogs are given a folder that stays: Mono's starts in the last folder it remembers, which may be gone.
@@ -400,8 +400,8 @@ namespace GSM.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
                 {
-                    Button yes = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "Open");
-                    if (yes != null && yes.Text == "Open")
+                    Button yes = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "Open" || (FileName != null && b.Text == "Save"));
+                    if (yes != null && yes.Text != "Yes")
                         f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = FileName;
                     m_Closed.Add(f.Text);
                     if (yes != null) yes.PerformClick(); else f.Close();
@@ -595,6 +595,19 @@ namespace GSM.Tests
             t.Stop();
             f.Close();
             Assert.Contains(m_Name, m_Closed);
+        }
+
+        [Fact]
+        public void HtmlExport_WritesThePagesIntoTheFolderOfTheChosenFile()
+        {
+            NewCompany();
+            string dir = Path.Combine(Path.GetTempPath(), m_Name);
+            Directory.CreateDirectory(dir);
+            System.Windows.Forms.Timer t = Answer(Path.Combine(dir, "index.html"));
+            TALTALIX.CExport.ExportTALTALIX(new DataGridView(), new SaveFileDialog(), TALTALIX.CExport.ExportMode.HTML, new DataGridView());
+            t.Stop();
+            Assert.Contains(m_Name, File.ReadAllText(Path.Combine(dir, "T.html")));
+            Directory.Delete(dir, true);
         }
 
         [Fact]

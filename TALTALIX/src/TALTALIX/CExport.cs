@@ -884,14 +884,18 @@ namespace TALTALIX
 		public static void ExportTALTALIX(DataGridView DGVContacts, SaveFileDialog saveFileDialog1, ExportMode Mode, DataGridView DGVCompany, DataGridView DGVCustom = null)
 		{
 			string FileName = null;
-			// In HTML mode FileName stays null.
+			// In HTML mode the pages are written into the folder of the chosen file.
 			if (Mode == ExportMode.HTML)
-				FendatraFile.BrowseSave(saveFileDialog1, FendatraFile.HTML);
+				FileName = FendatraFile.BrowseSave(saveFileDialog1, FendatraFile.HTML);
 			else if (Mode == ExportMode.GeocodeurAuto)
 				FileName = Environment.CurrentDirectory+"\\google.php";
 			else
 				FileName = FendatraFile.BrowseSave(saveFileDialog1, FendatraFile.CSV);	
-			if (Mode == ExportMode.CSV_GMail)
+			if (Mode == ExportMode.HTML)
+			{
+				if (FileName != null) GridsToHTML(DGVContacts, System.IO.Path.GetDirectoryName(FileName), DGVCompany);
+			}
+			else if (Mode == ExportMode.CSV_GMail)
 				CExport.ExportGMail(DGVContacts, FileName, DGVCompany);	
 			else
 				CExport.ExportCSV(DGVContacts, FileName, Mode, DGVCompany, DGVCustom);	
