@@ -34,6 +34,7 @@ namespace IxroZa
         public decimal GetAvailable()
         {
             string[] sp = comboBoxLocOut.Text.Split('(');
+            if (sp.Length < 2) return -1;
             string av = sp[1];
             av=av.Replace(")","");
             return Convert.ToDecimal(av);
