@@ -82,6 +82,10 @@ namespace IxroZa
         // ==========================================================================================
         private void InitCombos()
         {
+            comboBoxAlley.Items.Clear();
+            comboBoxRack.Items.Clear();
+            comboBoxLevel.Items.Clear();
+            comboBoxPosition.Items.Clear();
             switch (CConfig.Placement)
             {
                 case CConfig.Placements.Flexible3:
