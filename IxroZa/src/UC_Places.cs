@@ -1220,7 +1220,7 @@ namespace IxroZa
                         sReq = sReq + " AND t_produits.famille= '" + SqlText(comboBoxCustom.Text) + "'";
                     }
                     else
-                        sReq += " WHERE t_produits.reference=t_places.reference";
+                        sReq = "SELECT t_produits.reference, t_places.emplacement, t_places.quantite FROM t_places, t_produits WHERE t_produits.reference=t_places.reference";
                     break;
                 case CConfig.Placements.ANGEL_17:
                 case CConfig.Placements.Flexible_19:
