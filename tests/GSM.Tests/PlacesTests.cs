@@ -353,6 +353,55 @@ namespace GSM.Tests
             }
             finally { File.Delete(file); Clean(gsm, tag); }
         }
+
+        UC_Places Map13(Form Window)
+        {
+            File.WriteAllText(m_Ini, File.ReadAllText(LocalBase.Ini()).Replace("Emplacement=1\n", "Emplacement=13\n"));
+            Assert.Equal(0, CConfig.Open(m_Ini));
+            CConfig.Nogo = false;
+            return LocalBase.Show(Window, new UC_Places());
+        }
+
+        // Opening the MELMENIX_13 map, then an output ("Sortie" refreshes it): each alley is listed once.
+        [Fact]
+        public void Map13_RefreshListsEachAlleyOnce()
+        {
+            using (Form w = new Form())
+            {
+                UC_Places page = Map13(w);
+                page.RefreshAll(true);
+                Assert.Equal(CConfig.Placements_nbAlleys, ((ComboBox)page.Controls.Find("comboBoxAlley", true)[0]).Items.Count);
+            }
+        }
+
+        // "Localiser" on the MELMENIX_13 map with no client chosen: the reference is shown at its place.
+        [Fact]
+        public void Map13_SearchWithoutClientShowsThePlace()
+        {
+            string tag = "PM" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (Form w = new Form())
+            {
+                UC_Places page = Map13(w);
+                LibGSM gsm = Base(tag, "B0101=5");
+                Timer t = Answer(f => false);
+                try
+                {
+                    page.Controls.Find("comboBoxReference", true)[0].Text = tag;
+                    typeof(UC_Places).GetMethod("ButtonSearch", F).Invoke(page, null);
+                    Assert.Equal("Reference (1)", page.Controls.Find("labelRef", true)[0].Text);
+                }
+                finally { t.Stop(); Clean(gsm, tag); }
+            }
+        }
+
+        // An exit picker with no place in stock ("Aucun produit") gives no quantity rather than failing.
+        [Fact]
+        public void Placement2_NoOutputPlaceGivesNoQuantity()
+        {
+            UC_Placement2 p = new UC_Placement2();
+            p.FillOutputPlaces(null);
+            Assert.Equal(-1, p.GetAvailable());
+        }
         #endregion
     }
 }
