@@ -2265,7 +2265,7 @@ namespace IxroZa
         public void ShowInfoAlklog(int row, int col)
         {
             string RET = "\r\n";
-            if (DGV1.Rows[row].Cells[col].Value != null)
+            if (row >= 0 && col >= 0 && DGV1.Rows[row].Cells[col].Value != null)
             {
                 string Lb = DGV1.Rows[row].Cells[col].Value.ToString();
                 m_GSM.Open(null);
