@@ -394,6 +394,23 @@ namespace GSM.Tests
             }
         }
 
+        // BRAROVAN custom: a click on a column header of the map (row -1) shows nothing and does not fail.
+        [Fact]
+        public void MapHeaderClick_BrarovanDoesNotFail()
+        {
+            using (Form w = new Form())
+            {
+                UC_Places page = Map13(w);
+                CConfig.Custom = CConfig.OEM.BRAROVAN_72;
+                try
+                {
+                    DataGridView dgv = (DataGridView)typeof(UC_Places).GetField("DGV1", F).GetValue(page);
+                    typeof(UC_Places).GetMethod("dataGridView1_CellClick", F).Invoke(page, new object[] { dgv, new DataGridViewCellEventArgs(1, -1) });
+                }
+                finally { CConfig.Open(LocalBase.Ini()); }
+            }
+        }
+
         // An exit picker with no place in stock ("Aucun produit") gives no quantity rather than failing.
         [Fact]
         public void Placement2_NoOutputPlaceGivesNoQuantity()
