@@ -37,12 +37,13 @@ namespace IxroZa
         }
 
         /// <summary>
-        /// Expects the "place  (qty)" form written by FillOutputPlaces. Text without '(' fails on
-        /// s[1], and a non-numeric quantity throws.
+        /// Expects the "place  (qty)" form written by FillOutputPlaces. Text without '(' gives -1,
+        /// and a non-numeric quantity throws.
         /// </summary>
         public decimal GetAvailable()
         {
             string[] s = comboBoxLocOut.Text.Split('(');
+            if (s.Length < 2) return -1;
             string str = s[1];
             str = str.Replace(")", "");
             return Convert.ToDecimal(str);
