@@ -378,9 +378,8 @@ namespace Cash
 			Vente.m_TTC = GetFromCell(row.Cells["TTC"]);
 			Vente.m_TVA = GetFromCell(row.Cells["TVA"]);
 			Vente.m_Qty = GetFromCell(row.Cells["Quantité"]);
-			// A row with quantity 0 throws DivideByZeroException here, since decimal division does
-			// not yield infinity.
-			Vente.m_FinalUnitPrice = Vente.m_HT / Vente.m_Qty;
+			// A row with quantity 0 has no unit price (decimal division by 0 would throw).
+			Vente.m_FinalUnitPrice = Vente.m_Qty != 0 ? Vente.m_HT / Vente.m_Qty : 0;
 			if (Vente.m_Prod.NeedsLot())
 			{
 				string Des = (string)row.Cells[1].Value;

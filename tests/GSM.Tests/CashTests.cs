@@ -207,6 +207,13 @@ namespace GSM.Tests
                 Assert.Single(lines);
                 Assert.Equal(30m, lines[0].Price);
                 Assert.Equal(-3m, lines[0].Quantity);
+                // a basket row whose quantity is typed down to 0 is still read
+                UC_DataGrid grid = new UC_DataGrid();
+                grid.Init(gsm, null);
+                grid.ApendToDataGrid(gsm.GetProductByReference(reference), 1);
+                grid.DGV1.Rows[0].Cells["Quantité"].Value = "0";
+                Call(grid, "dataGridView1_CellEndEdit", grid.DGV1, new DataGridViewCellEventArgs(grid.DGV1.Columns["Quantité"].Index, 0));
+                Assert.Equal(0m, grid.GetVente(0).m_Qty);
                 gsm.Close();
             }
             finally
