@@ -661,6 +661,23 @@ namespace GSM.Tests
             Assert.Equal("SELECT * FROM t_societes WHERE ville = 'Chambéry'", Field<TextBox>(f, "textBoxRequest").Text);
         }
 
+        // "Export serveur": the second base of GSM.ini (Connection2) gets every action of a company
+        [Fact]
+        public void ServerExport_CopiesEveryActionOfTheCompany()
+        {
+            int id = NewCompany();
+            Assert.Equal(0, m_GP.InsertAction(new CAction(m_Name + "1", id)));
+            Assert.Equal(0, m_GP.InsertAction(new CAction(m_Name + "2", id)));
+            System.Windows.Forms.Timer t = Answer();
+            try { new CExportMySQL().ExportDataBase(null); }
+            finally { t.Stop(); m_GP.NonQuery("DELETE FROM t_actions WHERE texte LIKE '" + m_Name + "%'"); }
+            m_GP.SetConnexionStringB(CConfigTALTALIX.GetValue("DIVERS", "Connection2", ""));
+            Assert.Equal(0, m_GP.OpenB());
+            var copied = m_GP.ExecuteReaderB("SELECT texte FROM t_actions WHERE id_societe = " + id + " ORDER BY texte");
+            m_GP.CloseB();
+            Assert.Equal(new[] { m_Name + "1", m_Name + "2" }, copied.Select(o => o.ToString()));
+        }
+
         [Fact]
         public void MailingList_LeavesOutUnsubscribedAndDoubleAddresses()
         {

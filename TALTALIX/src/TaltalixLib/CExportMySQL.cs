@@ -49,18 +49,24 @@ namespace TaltalixLib
         // Actions export
         //
         private void ExportActions(int BeforeID,int AfterID)
-        {   ELMERIA.CAction Action = m_GP.GetAction(BeforeID);
-            if (Action != null)
-            {   // Adapter la clé de la société
-                Action.id_societe = AfterID;
-                int RetCode = m_Dest.InsertActionB(Action);
-                if (RetCode != 0)
-                {   m_Dest.Error();
-                    // Action
-                    System.Windows.Forms.MessageBox.Show("Action: " + BeforeID.ToString());
-                }
-                else
-                {   m_ActionsCount += 1;
+        {   List<object> actionList = m_GP.RecupActionList(BeforeID);
+            if (actionList != null)
+            {   foreach (object Obj in actionList)
+                {   // Each action is read by its own id (ID, id_societe, texte): a company may have several
+                    object[] fields = m_GP.GetFromLabelInt("t_actions", (int)Obj, "ID");
+                    if (fields != null)
+                    {   // Adapter la clé de la société
+                        ELMERIA.CAction Action = new ELMERIA.CAction(fields[2].ToString(), AfterID);
+                        int RetCode = m_Dest.InsertActionB(Action);
+                        if (RetCode != 0)
+                        {   m_Dest.Error();
+                            // Action
+                            System.Windows.Forms.MessageBox.Show("Action: " + BeforeID.ToString());
+                        }
+                        else
+                        {   m_ActionsCount += 1;
+                        }
+                    }
                 }
             }
         } // ExportActions
