@@ -661,6 +661,26 @@ namespace GSM.Tests
             Assert.Equal("SELECT * FROM t_societes WHERE ville = 'Chambéry'", Field<TextBox>(f, "textBoxRequest").Text);
         }
 
+        // A document from a pdf model whose file choice is cancelled: no file, so no document in the base
+        [Fact]
+        public void PdfDocument_CancelledFileChoiceRecordsNoDocument()
+        {
+            CCompany c = Sample();
+            c.Nom = m_Name;
+            TALTALIX.F_DocumentChoice f = new TALTALIX.F_DocumentChoice();
+            f.Set(c, (CContact)null);
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            t.Tick += (s, e) => { foreach (Form m in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) m.Close(); };
+            t.Start();
+            CDocParams doc;
+            try { doc = f.CreateDoc("Devis_" + m_Name + ".pdf"); }
+            finally { t.Stop(); }
+            int count = Convert.ToInt32(m_GP.GetValue("SELECT COUNT(*) FROM t_documents WHERE nom LIKE '%" + m_Name + "%'"));
+            m_GP.NonQuery("DELETE FROM t_documents WHERE nom LIKE '%" + m_Name + "%'");
+            Assert.Null(doc);
+            Assert.Equal(0, count);
+        }
+
         // "Export serveur": the second base of GSM.ini (Connection2) gets every action of a company
         [Fact]
         public void ServerExport_CopiesEveryActionOfTheCompany()

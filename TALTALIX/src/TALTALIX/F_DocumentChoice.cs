@@ -297,8 +297,9 @@ namespace TALTALIX
         {
             openFileDialog1.Filter = "fichier pdf (*.pdf)|*.pdf";
             System.Windows.Forms.DialogResult result = openFileDialog1.ShowDialog();
+            // No PDF chosen: no file is made, so the document is not recorded
             if (result != System.Windows.Forms.DialogResult.OK)
-                return 0;
+                return 1;
             // The chosen PDF replaces the listed template as the source. Only the destination
             // comes from the parameters.
             ModelFile = openFileDialog1.FileName;
