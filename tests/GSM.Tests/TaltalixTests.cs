@@ -344,12 +344,14 @@ namespace GSM.Tests
         public void Duplicates_KeepTwoContactsWithoutMail()
         {
             int id = NewCompany();
-            for (int i = 0; i < 2; i++)
-                Assert.Equal(0, m_GP.UpdateContact(new CContact { nom = m_Name, mail = "", id_societe = id }));
+            // Two contacts without mail, and a mail given twice with another one read between them
+            foreach (string mail in new[] { "", "", "a" + m_Name + "@client.example", "b" + m_Name + "@client.example", "a" + m_Name + "@client.example" })
+                Assert.Equal(0, m_GP.UpdateContact(new CContact { nom = m_Name, mail = mail, id_societe = id }));
             System.Windows.Forms.Timer t = Answer();
             Call(new UserControlToolsGen(), "buttonDoublons_Click", null, EventArgs.Empty);
             t.Stop();
-            Assert.Equal(2, Convert.ToInt32(m_GP.GetValue("SELECT COUNT(*) FROM t_contacts WHERE nom = '" + m_Name + "'")));
+            Assert.Equal(4, Convert.ToInt32(m_GP.GetValue("SELECT COUNT(*) FROM t_contacts WHERE nom = '" + m_Name + "'")));
+            Assert.Equal(1, Convert.ToInt32(m_GP.GetValue("SELECT COUNT(*) FROM t_contacts WHERE mail = 'a" + m_Name + "@client.example'")));
         }
 
         [Fact]

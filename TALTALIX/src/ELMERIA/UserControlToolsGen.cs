@@ -231,10 +231,10 @@ namespace ELMERIA
             if (alSoc != null)
                 foreach (int t in alSoc)
                 {
-                    List<object> alContact = m_GP.ExecuteReader("SELECT ID from t_contacts WHERE id_societe =" + t.ToString());
+                    List<object> alContact = m_GP.ExecuteReader("SELECT ID from t_contacts WHERE id_societe =" + t.ToString() + " ORDER BY mail");
                     // Each contact is compared only with the one read just before it for the same
-                    // company, so duplicate mails are removed only when they come out of the
-                    // reader next to each other.
+                    // company; the contacts come sorted by mail, so the same mails come one after
+                    // the other.
                     string oldMail = "xxx";
                     // Deleting during this loop is possible because the ID list was fully read
                     // beforehand.
