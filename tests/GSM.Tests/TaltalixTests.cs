@@ -663,6 +663,28 @@ namespace GSM.Tests
             Assert.Equal("SELECT * FROM t_societes WHERE ville = 'Chambéry'", Field<TextBox>(f, "textBoxRequest").Text);
         }
 
+        // "CSV Nom" export: each contact on its own "mail;nom;prenom" line
+        [Fact]
+        public void NameCsvExport_WritesEachContactOnItsOwnLine()
+        {
+            DataGridView companies = new DataGridView { AllowUserToAddRows = false };
+            companies.Columns.Add("id", "id");
+            companies.Rows.Add((object)12);
+            DataGridView contacts = new DataGridView();
+            foreach (string col in new[] { "id", "nom", "prenom", "poste", "mail", "tel1", "tel2", "listes", "id_societe" })
+                contacts.Columns.Add(col, col);
+            contacts.Rows.Add(1, "Durand", "Lea", "", "lea@acme.fr", "", "", "", 12);
+            contacts.Rows.Add(2, "Martin", "Paul", "", "paul@acme.fr", "", "", "", 12);
+            string file = Path.Combine(Path.GetTempPath(), m_Name + ".csv");
+            System.Windows.Forms.Timer t = Answer();
+            try { TALTALIX.CExport.ExportCSV(contacts, file, TALTALIX.CExport.ExportMode.CSV_Name, companies); }
+            finally { t.Stop(); }
+            string[] lines = File.ReadAllLines(file);
+            File.Delete(file);
+            Assert.Contains("lea@acme.fr;Durand;Lea", lines);
+            Assert.Contains("paul@acme.fr;Martin;Paul", lines);
+        }
+
         // A document from a pdf model whose file choice is cancelled: no file, so no document in the base
         [Fact]
         public void PdfDocument_CancelledFileChoiceRecordsNoDocument()

@@ -500,7 +500,7 @@ namespace TALTALIX
 							First = true;
 							strlinecontact = MakeLineFromRowContact(RowContact, m_Option);
 							if (m_Option == ExportMode.CSV_Name)
-								m_SW.Write(strlinecontact);
+								m_SW.WriteLine(strlinecontact);
 							else if (m_Option == ExportMode.TXT_Mail)
 							{
 								if (Tools.IsValidString2(strlinecontact)) m_SW.Write(strlinecontact);
