@@ -685,6 +685,27 @@ namespace GSM.Tests
             Assert.Contains("paul@acme.fr;Martin;Paul", lines);
         }
 
+        // Export "Mail;Nom;Prenom" of the chosen companies: every contact of a company is written
+        [Fact]
+        public void NameMailList_WritesEveryContactOfTheCompany()
+        {
+            int id = NewCompany();
+            foreach (string prenom in new[] { "Lea", "Paul" })
+                Assert.Equal(0, m_GP.UpdateContact(new CContact { nom = m_Name, prenom = prenom, mail = prenom + "@acme.fr", id_societe = id }));
+            DataGridView companies = new DataGridView { AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect };
+            companies.Columns.Add("id", "id");
+            companies.Rows.Add((object)id);
+            companies.Rows[0].Selected = true;
+            string file = Path.Combine(Path.GetTempPath(), m_Name + ".csv");
+            System.Windows.Forms.Timer t = Answer(file);
+            try { TALTALIX.CExport.ExportCSVNamesMails(companies, new SaveFileDialog()); }
+            finally { t.Stop(); }
+            string[] lines = File.ReadAllLines(file);
+            File.Delete(file);
+            Assert.Contains("Lea@acme.fr;" + m_Name + ";Lea", lines);
+            Assert.Contains("Paul@acme.fr;" + m_Name + ";Paul", lines);
+        }
+
         // A document from a pdf model whose file choice is cancelled: no file, so no document in the base
         [Fact]
         public void PdfDocument_CancelledFileChoiceRecordsNoDocument()

@@ -983,19 +983,18 @@ namespace TALTALIX
 				string prenom = "";
 				foreach (string item2 in list)
 				{
-					// The query result is assumed to be a flat list with three values per contact,
-					// in the order mail, nom, prenom. Each new contact overwrites the previous
-					// one, so only the last contact of a company is written.
+					// The query result is a flat list with three values per contact, in the order
+					// mail, nom, prenom. Each contact is written on its own line once its prenom is read.
 					switch (Index % 3)
 					{
 						case 0: Mail = item2; break;
 						case 1: nom = item2;  break;
-						case 2: prenom = item2 + "\r\n"; break;
+						case 2: prenom = item2; m_SW.WriteLine(Mail + ";" + nom + ";" + prenom); Number++; break;
 					}
 					Index++;
 				}
-				m_SW.WriteLine(Mail + ";" + nom + ";" + prenom);
-				Number++;
+				// A company with no contact still gets its (empty) line
+				if (Index == 0) { m_SW.WriteLine(Mail + ";" + nom + ";" + prenom); Number++; }
 			}
 			m_SW.Close();
 			m_GP.Close();
