@@ -16,6 +16,27 @@ namespace GSM.Tests
     /// </summary>
     public class TaltalixPrintTests
     {
+        // Printing a text file on a machine with no printer (Mono's printer list then has no default):
+        // the print fails, so Print does not give 0
+        [Fact]
+        public void FilePrint_WithNoPrinterIsNotASuccess()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "ligne");
+            // Mono reads the printers once, then keeps their default
+            Assert.NotNull(System.Drawing.Printing.PrinterSettings.InstalledPrinters);
+            FieldInfo def = typeof(System.Drawing.Printing.PrintDocument).Assembly.GetType("System.Drawing.Printing.PrintingServicesUnix").GetField("default_printer", BindingFlags.NonPublic | BindingFlags.Static);
+            object printer = def.GetValue(null);
+            def.SetValue(null, "");
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            t.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) f.Close(); };
+            t.Start();
+            int res;
+            try { res = new CFilePrinter().Print(file); }
+            finally { t.Stop(); def.SetValue(null, printer); File.Delete(file); }
+            Assert.Equal(1, res);
+        }
+
         [Fact]
         public void WorkflowList_HoldsTheActionColumnThatActionAutoReads()
         {

@@ -183,11 +183,11 @@ namespace TelneRo
                     PrintDocument pd = new PrintDocument();
                     pd.PrintPage += new PrintPageEventHandler(this.pd_PrintPage);
                     pd.Print();
+                    m_Error = 0;
                 }
                 finally
                 {
                     streamToPrint.Close();
-                    m_Error = 0;
                 }
             }
             catch (Exception ex)
