@@ -168,8 +168,10 @@ namespace IxroZa
 									}
 									Prod.Quantite += Quantity;
 									Prod.UpdateTotalPrices(0);
-									Prod.Emplacement = tokens[4];
-									Prod.Project = tokens[3];
+									if (tokens.Length > 4)
+										Prod.Emplacement = tokens[4];
+									if (tokens.Length > 3)
+										Prod.Project = tokens[3];
 									StatusOfGSM = m_GSM.UpdateProduct(Prod);
 									if (StatusOfGSM == 0)
 									{
@@ -234,12 +236,13 @@ namespace IxroZa
 									{
 										string MyType = "Entree";
 										Prod.Comment = tokens[3];
-										if (Op == "I") Prod.Client = tokens[4];
+										if (Op == "I" && tokens.Length > 4) Prod.Client = tokens[4];
 										if (Op == "O" || Op == "0")
 										{
 											Quantity = -Quantity;
 											MyType = "Sortie";
-											Prod.Client = tokens[4];
+											if (tokens.Length > 4)
+												Prod.Client = tokens[4];
 											if (tokens.Length > 5)
 												Prod.Project = tokens[5];
 										}

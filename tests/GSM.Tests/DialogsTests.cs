@@ -985,6 +985,34 @@ namespace GSM.Tests
 			}
 		}
 
+		[Theory]
+		[InlineData("Operation;Reference;Quantite")]                  // no project nor place column
+		[InlineData("Operation;Reference;Quantite;Affaire;DMBL")]     // no client column
+		public void BatchReader_LineWithoutItsOptionalColumnsIsBooked(string Header)
+		{
+			string tag = "DLO" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			Product(gsm, tag);
+			string file = Path.Combine(Path.GetTempPath(), tag + ".csv");
+			File.WriteAllLines(file, new[] { Header, "O;" + tag + ";3" + (Header.EndsWith("DMBL") ? ";AFF" : "") });
+			Timer t = Answer(f => { });
+			try
+			{
+				CImportVellarix.Set(gsm);
+				Assert.Equal(0, CImportVellarix.InputVellarix(file));
+				gsm.Open();
+				Assert.Equal(7m, gsm.GetProductByReference(tag).Quantite);
+				gsm.Close();
+			}
+			finally
+			{
+				t.Dispose();
+				File.Delete(file);
+				File.Delete(file.Replace(".csv", "_LOG.txt"));
+				Clean(gsm, tag);
+			}
+		}
+
 		[Fact]
 		public void EvraviaComposition_DestinationListClosedWithoutAChoice_GivesTheComponentBack()
 		{
