@@ -337,7 +337,8 @@ namespace IxroZa
 									else
 									{
 										string MyType = "Entree";
-										Prod.Quantite += 1; // Par defaut 
+										Quantity = 1; // Par defaut 
+										Prod.Quantite += Quantity;
 										Prod.UpdateTotalPrices(0);
 										StatusOfGSM = m_GSM.UpdateProduct(Prod);
 										if (StatusOfGSM == 0)

@@ -1014,6 +1014,34 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void BatchReader_PalletLineLogsTheOneItBooks()
+		{
+			// a pallet file (ANTARTIC): each line books one more of the pallet, in stock and in the journal
+			string tag = "DLP" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			Product(gsm, tag);
+			string file = Path.Combine(Path.GetTempPath(), tag + ".csv");
+			File.WriteAllLines(file, new[] { "Palette;Destination;ANTARTIC", tag + ";QUAI" });
+			Timer t = Answer(f => { });
+			try
+			{
+				CImportVellarix.Set(gsm);
+				Assert.Equal(0, CImportVellarix.InputVellarix(file));
+				gsm.Open();
+				Assert.Equal(11m, gsm.GetProductByReference(tag).Quantite);
+				Assert.Equal(1m, Convert.ToDecimal(gsm.GetValue("SELECT Mouvement FROM t_journal WHERE Reference = '" + tag + "'")));
+				gsm.Close();
+			}
+			finally
+			{
+				t.Dispose();
+				File.Delete(file);
+				File.Delete(file.Replace(".csv", "_LOG.txt"));
+				Clean(gsm, tag);
+			}
+		}
+
+		[Fact]
 		public void EvraviaComposition_DestinationListClosedWithoutAChoice_GivesTheComponentBack()
 		{
 			// the component's place is taken, then the list of destination places is closed without a choice:
