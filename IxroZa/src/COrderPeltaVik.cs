@@ -296,6 +296,12 @@ namespace IxroZa
             m_GSM.Open();
 
             int retVal = m_GSM.InsertOrder(newOrder);
+            if (retVal != 0)
+            {
+                m_GSM.Error();
+                m_GSM.Close();
+                return;
+            }
 
             // Assumes GetLastOrder returns the order inserted just above, since the lines are
             // attached to that id.
