@@ -11,7 +11,6 @@ namespace IxroZa
         {
             switch (CConfBC.m_Code128)
             {
-                case 14:
                 case 18:
                 case 20:
                 case 22:
@@ -436,6 +435,10 @@ namespace IxroZa
                     case 1:
                     case 2:
                         label = new CLabel4(prod.Famille, prod.Designation, prod.Reference, prod.Emplacement, "", ""); 
+                        break;
+
+                    case 14:
+                        label = new CLabel4(prod.Emplacement, prod.Designation, prod.Reference, sLot, "", "");
                         break;
 
                     case 18:

@@ -136,5 +136,41 @@ namespace GSM.Tests
 				gsm.Close();
 			}
 		}
+
+		// Location label (Code128=14): the product's place heads the label, typed on the Etiquettes page or made from the product
+		[Fact]
+		public void LocationLabel_CarriesThePlaceOfTheReference()
+		{
+			Assert.Equal(0, TelneRo.CConfig.Open(LocalBase.Ini()));
+			CConfBC.Open(Ini("[Etiquette]\r\nCode128=14\r\n"));
+			string tag = "LB" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+			IxroZa.LibGSM gsm = new IxroZa.LibGSM();
+			gsm.SetDefaultConnection();
+			Assert.Equal(0, gsm.Open());
+			gsm.NonQuery("INSERT INTO t_produits (Reference, Famille, Designation, Emplacement) VALUES ('" + tag + "', 'Vis', 'Inox', 'A-01')");
+			gsm.Close();
+			System.Windows.Forms.Timer boxes = new System.Windows.Forms.Timer { Interval = 200 };
+			boxes.Tick += (s, e) =>
+			{
+				foreach (System.Windows.Forms.Form f in System.Linq.Enumerable.ToList(System.Linq.Enumerable.Cast<System.Windows.Forms.Form>(System.Windows.Forms.Application.OpenForms)))
+					if (f.GetType().Name == "MessageBoxForm") f.Close();
+			};
+			boxes.Start();
+			try
+			{
+				// the designation typed on the page is the one printed
+				CLabel4 label = IxroZa.LibLabelFactory.GetLabel(gsm, tag, "Inox A4", "Vis", "", false);
+				Assert.Equal(new[] { "A-01", "Inox A4", tag }, new[] { label.line1, label.line2, label.line3 });
+				// made from the product alone (lists, receptions), it carries the place too
+				Assert.Equal("A-01", IxroZa.LibLabelFactory.MakeLabelFromProduct2(gsm, tag).line1);
+			}
+			finally
+			{
+				boxes.Dispose();
+				gsm.Open();
+				gsm.NonQuery("DELETE FROM t_produits WHERE Reference = '" + tag + "'");
+				gsm.Close();
+			}
+		}
 	}
 }
