@@ -52,36 +52,26 @@ namespace IxroZa
 
             StreamWriter sr = new StreamWriter(File);
             string bsql =
-                "SELECT ID";
+                "SELECT Reference, Famille, Designation, Sum(Mouvement) as Sorties";
             bsql += " from t_journal ";
             bsql += " WHERE Type = 'Sortie'";
             bsql += " AND (Dates >= #" + StartPeriod.ToString("yyyy-MM-dd") + "#) ";
             bsql += " AND (Dates < #" + EndPeriod.AddDays(1).ToString("yyyy-MM-dd") + "#)";
+            bsql += " GROUP BY Famille, Reference, Designation ORDER BY Famille";
 
 
-            List<int> L2 = GSM.GetMyIntList(bsql);
+            List<string> L2 = GSM.GetMyListN(bsql, 4);
 
             sr.WriteLine("Reference; Famille; Designation; Sorties");
 
             if (L2 != null)
             {
 
-                foreach (int id in L2)
+                for (int i = 0; i < L2.Count; i += 4)
                 {
-
-                    string calc = "SELECT Reference, Famille, Designation, Sum(Mouvement) as Sorties";
-                    calc += " from t_journal ";
-                    calc += " WHERE ID = " + id.ToString();
-                    calc += " GROUP BY Famille, Reference, Designation ORDER BY Famille";
-
-                    List<object> L1 = GSM.ExecReadLine(calc);
-
-                    if (L1 != null)
-                    {
-                        foreach (object o in L1)
-                            sr.Write(o.ToString() + ";");
-                        sr.WriteLine();
-                    }
+                    for (int j = i; j < i + 4; j++)
+                        sr.Write(L2[j] + ";");
+                    sr.WriteLine();
                 }
             }
             GSM.Close();

@@ -131,6 +131,19 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void Logbook_VapoteurSynthesis_TotalsTheOutputsOfEachReference()
+        {
+            Journal("Sortie", m_Tag + "A", -2, "NOW()");
+            Journal("Sortie", m_Tag + "A", -3, "NOW()");
+            CConfig.Synthese = CConfig.SynthesysLogbook.VAPOTEUR_18;
+            UC_Logbook uc = LocalBase.Show(m_Window, new UC_Logbook());
+            string file = DateTime.Now.ToShortDateString().Replace("/", "_") + ".csv";
+            m_Files.Add(file);
+            ButtonOf(uc, Local.Text("Synthèse", "Synthesis")).PerformClick();
+            Assert.Equal(new[] { m_Tag + "A;" + m_Tag + ";;-5;" }, File.ReadAllLines(file).Where(l => l.StartsWith(m_Tag)));
+        }
+
+        [Fact]
         public void Logbook_OrchardSynthesis_NamesThePickersOfTheirCrates()
         {
             Assert.Equal(0, m_DB.NonQuery("INSERT INTO t_clients (Societe, Nom, Prenom, Sigle) VALUES ('" + m_Tag + "', 'Dupont', NULL, '" + m_Tag + "')"));
