@@ -117,10 +117,9 @@ namespace IxroZa
                         // Backslashes are doubled and single quotes doubled so the reference can
                         // sit inside the quoted SQL literal built on the next line.
                         string safeReference = (PA.Reference ?? "").Replace("\\", "\\\\").Replace("'", "''");
-                        // LIKE with wildcards on both sides sums the quantity of every row whose
-                        // Reference contains this one. For example, the rows for AB1 and AB10 both
-                        // count toward AB1.
-                        SQL = $"SELECT SUM(quantite) FROM t_produits WHERE Reference LIKE '%{safeReference}%'";
+                        // Sums the quantity of the rows of this reference alone, not of the references
+                        // that contain it.
+                        SQL = $"SELECT SUM(quantite) FROM t_produits WHERE Reference = '{safeReference}'";
                         decimal qty = ConvToDecimal3(m_GSM.GetValue(SQL, true));
                         // The comparison is strict, so a product whose total equals its minimum is
                         // not listed. A product with no matching rows is listed only if

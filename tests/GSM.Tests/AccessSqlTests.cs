@@ -144,6 +144,24 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void ZenvoroAlarms_ListAProductUnderItsMinimum_WhateverOtherReferencesHold()
+        {
+            // AQ..S is short (1 for a minimum of 5); AQ..S0, another product, holds 10
+            m_DB.NonQuery("INSERT INTO t_produits (Reference, Ref2, Famille, Quantite, Mini) VALUES ('" + m_Tag + "S', '', 'F', 1, 5), ('" + m_Tag + "S0', '', 'F', 10, 0)");
+            File.Copy("BLT.xls", "ALARMS_PROD.xls", true);
+            m_Files.Add("ALARMS_PROD.xls");
+            LibGSM GSM = new LibGSM();
+            GSM.SetDefaultConnection();
+            Specifique_ZENVORO.Alarms(GSM);
+            CExcelDoc xl = new CExcelDoc();
+            Assert.Equal(0, xl.OpenExcelDocument(Document("ALARMS_PROD")));
+            int row = Enumerable.Range(2, xl.GetLastRow()).FirstOrDefault(r => xl.ReadCell(r, 4) == m_Tag + "S");
+            Assert.NotEqual(0, row);
+            Assert.Equal("1", xl.ReadCell(row, 8));
+            xl.CloseExcelDocument(false);
+        }
+
+        [Fact]
         public void Logbook_OrchardSynthesis_NamesThePickersOfTheirCrates()
         {
             Assert.Equal(0, m_DB.NonQuery("INSERT INTO t_clients (Societe, Nom, Prenom, Sigle) VALUES ('" + m_Tag + "', 'Dupont', NULL, '" + m_Tag + "')"));
