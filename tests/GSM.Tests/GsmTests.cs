@@ -120,6 +120,26 @@ namespace GSM.Tests
 			Assert.DoesNotContain(shown, m => m.Contains("GSM.mdb"));
 		}
 
+		// Badge start of the v4 window: the user named on the command line has no password, so the
+		// first check passes; the pages still follow that user's rights (inventory and suppliers).
+		[Fact]
+		public void V4BadgeLogin_AcceptedAtOnce_KeepsThePagesOfTheUsersRights()
+		{
+			Start("SUPPLIER=1\r\nJournal=1\r\nInventaire=1\r\n", UInt32.MaxValue).Dispose();
+			Persistant2.Set("DernierJour.txt", DateTime.Now.DayOfYear.ToString());
+			string ini = Path.Combine(m_Work, "GSM.ini");
+			File.WriteAllText(ini, File.ReadAllText(ini).Replace("LOGIN=0", "LOGIN=1\r\nCustom=" + (int)CConfig.OEM.SELLETOR));
+			string badge = Environment.CommandLine.Split(' ')[1];
+			File.WriteAllText(Path.Combine(m_Work, "Common.dll"), "[PassWords]\r\n" + badge + "=\r\n[Rights]\r\n" + badge + "=" + ((1 << 3) | (1 << 8)) + "\r\n");
+			CTab.m_Tabs.Clear();
+			Closing(() => m_Form2 = new MainForm());
+			TabControl tabs = (TabControl)m_Form2.Controls.Find("tabControl1", true)[0];
+			string[] shown = tabs.TabPages.Cast<TabPage>().Select(p => p.Name).ToArray();
+			Assert.Contains("Inventaire", shown);
+			Assert.Contains("Fournisseurs", shown);
+			Assert.DoesNotContain("Journal", shown);
+		}
+
 		[Fact]
 		public void CtrlClickedModule_IsShownAgainOnceItsWindowIsClosed()
 		{

@@ -356,8 +356,8 @@ namespace GSM
 						}
 					}
 					if (!out_) Local.MsgBox("Mot de passe incorrect", "Incorrect password");
-					else m_Rights = MyManager.GetRights();
 				}
+				m_Rights = MyManager.GetRights();
 				uc_Product.SetUser(MyManager.GetUser());
 			}
 
