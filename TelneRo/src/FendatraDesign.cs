@@ -226,10 +226,9 @@ namespace TelneRo
 
 		public static Color ColorFromString (string sColor)
 		{
-			// An unknown name gives a colour with R, G and B all 0, so it is read as hex instead.
-			// Any name that resolves to pure black also takes the hex path.
+			// An unknown name is read as hex instead.
 			Color myColor = Color.FromName(sColor);
-			if (myColor.R + myColor.G + myColor.B == 0)
+			if (!myColor.IsKnownColor)
 				myColor = GetColorFromString(sColor);
 			return (myColor);
 		}

@@ -228,6 +228,12 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void ColourNamedBlackIsBlack()
+		{
+			Assert.Equal(System.Drawing.Color.Black.ToArgb(), FendatraDesign.ColorFromString("Black").ToArgb());
+		}
+
+		[Fact]
 		public void ProgressBarWithNothingToDoLeavesNoWaitCursor()
 		{
 			Panel parent = new Panel();
