@@ -17,7 +17,7 @@ namespace TelneRo {
             Doc.ToStringSQL2();
 
             Doc.m_Name = Tools.CutString(Doc.m_Name, 64);
-            Doc.m_Description = Tools.CutString(Doc.m_Description, 16);
+            Doc.m_Description = Tools.CutString(Doc.m_Description, 80);
 
             string L_RESTR = "INSERT into t_documents ";
             L_RESTR += "(";
