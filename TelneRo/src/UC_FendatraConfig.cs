@@ -193,7 +193,7 @@ Color.Lime, Color.MistyRose, Color.LightSkyBlue, Color.Orange, Color.Chocolate }
             m_Session.Clear();
             m_ModificationMode = false;
             EnableDGV();
-            Init(@"GSM.ini");
+            buttonModify.Enabled = Init(@"GSM.ini") == 0;
             DGV1.Rows.Clear();
             DataToGrid();
             buttonQuit.Visible = false;
@@ -201,8 +201,9 @@ Color.Lime, Color.MistyRose, Color.LightSkyBlue, Color.Orange, Color.Chocolate }
 
         private void FendatraConfig_Load(object sender, EventArgs e)
         {
-            // A relative path, resolved against the process's current directory.
-            Init(@"GSM.ini");
+            // A relative path, resolved against the process's current directory. A file that cannot
+            // be read leaves the Modify button off, so the empty grid is never saved over it.
+            buttonModify.Enabled = Init(@"GSM.ini") == 0;
             InitGrid();
             DataToGrid();
             DGV.ChangeDesign(this.DGV1);

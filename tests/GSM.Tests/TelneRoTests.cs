@@ -233,6 +233,30 @@ namespace GSM.Tests
 			Assert.Equal(System.Drawing.Color.Black.ToArgb(), FendatraDesign.ColorFromString("Black").ToArgb());
 		}
 
+		// GSM.ini held open by another program when the settings page loads: it cannot be read,
+		// and the Modify click does not write the empty grid over it.
+		[Fact]
+		public void SettingsPageOnAnUnreadableIniLeavesTheFile()
+		{
+			string old = Environment.CurrentDirectory;
+			string dir = TempFile();
+			Directory.CreateDirectory(dir);
+			File.WriteAllText(Path.Combine(dir, "GSM.ini"), "[DIVERS]\r\nLOGIN=0\r\n");
+			Environment.CurrentDirectory = dir;
+			Form f = new Form();
+			try
+			{
+				using (new FileStream("GSM.ini", FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+				{
+					f.Controls.Add(new UC_FendatraConfig());
+					f.Show();
+				}
+				((Button)f.Controls[0].Controls["buttonModify"]).PerformClick();
+			}
+			finally { f.Dispose(); Environment.CurrentDirectory = old; }
+			Assert.Equal("[DIVERS]\r\nLOGIN=0\r\n", File.ReadAllText(Path.Combine(dir, "GSM.ini")));
+		}
+
 		[Fact]
 		public void ProgressBarWithNothingToDoLeavesNoWaitCursor()
 		{
