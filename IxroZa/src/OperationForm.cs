@@ -114,7 +114,8 @@ namespace IxroZa
 
         private void buttonSave_Click( object sender, EventArgs e )
         {
-            Save();
+            if (Save() != 0)
+                return;
             Close();
         }
 

@@ -88,6 +88,32 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void Save_WithANumberThatIsNoInteger_KeepsTheDialogOpen()
+        {
+            // "Enregistrer" of the order dialog: the number "x" is refused, the order typed stays on screen
+            OperationForm f = new OperationForm();
+            f.Set(0, 0, false, false);
+            f.Show();
+            f.Controls.Find("comboBoxReference", true)[0].Text = m_Tag + "K";
+            f.Controls.Find("textBoxOperationNum", true)[0].Text = "x";
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += (s, e) => { foreach (Form w in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name == "MessageBoxForm").ToList()) w.Close(); };
+            t.Start();
+            try
+            {
+                typeof(OperationForm).GetMethod("buttonSave_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+                Assert.False(f.IsDisposed);
+                Assert.Equal(m_Tag + "K", f.Controls.Find("comboBoxReference", true)[0].Text);
+                // the number put right, the order is saved and the dialog closes
+                f.Controls.Find("textBoxOperationNum", true)[0].Text = "7";
+                typeof(OperationForm).GetMethod("buttonSave_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+                Assert.True(f.IsDisposed);
+                Assert.Equal("7", m_DB.GetValue("SELECT Numero FROM t_operations WHERE reference = '" + m_Tag + "K'").ToString());
+            }
+            finally { t.Dispose(); f.Dispose(); }
+        }
+
+        [Fact]
         public void LaunchCustomizable_TakesOutTheComponentsForTheOrderedQuantity_OfARecipeWithATarget()
         {
             // The recipe makes 2 K (row CIBLE) from 4 C1; an order of 3 K takes out 6 C1.
