@@ -28,8 +28,8 @@ namespace IxroZa
 
         /// <summary>
         /// Mode 0 leaves only the typed destination. Mode 1 swaps it for the item's known places.
-        /// Mode 2 hides the text box so Save reads the combos. Any other value keeps the designer
-        /// layout.
+        /// Mode 2 hides the text box and shows the aisle and free-place combos, so Save reads the
+        /// combos. Any other value keeps the designer layout.
         /// </summary>
         public void SetRichMode(int rich)
         {
@@ -53,6 +53,9 @@ namespace IxroZa
                 case 2:
                     textBoxDestination.Visible = false;
                     labelDestination.Text = "Destinations:";
+                    labelComboFree.Visible = true;
+                    comboBoxRangee.Visible = true;
+                    comboBoxFree.Visible = true;
                     break;
             }
         }
