@@ -301,7 +301,12 @@ namespace IxroZa
             m_GSM.Open();
 
             err = CExcelDoc.ConvertExcelToCSV(FilePath, '£');
-            if (err != 0) MessageBox.Show("Problème avec la conversion du fichier");
+            if (err != 0)
+            {
+                MessageBox.Show("Problème avec la conversion du fichier");
+                m_GSM.Close();
+                return;
+            }
             StreamReader sr = new StreamReader(CExcelDoc.m_CSV_FILE);
             while (!sr.EndOfStream)
             {
@@ -329,7 +334,7 @@ namespace IxroZa
             int count0 = 0;
             int err = 0;
             OpenFileDialog dlg1 = new OpenFileDialog();
-            dlg1.ShowDialog();
+            if (dlg1.ShowDialog() != DialogResult.OK) return;
 
             string FilePath = dlg1.FileName;
             StreamReader sr = new StreamReader(FilePath);
@@ -398,7 +403,7 @@ namespace IxroZa
         {
             m_GSM.Open();
             OpenFileDialog dlg1 = new OpenFileDialog();
-            dlg1.ShowDialog();
+            if (dlg1.ShowDialog() != DialogResult.OK) { m_GSM.Close(); return; }
             string FilePath = dlg1.FileName;
             int err = CExcelDoc.ConvertExcelToCSV(FilePath, ';');
             if (err != 0) { m_GSM.Close(); return; }

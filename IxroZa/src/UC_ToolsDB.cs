@@ -661,6 +661,7 @@ namespace IxroZa
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
             openFileDialog1.Filter = "Tous *.*|*.*";
             DialogResult result = openFileDialog1.ShowDialog();
+            if (result != DialogResult.OK) return FileName;
             FileName = openFileDialog1.FileName;
 
             int nb = 0;
@@ -775,7 +776,7 @@ namespace IxroZa
         { 
             // read the CSV
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
-            openFileDialog1.ShowDialog();
+            if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
             int ntotal = 0;
             int nUpdate = 0;
             StreamReader file = new StreamReader(openFileDialog1.FileName);

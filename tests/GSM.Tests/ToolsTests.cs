@@ -244,8 +244,10 @@ namespace GSM.Tests
 			{
 				Click(new UC_ToolsDB(), "buttonPlacesImport_Click", f => OpenFile(f, file));
 				Assert.Equal("4,2|0,6", string.Join("|", m_GSM.ExecuteReader("SELECT CONCAT(p80, ',', p100) FROM t_custom_places WHERE salle = '" + m_Tag + "' ORDER BY ID")));
-				// "Spécial" (journal import) with its file dialog cancelled: nothing is read, nothing stops.
-				Click(new UC_ToolsDB(), "ButtonSpecial_Click", f => false);
+				// "Spécial" (journal import) with its file dialog cancelled: nothing is read, nothing stops, no error is shown.
+				List<string> texts = new List<string>();
+				Click(new UC_ToolsDB(), "ButtonSpecial_Click", f => { if (f.GetType().Name == "MessageBoxForm") texts.Add(Convert.ToString(f.GetType().GetField("msgbox_text", F)?.GetValue(f))); return false; });
+				Assert.Empty(texts);
 			}
 			finally { m_GSM.NonQuery("DELETE FROM t_custom_places WHERE salle = '" + m_Tag + "'"); }
 		}
@@ -314,6 +316,21 @@ namespace GSM.Tests
 				Assert.Equal(1, Tools.ConvToInt(m_GSM.GetValue("SELECT COUNT(*) FROM t_techs WHERE Societe = '" + m_Tag + "'")));
 			}
 			finally { foreach (string t in new[] { "t_techs", "t_machines" }) m_GSM.NonQuery("DELETE FROM " + t + " WHERE Societe = '" + m_Tag + "'"); }
+		}
+
+		// "Contacts" > "Clients" of the IXVOTIA custom (winners import) with its file dialog cancelled: no conversion error is shown.
+		[Fact]
+		public void WinnersImport_Cancelled_ShowsNoError()
+		{
+			CConfig.Custom = CConfig.OEM.IXVOTIA_47;
+			List<string> texts = new List<string>();
+			Click(new UC_ToolsDB(), "buttonImportContacts_Click", f =>
+			{
+				if (f.GetType().Name != "MessageBoxForm") return Choose(f, 2);
+				texts.Add(Convert.ToString(f.GetType().GetField("msgbox_text", F)?.GetValue(f)));
+				return false;
+			});
+			Assert.Empty(texts);
 		}
 
 		// "Fifo" > "RAZ" answered Yes: t_fifo is left empty.
