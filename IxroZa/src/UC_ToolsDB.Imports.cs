@@ -507,12 +507,13 @@ namespace IxroZa
 
         void VerifNumReport()
         {
+            string FilePath = Environment.CurrentDirectory + "\\PRIVONEX.xlsx";
+            int err = CExcelDoc.ConvertExcelToCSV(FilePath, ';');
+            if (err != 0) return;
+
             m_GSM.Open();
             string req = "UPDATE t_produits SET Ref2 = ''";
             m_GSM.NonQuery(req);
-
-            string FilePath = Environment.CurrentDirectory + "\\PRIVONEX.xlsx";
-            int err = CExcelDoc.ConvertExcelToCSV(FilePath, ';');
             List<string> MISS = new List<string>();
             StreamReader sr = new StreamReader(CExcelDoc.m_CSV_FILE, Encoding.UTF7);
             int count = 0;

@@ -333,6 +333,17 @@ namespace GSM.Tests
 			Assert.Empty(texts);
 		}
 
+		// "Spécial" of the PRIVONEX custom with no PRIVONEX.xlsx in the program folder: nothing is read, the Ref2 stay.
+		[Fact]
+		public void ReportNumbers_WithoutTheirFile_KeepTheRef2()
+		{
+			CConfig.Custom = CConfig.OEM.PRIVONEX_117;
+			Assert.False(File.Exists("PRIVONEX.xlsx"));
+			Assert.Equal(0, m_GSM.NonQuery("INSERT INTO t_produits (Reference, Designation, Ref2) VALUES ('" + m_Tag + "', 'Test', 'R2')"));
+			Click(new UC_ToolsDB(), "ButtonSpecial_Click", f => false);
+			Assert.Equal("R2", m_GSM.GetValue("SELECT Ref2 FROM t_produits WHERE Reference = '" + m_Tag + "'").ToString());
+		}
+
 		// "Fifo" > "RAZ" answered Yes: t_fifo is left empty.
 		[Fact]
 		public void Fifo_Raz_EmptiesTheTable()
