@@ -67,11 +67,10 @@ namespace IxroZa
             if (cell.Value == null) return;
             string sColor = cell.Value.ToString();
             
-            // Color.FromName gives a colour with R, G and B all zero for a name it does not know,
-            // so such values go to FendatraDesign.GetColorFromString; "Red" gives 255+0+0 and is
-            // kept, while "Black" also sums to 0 and takes the fallback.
+            // A name that Color.FromName does not know goes to FendatraDesign.GetColorFromString;
+            // "Red" and "Black" are kept.
             Color color = Color.FromName(sColor);
-            if (color.R + color.G + color.B == 0) color = FendatraDesign.GetColorFromString(sColor);
+            if (!color.IsKnownColor) color = FendatraDesign.GetColorFromString(sColor);
             cell.Style.BackColor = color;
         }
 

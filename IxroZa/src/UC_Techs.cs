@@ -46,10 +46,10 @@ namespace IxroZa
             DataGridViewCell cell = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex];
             string sColor = cell.Value.ToString();
             
-            // A name that Color.FromName does not recognise has R+G+B equal to 0, so the text
-            // falls back to FendatraDesign.GetColorFromString; "Black" takes the fallback too.
+            // A name that Color.FromName does not recognise falls back to
+            // FendatraDesign.GetColorFromString.
             Color color = Color.FromName(sColor);
-            if (color.R + color.G + color.B == 0) color = FendatraDesign.GetColorFromString(sColor);
+            if (!color.IsKnownColor) color = FendatraDesign.GetColorFromString(sColor);
             cell.Style.BackColor = color;
         }
 

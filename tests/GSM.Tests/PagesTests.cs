@@ -370,5 +370,31 @@ namespace GSM.Tests
                 m_DB.NonQuery("DELETE FROM t_jobprods WHERE id_job2 = " + id);
             }
         }
+
+        // Techs and Jobs pages in planning mode: the colour column is painted with the colour it
+        // names, "Black" included
+        [Fact]
+        public void Planning_ColourColumnPaintsTheColourNamedBlack()
+        {
+            System.Reflection.FieldInfo gannt = typeof(UC_Contacts).GetField("m_Gannt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            object old = gannt.GetValue(null);
+            gannt.SetValue(null, 1);
+            try
+            {
+                foreach (Tuple<UC_Contacts, int> page in new[] { Tuple.Create((UC_Contacts)new UC_Techs(), 14), Tuple.Create((UC_Contacts)new UC_Jobs(), 8) })
+                {
+                    DataGridView grid = (DataGridView)typeof(UC_Contacts).GetField("dataGridView1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page.Item1);
+                    grid.ColumnCount = 15;
+                    grid.Rows.Add();
+                    grid.Rows[0].Cells[page.Item2].Value = "Black";
+                    page.Item1.CellPainting(new DataGridViewCellPaintingEventArgs(grid, null, System.Drawing.Rectangle.Empty, System.Drawing.Rectangle.Empty, 0, page.Item2, DataGridViewElementStates.None, "Black", "Black", "", new DataGridViewCellStyle(), new DataGridViewAdvancedBorderStyle(), DataGridViewPaintParts.All));
+                    Assert.Equal(System.Drawing.Color.Black.ToArgb(), grid.Rows[0].Cells[page.Item2].Style.BackColor.ToArgb());
+                }
+            }
+            finally
+            {
+                gannt.SetValue(null, old);
+            }
+        }
     }
 }
