@@ -455,6 +455,7 @@ namespace Cash
             decimal TVAvalue = 0;
             decimal TotalTTC = 0;
             int NBLIGNES = 0;
+            TVAList.Clear();
             for (int i = 0; i < m_Data.Rows.Count; i++)
             {
                 DataGridViewRow r = m_Data.Rows[i];
@@ -513,9 +514,7 @@ namespace Cash
                 // its percent text, so "20%" and "20.0%" become two separate entries.
                 if (CLS.TVAPercent != "0%")
                 {
-                    // TVAList is a field and is never cleared in this method, so a second print
-                    // with the same CPrint instance adds the new amounts to the totals from the
-                    // earlier print.
+                    // TVAList is a field, cleared at the start of this method for each print.
                     if(!TVAList.ContainsKey(CLS.TVAPercent)) TVAList.Add(CLS.TVAPercent,CLS.TVATotalValue);
                     else TVAList[CLS.TVAPercent] += CLS.TVATotalValue;
                 }

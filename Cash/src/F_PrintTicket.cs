@@ -136,12 +136,8 @@ namespace Cash
 						CPrint p1521 = new CPrint();
 						p1521.Set( m_Data, m_Ticket );
 						p1521.PrintWithGraphics2021( checkBoxPreview.Checked );
-						// the second ticket from a print of its own (the VAT list adds up in one)
-						if( radioButtonTwoTickets.Checked ) {
-							p1521 = new CPrint();
-							p1521.Set( m_Data, m_Ticket );
+						if( radioButtonTwoTickets.Checked )
 							p1521.PrintWithGraphics2021( checkBoxPreview.Checked );
-						}
 						if( checkBoxNoPrice.Checked )
 							p1521.PrintWithGraphics2021NoPrice( checkBoxPreview.Checked );
 					}

@@ -520,6 +520,7 @@ namespace GSM.Tests
             Answering(w => w is PrintPreviewDialog, w => shown.Add(PreviewText(w)), () => { standard.PrintWithGraphicsStandard(true); standard.PrintWithGraphicsStandard(true); });
             Assert.Equal(6, shown.Count);
             Assert.All(shown, s => Assert.Matches(@"\|TOTAL A PAYER\| *25(\.0)? EUR\|", s));
+            Assert.Contains("|TVA 20%|5.00 EUR|", shown[3]);   // the second format 15 ticket: the VAT of its own lines, not added to the first's
         }
 
         [Fact]
