@@ -140,6 +140,34 @@ namespace GSM.Tests
 			Assert.DoesNotContain("Journal", shown);
 		}
 
+		// Badge login with a user name that is no hexadecimal badge and a wrong password: an unknown
+		// badge, and the login is asked again (cancelled here).
+		[Fact]
+		public void V4BadgeLogin_NameThatIsNoBadgeWithAWrongPassword_AsksAgain()
+		{
+			Start("", UInt32.MaxValue).Dispose();
+			Persistant2.Set("DernierJour.txt", DateTime.Now.DayOfYear.ToString());
+			string ini = Path.Combine(m_Work, "GSM.ini");
+			File.WriteAllText(ini, File.ReadAllText(ini).Replace("LOGIN=0", "LOGIN=1\r\nCustom=" + (int)CConfig.OEM.SELLETOR));
+			File.WriteAllText(Path.Combine(m_Work, "Common.dll"), "[PassWords]\r\nBOB=pw\r\n");
+			var logins = new System.Collections.Generic.List<Form>();
+			var shown = new System.Collections.Generic.List<string>();
+			Timer t = new Timer { Interval = 200 };
+			t.Tick += (s, e) =>
+			{
+				Form login = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is ManagerForm1);
+				if (login == null || logins.Contains(login)) return;
+				logins.Add(login);
+				login.Controls["comboBoxUser"].Text = "BOB";
+				login.Controls["textBoxPassword"].Text = "faux";
+				((Button)login.Controls[logins.Count == 1 ? "button1" : "buttonCancel"]).PerformClick();
+			};
+			t.Start();
+			try { Closing(() => m_Form2 = new MainForm(), shown); } finally { t.Stop(); }
+			Assert.Equal(2, logins.Count);
+			Assert.Contains("Badge inconnu", shown);
+		}
+
 		[Fact]
 		public void CtrlClickedModule_IsShownAgainOnceItsWindowIsClosed()
 		{

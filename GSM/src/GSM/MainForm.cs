@@ -709,7 +709,9 @@ namespace GSM
 		private string OBLAZASpecialLogin(CManager MyManager)
 		{
 			string usr = MyManager.GetUser();
-			usr = int.Parse(usr, NumberStyles.HexNumber).ToString();
+			int badge;
+			if (!int.TryParse(usr, NumberStyles.HexNumber, null, out badge)) { MessageBox.Show("Badge inconnu"); return "continue"; }
+			usr = badge.ToString();
 			// Change database here.
 			if (CConfig.MultiStocks)
 			{
