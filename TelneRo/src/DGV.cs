@@ -820,9 +820,9 @@ namespace TelneRo
             StreamWriter outfile = null;
             // m_ExportUTF8 and m_ExportHeader are read once, then reset to true, so setting either
             // to false affects only the next ExportCSV call. UTF8Encoding(false) writes no byte
-            // order mark.
+            // order mark; otherwise the file takes the system code page.
             if (m_ExportUTF8) outfile = new StreamWriter(FileName, false, new System.Text.UTF8Encoding(false));
-            else outfile = new StreamWriter(FileName, false, System.Text.Encoding.UTF7);
+            else outfile = new StreamWriter(FileName, false, System.Text.Encoding.Default);
             m_ExportUTF8 = true;
             if (outfile == null)
             {

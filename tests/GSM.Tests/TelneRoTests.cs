@@ -228,6 +228,17 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void GridExportWithoutUtf8KeepsTheAccentsInTheSystemCodePage()
+		{
+			DataGridView grid = new DataGridView { ColumnCount = 1, AllowUserToAddRows = false };
+			grid.Rows.Add("Évry");
+			string file = TempFile();
+			DGV.m_ExportUTF8 = false;
+			DGV.ExportCSV(file, grid, true);
+			Assert.Equal("Évry;", File.ReadAllLines(file, System.Text.Encoding.Default)[1]);
+		}
+
+		[Fact]
 		public void ColourNamedBlackIsBlack()
 		{
 			Assert.Equal(System.Drawing.Color.Black.ToArgb(), FendatraDesign.ColorFromString("Black").ToArgb());
