@@ -37,6 +37,26 @@ namespace GSM.Tests
             Assert.Equal(1, res);
         }
 
+        // The same document rendered twice, as a preview then a print: the second page is the first.
+        [Fact]
+        public void LinePrint_RenderedTwice_DrawsTheSamePage()
+        {
+            CLinePrinter p = new CLinePrinter("", "");
+            p.AddLine("Important et Urgent", true);
+            p.AddLine("appeler Durand");
+            System.Drawing.Printing.PreviewPrintController preview = new System.Drawing.Printing.PreviewPrintController();
+            p.PrintController = preview;
+            string[] pages = new string[2];
+            for (int i = 0; i < 2; i++)
+            {
+                p.Print();
+                MemoryStream png = new MemoryStream();
+                preview.GetPreviewPageInfo()[0].Image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                pages[i] = Convert.ToBase64String(png.ToArray());
+            }
+            Assert.Equal(pages[0], pages[1]);
+        }
+
         [Fact]
         public void WorkflowList_HoldsTheActionColumnThatActionAutoReads()
         {

@@ -83,6 +83,10 @@ namespace TelneRo
         //----------------------------------------------------
         protected override void OnBeginPrint(System.Drawing.Printing.PrintEventArgs e)
         {
+            // Each rendering starts at the top, with the fonts that the last page released.
+            m_YPos = MARGE_Y;
+            normalFont = new Font("Verdana", 10);
+            boldFont = new Font("Verdana", 10, FontStyle.Bold);
         }
         //----------------------------------------------------
         public int AddLine(string line)
