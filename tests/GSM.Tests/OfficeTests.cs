@@ -87,6 +87,17 @@ namespace GSM.Tests
 			Assert.EndsWith("Bonjour Paul", sent);
 		}
 
+		// No PHOTO\00000.jpg in the working folder: the mail is shown all the same, with its text.
+		[Fact]
+		public void OutlookMail_WithoutTheHeadImage_IsDisplayed()
+		{
+			string subject = "Devis " + Guid.NewGuid().ToString("N");
+			int ret = 1;
+			TelneRoTests.RunUI(() => ret = new CFendatraOutlookMail().DisplayOutlookMail("paul@client.example", subject, "<p>Bonjour</p>", null), f => f.Close());
+			Assert.Equal(0, ret);
+			Assert.Contains(Directory.GetFiles(Path.Combine(Environment.CurrentDirectory, "Outlook", "Drafts")).Select(File.ReadAllText), t => t.Contains(subject) && t.EndsWith("<p>Bonjour</p>"));
+		}
+
 		[Fact]
 		public void OutlookAppointment_IsSavedInTheCalendar()
 		{

@@ -27,12 +27,17 @@ namespace BeldaTro
 
 
                     Mail.BodyFormat = OlBodyFormat.olFormatHTML;
-                    Attachment attachment = Mail.Attachments.Add(Directory.GetCurrentDirectory() + "\\PHOTO\\00000.jpg",
-                                          OlAttachmentType.olEmbeddeditem, null, "Some image display name");
-                    string PR_ATTACH_CONTENT_ID = "http://schemas.microsoft.com/mapi/proptag/0x3712001E";
-                    string cid = "image001.jpg@123";
-                    attachment.PropertyAccessor.SetProperty(PR_ATTACH_CONTENT_ID, cid);
-                    Mail.HTMLBody = string.Format("<body><img src=\"cid:{0}\"></body>", cid);
+                    // The image heads the mail only when the working directory holds it.
+                    string image = Directory.GetCurrentDirectory() + "\\PHOTO\\00000.jpg";
+                    if (File.Exists(image))
+                    {
+                        Attachment attachment = Mail.Attachments.Add(image,
+                                              OlAttachmentType.olEmbeddeditem, null, "Some image display name");
+                        string PR_ATTACH_CONTENT_ID = "http://schemas.microsoft.com/mapi/proptag/0x3712001E";
+                        string cid = "image001.jpg@123";
+                        attachment.PropertyAccessor.SetProperty(PR_ATTACH_CONTENT_ID, cid);
+                        Mail.HTMLBody = string.Format("<body><img src=\"cid:{0}\"></body>", cid);
+                    }
 
                     Mail.HTMLBody += myBody;
 
