@@ -98,14 +98,17 @@ namespace SODA
             if (!NoRefresh)
             {
                 // The last query is rerun so the edited values show. Afterwards the same row index
-                // is reselected, which assumes the row order did not change; if the reload returns
-                // fewer rows, indexing NumRow throws.
+                // is reselected, which assumes the row order did not change; when the reload
+                // returns fewer rows, nothing is reselected.
                 RefreshFromDB(m_LastRequest);    // refresh
 
                 int Line = NumRow;
 
-                DGV1.Rows[Line].Selected = true;
-                DGV1.FirstDisplayedScrollingRowIndex = FDSRI;  
+                if (Line < DGV1.Rows.Count)
+                {
+                    DGV1.Rows[Line].Selected = true;
+                    DGV1.FirstDisplayedScrollingRowIndex = FDSRI;
+                }
             }
 
             NoRefresh = false;

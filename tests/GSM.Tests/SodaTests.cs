@@ -135,6 +135,24 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void EditThatLeavesTheSearchKeepsThePage()
+        {
+            // Vis, double-clicked in the "Vis" list and renamed Ecrou, leaves it: the list reloads empty
+            UC_SODA p = Page();
+            typeof(UC_SODA).GetField("m_RightsSODA", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(p, 0xFFFFFFFu);
+            Call(p, "RefreshFromDB", "SELECT * FROM t_data WHERE Designation = 'Vis'");
+            p.CreateControl();
+            Dialogs(() => Call(p, "dataGridView1_CellDoubleClick", null, new DataGridViewCellEventArgs(2, 0)), f =>
+            {
+                TextBox t = All(f).OfType<TextBox>().FirstOrDefault(x => x.Text == "Vis");
+                if (t != null) t.Text = "Ecrou";
+                return t != null && (Click(f, "Enregistrer") || Click(f, "Save"));
+            });
+            Assert.Equal("Ecrou", Value("SELECT Designation FROM t_data WHERE Code_Barres='A1'"));
+            Assert.Equal(0, Rows(p));
+        }
+
+        [Fact]
         public void DeletedRecordLeavesItsCopyInTheJournal()
         {
             // journal line Delete (a copy of the row), then the row goes
