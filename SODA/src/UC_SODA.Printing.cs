@@ -266,11 +266,12 @@ namespace SODA
         }
         CLabel4 GetLabel(System.Windows.Forms.DataGridViewRow dataRow, int col1, int col2, int col3, int col4)
         {
-            // These casts expect string cells. A cell of any other type throws.
-            string l1 = (string)dataRow.Cells[col1].Value;
-            string l2 = (string)dataRow.Cells[col2].Value;
-            string l3 = (string)dataRow.Cells[col3].Value;
-            string l4 = (string)dataRow.Cells[col4].Value;
+            // An empty cell (DBNull) gives an empty line and a number its text. Only a cell with no
+            // value at all gives null.
+            string l1 = dataRow.Cells[col1].Value?.ToString();
+            string l2 = dataRow.Cells[col2].Value?.ToString();
+            string l3 = dataRow.Cells[col3].Value?.ToString();
+            string l4 = dataRow.Cells[col4].Value?.ToString();
 
             // Only the first line decides whether the settings are usable. Callers add the null
             // result to the label list as it is.
@@ -286,11 +287,11 @@ namespace SODA
         }
         CLabel4 GetLabelITP(System.Windows.Forms.DataGridViewRow dataRow, int col1, int col2, int col3, int col4, int col5)
         {
-            string l1 = (string)dataRow.Cells[col1].Value;
-            string l2 = (string)dataRow.Cells[col2].Value;
-            string l3 = (string)dataRow.Cells[col3].Value;
-            string l4 = (string)dataRow.Cells[col4].Value;
-            string l5 = (string)dataRow.Cells[col5].Value;
+            string l1 = dataRow.Cells[col1].Value?.ToString();
+            string l2 = dataRow.Cells[col2].Value?.ToString();
+            string l3 = dataRow.Cells[col3].Value?.ToString();
+            string l4 = dataRow.Cells[col4].Value?.ToString();
+            string l5 = dataRow.Cells[col5].Value?.ToString();
 
             if (l1 == null)
             {

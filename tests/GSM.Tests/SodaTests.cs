@@ -349,6 +349,21 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void GalridorLabelOfAProductWithoutEan()
+        {
+            // GALRIDOR labels: a product whose EAN is empty in the base prints an empty EAN line
+            Assert.Equal(1, new F_ToolBox2().CreateBase(new[] { "Code Barres;ean", "A1;x" }, true));
+            Assert.Equal(0, m_Lib.NonQuery("UPDATE t_data SET ean = NULL"));
+            CConfig.Custom = CConfig.OEM.GALRIDOR;
+            UC_SODA p = Page();
+            p.RefreshAll(null);
+            p.CreateControl();
+            ((DataGridView)Member(p, "DGV1")).Rows[0].Selected = true;
+            Dialogs(p.PrintCB);
+            Assert.Equal("", CSodaLabel.m_Labels[0].line3);
+        }
+
+        [Fact]
         public void RightClickOnAWeightSumsTheRowUnderTheMouse()
         {
             // Mono raises the cell's MouseDown of a right click; the
