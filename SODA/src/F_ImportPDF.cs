@@ -75,6 +75,7 @@ namespace SODA
             m_Fournisseur = "GRASS inc";
             string[] lines = PdfText.Split('\n');
             int count = -1;
+            this.dataGridView1.Rows.Clear();
             foreach (string line in lines)
             {
 
@@ -92,7 +93,6 @@ namespace SODA
                 int newlen = len - 3;   // on cumul le nombre de mots
                 string product = cells[0];
                 for (int i = 1; i < newlen; i++) product += " " + cells[i];
-                // Rows are appended, and the grid is never cleared between analyses.
                 this.dataGridView1.Rows.Add(product, cells[len - 3], cells[len - 2], cells[len - 1]); // cumul et 3 derniers mots
             }
 
@@ -109,6 +109,7 @@ namespace SODA
             m_Fournisseur = "FUN GRASS";
             string[] lines = PdfText.Split('\n');
             int count = -1;
+            this.dataGridView1.Rows.Clear();
 
             foreach (string line in lines)
             {

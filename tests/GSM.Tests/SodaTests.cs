@@ -329,6 +329,19 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void PdfTextAnalysedTwiceIsSavedOnce()
+        {
+            // an order's text analysed twice, then saved, gives its line once
+            Assert.Equal(0, new F_ToolBox2().CreateBase(new[] { "ReferenceFournisseur;Reference_GAZON;CodeBarres;Arrivee;Longueur;Largeur" }, true));
+            F_ImportPDF f = new F_ImportPDF();
+            f.Set(m_Lib);
+            Call(f, "Analyse1", "Product: Code Larg Long\nGreen Turf 12 1234 4 25");
+            Call(f, "Analyse1", "Product: Code Larg Long\nGreen Turf 12 1234 4 25");
+            Dialogs(() => Call(f, "buttonSave_Click", null, EventArgs.Empty));
+            Assert.Equal(new List<object> { "1234" }, m_Lib.ExecuteReader("SELECT CodeBarres FROM t_data"));
+        }
+
+        [Fact]
         public void GalridorEansTakeTheLotChosen()
         {
             // Batch for GALRIDOR: no lot gives the message (GSM stays); lot 12 gives
