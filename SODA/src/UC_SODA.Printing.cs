@@ -466,11 +466,10 @@ namespace SODA
 
             foreach (int id in rets)
             {
-                // The product ID is offset by the lot number times 1000 and padded to eight digits
-                // after the configured prefix. For example, lot 12 and ID 45 give 12045, which
-                // becomes "00012045" appended to the prefix. IDs of 1000 or more spill into the
-                // next lot's range.
-                string ean = code + ((lot * 1000) + id).ToString("00000000");
+                // The product ID is offset by the lot number times 100000 and padded to eight digits
+                // after the configured prefix. For example, lot 12 and ID 45 give 1200045, which
+                // becomes "01200045" appended to the prefix: three lot digits, five ID digits.
+                string ean = code + ((lot * 100000L) + id).ToString("00000000");
                 var update = "UPDATE t_data SET ";
                 update = update + "EAN = '" + ean.Replace("'", "''") + "' ";
                 // This adds one image column per configured image, named imgbase followed by 1, 2

@@ -345,7 +345,7 @@ namespace GSM.Tests
         public void GalridorEansTakeTheLotChosen()
         {
             // Batch for GALRIDOR: no lot gives the message (GSM stays); lot 12 gives
-            // EAN prefix + (12000 + ID) and the image URLs
+            // EAN prefix + (1200000 + ID) and the image URLs; an ID 1000 higher in lot 11 its own EAN
             Assert.Equal(1, new F_ToolBox2().CreateBase(new[] { "Code Barres;EAN;Image_1;Image_2;Image_3", "A1;x;x;x;x" }, true));
             Assert.Equal(0, m_Lib.NonQuery("UPDATE t_data SET EAN = ''"));
             CConfig.Custom = CConfig.OEM.GALRIDOR;
@@ -358,7 +358,12 @@ namespace GSM.Tests
             lot.SelectedIndex = 0;
             Dialogs(() => Call(p, "buttonBatch_Click", null, EventArgs.Empty), f => Click(f, "Yes"));
             int id = TelneRo.Tools.ConvToInt(Value("SELECT ID FROM t_data"));
-            Assert.Equal(CConfig.GetValue("GALRIDOR", "EAN", "3333") + (12000 + id).ToString("00000000"), Value("SELECT EAN FROM t_data"));
+            Assert.Equal(CConfig.GetValue("GALRIDOR", "EAN", "3333") + (1200000 + id).ToString("00000000"), Value("SELECT EAN FROM t_data"));
+            Assert.Equal(0, m_Lib.NonQuery("INSERT INTO t_data (ID, Code_Barres, EAN) VALUES (" + (id + 1000) + ", 'A2', '')"));
+            lot.Items.Add("11");
+            lot.SelectedIndex = 1;
+            Dialogs(() => Call(p, "buttonBatch_Click", null, EventArgs.Empty), f => Click(f, "Yes"));
+            Assert.Equal(2, TelneRo.Tools.ConvToInt(Value("SELECT COUNT(DISTINCT EAN) FROM t_data")));
         }
 
         [Fact]
