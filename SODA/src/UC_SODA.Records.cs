@@ -325,11 +325,10 @@ namespace SODA
                 var FormSolnofen = new F_SolnofenAnomalie();
 
                 // Create 
-                string Type =       DGV3.SelectedRows[0].Cells[1].Value.ToString();
-                // All three values are read from cell 1, so Type, CodeBarre and Client always
-                // receive the same text.
+                // The IMEI, Gamme and Produit columns (3, 1 and 2) of the selected anomaly.
+                string Type =       DGV3.SelectedRows[0].Cells[3].Value.ToString();
                 string CodeBarre =  DGV3.SelectedRows[0].Cells[1].Value.ToString();
-                string Client =     DGV3.SelectedRows[0].Cells[1].Value.ToString();
+                string Client =     DGV3.SelectedRows[0].Cells[2].Value.ToString();
 
                 FormSolnofen.Set(m_SODA, 0, Type, CodeBarre, Client,"","");
                 FormSolnofen.SetColors(this.BackColor, button_Refresh.BackColor);

@@ -446,6 +446,24 @@ namespace GSM.Tests
         }
 
         [Fact]
+        public void SolnofenAnomalyFromARowTakesItsDevice()
+        {
+            // a new anomaly made from a selected one takes its IMEI, range and product
+            m_Lib.NonQuery("DROP TABLE IF EXISTS t_custom");
+            Assert.Equal(0, m_Lib.NonQuery("CREATE TABLE t_custom (ID INT AUTO_INCREMENT PRIMARY KEY, Gamme TEXT, Produit TEXT, IMEI TEXT, SERIE TEXT, Magasin TEXT, "
+                + "Enseigne TEXT, Type TEXT, DateAnomalie TEXT, Detail TEXT, EnvoiCEAT TEXT, DateCEAT TEXT, Tracking TEXT, DateRetour TEXT)"));
+            Assert.Equal(0, m_Lib.NonQuery("INSERT INTO t_custom (Gamme, Produit, IMEI) VALUES ('G1', 'P1', '111')"));
+            CConfig.Custom = CConfig.OEM.SOLNOFEN_74;
+            UC_SODA p = Page();
+            DataGridView g = (DataGridView)Member(p, "DGV3");
+            Call(p, "RefreshTable", Member(p, "bindingSource3"), g, "SELECT * FROM t_custom");
+            p.CreateControl();
+            g.Rows[0].Selected = true;
+            Dialogs(() => Call(p, "CreateCustom"));
+            Assert.Equal("111;G1;P1", Value("SELECT CONCAT_WS(';', IMEI, Gamme, Produit) FROM t_custom ORDER BY ID DESC LIMIT 1"));
+        }
+
+        [Fact]
         public void PelousesOutputOffersTheShippedReasons()
         {
             // Pelouses: "Sortie" reads its reasons beside GSM.exe; "Chantier" keeps the item
