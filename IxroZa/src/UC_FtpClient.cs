@@ -138,7 +138,8 @@ namespace IxroZa
                 List<string> Files = new List<string>();
                 Files.Add(LogNameToGet + ".ini");
                 Files.Add(LogNameToGet + ".mdb");
-                DownloadFileFTP(Files, m_RemoteFolderFTP);
+                try { DownloadFileFTP(Files, m_RemoteFolderFTP); }
+                catch (Exception ex) { MessageBox.Show("Error at DownloadFileFTP :>" + ex.Message); return; }
                 CopyUserConfig(LogNameToGet);
                 System.Windows.Forms.Application.Restart();
                 Environment.Exit(0);

@@ -234,6 +234,20 @@ namespace GSM.Tests
 			}
 		}
 
+		// "Start" of the sample configurations with a name the FTP folder does not hold: the error is shown and GSM.ini stays.
+		[Fact]
+		public void Samples_StartOfAMissingConfiguration_ShowsTheErrorAndKeepsGsmIni()
+		{
+			string ini = File.ReadAllText("GSM.ini");
+			UC_FtpClient ftp = new UC_FtpClient();
+			ftp.SetFTP(CConfig.GetValue("FTP", "EXEMPLES"));
+			ftp.Controls.Find("textBox1", true)[0].Text = m_Tag;
+			List<string> texts = new List<string>();
+			Click(ftp, "buttonStartFromServ_Click", f => { texts.Add(Convert.ToString(f.GetType().GetField("msgbox_text", F)?.GetValue(f))); return Choose(f, 0); });
+			Assert.Contains(texts, t => t.StartsWith("Error at"));
+			Assert.Equal(ini, File.ReadAllText("GSM.ini"));
+		}
+
 		// Places "Importer" of the BRAROVAN custom: the custom places table takes one row per line of the file.
 		[Fact]
 		public void CustomPlacesImport_StoresEachLineOfTheFile()
