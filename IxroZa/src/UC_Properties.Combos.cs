@@ -440,7 +440,7 @@ namespace IxroZa
             if (err != 0) m_GSM.Error();
 
             var prod = m_GSM.GetProductByReference(Tx);
-            UpdateProductDisplay(prod);
+            if (!CConfig.ErrorOnComboDisplay) UpdateProductDisplay(prod); // else the product is the one picked in the list
             m_GSM.Close();
 
             if (CConfig.CUSTOM(CConfig.OEM.SUNGLASS_118))
@@ -602,7 +602,7 @@ namespace IxroZa
                 string skfm = comboBoxSubFamily.GetText();
                 if (Tools.IsValidString(skfm)) prod = m_GSM.GetProductByDesignationSubFamilly(str, skfm);
             }
-            UpdateProductDisplay(prod);
+            if (!CConfig.ErrorOnComboDisplay) UpdateProductDisplay(prod); // else the product is the one picked in the list
             m_GSM.Close();
         }
 

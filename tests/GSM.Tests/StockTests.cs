@@ -191,6 +191,39 @@ namespace GSM.Tests
             finally { i.Dispose(); CConfig.Open(LocalBase.Ini()); }
         }
 
+        // "Entrée" with [DIVERS] ERROR_ON_COMBO_DISPLAY=1: the product picked in the list stays, not the one of the text typed.
+        [Theory]
+        [InlineData("comboBoxReference", "{0}", "X{0}")]
+        [InlineData("comboBoxDesignation", "D{0}", "DX{0}")]
+        public void InputForm_ErrorOnComboDisplay_KeepsTheProductPickedInTheList(string Combo, string Picked, string Typed)
+        {
+            Assert.Equal(0, CConfig.Open(LocalBase.Ini()));
+            CConfig.Nogo = false;
+            CConfig.ErrorOnComboDisplay = true;
+            m_GSM.NonQuery("UPDATE t_produits SET Designation = 'D" + m_Ref + "' WHERE Reference = '" + m_Ref + "'");
+            Assert.Equal(0, m_GSM.InsertProduct(new CProduct { Reference = "X" + m_Ref, Designation = "DX" + m_Ref, Famille = "FAM" }));
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (F_CustomSelect f in System.Windows.Forms.Application.OpenForms.OfType<F_CustomSelect>().Where(x => x.Visible).ToList())
+                {
+                    f.Controls.Find("panel1", true)[0].Controls.OfType<System.Windows.Forms.RadioButton>().First(r => r.Text == string.Format(Picked, m_Ref)).Checked = true;
+                    ((System.Windows.Forms.Button)f.Controls.Find("buttonValid", true)[0]).PerformClick();
+                }
+            };
+            MoveIn i = new MoveIn();
+            try
+            {
+                i.Show();
+                t.Start();
+                UC_MyCombo c = (UC_MyCombo)typeof(UC_Properties).GetField(Combo).GetValue(i.Props);
+                c.comboBox.Text = string.Format(Typed, m_Ref);
+                c.m_CallBackKeyPressed(c.comboBox.Text);
+                Assert.Equal(m_Ref, i.Props.comboBoxReference.GetText());
+            }
+            finally { t.Dispose(); i.Dispose(); CConfig.Open(LocalBase.Ini()); m_GSM.NonQuery("DELETE FROM t_produits WHERE Reference = 'X" + m_Ref + "'"); }
+        }
+
         // "Entrée" with [DIVERS] Fifo=1 on a base without t_fifo: the entry is written there with its PUA.
         [Fact]
         public void InputForm_WithFifo_WritesTheEntryOnABaseWithoutTheTable()
