@@ -504,9 +504,9 @@ namespace IxroZa
             }
 
             string Extension = System.IO.Path.GetExtension(FileName);
-            // The .xls file is written from the bound DataTable, while CSV is written from the
+            // The .xls and .xlsx files are written from the bound DataTable, while CSV is written from the
             // grid with ';', so CSV follows the visible columns and their order.
-            if (Extension == ".xls")
+            if (Extension == ".xls" || Extension == ".xlsx")
             {
                 // export product table to Excel
                 int Err = m_GSM.ExportInventaire(FileName, DT);
