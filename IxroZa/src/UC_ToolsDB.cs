@@ -684,6 +684,7 @@ namespace IxroZa
                 CContactGSM c = new CContactGSM();
                 string line = file.ReadLine();
                 string[] t = line.Split(';');
+                if (t.Length < 9) { ntotal++; continue; }
                 c.Tel2 = t[0];
                 c.Societe = t[1].ToUpper() + "_" + t[2];
                 c.Nom = t[1];
@@ -698,6 +699,7 @@ namespace IxroZa
                 if (ret==0) { nb++; }
                 else { ntotal++; }
             }
+            file.Close();
             m_GSM.Close();
             MessageBox.Show("Import de " + nb.ToString() + " gagnants avec " + ntotal.ToString() + " erreurs");
 

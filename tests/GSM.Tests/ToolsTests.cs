@@ -347,6 +347,21 @@ namespace GSM.Tests
 			Assert.Empty(texts);
 		}
 
+		// The IXVOTIA winners import of a file with a short line: that line counts as an error, the other is imported and the file is let go.
+		[Fact]
+		public void WinnersImport_ShortLine_CountsAsAnErrorAndReleasesTheFile()
+		{
+			string file = TempFile("winners.csv", "0601;" + m_Tag + ";Paul;1 rue;75001;Paris;France;0102;p@x.fr", "0602;" + m_Tag);
+			List<string> texts = new List<string>();
+			try
+			{
+				Answer(f => { if (f.GetType().Name == "MessageBoxForm") texts.Add(Convert.ToString(f.GetType().GetField("msgbox_text", F)?.GetValue(f))); return OpenFile(f, file); }, () => new UC_ToolsDB().ImportGagnantIXVOTIA());
+				Assert.Contains("Import de 1 gagnants avec 1 erreurs", texts);
+				File.Open(CExcelDoc.m_CSV_FILE, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+			}
+			finally { m_GSM.NonQuery("DELETE FROM t_clients WHERE Nom = '" + m_Tag + "'"); }
+		}
+
 		// "Spécial" of the PRIVONEX custom with no PRIVONEX.xlsx in the program folder: nothing is read, the Ref2 stay.
 		[Fact]
 		public void ReportNumbers_WithoutTheirFile_KeepTheRef2()
