@@ -378,9 +378,9 @@ namespace IxroZa
                     {
                         string SQL = "";
                         if (log.Type.Contains("Sortie"))
-                            SQL = "UPDATE t_produits SET Quantite = Quantite " + mouv.ToString() + ", sst2 = sst2 " + mouv.ToString() +
+                            SQL = "UPDATE t_produits SET Quantite = Quantite " + mouv.ToString(CultureInfo.InvariantCulture) + ", sst2 = sst2 " + mouv.ToString(CultureInfo.InvariantCulture) +
                                 " WHERE ID = " + log.ID_prod.ToString();
-                        else SQL = "UPDATE t_produits SET Quantite = Quantite + " + mouv.ToString() + ", sst2 = sst2 + " + mouv.ToString() +
+                        else SQL = "UPDATE t_produits SET Quantite = Quantite + " + mouv.ToString(CultureInfo.InvariantCulture) + ", sst2 = sst2 + " + mouv.ToString(CultureInfo.InvariantCulture) +
                                 " WHERE ID = " + log.ID_prod.ToString();
                         m_GSM.NonQuery(SQL);
                         string SQL2 = "UPDATE t_produits SET PTA = PUA * Quantite";

@@ -178,6 +178,15 @@ namespace GSM.Tests
 			finally { t.Stop(); }
 		}
 
+		// Runs Run under the French culture (comma decimals), as on a French desktop.
+		static void French(Action Run)
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+			try { Run(); }
+			finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+		}
+
 		// The file dialog of Mono: the name typed, then "Open".
 		static bool OpenFile(Form f, string File)
 		{
@@ -315,6 +324,18 @@ namespace GSM.Tests
 				Assert.Contains(texts, t => t.StartsWith("1 lignes"));
 			}
 			finally { m_GSM.NonQuery("DELETE FROM t_journal WHERE Reference = '" + m_Tag + "'"); }
+		}
+
+		// "Journal" import of the QUADEVAN15 carts (ImportCart=15) under a comma-decimal culture: a movement of 2.5 is added to the product.
+		[Fact]
+		public void LogbookImport_Quadevan_AddsAFractionalMovementUnderACommaCulture()
+		{
+			CConfig.ImportCart = CConfig.ImportCartFormat.QUADEVAN15;
+			Assert.Equal(0, m_GSM.InsertProduct(new CProduct { Reference = m_Tag, Quantite = 1 }));
+			string file = TempFile("journal.csv", "1;01/03/2024;Entree;c;FAM;" + m_GSM.GetProductByReference(m_Tag).Id + ";" + m_Tag + ";Vis;F;10;2.5;1;A1;2;20;3;30;admin");
+			try { French(() => Answer(f => false, () => new UC_ToolsDB().InputLogbookCSV(file))); }
+			finally { m_GSM.NonQuery("DELETE FROM t_journal WHERE Reference = '" + m_Tag + "'"); }
+			Assert.Equal(3.5m, m_GSM.GetProductByReference(m_Tag).Quantite);
 		}
 
 		// "Contacts" import with [DIVERS] MACHINE=0: "Techs" picked fills t_techs.
