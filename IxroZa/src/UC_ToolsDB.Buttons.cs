@@ -125,8 +125,8 @@ namespace IxroZa
                     np.Quantite = 0;
                     m_GSM.InsertProduct(np);
                     CProduct nprod = m_GSM.GetProductByReference(newref);
-                    string cmd1 = "UPDATE t_produits SET Quantite = Quantite + " + lot.Qty.ToString() + " WHERE ID = " + nprod.Id.ToString();
-                    string cmd2 = "UPDATE t_produits SET sst1 = sst1 + " + lot.Qty.ToString() + " WHERE ID = " + nprod.Id.ToString();
+                    string cmd1 = "UPDATE t_produits SET Quantite = Quantite + " + lot.Qty.ToString(CultureInfo.InvariantCulture) + " WHERE ID = " + nprod.Id.ToString();
+                    string cmd2 = "UPDATE t_produits SET sst1 = sst1 + " + lot.Qty.ToString(CultureInfo.InvariantCulture) + " WHERE ID = " + nprod.Id.ToString();
                     m_GSM.NonQuery(cmd1);
                     m_GSM.NonQuery(cmd2);
                 }

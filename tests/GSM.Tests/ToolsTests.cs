@@ -338,6 +338,17 @@ namespace GSM.Tests
 			Assert.Equal(3.5m, m_GSM.GetProductByReference(m_Tag).Quantite);
 		}
 
+		// Ctrl+"Doublons" of the PRIVONEX custom (a product for each lot) under a comma-decimal culture: the product of a lot of 2.5 holds 2.5.
+		[Fact]
+		public void LotProducts_FractionalLotUnderACommaCulture_HoldItsQuantity()
+		{
+			Assert.Equal(0, m_GSM.InsertProduct(new CProduct { Reference = m_Tag }));
+			m_GSM.NonQuery("INSERT INTO t_lots (Nom, Reference, Qty) VALUES ('L', '" + m_Tag + "', 2.5)");
+			try { French(() => typeof(UC_ToolsDB).GetMethod("MakeLotPRIVONEX", F).Invoke(new UC_ToolsDB(), null)); }
+			finally { m_GSM.NonQuery("DELETE FROM t_lots WHERE Reference = '" + m_Tag + "'"); }
+			Assert.Equal(2.5m, m_GSM.GetProductByReference(m_Tag + "_L").Quantite);
+		}
+
 		// "Contacts" import with [DIVERS] MACHINE=0: "Techs" picked fills t_techs.
 		[Fact]
 		public void ContactsImport_TechsWithoutMachines_FillsTheTechs()
