@@ -1175,9 +1175,9 @@ namespace IxroZa
                 box.reference   = CBoxold.reference;
                 box._date = DateTime.Now;
                 box.reserve = "";
-                // The reserve is copied only when the row has more than seven cells. Otherwise the
+                // The reserve is copied only when the grid has its column. Otherwise the
                 // new row gets an empty reserve.
-                if (DGVrow.Cells.Count > 7)
+                if (DGV1.Columns.Contains("reserve"))
                 {
                     if (DGVrow.Cells["reserve"] != null)
                         box.reserve = DGVrow.Cells["reserve"].Value.ToString();

@@ -374,6 +374,29 @@ namespace GSM.Tests
             }
         }
 
+        // "Enregistrer" of the places table with MELMENIX_13 and no Ref2 (seven columns): the rewritten row keeps its reserve (OF).
+        [Fact]
+        public void PlacesTableSave_Map13WithoutRef2_KeepsTheReserve()
+        {
+            string tag = "PS" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            File.WriteAllText(m_Ini, File.ReadAllText(LocalBase.Ini()).Replace("Emplacement=1\n", "Emplacement=13\n"));
+            Assert.Equal(0, CConfig.Open(m_Ini));
+            CConfig.Option = 0;
+            LibGSM gsm = Base(tag, "A1=3");
+            gsm.NonQuery("UPDATE t_places SET Reserve = 'OF" + tag + "' WHERE Reference = '" + tag + "'");
+            F_PlacesTable table = new F_PlacesTable();
+            Timer t = Answer(f => false);
+            try
+            {
+                table.SetReference(tag);
+                table.Show();
+                ((DataGridView)typeof(F_PlacesTable).GetField("DGV1", F).GetValue(table)).Rows[0].Selected = true;
+                typeof(F_PlacesTable).GetMethod("SaveEmplacements", F).Invoke(table, null);
+                Assert.Equal("OF" + tag, gsm.GetValue("SELECT Reserve FROM t_places WHERE Reference = '" + tag + "'"));
+            }
+            finally { t.Stop(); table.Dispose(); CConfig.Open(LocalBase.Ini()); Clean(gsm, tag); }
+        }
+
         // "Localiser" on the MELMENIX_13 map with no client chosen: the reference is shown at its place.
         [Fact]
         public void Map13_SearchWithoutClientShowsThePlace()
