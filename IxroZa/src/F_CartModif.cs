@@ -205,6 +205,8 @@ namespace IxroZa
             m_GSM.Close();
             if (CConfig.ImportCart == TelneRo.CConfig.ImportCartFormat.BRALELOR17)
             {
+                lstMCDISTRIB.Clear();
+                loadListMCDistrib();
                 ModifFileMcDistrib();
             }              
             DialogResult = DialogResult.OK;

@@ -63,6 +63,38 @@ namespace GSM.Tests
             Assert.Equal(1, Convert.ToInt32(m_DB.GetValue("SELECT COUNT(*) FROM t_mouvements WHERE id_cart = " + cart)));
         }
 
+        [Fact]
+        public void ModifMcDistrib_SaveWritesTheEditedQuantityToTheReaderFile()
+        {
+            // [DIVERS] ImportCart=17: Enregistrer rewrites DOC\<id>§<BL>_EN_COURS.txt from the quantities as edited, 10 - 4 = 6
+            m_DB.NonQuery("INSERT INTO t_produits (Reference, Designation, Quantite) VALUES ('" + m_Tag + "A', 'Test', 10)");
+            m_DB.NonQuery("INSERT INTO t_paniers (Nom, Jour) VALUES ('" + m_Tag + "-EN_COURS', NOW())");
+            int cart = Convert.ToInt32(m_DB.GetValue("SELECT ID FROM t_paniers WHERE Nom = '" + m_Tag + "-EN_COURS'"));
+            string doc = Directory.CreateDirectory(Path.Combine(Environment.CurrentDirectory, "DOC")).FullName;
+            File.WriteAllText(Path.Combine(doc, cart + "§" + m_Tag + "_IMPORT.txt"), m_Tag + "A;10\r\n");
+            DataGridView grid = new DataGridView { AllowUserToAddRows = false };
+            foreach (string c in new[] { "ID", "reference", "designation", "quantite" }) grid.Columns.Add(c, c);
+            grid.Rows.Add(1, m_Tag + "A", "Test", 10);
+            LibGSM GSM = new LibGSM();
+            GSM.SetDefaultConnection();
+            CConfig.ImportCart = CConfig.ImportCartFormat.BRALELOR17;
+            try
+            {
+                F_CartModif F = new F_CartModif();
+                F.Set(GSM, cart, grid, m_Tag, false);
+                F.Show();
+                Application.DoEvents();
+                ((DataGridView)Member(F, "DGV2")).Rows[0].Cells["quantite"].Value = "4";
+                Click(F, "buttonSave_Click");
+                Assert.Equal(m_Tag + "A;6", File.ReadAllText(Path.Combine(doc, cart + "§" + m_Tag + "_EN_COURS.txt")).Trim());
+            }
+            finally
+            {
+                CConfig.Open(LocalBase.Ini());
+                foreach (string f in Directory.GetFiles(doc, cart + "§" + m_Tag + "_*")) File.Delete(f);
+            }
+        }
+
         // An order PDF of these text lines, in the temporary folder where the file dialogs open
         string OrderPdf(params string[] Lines)
         {
