@@ -1227,7 +1227,7 @@ namespace IxroZa
 				bool print = Local.MyQuestion(new Form(), "Souhaitez-vous imprimer la totalité des fiches palettes ?");
 				if(print)
 				{
-					for(int i=0;i<DGV1.RowCount-1;i++)
+					for(int i=0;i<DGV1.RowCount-(DGV1.AllowUserToAddRows?1:0);i++)
 					{
 						string refs = DGV1.Rows[i].Cells["reference"].Value.ToString();
 						
@@ -1265,7 +1265,7 @@ namespace IxroZa
 			if(printAll)
 			{
 				Dictionary<string, decimal> dict = new Dictionary<string,decimal>();
-				for(int i=0;i<DGV1.RowCount-1;i++)
+				for(int i=0;i<DGV1.RowCount-(DGV1.AllowUserToAddRows?1:0);i++)
 				{
 					string refs = DGV1.Rows[i].Cells["reference"].Value.ToString();
 					decimal qty = Tools.ConvToDecimal3(DGV1.Rows[i].Cells[1].Value);
@@ -1278,7 +1278,7 @@ namespace IxroZa
 		private void PrintRecep2()
 		{
 			int i=0;
-			while(i<DGV1.RowCount-1)
+			while(i<DGV1.RowCount-(DGV1.AllowUserToAddRows?1:0))
 			{
 				string refs = DGV1.Rows[i].Cells["reference"].Value.ToString();
 				string qtystr = DGV1.Rows[i].Cells["qty"].Value.ToString();

@@ -564,6 +564,42 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void ReceptionPallet_AsksTheLabelsOfTheOnlyLine()
+		{
+			// pallet mode (no new-row line in the grid) with [Etiquette] PrintRecep=2: Enregistrer asks the label count of the line added
+			string tag = "DLQ" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			int id = Product(gsm, tag);
+			string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), tag)).FullName, cwd = Environment.CurrentDirectory;
+			File.WriteAllText(Path.Combine(dir, "GSM.ini"), File.ReadAllText(LocalBase.Ini()).Replace("[ETIQUETTE]", "[ETIQUETTE]\nPrintRecep=2"));
+			CConfig.Pallet = 1;
+			int asked = 0;
+			Timer t = Answer(f => { if (f is FendatraMessageForm && f.Visible) { asked++; f.Close(); } });
+			try
+			{
+				F_Reception r = new F_Reception();
+				r.SetData(id);
+				r.Show();
+				r.userControlProperties1.SetQty("2");
+				r.userControlProperties1.SetClient(tag);
+				r.userControlProperties1.SetProject(tag);
+				r.buttonAddClick();
+				Environment.CurrentDirectory = dir;
+				r.buttonSaveClick();
+				r.Dispose();
+				Assert.Equal(1, asked);
+			}
+			finally
+			{
+				Environment.CurrentDirectory = cwd;
+				t.Dispose();
+				FenviRia.CConfBC.Open("GSM.ini");
+				Directory.Delete(dir, true);
+				Clean(gsm, tag);
+			}
+		}
+
+		[Fact]
 		public void BatchCorrection_TheReferenceChosenInTheListCorrectsTheLine()
 		{
 			// F_ModifBatch (EVRAVIA): Enter in Référence lists the products like the text typed; the one chosen replaces the unknown reference
