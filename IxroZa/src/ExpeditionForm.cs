@@ -313,6 +313,8 @@ namespace IxroZa
 					sEntry=sEntry+"\t"+aff.Id;
 					this.AddToList(sEntry);
 				} 
+				// Each allocation is listed above, so none is left for the caller to add again.
+				if (sEntry!=null) sEntry="";
 			}
 			else
 			{

@@ -677,6 +677,45 @@ namespace GSM.Tests
 		}
 
 		[Fact]
+		public void ExpeditionTaldero_ListsTheAllocationTakenOnce()
+		{
+			// Custom=3 with lots: Ajouter lists once the allocation picked in the lot choice
+			string tag = "DLT" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			LibGSM gsm = new LibGSM();
+			int id = Product(gsm, tag);
+			gsm.Open();
+			gsm.NonQuery("INSERT INTO t_affaires (Societe) VALUES ('" + tag + "')");
+			gsm.NonQuery("INSERT INTO t_lots (Nom, Reference, prod_Id, Qty, Dlc) VALUES ('L" + tag + "', '" + tag + "', " + id + ", 5, '2030-01-01')");
+			gsm.NonQuery("INSERT INTO t_affectations (Prod_id, Lot_Id, Proj_id, Qty) SELECT " + id + ", MAX(l.ID), MAX(a.ID), 5 FROM t_lots l, t_affaires a WHERE l.Reference = '" + tag + "' AND a.Societe = '" + tag + "'");
+			gsm.Close();
+			CConfig.Custom = CConfig.OEM.TALDERO;
+			CConfig.Lot = CConfig.TypLot._1;
+			Timer t = Answer(f => { if (f is F_LotOutput && f.Visible) f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick(); });
+			try
+			{
+				F_Expedition e = new F_Expedition();
+				e.SetData(id);
+				e.Show();
+				e.userControlProperties1.SetQty("2");
+				e.userControlProperties1.SetClient(tag);
+				e.userControlProperties1.SetProject(tag);
+				e.buttonAddClick();
+				int lines = e.Controls.OfType<ListBox>().First().Items.Count;
+				e.Dispose();
+				Assert.Equal(1, lines);
+			}
+			finally
+			{
+				t.Dispose();
+				gsm.Open();
+				foreach (string table in new[] { "t_affectations WHERE Prod_id = " + id, "t_lots WHERE Reference = '" + tag + "'", "t_affaires WHERE Societe = '" + tag + "'" })
+					gsm.NonQuery("DELETE FROM " + table);
+				gsm.Close();
+				Clean(gsm, tag);
+			}
+		}
+
+		[Fact]
 		public void ProductsEntry_OpensTheReceptionWithItsChoiceLists()
 		{
 			// "Entrée" of the Produits page opens the reception on the selected product, its lists filled
